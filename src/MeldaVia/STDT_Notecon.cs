@@ -1,0 +1,17 @@
+namespace MeldaVia
+{
+    /// <summary>
+    /// Note by code; the description reads as "" when unset.
+    /// </summary>
+    public class STDT_Notecon
+    {
+        public string CODICE { get; set; }
+
+        private string _Descrizione;
+        public string Descrizione
+        {
+            get { if (_Descrizione == null) { _Descrizione = ""; } return _Descrizione; }
+            set { if (value == null) { _Descrizione = ""; } else { _Descrizione = value; } }
+        }
+    }
+}
