@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Content;
 using Android.Graphics;
 using Android.Text;
-using norbeno.android.Core;
+using belvobex.Core;
 using Android.Hardware;
 using Android.Hardware.Camera2;
 using Android.Media;
@@ -18,7 +18,7 @@ using Android.Hardware.Usb;
 using Android.Views;
 using static norbeno.PrintHTML.PrintWebViewContent;
 
-namespace norbeno.android
+namespace belvobex
 {
 	public class InputDocumentiEliminaInviati : DialogFragment
 	{

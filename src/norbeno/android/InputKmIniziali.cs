@@ -7,7 +7,7 @@ using Android.Widget;
 using System;
 using MeldaVia;
 
-namespace norbeno.android
+namespace belvobex
 {
     /// <summary>
     /// Start-of-day dialog for the starting odometer reading and the vehicle plate. The static

@@ -19,7 +19,7 @@ using MeldaVia;
 using Android.Provider;
 using Android.Text;
 
-namespace norbeno.android
+namespace belvobex
 {
     /// <summary>
     /// Adapter for the main menu grid. The list it shows is rebuilt by FilterInit, and a row's

@@ -17,10 +17,10 @@ using System.Threading;
 using SOLLETIX;
 
 using System.Linq;
-using norbeno.android.Core;
-using static norbeno.android.Core.PublicData;
+using belvobex.Core;
+using static belvobex.Core.PublicData;
 
-namespace norbeno.android
+namespace belvobex
 {
     /// <summary>
     /// Screen rotation and hidden-keyboard changes are handled in OnConfigurationChanged, so the

@@ -9,12 +9,12 @@ using Android.Widget;
 using MeldaVia;
 using System.Collections.Generic;
 
-using norbeno.android.Core;
+using belvobex.Core;
 using SOLLETIX;
-using static norbeno.android.Core.PublicData;
+using static belvobex.Core.PublicData;
 
 
-namespace norbeno.android
+namespace belvobex
 {
     /// <summary>
     /// Rotation is handled in OnConfigurationChanged, so the receivers registered in OnCreate are

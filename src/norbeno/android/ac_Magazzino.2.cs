@@ -8,7 +8,7 @@ using Android.OS;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using norbeno.android.Core;
+using belvobex.Core;
 using norbeno.android.Core.Util;
 using Newtonsoft.Json;
 using System;
@@ -20,7 +20,7 @@ using PELLEDEX.Models;
 using MeldaVia;
 using MeldaVia.Configurazioni;
 
-namespace norbeno.android
+namespace belvobex
 {
     public partial class ac_Magazzino : Activity, SearchView.IOnQueryTextListener, AbsListView.IOnScrollListener, SearchView.IOnCloseListener
     {

@@ -12,13 +12,13 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 
-using norbeno.android.Core;
+using belvobex.Core;
 using PELLEDEX.Models;
 using PELLEDEX.Managers;
 using MeldaVia;
 using PELLEDEX;
 
-namespace norbeno.android
+namespace belvobex
 {
     public partial class ac_Magazzino : Activity, SearchView.IOnQueryTextListener, AbsListView.IOnScrollListener, SearchView.IOnCloseListener
     {

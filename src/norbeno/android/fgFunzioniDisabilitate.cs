@@ -9,10 +9,10 @@ using Android.Views;
 using Android.Widget;
 
 using MeldaVia;
-using norbeno.android.Core;
+using belvobex.Core;
 using System.Linq;
 
-namespace norbeno.android
+namespace belvobex
 {
 	public partial class fgFunzioniDisabilitate : Fragment
 	{

@@ -10,10 +10,10 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MeldaVia;
-using norbeno.android.Core;
+using belvobex.Core;
 using System.Linq;
 
-namespace norbeno.android
+namespace belvobex
 {
 	public class fgRuoliformRuolo : Fragment
 	{

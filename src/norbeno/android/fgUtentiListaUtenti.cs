@@ -8,9 +8,9 @@ using Android.Runtime;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
-using norbeno.android.Core;
+using belvobex.Core;
 
-namespace norbeno.android
+namespace belvobex
 {
     public class fgUtentiListaUtenti : ListFragment
     {

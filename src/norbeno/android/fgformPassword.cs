@@ -6,9 +6,9 @@ using Android.Views;
 using Android.Widget;
 using MeldaVia;
 using System.Linq;
-using norbeno.android.Core;
+using belvobex.Core;
 
-namespace norbeno.android
+namespace belvobex
 {
     public class fgformPassword : Fragment
     {

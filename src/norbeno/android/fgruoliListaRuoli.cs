@@ -9,13 +9,13 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MeldaVia;
-using norbeno.android.Core;
+using belvobex.Core;
 using System.Linq;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 
 
-namespace norbeno.android
+namespace belvobex
 {
 	/// <summary>
 	/// Lists role codes. Depending on formGestione, a selection opens the role record, the disabled

@@ -10,7 +10,7 @@ using Android.Media;
 using Android.Graphics;
 using Android.Text.Method;
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
     public class AlertMessage : DialogFragment
     {

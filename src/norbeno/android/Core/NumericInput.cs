@@ -7,7 +7,7 @@ using Android.Widget;
 using Android.Views.InputMethods;
 using MeldaVia;
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
     /// <summary>
     /// Dialog where a quantity is typed and confirmed with Enter. The last instance and its view

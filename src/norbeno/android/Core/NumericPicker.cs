@@ -5,7 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
     /// <summary>
     /// Dialog where a quantity is set with up to 15 digit wheels: 10 for the integer part and 5 for

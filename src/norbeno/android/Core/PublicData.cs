@@ -39,7 +39,7 @@ using static Android.OS.StrictMode;
 using Java.IO;
 
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
     partial class PublicData
     {

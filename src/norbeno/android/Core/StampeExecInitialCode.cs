@@ -3,7 +3,7 @@ using System.Threading;
 using System.Text;
 using Android.Bluetooth;
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
 
     /// <summary>

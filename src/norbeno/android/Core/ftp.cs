@@ -10,7 +10,7 @@ using System.IO;
 using MeldaVia;
 using MeldaVia.Configurazioni;
 
-namespace norbeno.android.Core
+namespace belvobex.Core
 {
     /// <summary>
     /// Wraps three FTP libraries behind one API; tipoFTP picks the one used, and only the matching
