@@ -285,6 +285,20 @@ namespace belvobex {
             /// </summary>
             private Attribute() {
             }
+            public const int divider = 2130772073;
+            
+            public const int iconCopia = 2130772074;
+            
+            public const int iconElimina = 2130772075;
+            
+            public const int iconModifica = 2130772076;
+            
+            public const int separatoreColore = 2130772077;
+            
+            public const int stella_bianca_48 = 2130772078;
+            
+            public const int stella_bianca_48_trasp = 2130772079;
+            
         }
         
         /// <summary>
@@ -445,6 +459,36 @@ namespace belvobex {
             
             private Color() {
             }
+            public const int Avviso = 2131034162;
+            
+            public const int Blocco = 2131034163;
+            
+            public const int Ok = 2131034164;
+            
+            public const int OttoLightButton = 2131034165;
+            
+            public const int Red = 2131034166;
+            
+            public const int black = 2131034167;
+            
+            public const int data_bk_off = 2131034168;
+            
+            public const int data_bk_on = 2131034169;
+            
+            public const int giallonetto_25 = 2131034170;
+            
+            public const int green = 2131034171;
+            
+            public const int orange = 2131034172;
+            
+            public const int red = 2131034173;
+            
+            public const int rossonetto_75 = 2131034174;
+            
+            public const int verdenetto_deem = 2131034175;
+            
+            public const int white = 2131034176;
+            
         }
         
         /// <summary>
@@ -1186,6 +1230,150 @@ namespace belvobex {
             
             private Drawable() {
             }
+            public const int BlueButton = 2130837832;
+            
+            public const int GreenButton = 2130837833;
+            
+            public const int GreyButton = 2130837834;
+            
+            public const int Magazzino_light = 2130837835;
+            
+            public const int Magazzino_pieno_light = 2130837836;
+            
+            public const int Magazzino_vuoto_light = 2130837837;
+            
+            public const int OleFlag = 2130837838;
+            
+            public const int RedButton = 2130837839;
+            
+            public const int addAll = 2130837840;
+            
+            public const int addAll_frequenti = 2130837841;
+            
+            public const int agenda = 2130837842;
+            
+            public const int alert = 2130837843;
+            
+            public const int appuntamenti = 2130837844;
+            
+            public const int bg_check_ok = 2130837845;
+            
+            public const int bg_line_green_list = 2130837846;
+            
+            public const int bg_line_red_list = 2130837847;
+            
+            public const int bg_line_yellow_list = 2130837848;
+            
+            public const int borsa_euro = 2130837849;
+            
+            public const int calendar_pending = 2130837850;
+            
+            public const int calendario = 2130837851;
+            
+            public const int card = 2130837852;
+            
+            public const int cell_style_columns = 2130837853;
+            
+            public const int cell_top_style_columns = 2130837854;
+            
+            public const int cestino32 = 2130837855;
+            
+            public const int collapse = 2130837856;
+            
+            public const int cuoricinonormalebianco = 2130837857;
+            
+            public const int cuoricinonormalenero = 2130837858;
+            
+            public const int cuoricinorosa = 2130837859;
+            
+            public const int cuoricinorosso = 2130837860;
+            
+            public const int documento32 = 2130837861;
+            
+            public const int effe = 2130837862;
+            
+            public const int euro34 = 2130837863;
+            
+            public const int expand = 2130837864;
+            
+            public const int fatturazeta = 2130837865;
+            
+            public const int flash1_grey = 2130837866;
+            
+            public const int flash1_meta = 2130837867;
+            
+            public const int fornitore = 2130837868;
+            
+            public const int generic_user = 2130837869;
+            
+            public const int group = 2130837870;
+            
+            public const int i_file_filter = 2130837871;
+            
+            public const int icon_3 = 2130837872;
+            
+            public const int image_not_found = 2130837873;
+            
+            public const int list = 2130837874;
+            
+            public const int lista = 2130837875;
+            
+            public const int listavolata = 2130837876;
+            
+            public const int mappa_relax = 2130837877;
+            
+            public const int memo = 2130837878;
+            
+            public const int memo_meta = 2130837879;
+            
+            public const int noimage = 2130837880;
+            
+            public const int printer_grey = 2130837881;
+            
+            public const int printer_meta = 2130837882;
+            
+            public const int productList = 2130837883;
+            
+            public const int prospect = 2130837884;
+            
+            public const int reports = 2130837885;
+            
+            public const int results = 2130837886;
+            
+            public const int riga = 2130837887;
+            
+            public const int rubrica = 2130837888;
+            
+            public const int rubrica_filtra = 2130837889;
+            
+            public const int samples = 2130837890;
+            
+            public const int save = 2130837891;
+            
+            public const int sheet32 = 2130837892;
+            
+            public const int sondaggio = 2130837893;
+            
+            public const int tag = 2130837894;
+            
+            public const int target4 = 2130837895;
+            
+            public const int target4_meta = 2130837896;
+            
+            public const int temporeale = 2130837897;
+            
+            public const int treno = 2130837898;
+            
+            public const int user = 2130837899;
+            
+            public const int user1 = 2130837900;
+            
+            public const int user1_meta = 2130837901;
+            
+            public const int usergear_grey = 2130837902;
+            
+            public const int usergear_meta = 2130837903;
+            
         }
         
         /// <summary>
@@ -3326,6 +3514,1512 @@ namespace belvobex {
             /// </summary>
             private Id() {
             }
+            public const int AlertMessageEditText_Input = 2131493909;
+            
+            public const int CAMPO1 = 2131493910;
+            
+            public const int CAMPO2 = 2131493911;
+            
+            public const int CF = 2131493912;
+            
+            public const int CFAgente = 2131493913;
+            
+            public const int CFBanca1 = 2131493914;
+            
+            public const int CFBanca2 = 2131493915;
+            
+            public const int CFBancaAppoggio = 2131493916;
+            
+            public const int CFCampagna = 2131493917;
+            
+            public const int CFGenerico1 = 2131493918;
+            
+            public const int CFGenerico2 = 2131493919;
+            
+            public const int CFGenerico3 = 2131493920;
+            
+            public const int CFGenerico4 = 2131493921;
+            
+            public const int CFGenerico5 = 2131493922;
+            
+            public const int CFGenerico6 = 2131493923;
+            
+            public const int CFListino = 2131493924;
+            
+            public const int CFMacroLinea = 2131493925;
+            
+            public const int CFPagamento = 2131493926;
+            
+            public const int CFSecondoAgente = 2131493927;
+            
+            public const int CFSpesaTrasporto = 2131493928;
+            
+            public const int CFTerzoAgente = 2131493929;
+            
+            public const int Calcolatrice = 2131493930;
+            
+            public const int ChkRicercaAvanzataColoraRigheDiverse = 2131493931;
+            
+            public const int CmbUtenteDitte = 2131493932;
+            
+            public const int CmbUtenteRuolo = 2131493933;
+            
+            public const int DatiDestConsegna2_1 = 2131493934;
+            
+            public const int DatiDestConsegna2_2 = 2131493935;
+            
+            public const int DatiDestConsegna2_3 = 2131493936;
+            
+            public const int DatiDestConsegna3_1 = 2131493937;
+            
+            public const int DatiDestConsegna3_2 = 2131493938;
+            
+            public const int DatiDestConsegna3_3 = 2131493939;
+            
+            public const int DatiDestConsegna_1 = 2131493940;
+            
+            public const int DatiDestConsegna_2 = 2131493941;
+            
+            public const int DatiDestConsegna_3 = 2131493942;
+            
+            public const int DatiDestGDO_1 = 2131493943;
+            
+            public const int DatiDestGDO_2 = 2131493944;
+            
+            public const int DatiDestGDO_3 = 2131493945;
+            
+            public const int DatiDestGenerico2_1 = 2131493946;
+            
+            public const int DatiDestGenerico2_2 = 2131493947;
+            
+            public const int DatiDestGenerico2_3 = 2131493948;
+            
+            public const int DatiDestGenerico3_1 = 2131493949;
+            
+            public const int DatiDestGenerico3_2 = 2131493950;
+            
+            public const int DatiDestGenerico3_3 = 2131493951;
+            
+            public const int DatiDestGenerico4_1 = 2131493952;
+            
+            public const int DatiDestGenerico4_2 = 2131493953;
+            
+            public const int DatiDestGenerico4_3 = 2131493954;
+            
+            public const int DatiDestGenerico5_1 = 2131493955;
+            
+            public const int DatiDestGenerico5_2 = 2131493956;
+            
+            public const int DatiDestGenerico5_3 = 2131493957;
+            
+            public const int DatiDestGenerico6_1 = 2131493958;
+            
+            public const int DatiDestGenerico6_2 = 2131493959;
+            
+            public const int DatiDestGenerico6_3 = 2131493960;
+            
+            public const int DatiDestGenerico_1 = 2131493961;
+            
+            public const int DatiDestGenerico_2 = 2131493962;
+            
+            public const int DatiDestGenerico_3 = 2131493963;
+            
+            public const int DatiDest_1 = 2131493964;
+            
+            public const int DatiDest_2 = 2131493965;
+            
+            public const int DatiDest_3 = 2131493966;
+            
+            public const int EdValore = 2131493967;
+            
+            public const int Ed_DialogQta = 2131493968;
+            
+            public const int EdtUtenteCognome = 2131493969;
+            
+            public const int EdtUtenteEmail = 2131493970;
+            
+            public const int EdtUtenteLogin = 2131493971;
+            
+            public const int EdtUtenteNome = 2131493972;
+            
+            public const int EdtUtenteTelefono = 2131493973;
+            
+            public const int EdtUtenteVeicolo = 2131493974;
+            
+            public const int ExpandableListViewRigheDocumento = 2131493975;
+            
+            public const int InizializzaDitta = 2131493976;
+            
+            public const int InizializzaPasswordUtenteAmm = 2131493977;
+            
+            public const int InizializzaUtenteAmm = 2131493978;
+            
+            public const int LTiposconto = 2131493979;
+            
+            public const int ListaTipiDoc = 2131493980;
+            
+            public const int ListaUtenti = 2131493981;
+            
+            public const int MenuIcona = 2131493982;
+            
+            public const int MenuTitolo = 2131493983;
+            
+            public const int ParametriImpostaRicercaAvanzata = 2131493984;
+            
+            public const int ParametriRicercaAvanzata = 2131493985;
+            
+            public const int RicercaAvanzataChecBoxRigheDiverse = 2131493986;
+            
+            public const int RicercaAvanzataDescrizione = 2131493987;
+            
+            public const int RicercaAvanzataLayout = 2131493988;
+            
+            public const int RicercaAvanzataPNT = 2131493989;
+            
+            public const int RicercaAvanzataPanel = 2131493990;
+            
+            public const int RicercaAvanzataSpinnerFiltroCodice = 2131493991;
+            
+            public const int RicercaAvanzataSpinnerFiltroDescrizione = 2131493992;
+            
+            public const int RicercaAvanzataSpinnerGruppiList = 2131493993;
+            
+            public const int RicercaAvanzataSpinnerOrdinamentoArticoli = 2131493994;
+            
+            public const int RicercaAvanzataSpinnerSottoGruppiList = 2131493995;
+            
+            public const int RicercaAvanzataSpinnerTipoArticoli = 2131493996;
+            
+            public const int SalvaFormModuloConfig = 2131493997;
+            
+            public const int TAGLIO = 2131493998;
+            
+            public const int TAGLIO_TIPO = 2131493999;
+            
+            public const int TxtLotto = 2131494000;
+            
+            public const int TxtPrezzoZE = 2131494001;
+            
+            public const int TxtScontoZE = 2131494002;
+            
+            public const int TxtTaglia = 2131494003;
+            
+            public const int View_BackgroundSegna = 2131494004;
+            
+            public const int ac_downloadstampa_textView_trasmissioni = 2131494005;
+            
+            public const int accambiapwd = 2131494006;
+            
+            public const int actDownloadDemo = 2131494007;
+            
+            public const int actRecupUtenti = 2131494008;
+            
+            public const int actimportCSV = 2131494009;
+            
+            public const int actino1 = 2131494010;
+            
+            public const int actionOrientation = 2131494011;
+            
+            public const int actionUpgradeZEAPK = 2131494012;
+            
+            public const int action_close = 2131494013;
+            
+            public const int action_new = 2131494014;
+            
+            public const int action_open_ricercaavanzataimposta = 2131494015;
+            
+            public const int action_save = 2131494016;
+            
+            public const int action_search = 2131494017;
+            
+            public const int action_searchArticolo = 2131494018;
+            
+            public const int action_settings = 2131494019;
+            
+            public const int action_totali = 2131494020;
+            
+            public const int articoloricerca = 2131494021;
+            
+            public const int barcode = 2131494022;
+            
+            public const int bcf = 2131494023;
+            
+            public const int btnAnnulla = 2131494024;
+            
+            public const int btnAperturaGrigliaVariante1 = 2131494025;
+            
+            public const int btnAperturaGrigliaVariante2 = 2131494026;
+            
+            public const int btnCalenAnnulla = 2131494027;
+            
+            public const int btnCalenOk = 2131494028;
+            
+            public const int btnCancella = 2131494029;
+            
+            public const int btnConferma = 2131494030;
+            
+            public const int btnOkKMIniziali = 2131494031;
+            
+            public const int btnSaveEliminaInviati = 2131494032;
+            
+            public const int btnScegliVisualizzazioni = 2131494033;
+            
+            public const int btnStampa = 2131494034;
+            
+            public const int btn_Gruppo_elimina = 2131494035;
+            
+            public const int btn_add_qta = 2131494036;
+            
+            public const int btn_add_qta_prim = 2131494037;
+            
+            public const int btn_add_taglio = 2131494038;
+            
+            public const int btn_downloadimage_ok = 2131494039;
+            
+            public const int btn_gruppo_expand_collapse_columns = 2131494040;
+            
+            public const int btn_gruppo_expand_collapse_filtro = 2131494041;
+            
+            public const int btn_gruppo_expand_collapse_ordine = 2131494042;
+            
+            public const int btn_importo_taglio = 2131494043;
+            
+            public const int btn_minus_qta = 2131494044;
+            
+            public const int btn_minus_qta_prim = 2131494045;
+            
+            public const int btn_ordine_down = 2131494046;
+            
+            public const int btn_ordine_up = 2131494047;
+            
+            public const int btn_ricalcolasconti = 2131494048;
+            
+            public const int btn_segnalazioni = 2131494049;
+            
+            public const int btnannullaimpostazionepagamento = 2131494050;
+            
+            public const int btnclose_calcolatrice = 2131494051;
+            
+            public const int btnimpostapagamenti = 2131494052;
+            
+            public const int btnsalvaimpostazionepagamento = 2131494053;
+            
+            public const int buttonSegnalazioneArt = 2131494054;
+            
+            public const int button_ordine_elimina = 2131494055;
+            
+            public const int calView = 2131494056;
+            
+            public const int cb_Gruppo_Header_view_ismappa = 2131494057;
+            
+            public const int cb_Gruppo_Header_view_nascondi_se_vuoto = 2131494058;
+            
+            public const int cb_Gruppo_Header_visualizzato = 2131494059;
+            
+            public const int cb_func_disabilita = 2131494060;
+            
+            public const int check_lotto_non_vendibile = 2131494061;
+            
+            public const int check_range_data_all = 2131494062;
+            
+            public const int chkBloccoEmissione = 2131494063;
+            
+            public const int chkBloccoModifica = 2131494064;
+            
+            public const int chkFlagMail = 2131494065;
+            
+            public const int chkFlagStampa = 2131494066;
+            
+            public const int chkGeneraScadenze = 2131494067;
+            
+            public const int chkItem = 2131494068;
+            
+            public const int chkMandaMailAnagrafica = 2131494069;
+            
+            public const int chkMandaMailAzienda = 2131494070;
+            
+            public const int chkRichiestaConfermaMail = 2131494071;
+            
+            public const int chkRichiestaConfermaStampa = 2131494072;
+            
+            public const int chkSoloConversioneDati = 2131494073;
+            
+            public const int ckConsegnaPom = 2131494074;
+            
+            public const int close_ricercaavanzata = 2131494075;
+            
+            public const int cmb_tipo_taglio = 2131494076;
+            
+            public const int creadittamenu_crea = 2131494077;
+            
+            public const int cucinagen1 = 2131494078;
+            
+            public const int cucinagen2 = 2131494079;
+            
+            public const int cucinagen3 = 2131494080;
+            
+            public const int cuoricino = 2131494081;
+            
+            public const int dataAEliminaInviati = 2131494082;
+            
+            public const int dataDaEliminaInviati = 2131494083;
+            
+            public const int dataoperazione_assegno = 2131494084;
+            
+            public const int deperibili = 2131494085;
+            
+            public const int desc = 2131494086;
+            
+            public const int dest_scarico_alle_2 = 2131494087;
+            
+            public const int dest_scarico_alle_2_2 = 2131494088;
+            
+            public const int dest_scarico_alle_2_3 = 2131494089;
+            
+            public const int dest_scarico_alle_3 = 2131494090;
+            
+            public const int dest_scarico_alle_3_2 = 2131494091;
+            
+            public const int dest_scarico_alle_3_3 = 2131494092;
+            
+            public const int dest_scarico_dalle_2 = 2131494093;
+            
+            public const int dest_scarico_dalle_2_2 = 2131494094;
+            
+            public const int dest_scarico_dalle_2_3 = 2131494095;
+            
+            public const int dest_scarico_dalle_3 = 2131494096;
+            
+            public const int dest_scarico_dalle_3_2 = 2131494097;
+            
+            public const int dest_scarico_dalle_3_3 = 2131494098;
+            
+            public const int destinazione_01 = 2131494099;
+            
+            public const int destinazione_04 = 2131494100;
+            
+            public const int destinazione_05 = 2131494101;
+            
+            public const int destinazione_06 = 2131494102;
+            
+            public const int destinazione_07 = 2131494103;
+            
+            public const int destinazione_08 = 2131494104;
+            
+            public const int destinazione_09 = 2131494105;
+            
+            public const int destinazione_10 = 2131494106;
+            
+            public const int destinazione_13 = 2131494107;
+            
+            public const int destinazione_14 = 2131494108;
+            
+            public const int destinazione_15 = 2131494109;
+            
+            public const int destinazione_19 = 2131494110;
+            
+            public const int destinazione_26 = 2131494111;
+            
+            public const int destinazione_27 = 2131494112;
+            
+            public const int destinazione_28 = 2131494113;
+            
+            public const int destinazione_31 = 2131494114;
+            
+            public const int destinazione_32 = 2131494115;
+            
+            public const int destinazione_33 = 2131494116;
+            
+            public const int destinazione_34 = 2131494117;
+            
+            public const int destinazione_35 = 2131494118;
+            
+            public const int destinazione_36 = 2131494119;
+            
+            public const int destinazione_37 = 2131494120;
+            
+            public const int destinazione_38 = 2131494121;
+            
+            public const int destinazione_39 = 2131494122;
+            
+            public const int destinazione_40 = 2131494123;
+            
+            public const int destinazione_41 = 2131494124;
+            
+            public const int destinazione_42 = 2131494125;
+            
+            public const int destinazione_45 = 2131494126;
+            
+            public const int destinazione_57 = 2131494127;
+            
+            public const int destinazione_58 = 2131494128;
+            
+            public const int destinazione_60 = 2131494129;
+            
+            public const int destinazione_61 = 2131494130;
+            
+            public const int destinazione_62 = 2131494131;
+            
+            public const int destinazione_63 = 2131494132;
+            
+            public const int destinazione_64 = 2131494133;
+            
+            public const int destinazione_65 = 2131494134;
+            
+            public const int destinazione_66 = 2131494135;
+            
+            public const int destinazione_67 = 2131494136;
+            
+            public const int destinazione_68 = 2131494137;
+            
+            public const int destinazione_69 = 2131494138;
+            
+            public const int destinazione_70 = 2131494139;
+            
+            public const int destinazione_71 = 2131494140;
+            
+            public const int dialog_range_data_tv_data_a = 2131494141;
+            
+            public const int dialog_range_data_tv_data_da = 2131494142;
+            
+            public const int docanaFlagMail = 2131494143;
+            
+            public const int docanaTipologiaVisualizzazioneLotti = 2131494144;
+            
+            public const int docana_FlagStampa = 2131494145;
+            
+            public const int docana_MandaMailAnagrafica = 2131494146;
+            
+            public const int docana_MandaMailAzienda = 2131494147;
+            
+            public const int docana_ModuloMail = 2131494148;
+            
+            public const int docana_ModuloStampa = 2131494149;
+            
+            public const int docana_NumeroCopie = 2131494150;
+            
+            public const int docana_NumeroCopieConto = 2131494151;
+            
+            public const int docana_RichiestaConfermaMail = 2131494152;
+            
+            public const int docana_RichiestaConfermaStampa = 2131494153;
+            
+            public const int docana_TipoMail = 2131494154;
+            
+            public const int docana_TipoStampa = 2131494155;
+            
+            public const int docana_corpomail = 2131494156;
+            
+            public const int docana_formatNomeFileStampaEmail = 2131494157;
+            
+            public const int docana_oggetomail = 2131494158;
+            
+            public const int docanacodicedocumento = 2131494159;
+            
+            public const int docanacontatore = 2131494160;
+            
+            public const int docanadescrizione = 2131494161;
+            
+            public const int docanageneraScadenze = 2131494162;
+            
+            public const int docanatipodocumento = 2131494163;
+            
+            public const int edEsposizione = 2131494164;
+            
+            public const int edLimiteDiFido = 2131494165;
+            
+            public const int edNettoAPagare = 2131494166;
+            
+            public const int edNote = 2131494167;
+            
+            public const int edNumColli = 2131494168;
+            
+            public const int edRicaricoMargine = 2131494169;
+            
+            public const int edSconto = 2131494170;
+            
+            public const int edTotDisponibile = 2131494171;
+            
+            public const int edTotDocCalkt = 2131494172;
+            
+            public const int edTotDocCalkt1 = 2131494173;
+            
+            public const int edTotDocCalkt10 = 2131494174;
+            
+            public const int edTotDocCalkt2 = 2131494175;
+            
+            public const int edTotDocCalkt3 = 2131494176;
+            
+            public const int edTotDocCalkt4 = 2131494177;
+            
+            public const int edTotDocCalkt5 = 2131494178;
+            
+            public const int edTotDocCalkt6 = 2131494179;
+            
+            public const int edTotDocCalkt7 = 2131494180;
+            
+            public const int edTotDocCalkt8 = 2131494181;
+            
+            public const int edTotDocCalkt9 = 2131494182;
+            
+            public const int edTotOmaggiContributo = 2131494183;
+            
+            public const int editTxt_Gruppo_Header_Name = 2131494184;
+            
+            public const int editTxt_column_as = 2131494185;
+            
+            public const int editTxt_filtro_mod_valore = 2131494186;
+            
+            public const int edit_qta_um = 2131494187;
+            
+            public const int edit_qta_um_prim = 2131494188;
+            
+            public const int edit_txt_lotto = 2131494189;
+            
+            public const int edit_txt_note = 2131494190;
+            
+            public const int edit_um_prim = 2131494191;
+            
+            public const int edt = 2131494192;
+            
+            public const int efData = 2131494193;
+            
+            public const int etValore = 2131494194;
+            
+            public const int fasciagen1 = 2131494195;
+            
+            public const int fasciagen2 = 2131494196;
+            
+            public const int fasciagen3 = 2131494197;
+            
+            public const int fatturato = 2131494198;
+            
+            public const int fe_quantita = 2131494199;
+            
+            public const int fgUtentiListaUtenti = 2131494200;
+            
+            public const int fgUtentiformUtente = 2131494201;
+            
+            public const int fg_confimpostazioni_Elenco = 2131494202;
+            
+            public const int fg_frmruomod_Elenco = 2131494203;
+            
+            public const int fgformPassword = 2131494204;
+            
+            public const int fgformUtente = 2131494205;
+            
+            public const int field_ddl_tipo_pagamento = 2131494206;
+            
+            public const int field_riferimento_assegno = 2131494207;
+            
+            public const int fm_Configurazioni = 2131494208;
+            
+            public const int fm_FunzioniDisabilitate = 2131494209;
+            
+            public const int fm_ListaRuoli = 2131494210;
+            
+            public const int fm_RuoliRecord = 2131494211;
+            
+            public const int formModuloConfig = 2131494212;
+            
+            public const int form_assegnacodiciditta_container = 2131494213;
+            
+            public const int form_contatori_container = 2131494214;
+            
+            public const int form_moduloconfig_container = 2131494215;
+            
+            public const int fragment_container_tb10 = 2131494216;
+            
+            public const int fragment_container_tb7 = 2131494217;
+            
+            public const int framelayout_ruolicfg_container = 2131494218;
+            
+            public const int framelayout_ruoliform_container = 2131494219;
+            
+            public const int imageSwitcher = 2131494220;
+            
+            public const int image_ArticoloItem_articolo = 2131494221;
+            
+            public const int image_cliente = 2131494222;
+            
+            public const int imageview_image_forLIST_canvas = 2131494223;
+            
+            public const int imgDettaglioStatoCliente = 2131494224;
+            
+            public const int imgImage = 2131494225;
+            
+            public const int imgPickDecimali = 2131494226;
+            
+            public const int img_gray = 2131494227;
+            
+            public const int img_gray2 = 2131494228;
+            
+            public const int img_gray3 = 2131494229;
+            
+            public const int img_gruppo = 2131494230;
+            
+            public const int img_source = 2131494231;
+            
+            public const int info_ArticoliItem_Footer = 2131494232;
+            
+            public const int inserimento_articolo_Rowlotto = 2131494233;
+            
+            public const int inserimento_articolo_Rowmodificadescrizione = 2131494234;
+            
+            public const int inserimento_articolo_Rownote = 2131494235;
+            
+            public const int inserimento_articolo_Rowprezzo = 2131494236;
+            
+            public const int inserimento_articolo_Rowprezzorichiesto = 2131494237;
+            
+            public const int inserimento_articolo_Rowqta2 = 2131494238;
+            
+            public const int inserimento_articolo_Rowqta3 = 2131494239;
+            
+            public const int inserimento_articolo_RowqtaU = 2131494240;
+            
+            public const int inserimento_articolo_Rowsconto = 2131494241;
+            
+            public const int inserimento_articolo_Rowscontoimporto = 2131494242;
+            
+            public const int inserimento_articolo_Rowvariante1 = 2131494243;
+            
+            public const int inserimento_articolo_Rowvariante2 = 2131494244;
+            
+            public const int inserimento_articolo_btn_apri_lista_griglia1 = 2131494245;
+            
+            public const int inserimento_articolo_btn_apri_lista_griglia2 = 2131494246;
+            
+            public const int inserimento_articolo_btn_apri_lista_listino = 2131494247;
+            
+            public const int inserimento_articolo_btn_apri_lista_lotti = 2131494248;
+            
+            public const int inserimento_articolo_btn_apri_lista_sconti = 2131494249;
+            
+            public const int inserimento_articolo_btn_apri_note_con = 2131494250;
+            
+            public const int inserimento_articolo_btn_meno_qta = 2131494251;
+            
+            public const int inserimento_articolo_btn_meno_qta_2 = 2131494252;
+            
+            public const int inserimento_articolo_btn_meno_qta_3 = 2131494253;
+            
+            public const int inserimento_articolo_btn_meno_qta_u = 2131494254;
+            
+            public const int inserimento_articolo_btn_piu_qta = 2131494255;
+            
+            public const int inserimento_articolo_btn_piu_qta_2 = 2131494256;
+            
+            public const int inserimento_articolo_btn_piu_qta_3 = 2131494257;
+            
+            public const int inserimento_articolo_btn_piu_qta_u = 2131494258;
+            
+            public const int inserimento_articolo_causale = 2131494259;
+            
+            public const int inserimento_articolo_frequente_testata = 2131494260;
+            
+            public const int inserimento_articolo_giacenza_riservata = 2131494261;
+            
+            public const int inserimento_articolo_informazioni = 2131494262;
+            
+            public const int inserimento_articolo_lineNote = 2131494263;
+            
+            public const int inserimento_articolo_linePrezzo = 2131494264;
+            
+            public const int inserimento_articolo_linePrezzorichiesto = 2131494265;
+            
+            public const int inserimento_articolo_lineQta2 = 2131494266;
+            
+            public const int inserimento_articolo_lineQta3 = 2131494267;
+            
+            public const int inserimento_articolo_lineQtaU = 2131494268;
+            
+            public const int inserimento_articolo_lineSconto = 2131494269;
+            
+            public const int inserimento_articolo_lineScontoimporto = 2131494270;
+            
+            public const int inserimento_articolo_lineVariante1 = 2131494271;
+            
+            public const int inserimento_articolo_lineVariante2 = 2131494272;
+            
+            public const int inserimento_articolo_linemodificadescrizione = 2131494273;
+            
+            public const int inserimento_articolo_lotto = 2131494274;
+            
+            public const int inserimento_articolo_lotto_non_vendibile = 2131494275;
+            
+            public const int inserimento_articolo_marginalita_riga = 2131494276;
+            
+            public const int inserimento_articolo_modalita_sconto_importo = 2131494277;
+            
+            public const int inserimento_articolo_modifica_descrizione = 2131494278;
+            
+            public const int inserimento_articolo_note = 2131494279;
+            
+            public const int inserimento_articolo_note_cliente_articolo = 2131494280;
+            
+            public const int inserimento_articolo_note_offerta = 2131494281;
+            
+            public const int inserimento_articolo_prezzo = 2131494282;
+            
+            public const int inserimento_articolo_prezzo_richiesto = 2131494283;
+            
+            public const int inserimento_articolo_qta = 2131494284;
+            
+            public const int inserimento_articolo_qta_2 = 2131494285;
+            
+            public const int inserimento_articolo_qta_3 = 2131494286;
+            
+            public const int inserimento_articolo_qta_u = 2131494287;
+            
+            public const int inserimento_articolo_sconto = 2131494288;
+            
+            public const int inserimento_articolo_sconto_importo = 2131494289;
+            
+            public const int inserimento_articolo_variante1 = 2131494290;
+            
+            public const int inserimento_articolo_variante2 = 2131494291;
+            
+            public const int intestazione_01 = 2131494292;
+            
+            public const int intestazione_03 = 2131494293;
+            
+            public const int intestazione_04 = 2131494294;
+            
+            public const int intestazione_05 = 2131494295;
+            
+            public const int intestazione_06 = 2131494296;
+            
+            public const int intestazione_07 = 2131494297;
+            
+            public const int intestazione_08 = 2131494298;
+            
+            public const int intestazione_09 = 2131494299;
+            
+            public const int intestazione_10 = 2131494300;
+            
+            public const int intestazione_11 = 2131494301;
+            
+            public const int intestazione_12 = 2131494302;
+            
+            public const int intestazione_13 = 2131494303;
+            
+            public const int intestazione_14 = 2131494304;
+            
+            public const int intestazione_23 = 2131494305;
+            
+            public const int intestazione_24 = 2131494306;
+            
+            public const int intestazione_25 = 2131494307;
+            
+            public const int itemAimp = 2131494308;
+            
+            public const int itemArcodart = 2131494309;
+            
+            public const int itemArdesart = 2131494310;
+            
+            public const int itemDesDesda = 2131494311;
+            
+            public const int itemDesListino = 2131494312;
+            
+            public const int itemDesListino1 = 2131494313;
+            
+            public const int itemDesListino2 = 2131494314;
+            
+            public const int itemDettaglio = 2131494315;
+            
+            public const int itemDoPrzstd = 2131494316;
+            
+            public const int itemDoQtaart = 2131494317;
+            
+            public const int itemDoSeqart = 2131494318;
+            
+            public const int itemDooribart = 2131494319;
+            
+            public const int itemIconeListaCanvas = 2131494320;
+            
+            public const int itemImptot = 2131494321;
+            
+            public const int itemMargine = 2131494322;
+            
+            public const int itemNote = 2131494323;
+            
+            public const int itemTipdeb = 2131494324;
+            
+            public const int itemTitolo = 2131494325;
+            
+            public const int itemVariante = 2131494326;
+            
+            public const int layout_campo = 2131494327;
+            
+            public const int layout_dettaglio = 2131494328;
+            
+            public const int layout_dettaglio_tabella = 2131494329;
+            
+            public const int layout_imposta_filtri = 2131494330;
+            
+            public const int layout_manuale_filtri = 2131494331;
+            
+            public const int lblCalcolatriceTipo = 2131494332;
+            
+            public const int lblCustomerName = 2131494333;
+            
+            public const int lbl_DescrDes = 2131494334;
+            
+            public const int lbl_DescrGruCli = 2131494335;
+            
+            public const int linearDocumentoTestata = 2131494336;
+            
+            public const int linearLayout1 = 2131494337;
+            
+            public const int linearLayoutBtnSalvaConfigurazioni = 2131494338;
+            
+            public const int linearTipoCedente = 2131494339;
+            
+            public const int linearTipoConsegna = 2131494340;
+            
+            public const int linearUMPrimaria = 2131494341;
+            
+            public const int linearlayoutBARCODEScAN = 2131494342;
+            
+            public const int linearlayoutrigaarchivio = 2131494343;
+            
+            public const int list_righe_config_distinta_versamento = 2131494344;
+            
+            public const int list_righe_distinta_versamento = 2131494345;
+            
+            public const int listini_nome = 2131494346;
+            
+            public const int listview_itembase_search = 2131494347;
+            
+            public const int listview_itembase_search_canvas = 2131494348;
+            
+            public const int listviewarticoli = 2131494349;
+            
+            public const int llFilesDaInviare = 2131494350;
+            
+            public const int llFilesDaRicevere = 2131494351;
+            
+            public const int ll_colonneheader = 2131494352;
+            
+            public const int ll_column_list = 2131494353;
+            
+            public const int ll_filtriheader = 2131494354;
+            
+            public const int ll_filtrilist = 2131494355;
+            
+            public const int ll_gruppi = 2131494356;
+            
+            public const int ll_main_container = 2131494357;
+            
+            public const int ll_ordineheader = 2131494358;
+            
+            public const int ll_ordinelist = 2131494359;
+            
+            public const int loteditText = 2131494360;
+            
+            public const int ls_menu_documento = 2131494361;
+            
+            public const int lstConfigurazioniGruppi = 2131494362;
+            
+            public const int lstConfigurazioniImpostazioni = 2131494363;
+            
+            public const int lv_Source = 2131494364;
+            
+            public const int lv_canvas_ordine = 2131494365;
+            
+            public const int lv_confimpostazioni_Elenco = 2131494366;
+            
+            public const int lyRigaVariante1 = 2131494367;
+            
+            public const int lyRigaVariante2 = 2131494368;
+            
+            public const int ly_Reso = 2131494369;
+            
+            public const int ly_note = 2131494370;
+            
+            public const int mListViewArticoli = 2131494371;
+            
+            public const int menu_Calcolatrice = 2131494372;
+            
+            public const int menu_SearchArticoli = 2131494373;
+            
+            public const int menu_articolo_annotazioni = 2131494374;
+            
+            public const int menu_articolo_image = 2131494375;
+            
+            public const int menu_cancella = 2131494376;
+            
+            public const int menu_cliente = 2131494377;
+            
+            public const int menu_cliente2 = 2131494378;
+            
+            public const int menu_copia_da_documento = 2131494379;
+            
+            public const int menu_dettagliarticolo = 2131494380;
+            
+            public const int menu_documento_righe_salva = 2131494381;
+            
+            public const int menu_documento_righe_testata_documento = 2131494382;
+            
+            public const int menu_documento_righe_visualizza_totali = 2131494383;
+            
+            public const int menu_esci = 2131494384;
+            
+            public const int menu_estratto_conto = 2131494385;
+            
+            public const int menu_extoconto = 2131494386;
+            
+            public const int menu_filtra_caratteristiche = 2131494387;
+            
+            public const int menu_header_esci = 2131494388;
+            
+            public const int menu_imposta_pagamenti = 2131494389;
+            
+            public const int menu_info_cliente = 2131494390;
+            
+            public const int menu_invia_conferma_ordine_agente = 2131494391;
+            
+            public const int menu_mostra_report = 2131494392;
+            
+            public const int menu_new_articolo = 2131494393;
+            
+            public const int menu_nuovo = 2131494394;
+            
+            public const int menu_resi = 2131494395;
+            
+            public const int menu_ricalcola_sconti = 2131494396;
+            
+            public const int menu_righe = 2131494397;
+            
+            public const int menu_righe_canvas = 2131494398;
+            
+            public const int menu_righe_estratto_conto = 2131494399;
+            
+            public const int menu_righe_lista_articoli_copia_righe = 2131494400;
+            
+            public const int menu_righe_lista_articoli_disponibili = 2131494401;
+            
+            public const int menu_righe_lista_articoli_frequenti = 2131494402;
+            
+            public const int menu_righe_lista_articoli_generici = 2131494403;
+            
+            public const int menu_righe_lista_articoli_listini = 2131494404;
+            
+            public const int menu_righe_lista_articoli_offerte = 2131494405;
+            
+            public const int menu_righe_lista_articoli_referenze = 2131494406;
+            
+            public const int menu_righe_riapplica_sconto = 2131494407;
+            
+            public const int menu_salva = 2131494408;
+            
+            public const int menu_seleziona = 2131494409;
+            
+            public const int menu_setting = 2131494410;
+            
+            public const int menu_testata = 2131494411;
+            
+            public const int menu_ver_picking = 2131494412;
+            
+            public const int menulist = 2131494413;
+            
+            public const int messaggio = 2131494414;
+            
+            public const int mnDittaDemo = 2131494415;
+            
+            public const int mnInizializzaDitta = 2131494416;
+            
+            public const int mnuLogTrasmissione = 2131494417;
+            
+            public const int mnuTrasmisisonEsegui = 2131494418;
+            
+            public const int mnuTrasmisisonePulisci = 2131494419;
+            
+            public const int mnu_cerca = 2131494420;
+            
+            public const int modalitafatturazione = 2131494421;
+            
+            public const int myListArticoli = 2131494422;
+            
+            public const int nondeperibili = 2131494423;
+            
+            public const int numVal1 = 2131494424;
+            
+            public const int numVal10 = 2131494425;
+            
+            public const int numVal11 = 2131494426;
+            
+            public const int numVal12 = 2131494427;
+            
+            public const int numVal2 = 2131494428;
+            
+            public const int numVal3 = 2131494429;
+            
+            public const int numVal4 = 2131494430;
+            
+            public const int numVal5 = 2131494431;
+            
+            public const int numVal6 = 2131494432;
+            
+            public const int numVal7 = 2131494433;
+            
+            public const int numVal8 = 2131494434;
+            
+            public const int numVal9 = 2131494435;
+            
+            public const int numValD1 = 2131494436;
+            
+            public const int numValD2 = 2131494437;
+            
+            public const int numValD3 = 2131494438;
+            
+            public const int output = 2131494439;
+            
+            public const int prezzoEdit = 2131494440;
+            
+            public const int pwd_sblocco = 2131494441;
+            
+            public const int qta2Edit = 2131494442;
+            
+            public const int qta3Edit = 2131494443;
+            
+            public const int qtaEdit = 2131494444;
+            
+            public const int qtaUEdit = 2131494445;
+            
+            public const int rbt_tutti = 2131494446;
+            
+            public const int rbt_ultimi = 2131494447;
+            
+            public const int ricercaavanzata_cerca = 2131494448;
+            
+            public const int ricercaavanzata_cerca_pulisci = 2131494449;
+            
+            public const int ricercaavanzata_imposta = 2131494450;
+            
+            public const int riferimento_assegno = 2131494451;
+            
+            public const int saveMenu = 2131494452;
+            
+            public const int sblocco = 2131494453;
+            
+            public const int scarico_alle = 2131494454;
+            
+            public const int scarico_alle_2 = 2131494455;
+            
+            public const int scarico_alle_3 = 2131494456;
+            
+            public const int scarico_dalle = 2131494457;
+            
+            public const int scarico_dalle_2 = 2131494458;
+            
+            public const int scarico_dalle_3 = 2131494459;
+            
+            public const int scontoEdit = 2131494460;
+            
+            public const int scrl_calcolatrice = 2131494461;
+            
+            public const int scrollInfo = 2131494462;
+            
+            public const int scrollViewTotali = 2131494463;
+            
+            public const int scrollView_totali = 2131494464;
+            
+            public const int scroll_ricercaavanzata = 2131494465;
+            
+            public const int scrollnumeri = 2131494466;
+            
+            public const int searchViewArticolo = 2131494467;
+            
+            public const int search_articoli = 2131494468;
+            
+            public const int search_canvas = 2131494469;
+            
+            public const int spBarcodeMaskDescription = 2131494470;
+            
+            public const int spBarcodeSostituzionePerClasse = 2131494471;
+            
+            public const int spCedSpe = 2131494472;
+            
+            public const int spCmb = 2131494473;
+            
+            public const int spCodiciIva = 2131494474;
+            
+            public const int spIndirizzo = 2131494475;
+            
+            public const int spInvio = 2131494476;
+            
+            public const int spMacchina = 2131494477;
+            
+            public const int spPagamenti = 2131494478;
+            
+            public const int spRicezione = 2131494479;
+            
+            public const int spSelezione = 2131494480;
+            
+            public const int spTipiConsegna = 2131494481;
+            
+            public const int spTipovalorizzazione = 2131494482;
+            
+            public const int spVariante1 = 2131494483;
+            
+            public const int spVariante2 = 2131494484;
+            
+            public const int sp_column_as_add = 2131494485;
+            
+            public const int sp_column_format = 2131494486;
+            
+            public const int sp_filtro_add_colonna = 2131494487;
+            
+            public const int sp_ordine_add_colonna = 2131494488;
+            
+            public const int sp_ordine_mod_tipo = 2131494489;
+            
+            public const int spinnDitta = 2131494490;
+            
+            public const int spinner_barcode_classi = 2131494491;
+            
+            public const int spinner_barcode_tipo = 2131494492;
+            
+            public const int spinner_menu_filtro_articoli = 2131494493;
+            
+            public const int splash_image = 2131494494;
+            
+            public const int tableLayout1 = 2131494495;
+            
+            public const int tbEstStatoLog = 2131494496;
+            
+            public const int textMarginalita = 2131494497;
+            
+            public const int textViewDataDocVend = 2131494498;
+            
+            public const int textViewDataScadevin = 2131494499;
+            
+            public const int textViewDatiIF = 2131494500;
+            
+            public const int textViewDatiIS = 2131494501;
+            
+            public const int textViewDatiInc = 2131494502;
+            
+            public const int textViewDatiRS = 2131494503;
+            
+            public const int textViewNrDocVend = 2131494504;
+            
+            public const int textViewNriga = 2131494505;
+            
+            public const int textViewTipoDocVend = 2131494506;
+            
+            public const int text_cliente = 2131494507;
+            
+            public const int text_entry = 2131494508;
+            
+            public const int text_entry_view = 2131494509;
+            
+            public const int textview_Acconto = 2131494510;
+            
+            public const int textview_Marginalita = 2131494511;
+            
+            public const int textview_item_codice_canvas = 2131494512;
+            
+            public const int textview_item_date_canvas = 2131494513;
+            
+            public const int textview_item_descrizione_canvas = 2131494514;
+            
+            public const int textview_item_prezzo_canvas = 2131494515;
+            
+            public const int textview_item_prezzo_medio_canvas = 2131494516;
+            
+            public const int textview_item_quantita_canvas = 2131494517;
+            
+            public const int textview_item_totale_canvas = 2131494518;
+            
+            public const int tipofigura = 2131494519;
+            
+            public const int tipologiagen1 = 2131494520;
+            
+            public const int tipologiagen2 = 2131494521;
+            
+            public const int tipologiagen3 = 2131494522;
+            
+            public const int totalidocumento_inclusa = 2131494523;
+            
+            public const int tvAssegCodDitta_Ditta = 2131494524;
+            
+            public const int tvPasswordAttuale = 2131494525;
+            
+            public const int tv_confimpostazioni_Valore = 2131494526;
+            
+            public const int tv_sep_descr = 2131494527;
+            
+            public const int txtAssegCodDitta_CodiceDitta = 2131494528;
+            
+            public const int txtBarCode = 2131494529;
+            
+            public const int txtCalcolaAccontoNetto = 2131494530;
+            
+            public const int txtCalcolaAffido = 2131494531;
+            
+            public const int txtCalcolaAffidoDisponibile = 2131494532;
+            
+            public const int txtCalcolaEsposizione = 2131494533;
+            
+            public const int txtCalcolaImponibile = 2131494534;
+            
+            public const int txtCalcolaImponibileNetto = 2131494535;
+            
+            public const int txtCalcolaImponibileOmaggioEsculo = 2131494536;
+            
+            public const int txtCalcolaImposta = 2131494537;
+            
+            public const int txtCalcolaMarginalita = 2131494538;
+            
+            public const int txtCalcolaNumeroReferenze = 2131494539;
+            
+            public const int txtCalcolaNumeroRighe = 2131494540;
+            
+            public const int txtCalcolaTotaleOmaggi = 2131494541;
+            
+            public const int txtCalcoladocumentoQuantita = 2131494542;
+            
+            public const int txtConPassword = 2131494543;
+            
+            public const int txtConfigurazioniDescrizione = 2131494544;
+            
+            public const int txtConfigurazioniGruppo = 2131494545;
+            
+            public const int txtConfigurazioniValore = 2131494546;
+            
+            public const int txtCorpoMail = 2131494547;
+            
+            public const int txtDataInizioGiornata = 2131494548;
+            
+            public const int txtDescrizione = 2131494549;
+            
+            public const int txtDettaglioCodice = 2131494550;
+            
+            public const int txtDettaglioRagSoc = 2131494551;
+            
+            public const int txtDocDisponibileDocumento = 2131494552;
+            
+            public const int txtDocEsposizioneDocumento = 2131494553;
+            
+            public const int txtDocFido = 2131494554;
+            
+            public const int txtDocNetto = 2131494555;
+            
+            public const int txtDocTotaleImponibile = 2131494556;
+            
+            public const int txtDocTotaleImponibileNetto = 2131494557;
+            
+            public const int txtDocTotaleImponibileNettoEclusoOmaggi = 2131494558;
+            
+            public const int txtDocTotaleIva = 2131494559;
+            
+            public const int txtDocTotaleMarginalita = 2131494560;
+            
+            public const int txtDocTotaleOmaggi = 2131494561;
+            
+            public const int txtDocTotaleQta = 2131494562;
+            
+            public const int txtDocTotaleQtaCaricate = 2131494563;
+            
+            public const int txtDocTotaleQtaScaricate = 2131494564;
+            
+            public const int txtDocTotaleReferenze = 2131494565;
+            
+            public const int txtDocTotaleRighe = 2131494566;
+            
+            public const int txtDocTotaleValorePeso = 2131494567;
+            
+            public const int txtDocTotaleVolumePeso = 2131494568;
+            
+            public const int txtDocVersatoDocumento = 2131494569;
+            
+            public const int txtFilesDaInviare = 2131494570;
+            
+            public const int txtFilesDaRicevere = 2131494571;
+            
+            public const int txtFilesInviati = 2131494572;
+            
+            public const int txtFilesRicevuti = 2131494573;
+            
+            public const int txtFormatNomeFileStampa = 2131494574;
+            
+            public const int txtKmInizioGiornata = 2131494575;
+            
+            public const int txtLogTrasmissioni = 2131494576;
+            
+            public const int txtLogin = 2131494577;
+            
+            public const int txtMessaggio = 2131494578;
+            
+            public const int txtNewPassword = 2131494579;
+            
+            public const int txtNumeroCopie = 2131494580;
+            
+            public const int txtNumeroCopieContoCassione = 2131494581;
+            
+            public const int txtOggettoMail = 2131494582;
+            
+            public const int txtPassword = 2131494583;
+            
+            public const int txtPathConfig = 2131494584;
+            
+            public const int txtPesoValore = 2131494585;
+            
+            public const int txtPesoVolume = 2131494586;
+            
+            public const int txtTargaInizioGiornata = 2131494587;
+            
+            public const int txtTipoDocumento = 2131494588;
+            
+            public const int txtTotCaricoQuantita = 2131494589;
+            
+            public const int txtTotDocumento = 2131494590;
+            
+            public const int txtTotScaricoQuantita = 2131494591;
+            
+            public const int txtValoreConfig = 2131494592;
+            
+            public const int txt_alert_testo = 2131494593;
+            
+            public const int txt_aperto = 2131494594;
+            
+            public const int txt_articolo_qta = 2131494595;
+            
+            public const int txt_articolo_qta_u = 2131494596;
+            
+            public const int txt_avviso = 2131494597;
+            
+            public const int txt_avviso_arancione = 2131494598;
+            
+            public const int txt_bloccato = 2131494599;
+            
+            public const int txt_caratteristiche = 2131494600;
+            
+            public const int txt_codice = 2131494601;
+            
+            public const int txt_col_tipocheck = 2131494602;
+            
+            public const int txt_col_tipocodfisc = 2131494603;
+            
+            public const int txt_col_tipodata = 2131494604;
+            
+            public const int txt_col_tipodecimale = 2131494605;
+            
+            public const int txt_col_tipointero = 2131494606;
+            
+            public const int txt_col_tipopartitaiva = 2131494607;
+            
+            public const int txt_col_tipospinner = 2131494608;
+            
+            public const int txt_col_tipostringa = 2131494609;
+            
+            public const int txt_day = 2131494610;
+            
+            public const int txt_descrizione = 2131494611;
+            
+            public const int txt_differenza = 2131494612;
+            
+            public const int txt_distinta_versamento_contanti = 2131494613;
+            
+            public const int txt_distinta_versamento_qta = 2131494614;
+            
+            public const int txt_distinta_versamento_tipo = 2131494615;
+            
+            public const int txt_distinta_versamento_totale = 2131494616;
+            
+            public const int txt_extra = 2131494617;
+            
+            public const int txt_funzione = 2131494618;
+            
+            public const int txt_giacencestatut = 2131494619;
+            
+            public const int txt_giacenza = 2131494620;
+            
+            public const int txt_giacenzaattuale = 2131494621;
+            
+            public const int txt_incassateContanti = 2131494622;
+            
+            public const int txt_indirizzo_localita = 2131494623;
+            
+            public const int txt_info = 2131494624;
+            
+            public const int txt_lotto = 2131494625;
+            
+            public const int txt_note = 2131494626;
+            
+            public const int txt_note_offerta = 2131494627;
+            
+            public const int txt_offerta = 2131494628;
+            
+            public const int txt_predocumento_exist_nodocumento = 2131494629;
+            
+            public const int txt_predocumento_exist_nodocumento_modifica = 2131494630;
+            
+            public const int txt_predocumento_exist_sidocumento = 2131494631;
+            
+            public const int txt_prezzo = 2131494632;
+            
+            public const int txt_prezzoUltimo = 2131494633;
+            
+            public const int txt_qtaTotDoc = 2131494634;
+            
+            public const int txt_rowCausale = 2131494635;
+            
+            public const int txt_rowCodiceArticolo = 2131494636;
+            
+            public const int txt_rowDescrizione = 2131494637;
+            
+            public const int txt_rowLotto = 2131494638;
+            
+            public const int txt_rowNum = 2131494639;
+            
+            public const int txt_rowPrezzo = 2131494640;
+            
+            public const int txt_rowQtaEvasa = 2131494641;
+            
+            public const int txt_rowQtaRichiesta = 2131494642;
+            
+            public const int txt_rowQtaRimanente = 2131494643;
+            
+            public const int txt_sommatoria = 2131494644;
+            
+            public const int txt_titolo = 2131494645;
+            
+            public const int txt_totaleContanti = 2131494646;
+            
+            public const int txt_um = 2131494647;
+            
+            public const int txt_varie = 2131494648;
+            
+            public const int txt_versamento = 2131494649;
+            
+            public const int txtconfirmpassword = 2131494650;
+            
+            public const int txtnewpassword = 2131494651;
+            
+            public const int txtpassword = 2131494652;
+            
+            public const int txttrattaassegno = 2131494653;
+            
+            public const int txtvw_Gruppo_Header_query_base = 2131494654;
+            
+            public const int txtvw_Gruppo_Header_view_ordine = 2131494655;
+            
+            public const int txtvw_column = 2131494656;
+            
+            public const int victoriabutton_inserimento_articolo_aggiungi = 2131494657;
+            
+            public const int victoriabutton_inserimento_articolo_annulla = 2131494658;
+            
+            public const int victoriabutton_inserimento_articolo_elimina = 2131494659;
+            
+            public const int view_note = 2131494660;
+            
+            public const int vw_funzioni = 2131494661;
+            
         }
         
         /// <summary>
@@ -3738,6 +5432,226 @@ namespace belvobex {
             
             private Layout() {
             }
+            public const int AlertCustomLayout = 2130903218;
+            
+            public const int ArticoliRicerca = 2130903219;
+            
+            public const int CellSpinnerDropdownItem = 2130903220;
+            
+            public const int ChildAnteprimaLayout = 2130903221;
+            
+            public const int DettaglioArchivio4 = 2130903222;
+            
+            public const int DettaglioArticolo = 2130903223;
+            
+            public const int DialogInputGriglia = 2130903224;
+            
+            public const int DialogParametriRangeDate = 2130903225;
+            
+            public const int DropDownItemTemplate = 2130903226;
+            
+            public const int EditText = 2130903227;
+            
+            public const int GrayScale = 2130903228;
+            
+            public const int InputDocumentoGestionePagamentoLayout = 2130903229;
+            
+            public const int InputKmIniziali = 2130903230;
+            
+            public const int ListCell_spinner_single_choice = 2130903231;
+            
+            public const int MenuDocumentoRow = 2130903232;
+            
+            public const int MenuItemList = 2130903233;
+            
+            public const int ModuloConfig = 2130903234;
+            
+            public const int MyTextView = 2130903235;
+            
+            public const int RowGenericEasyMagart2 = 2130903236;
+            
+            public const int SpinnerJustifyAllRight = 2130903237;
+            
+            public const int SpinnerRow = 2130903238;
+            
+            public const int Spinner_Item = 2130903239;
+            
+            public const int Spinner_view_dropdown_o = 2130903240;
+            
+            public const int Trasmissioni2 = 2130903241;
+            
+            public const int Utenti_Utenti_form = 2130903242;
+            
+            public const int VWlv_Listautenti = 2130903243;
+            
+            public const int ac_CambioPassword = 2130903244;
+            
+            public const int ac_DistintaVersamento = 2130903245;
+            
+            public const int ac_EasyDocumento_main = 2130903246;
+            
+            public const int ac_Login = 2130903247;
+            
+            public const int ac_Password = 2130903248;
+            
+            public const int ac_SpinnerLiveView = 2130903249;
+            
+            public const int ac_Utenti = 2130903250;
+            
+            public const int ac_canvas_main = 2130903251;
+            
+            public const int ac_clientinuovo = 2130903252;
+            
+            public const int ac_configdistinta_versamento = 2130903253;
+            
+            public const int ac_configura_nuovo_cliente = 2130903254;
+            
+            public const int ac_documento_righe = 2130903255;
+            
+            public const int ac_documento_testata = 2130903256;
+            
+            public const int ac_downloadstampe = 2130903257;
+            
+            public const int ac_magazzino = 2130903258;
+            
+            public const int activity_android_clienti_view_configurazione_schede = 2130903259;
+            
+            public const int anagrafe_list_item8 = 2130903260;
+            
+            public const int appcustom_spinner_item = 2130903261;
+            
+            public const int c_opzioniconfigura = 2130903262;
+            
+            public const int calendar = 2130903263;
+            
+            public const int canvas_ordine = 2130903264;
+            
+            public const int canvas_ordine_listitem = 2130903265;
+            
+            public const int canvas_ordine_listitem_group = 2130903266;
+            
+            public const int cdt_lv_Single = 2130903267;
+            
+            public const int config_distinta_row_layout = 2130903268;
+            
+            public const int context_content_frame = 2130903269;
+            
+            public const int correction_layout = 2130903270;
+            
+            public const int customBackground = 2130903271;
+            
+            public const int dialogo_pick = 2130903272;
+            
+            public const int dialogo_qta = 2130903273;
+            
+            public const int editorelementart = 2130903274;
+            
+            public const int elimina_documenti_inviati_layout = 2130903275;
+            
+            public const int elimina_incassi_inviati_layout = 2130903276;
+            
+            public const int expandiale_list_view_titolo = 2130903277;
+            
+            public const int fgUtentiformPassword = 2130903278;
+            
+            public const int formModuloConfig = 2130903279;
+            
+            public const int form_assegnacodiciditta = 2130903280;
+            
+            public const int generic_menu = 2130903281;
+            
+            public const int generic_menurow = 2130903282;
+            
+            public const int gridview_rowlayout = 2130903283;
+            
+            public const int inizializza = 2130903284;
+            
+            public const int input_articolo = 2130903285;
+            
+            public const int item_configurazione_schede_colonne_add = 2130903286;
+            
+            public const int item_configurazione_schede_colonne_mod = 2130903287;
+            
+            public const int item_configurazione_schede_filtro_add = 2130903288;
+            
+            public const int item_configurazione_schede_filtro_mod = 2130903289;
+            
+            public const int item_configurazione_schede_headergroup = 2130903290;
+            
+            public const int item_configurazione_schede_ordine_add = 2130903291;
+            
+            public const int item_configurazione_schede_ordine_mod = 2130903292;
+            
+            public const int itemconfigurazionigruppi = 2130903293;
+            
+            public const int itemconfigurazioniimpostazioni = 2130903294;
+            
+            public const int itemconfigurazionisep = 2130903295;
+            
+            public const int itemconfigurazionisw = 2130903296;
+            
+            public const int itemopzioniconfiguracheckboestese = 2130903297;
+            
+            public const int itemopzioniconfiguraimpostazioni = 2130903298;
+            
+            public const int itemscazdeze = 2130903299;
+            
+            public const int la_DownloadImage = 2130903300;
+            
+            public const int layout_funzioni_disabilitare_content = 2130903301;
+            
+            public const int layout_ruoli_list = 2130903302;
+            
+            public const int layout_ruoli_record = 2130903303;
+            
+            public const int layoutconfigurazioni = 2130903304;
+            
+            public const int list_item = 2130903305;
+            
+            public const int lista_canvas_articoli = 2130903306;
+            
+            public const int lista_canvas_articoli_singoli = 2130903307;
+            
+            public const int lista_ditte_item = 2130903308;
+            
+            public const int listview_item_canvas = 2130903309;
+            
+            public const int listview_singola_riga = 2130903310;
+            
+            public const int manager_distinta_versamento_row = 2130903311;
+            
+            public const int menu_spinner_item = 2130903312;
+            
+            public const int report_finegiornata_layout_childitem = 2130903313;
+            
+            public const int riga_check_picking = 2130903314;
+            
+            public const int riga_documento = 2130903315;
+            
+            public const int row_anagrafica_campi = 2130903316;
+            
+            public const int ruoli_item_funzioni_disabilitare = 2130903317;
+            
+            public const int sep_list = 2130903318;
+            
+            public const int spinner_2px_item = 2130903319;
+            
+            public const int spinner_dropdownufficiale = 2130903320;
+            
+            public const int spinner_item = 2130903321;
+            
+            public const int splash = 2130903322;
+            
+            public const int stampamail = 2130903323;
+            
+            public const int support_simple_spinner_dropdown_item = 2130903324;
+            
+            public const int trasmissioneDati = 2130903325;
+            
+            public const int view_input_articolo = 2130903326;
+            
+            public const int wgt_toolbar_input_articolo = 2130903327;
+            
         }
         
         /// <summary>
@@ -3829,6 +5743,64 @@ namespace belvobex {
             
             private Menu() {
             }
+            public const int CanvasOrdineMenu = 2131427363;
+            
+            public const int M_CANVAS = 2131427364;
+            
+            public const int ScansionaDispositiviMenu = 2131427365;
+            
+            public const int ac_appsrelatededit = 2131427366;
+            
+            public const int ac_configdistintaversamento_menu = 2131427367;
+            
+            public const int ac_downloadbackup_action = 2131427368;
+            
+            public const int acellidoc = 2131427369;
+            
+            public const int act_menu = 2131427370;
+            
+            public const int activity_documento_righe_option_menu = 2131427371;
+            
+            public const int activity_form_utenti = 2131427372;
+            
+            public const int creadittamenu = 2131427373;
+            
+            public const int docmenu = 2131427374;
+            
+            public const int finegiornatamenu = 2131427375;
+            
+            public const int login = 2131427376;
+            
+            public const int logonmenu = 2131427377;
+            
+            public const int logonmenu_smartphone = 2131427378;
+            
+            public const int me_explore_download = 2131427379;
+            
+            public const int menu = 2131427380;
+            
+            public const int menu_DistintaVersamento_Sopra = 2131427381;
+            
+            public const int menu_Trasmissioni = 2131427382;
+            
+            public const int menu_dettaglio = 2131427383;
+            
+            public const int menu_documento_testata = 2131427384;
+            
+            public const int menu_esci = 2131427385;
+            
+            public const int menu_info = 2131427386;
+            
+            public const int menu_moduli_config = 2131427387;
+            
+            public const int menu_salva = 2131427388;
+            
+            public const int menu_salva_esci = 2131427389;
+            
+            public const int menu_toolbar = 2131427390;
+            
+            public const int tab_menu = 2131427391;
+            
         }
         
         /// <summary>
@@ -4543,6 +6515,854 @@ namespace belvobex {
             
             private String() {
             }
+            public const int DBModuliConfigXML = 2131165526;
+            
+            public const int FILE_ALIAS_XML = 2131165527;
+            
+            public const int FILE_ALIQUOTE_XML = 2131165528;
+            
+            public const int FILE_ANAGRAFE_ARCHIVIO_XML = 2131165529;
+            
+            public const int FILE_ANAGRAFE_XML = 2131165530;
+            
+            public const int FILE_GRUPPOVARIANTI_XML = 2131165531;
+            
+            public const int FILE_GRUPPO_XML = 2131165532;
+            
+            public const int FILE_INCASSI_XML = 2131165533;
+            
+            public const int FILE_MAGART_XML = 2131165534;
+            
+            public const int FILE_MAGAZZINO_XML = 2131165535;
+            
+            public const int FILE_PREDOCUMENTO = 2131165536;
+            
+            public const int FILE_PROGRU1GRU2_XML = 2131165537;
+            
+            public const int FILE_SCADENZE = 2131165538;
+            
+            public const int FILE_VARIANTI_XML = 2131165539;
+            
+            public const int FileConfigurazioni = 2131165540;
+            
+            public const int FileFINEGIORNATEALL = 2131165541;
+            
+            public const int FilePath_DATA_CodiciDitte = 2131165542;
+            
+            public const int FileUSERS = 2131165543;
+            
+            public const int FileUtenti = 2131165544;
+            
+            public const int FileXMLART3060TXT = 2131165545;
+            
+            public const int FileXMLAliquote = 2131165546;
+            
+            public const int FileXMLAliquoteTXT = 2131165547;
+            
+            public const int FileXMLAnagrafePersonalizzatiTXT = 2131165548;
+            
+            public const int FileXMLAnagrafica = 2131165549;
+            
+            public const int FileXMLAnagraficaArchivio = 2131165550;
+            
+            public const int FileXMLAnagraficaArchivioTXT = 2131165551;
+            
+            public const int FileXMLAnagraficaTXT = 2131165552;
+            
+            public const int FileXMLArticoli = 2131165553;
+            
+            public const int FileXMLArticoliNonVendibili = 2131165554;
+            
+            public const int FileXMLArticoliNonVendibiliTXT = 2131165555;
+            
+            public const int FileXMLArticoliSbloccati = 2131165556;
+            
+            public const int FileXMLArticoliSbloccatiTXT = 2131165557;
+            
+            public const int FileXMLArticoliScontoNaturaBloccati = 2131165558;
+            
+            public const int FileXMLArticoliScontoNaturaBloccatiTXT = 2131165559;
+            
+            public const int FileXMLArticoliTXT = 2131165560;
+            
+            public const int FileXMLCAMPAGNATXT = 2131165561;
+            
+            public const int FileXMLCANVASGRUPPOCLIENTETXT = 2131165562;
+            
+            public const int FileXMLCONF_ANAGRAFE = 2131165563;
+            
+            public const int FileXMLCanvas = 2131165564;
+            
+            public const int FileXMLCanvasElemento = 2131165565;
+            
+            public const int FileXMLCanvasElementoTXT = 2131165566;
+            
+            public const int FileXMLCanvasGruppo = 2131165567;
+            
+            public const int FileXMLCanvasGruppoTXT = 2131165568;
+            
+            public const int FileXMLCanvasTXT = 2131165569;
+            
+            public const int FileXMLCaratteristicheArticoliTXT = 2131165570;
+            
+            public const int FileXMLCaratteristicheTXT = 2131165571;
+            
+            public const int FileXMLCauCliGru = 2131165572;
+            
+            public const int FileXMLCauCliGruTXT = 2131165573;
+            
+            public const int FileXMLCessionari = 2131165574;
+            
+            public const int FileXMLCessionariTXT = 2131165575;
+            
+            public const int FileXMLCodiciDitte = 2131165576;
+            
+            public const int FileXMLConfMenu = 2131165577;
+            
+            public const int FileXMLConfig = 2131165578;
+            
+            public const int FileXMLConfigDistintaVersamento = 2131165579;
+            
+            public const int FileXMLConfigRepBC = 2131165580;
+            
+            public const int FileXMLConfigRepBCTXT = 2131165581;
+            
+            public const int FileXMLConfigUtenti = 2131165582;
+            
+            public const int FileXMLCucinaPrevalente = 2131165583;
+            
+            public const int FileXMLCucinaPrevalenteTXT = 2131165584;
+            
+            public const int FileXMLDOCCOPIETXT = 2131165585;
+            
+            public const int FileXMLDescOmaggi = 2131165586;
+            
+            public const int FileXMLDescOmaggiTXT = 2131165587;
+            
+            public const int FileXMLDisponibile = 2131165588;
+            
+            public const int FileXMLDisponibileTXT = 2131165589;
+            
+            public const int FileXMLDistintaVersamento = 2131165590;
+            
+            public const int FileXMLDistintaVersamentoTXT = 2131165591;
+            
+            public const int FileXMLDocArt = 2131165592;
+            
+            public const int FileXMLDocArtTXT = 2131165593;
+            
+            public const int FileXMLDocana = 2131165594;
+            
+            public const int FileXMLDocanaTXT = 2131165595;
+            
+            public const int FileXMLFasciaPrezzo = 2131165596;
+            
+            public const int FileXMLFasciaPrezzoTXT = 2131165597;
+            
+            public const int FileXMLFido = 2131165598;
+            
+            public const int FileXMLFinegiornataTestata = 2131165599;
+            
+            public const int FileXMLFrequenti = 2131165600;
+            
+            public const int FileXMLFrequentiTXT = 2131165601;
+            
+            public const int FileXMLGGRITPAGTXT = 2131165602;
+            
+            public const int FileXMLGIACSEDETXT = 2131165603;
+            
+            public const int FileXMLGridDocumenti = 2131165604;
+            
+            public const int FileXMLGridEC = 2131165605;
+            
+            public const int FileXMLGruppo = 2131165606;
+            
+            public const int FileXMLGruppoTXT = 2131165607;
+            
+            public const int FileXMLGruppoVarianti = 2131165608;
+            
+            public const int FileXMLGruppoVariantiTXT = 2131165609;
+            
+            public const int FileXMLINTEGRAZIONEBOXTXT = 2131165610;
+            
+            public const int FileXMLINTEGRAZIONEDOCANATXT = 2131165611;
+            
+            public const int FileXMLINTEGRAZIONEMAGARTTXT = 2131165612;
+            
+            public const int FileXMLINTEGRAZIONETXT = 2131165613;
+            
+            public const int FileXMLIvaRidotta = 2131165614;
+            
+            public const int FileXMLIvaRidottaTXT = 2131165615;
+            
+            public const int FileXMLIvaSc = 2131165616;
+            
+            public const int FileXMLIvaScTXT = 2131165617;
+            
+            public const int FileXMLListConf = 2131165618;
+            
+            public const int FileXMLListConfTXT = 2131165619;
+            
+            public const int FileXMLListEvol = 2131165620;
+            
+            public const int FileXMLListEvolTXT = 2131165621;
+            
+            public const int FileXMLListeDettaglio = 2131165622;
+            
+            public const int FileXMLListini = 2131165623;
+            
+            public const int FileXMLListiniBaseAValiditaTXT = 2131165624;
+            
+            public const int FileXMLListiniTXT = 2131165625;
+            
+            public const int FileXMLLstBlocked = 2131165626;
+            
+            public const int FileXMLLstBlockedTXT = 2131165627;
+            
+            public const int FileXMLMAGSEDETXT = 2131165628;
+            
+            public const int FileXMLMONTEOMAGGIOTXT = 2131165629;
+            
+            public const int FileXMLMONTEOMAGGITXT = 2131165630;
+            
+            public const int FileXMLMacchinario = 2131165631;
+            
+            public const int FileXMLMacchinarioTXT = 2131165632;
+            
+            public const int FileXMLMagart = 2131165633;
+            
+            public const int FileXMLMagartTXT = 2131165634;
+            
+            public const int FileXMLMagazzino = 2131165635;
+            
+            public const int FileXMLMagazzinoTXT = 2131165636;
+            
+            public const int FileXMLMaggrp = 2131165637;
+            
+            public const int FileXMLMaggrpTXT = 2131165638;
+            
+            public const int FileXMLMaxQtaVendibile = 2131165639;
+            
+            public const int FileXMLMaxQtaVendibileTXT = 2131165640;
+            
+            public const int FileXMLModuliConfig = 2131165641;
+            
+            public const int FileXMLModuliConfigTXT = 2131165642;
+            
+            public const int FileXMLModuliFunzioniStampe = 2131165643;
+            
+            public const int FileXMLModuliFunzioniStampeTXT = 2131165644;
+            
+            public const int FileXMLNoteAgente = 2131165645;
+            
+            public const int FileXMLNoteAgenteTXT = 2131165646;
+            
+            public const int FileXMLNoteCliArt = 2131165647;
+            
+            public const int FileXMLNoteCliArtTXT = 2131165648;
+            
+            public const int FileXMLNoteCliTXT = 2131165649;
+            
+            public const int FileXMLNoteCon = 2131165650;
+            
+            public const int FileXMLNoteConTXT = 2131165651;
+            
+            public const int FileXMLNotecli = 2131165652;
+            
+            public const int FileXMLOBIETTIVOTXT = 2131165653;
+            
+            public const int FileXMLOfferte = 2131165654;
+            
+            public const int FileXMLOfferteTXT = 2131165655;
+            
+            public const int FileXMLPRODBLOCCTXT = 2131165656;
+            
+            public const int FileXMLPagSpese = 2131165657;
+            
+            public const int FileXMLPagSpeseTXT = 2131165658;
+            
+            public const int FileXMLPagUltimaFat = 2131165659;
+            
+            public const int FileXMLPagUltimaFatTXT = 2131165660;
+            
+            public const int FileXMLPagXArt = 2131165661;
+            
+            public const int FileXMLPagXArtTXT = 2131165662;
+            
+            public const int FileXMLPagament = 2131165663;
+            
+            public const int FileXMLPagamentTXT = 2131165664;
+            
+            public const int FileXMLPredocumento = 2131165665;
+            
+            public const int FileXMLPredocumentoTXT = 2131165666;
+            
+            public const int FileXMLProGru1Gru2 = 2131165667;
+            
+            public const int FileXMLProGru1Gru2TXT = 2131165668;
+            
+            public const int FileXMLProdalt = 2131165669;
+            
+            public const int FileXMLProdaltTXT = 2131165670;
+            
+            public const int FileXMLQTRSCAMPTXT = 2131165671;
+            
+            public const int FileXMLReferenze = 2131165672;
+            
+            public const int FileXMLReferenzeTXT = 2131165673;
+            
+            public const int FileXMLRepBC = 2131165674;
+            
+            public const int FileXMLRepBCTXT = 2131165675;
+            
+            public const int FileXMLReportFineGiornata = 2131165676;
+            
+            public const int FileXMLReportPreferiti = 2131165677;
+            
+            public const int FileXMLRiassegnaSconti = 2131165678;
+            
+            public const int FileXMLRiassegnaScontiTXT = 2131165679;
+            
+            public const int FileXMLRiservatiTXT = 2131165680;
+            
+            public const int FileXMLScadenze = 2131165681;
+            
+            public const int FileXMLScadenzeTXT = 2131165682;
+            
+            public const int FileXMLSchedaArticolo = 2131165683;
+            
+            public const int FileXMLSchedaArticoloTXT = 2131165684;
+            
+            public const int FileXMLSconti = 2131165685;
+            
+            public const int FileXMLScontiTXT = 2131165686;
+            
+            public const int FileXMLScontoPerLottoTXT = 2131165687;
+            
+            public const int FileXMLStampanteDefault = 2131165688;
+            
+            public const int FileXMLStampanti = 2131165689;
+            
+            public const int FileXMLStampe = 2131165690;
+            
+            public const int FileXMLStorico = 2131165691;
+            
+            public const int FileXMLStoricoTXT = 2131165692;
+            
+            public const int FileXMLTipiConsegnaTXT = 2131165693;
+            
+            public const int FileXMLTipiPagamento = 2131165694;
+            
+            public const int FileXMLTipiPagamentoTXT = 2131165695;
+            
+            public const int FileXMLTipoSegnalazioneLogistica = 2131165696;
+            
+            public const int FileXMLTipoSegnalazioneLogisticaTXT = 2131165697;
+            
+            public const int FileXMLTipoSegnalazioneProdotto = 2131165698;
+            
+            public const int FileXMLTipoSegnalazioneProdottoTXT = 2131165699;
+            
+            public const int FileXMLTipologiaLocale = 2131165700;
+            
+            public const int FileXMLTipologiaLocaleTXT = 2131165701;
+            
+            public const int FileXMLUMULTEXDOTXT = 2131165702;
+            
+            public const int FileXMLUtenti = 2131165703;
+            
+            public const int FileXMLUtentiRuoli = 2131165704;
+            
+            public const int FileXMLVarianti = 2131165705;
+            
+            public const int FileXMLVariantiTXT = 2131165706;
+            
+            public const int MainActivityAltro = 2131165707;
+            
+            public const int MainActivityAltroVis = 2131165708;
+            
+            public const int MainActivityAppuntaAttivitaLibera = 2131165709;
+            
+            public const int MainActivityAppuntaAttivitaLiberaVis = 2131165710;
+            
+            public const int MainActivityAppuntiEventi = 2131165711;
+            
+            public const int MainActivityAppuntiEventiVis = 2131165712;
+            
+            public const int MainActivityApriChiudiGiornata = 2131165713;
+            
+            public const int MainActivityApriChiudiGiornataVis = 2131165714;
+            
+            public const int MainActivityCercaInBaseDati = 2131165715;
+            
+            public const int MainActivityCercaInBaseDatiVis = 2131165716;
+            
+            public const int MainActivityCompilaQuestionario = 2131165717;
+            
+            public const int MainActivityCompilaQuestionarioVis = 2131165718;
+            
+            public const int MainActivityControlloDocumenti = 2131165719;
+            
+            public const int MainActivityControlloDocumentiVis = 2131165720;
+            
+            public const int MainActivityControlloNote = 2131165721;
+            
+            public const int MainActivityControlloNoteVis = 2131165722;
+            
+            public const int MainActivityEstrattoConto = 2131165723;
+            
+            public const int MainActivityEstrattoContoFornitori = 2131165724;
+            
+            public const int MainActivityEstrattoContoFornitoriVis = 2131165725;
+            
+            public const int MainActivityEstrattoContoVis = 2131165726;
+            
+            public const int MainActivityFaxSinistri = 2131165727;
+            
+            public const int MainActivityFaxSinistriVis = 2131165728;
+            
+            public const int MainActivityMemo = 2131165729;
+            
+            public const int MainActivityMemoAttivi = 2131165730;
+            
+            public const int MainActivityMemoAttiviVis = 2131165731;
+            
+            public const int MainActivityMemoVis = 2131165732;
+            
+            public const int MainActivityModificaLimiti = 2131165733;
+            
+            public const int MainActivityModificaLimitiVis = 2131165734;
+            
+            public const int MainActivityPerfomance = 2131165735;
+            
+            public const int MainActivityPerfomanceClienti = 2131165736;
+            
+            public const int MainActivityPerfomanceClientiVis = 2131165737;
+            
+            public const int MainActivityPerfomanceVis = 2131165738;
+            
+            public const int MainActivityPianificaAppuntamenti = 2131165739;
+            
+            public const int MainActivityPianificaAppuntamentiVis = 2131165740;
+            
+            public const int MainActivityPianificaDocumenti = 2131165741;
+            
+            public const int MainActivityPianificaDocumentiVis = 2131165742;
+            
+            public const int MainActivityProspectFiltrali = 2131165743;
+            
+            public const int MainActivityProspectFiltraliVis = 2131165744;
+            
+            public const int MainActivitySalvaDatiAPDA = 2131165745;
+            
+            public const int MainActivitySalvaDatiAPDAVis = 2131165746;
+            
+            public const int MainActivityScegliCliente = 2131165747;
+            
+            public const int MainActivityScegliClienteVis = 2131165748;
+            
+            public const int MainActivityScegliFornitore = 2131165749;
+            
+            public const int MainActivityScegliFornitoreVis = 2131165750;
+            
+            public const int MainActivityScegliGenericApp1 = 2131165751;
+            
+            public const int MainActivityScegliGenericApp1Vis = 2131165752;
+            
+            public const int MainActivityScegliGenericApp2 = 2131165753;
+            
+            public const int MainActivityScegliGenericApp2Vis = 2131165754;
+            
+            public const int MainActivityScegliGenericApp3 = 2131165755;
+            
+            public const int MainActivityScegliGenericApp3Vis = 2131165756;
+            
+            public const int MainActivityScegliProspect = 2131165757;
+            
+            public const int MainActivityScegliProspectVis = 2131165758;
+            
+            public const int MainActivitySfidaAppuntamenti = 2131165759;
+            
+            public const int MainActivitySfidaAppuntamentiVis = 2131165760;
+            
+            public const int MainActivityStampaADisposizione = 2131165761;
+            
+            public const int MainActivityStampaADisposizioneVis = 2131165762;
+            
+            public const int MainActivityStampaReport = 2131165763;
+            
+            public const int MainActivityStampaReportVis = 2131165764;
+            
+            public const int MainActivityStampeDeposito = 2131165765;
+            
+            public const int MainActivityStampeDepositoVis = 2131165766;
+            
+            public const int MainActivityStorna = 2131165767;
+            
+            public const int MainActivityStornaVis = 2131165768;
+            
+            public const int MainActivityTelefonaStampaMemo = 2131165769;
+            
+            public const int MainActivityTelefonaStampaMemoVis = 2131165770;
+            
+            public const int MainActivityVeicoliInMagazzino = 2131165771;
+            
+            public const int MainActivityVeicoliInMagazzinoVis = 2131165772;
+            
+            public const int MainActivityVersamenti = 2131165773;
+            
+            public const int MainActivityVersamentiVis = 2131165774;
+            
+            public const int MainActivityVersamentoIncassi = 2131165775;
+            
+            public const int MainActivityVersamentoIncassiVis = 2131165776;
+            
+            public const int MainActivityVisualizzaDocInStorico = 2131165777;
+            
+            public const int MainActivityVisualizzaDocInStoricoVis = 2131165778;
+            
+            public const int PathStampantiDefault = 2131165779;
+            
+            public const int PathXmlConfig = 2131165780;
+            
+            public const int PathXmlConfigRuolo = 2131165781;
+            
+            public const int PathXmlFunzioniModuliStampe = 2131165782;
+            
+            public const int PathXmlModuliConfig = 2131165783;
+            
+            public const int PathXmlUtentiFunzioni = 2131165784;
+            
+            public const int PathXmlUtentiFunzioniDisabilitate = 2131165785;
+            
+            public const int PathXmlUtentiRuoli = 2131165786;
+            
+            public const int STDT_Config_file = 2131165787;
+            
+            public const int STDT_Utenti_FunzioniDisabilitate_file = 2131165788;
+            
+            public const int STDT_Utenti_Ruoli_file = 2131165789;
+            
+            public const int XML_FILE_NAME_UTENTI = 2131165790;
+            
+            public const int ac_FastDocumentoTitle = 2131165791;
+            
+            public const int config_serialize_file = 2131165792;
+            
+            public const int file_configdistintaversamento = 2131165793;
+            
+            public const int file_stampanti = 2131165794;
+            
+            public const int file_stampeServer = 2131165795;
+            
+            public const int filesUtenti = 2131165796;
+            
+            public const int it_ArtVA0 = 2131165797;
+            
+            public const int it_ArtVA1 = 2131165798;
+            
+            public const int it_ArtVA2 = 2131165799;
+            
+            public const int it_ArtVA3 = 2131165800;
+            
+            public const int it_ArtVA4 = 2131165801;
+            
+            public const int it_ArtVA5 = 2131165802;
+            
+            public const int it_ArtVA6 = 2131165803;
+            
+            public const int it_ArtVA7 = 2131165804;
+            
+            public const int it_ArtVA8 = 2131165805;
+            
+            public const int it_ArtVA9 = 2131165806;
+            
+            public const int it_ArtVAA = 2131165807;
+            
+            public const int it_ArtVAB = 2131165808;
+            
+            public const int it_ArtVAC = 2131165809;
+            
+            public const int it_ArtVAD = 2131165810;
+            
+            public const int it_ArtVAE = 2131165811;
+            
+            public const int it_ArtVAF = 2131165812;
+            
+            public const int it_ArtVAG = 2131165813;
+            
+            public const int it_ArtVAH = 2131165814;
+            
+            public const int it_ArtVAI = 2131165815;
+            
+            public const int it_ArtVAJ = 2131165816;
+            
+            public const int it_ArtVAK = 2131165817;
+            
+            public const int it_ArtVAL = 2131165818;
+            
+            public const int it_ArtVAM = 2131165819;
+            
+            public const int it_ArtVAN = 2131165820;
+            
+            public const int it_ArtVAO = 2131165821;
+            
+            public const int it_ArtVAP = 2131165822;
+            
+            public const int it_ArtVAQ = 2131165823;
+            
+            public const int it_ArtVAR = 2131165824;
+            
+            public const int it_ArtVAS = 2131165825;
+            
+            public const int it_ArtVAT = 2131165826;
+            
+            public const int it_ArtVAU = 2131165827;
+            
+            public const int it_ArtVAV = 2131165828;
+            
+            public const int it_ArtVAW = 2131165829;
+            
+            public const int it_ArtVAX = 2131165830;
+            
+            public const int it_ArtVAY = 2131165831;
+            
+            public const int it_ArtVAZ = 2131165832;
+            
+            public const int it_ArtVBA = 2131165833;
+            
+            public const int it_ArtVBB = 2131165834;
+            
+            public const int it_ArtVBC = 2131165835;
+            
+            public const int it_ArtVBD = 2131165836;
+            
+            public const int it_ArtVBE = 2131165837;
+            
+            public const int it_ArtVBF = 2131165838;
+            
+            public const int it_ArtVBG = 2131165839;
+            
+            public const int it_ArtVBH = 2131165840;
+            
+            public const int it_ArtVBI = 2131165841;
+            
+            public const int it_ArtVBJ = 2131165842;
+            
+            public const int it_ArtVBK = 2131165843;
+            
+            public const int it_ArtVBL = 2131165844;
+            
+            public const int it_ArtVBM = 2131165845;
+            
+            public const int it_ArtVBN = 2131165846;
+            
+            public const int it_ArtVBO = 2131165847;
+            
+            public const int it_ArtVBP = 2131165848;
+            
+            public const int it_ArtVBQ = 2131165849;
+            
+            public const int it_ArtVBR = 2131165850;
+            
+            public const int it_ArtVBS = 2131165851;
+            
+            public const int it_ArtVBT = 2131165852;
+            
+            public const int it_ArtVBU = 2131165853;
+            
+            public const int it_ArtVBV = 2131165854;
+            
+            public const int it_ArtVBW = 2131165855;
+            
+            public const int it_ArtVBX = 2131165856;
+            
+            public const int it_ArtVBY = 2131165857;
+            
+            public const int it_ArtVBZ = 2131165858;
+            
+            public const int it_ArtVCA = 2131165859;
+            
+            public const int it_ArtVCB = 2131165860;
+            
+            public const int it_ArtVCC = 2131165861;
+            
+            public const int it_ArtVCE = 2131165862;
+            
+            public const int it_ArtVCF = 2131165863;
+            
+            public const int it_ArtVCI = 2131165864;
+            
+            public const int it_ArtVCJ = 2131165865;
+            
+            public const int it_ArtVCK = 2131165866;
+            
+            public const int it_ArtVCL = 2131165867;
+            
+            public const int it_ArtVCM = 2131165868;
+            
+            public const int it_ArtVCP = 2131165869;
+            
+            public const int it_ArtVCQ = 2131165870;
+            
+            public const int it_ArtVCR = 2131165871;
+            
+            public const int it_ArtVCS = 2131165872;
+            
+            public const int it_ArtVCT = 2131165873;
+            
+            public const int it_ArtVCU = 2131165874;
+            
+            public const int it_ArtVCV = 2131165875;
+            
+            public const int it_ArtVCW = 2131165876;
+            
+            public const int it_ArtVCX = 2131165877;
+            
+            public const int it_ArtVCY = 2131165878;
+            
+            public const int it_ArtVCZ = 2131165879;
+            
+            public const int it_FileConfig = 2131165880;
+            
+            public const int it_PathStrumentale = 2131165881;
+            
+            public const int it_codkey = 2131165882;
+            
+            public const int menu_mostra_solo_i_report_selezionati = 2131165883;
+            
+            public const int menu_mostra_tutti_i_report = 2131165884;
+            
+            public const int ml_FileRecuperaUtenti = 2131165885;
+            
+            public const int pathRightListDataCopy = 2131165886;
+            
+            public const int path_DOCANA = 2131165887;
+            
+            public const int path_XML4DITTA_PREDOCUMENTI = 2131165888;
+            
+            public const int path_schedaarticolo = 2131165889;
+            
+            public const int percorsoXmlReportFineGiornata = 2131165890;
+            
+            public const int scr_path_ArticoliSbloccati = 2131165891;
+            
+            public const int scr_path_BlackList = 2131165892;
+            
+            public const int scr_path_Canvas = 2131165893;
+            
+            public const int scr_path_CanvasElemento = 2131165894;
+            
+            public const int scr_path_CanvasGruppo = 2131165895;
+            
+            public const int scr_path_CauCliGru = 2131165896;
+            
+            public const int scr_path_Cessionari = 2131165897;
+            
+            public const int scr_path_ConfigRepBC = 2131165898;
+            
+            public const int scr_path_CucinaPrevalente = 2131165899;
+            
+            public const int scr_path_DescOmaggi = 2131165900;
+            
+            public const int scr_path_Disponibile = 2131165901;
+            
+            public const int scr_path_DistintaVersamento = 2131165902;
+            
+            public const int scr_path_DocArt = 2131165903;
+            
+            public const int scr_path_Docana = 2131165904;
+            
+            public const int scr_path_FasciaPrezzo = 2131165905;
+            
+            public const int scr_path_FinegiornataTestata = 2131165906;
+            
+            public const int scr_path_Frequenti = 2131165907;
+            
+            public const int scr_path_IvaRidotta = 2131165908;
+            
+            public const int scr_path_IvaSc = 2131165909;
+            
+            public const int scr_path_ListConf = 2131165910;
+            
+            public const int scr_path_ListEvol = 2131165911;
+            
+            public const int scr_path_Listini = 2131165912;
+            
+            public const int scr_path_Macchinario = 2131165913;
+            
+            public const int scr_path_Maggrp = 2131165914;
+            
+            public const int scr_path_MaxQtaVendibile = 2131165915;
+            
+            public const int scr_path_NoteAgente = 2131165916;
+            
+            public const int scr_path_Notecli = 2131165917;
+            
+            public const int scr_path_NotecliArt = 2131165918;
+            
+            public const int scr_path_Notecon = 2131165919;
+            
+            public const int scr_path_Offerte = 2131165920;
+            
+            public const int scr_path_PagSpese = 2131165921;
+            
+            public const int scr_path_PagUltimaFat = 2131165922;
+            
+            public const int scr_path_PagXArt = 2131165923;
+            
+            public const int scr_path_Pagament = 2131165924;
+            
+            public const int scr_path_Predocumento = 2131165925;
+            
+            public const int scr_path_Prodalt = 2131165926;
+            
+            public const int scr_path_Referenze = 2131165927;
+            
+            public const int scr_path_RepBC = 2131165928;
+            
+            public const int scr_path_RiassegnaSconti = 2131165929;
+            
+            public const int scr_path_Scadenze = 2131165930;
+            
+            public const int scr_path_SchedaArticolo = 2131165931;
+            
+            public const int scr_path_Sconti = 2131165932;
+            
+            public const int scr_path_Storico = 2131165933;
+            
+            public const int scr_path_TipiPagamento = 2131165934;
+            
+            public const int scr_path_TipoSegnalazioneLogistica = 2131165935;
+            
+            public const int scr_path_TipoSegnalazioneProdotto = 2131165936;
+            
+            public const int scr_path_TipologiaLocale = 2131165937;
+            
+            public const int scr_path_configGenerico = 2131165938;
+            
+            public const int scr_path_configUtente = 2131165939;
+            
+            public const int stampe_xml = 2131165940;
+            
+            public const int table_listini = 2131165941;
+            
+            public const int titoloDisponibili = 2131165942;
+            
+            public const int titoloFrequenti = 2131165943;
+            
+            public const int titoloListini = 2131165944;
+            
+            public const int titoloOfferte = 2131165945;
+            
+            public const int titoloReferenze = 2131165946;
+            
+            public const int titoloTuttiArticoli = 2131165947;
+            
+            public const int xml_docana = 2131165948;
+            
+            public const int xml_utenti = 2131165949;
+            
         }
         
         /// <summary>
@@ -4685,6 +7505,28 @@ namespace belvobex {
             
             private Style() {
             }
+            public const int AppBaseTheme = 2131230777;
+            
+            public const int AppTheme = 2131230778;
+            
+            public const int AppThemeTitoloCategoria = 2131230779;
+            
+            public const int ItemSpinnerElement = 2131230780;
+            
+            public const int Theme_Light = 2131230781;
+            
+            public const int Theme_META = 2131230782;
+            
+            public const int Theme_Zeta = 2131230783;
+            
+            public const int labelStileInformazione = 2131230784;
+            
+            public const int testoStileInformazioneNuovoModello = 2131230785;
+            
+            public const int txtVwDetail4 = 2131230786;
+            
+            public const int txtVwLabel4 = 2131230787;
+            
         }
         
         /// <summary>
