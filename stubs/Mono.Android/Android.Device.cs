@@ -1,0 +1,420 @@
+// Stand-in for Android (the phone and its OS): the device's services (network, phone, Bluetooth, location, preferences,
+// settings, sound, support library, JSON), only the members the app calls. They answer from the stand-in's settings
+// (StandIn.Device.Setting) and folders under the device folder, never from a fixed address.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using Android.OS;
+using StandIn;
+
+namespace Android.Net
+{
+    public class Uri : Java.Lang.Object
+    {
+        readonly string text;
+        Uri(string text) { this.text = text; }
+        public static Uri Parse(string uriString) => new Uri(uriString);
+        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
+        public static readonly Uri Empty = new Uri("");
+        public string Scheme => text.Contains(':') ? text.Substring(0, text.IndexOf(':')) : null;
+        public string Path => text.StartsWith("file://") ? text.Substring(7) : System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
+        public string LastPathSegment => System.IO.Path.GetFileName(Path);
+        public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.Host : null;
+        public override string ToString() => text;
+    }
+
+    public enum ConnectivityType { Mobile = 0, Wifi = 1, Ethernet = 9 }
+
+    public class NetworkInfo : Java.Lang.Object
+    {
+        public bool IsConnected { get; internal set; }
+        public bool IsConnectedOrConnecting => IsConnected;
+        public bool IsAvailable => IsConnected;
+        public ConnectivityType Type { get; internal set; }
+        public string TypeName => Type.ToString().ToUpperInvariant();
+        public NetworkInfo.State GetState() => IsConnected ? State.Connected : State.Disconnected;
+        public enum State { Connected, Connecting, Disconnected }
+    }
+
+    public class NetworkCapabilities : Java.Lang.Object
+    {
+        public const int TransportCellular = 0, TransportWifi = 1, TransportEthernet = 3;
+        public const int NetCapabilityInternet = 12;
+        public bool HasTransport(int transportType) => transportType == (int)Device.NetworkType;
+        public bool HasCapability(int capability) => true;
+    }
+
+    public class Network : Java.Lang.Object { }
+
+    /// <summary>The network state is the stand-in's setting "network" (wifi, mobile or none; wifi by default).</summary>
+    public class ConnectivityManager : Java.Lang.Object
+    {
+        public NetworkInfo ActiveNetworkInfo => Device.Connected ? new NetworkInfo { IsConnected = true, Type = Device.NetworkType } : null;
+        public Network ActiveNetwork => Device.Connected ? new Network() : null;
+        public NetworkCapabilities GetNetworkCapabilities(Network network) => network == null ? null : new NetworkCapabilities();
+        public NetworkInfo GetNetworkInfo(ConnectivityType type) => new NetworkInfo { IsConnected = Device.Connected && Device.NetworkType == type, Type = type };
+        public NetworkInfo[] GetAllNetworkInfo() => Device.Connected ? new[] { ActiveNetworkInfo } : new NetworkInfo[0];
+    }
+}
+
+namespace Android.Net.Wifi
+{
+    public class WifiInfo : Java.Lang.Object
+    {
+        public string MacAddress => Device.Setting("mac", "02:00:00:00:00:00");
+        public string SSID => "\"standin\"";
+        public int IpAddress => 0x0100007f;
+    }
+
+    public class WifiManager : Java.Lang.Object
+    {
+        public WifiInfo ConnectionInfo => new WifiInfo();
+        public bool IsWifiEnabled => Device.NetworkType == Android.Net.ConnectivityType.Wifi;
+    }
+}
+
+namespace Android.Telephony
+{
+    /// <summary>The phone's identity: the stand-in's setting "device_id".</summary>
+    public class TelephonyManager : Java.Lang.Object
+    {
+        public string DeviceId => Device.Setting("device_id", "351756051523999");
+        public string Imei => DeviceId;
+        public string GetImei(int slotIndex) => DeviceId;
+        public string Meid => null;
+        public string SimSerialNumber => Device.Setting("sim_serial", "89390100000000000000");
+        public string Line1Number => Device.Setting("phone_number", "");
+        public string NetworkOperatorName => "standin";
+        public string SubscriberId => null;
+    }
+}
+
+namespace Android.Provider
+{
+    public static class Settings
+    {
+        public static class Secure
+        {
+            public const string AndroidId = "android_id";
+            public static string GetString(ContentResolver resolver, string name) => name == AndroidId ? Device.Setting("android_id", "5d1e0a3b2c4f6a7b") : null;
+        }
+        public static class System
+        {
+            public static string GetString(ContentResolver resolver, string name) => null;
+        }
+        public const string ActionWirelessSettings = "android.settings.WIRELESS_SETTINGS";
+        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
+        public const string ActionSettings = "android.settings.SETTINGS";
+    }
+
+    public static class MediaStore
+    {
+        public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
+        public const string ExtraOutput = "output";
+    }
+}
+
+namespace Android.Preferences
+{
+    public static class PreferenceManager
+    {
+        public static ISharedPreferences GetDefaultSharedPreferences(Context context) => SharedPreferences.Open(Device.PackageName + "_preferences");
+    }
+}
+
+namespace Android.Locations
+{
+    public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
+
+    public class Location : Java.Lang.Object
+    {
+        public Location(string provider) { Provider = provider; }
+        public string Provider { get; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public float Accuracy { get; set; }
+        public double Altitude { get; set; }
+        public long Time { get; set; }
+        public bool HasAccuracy => true;
+    }
+
+    public interface ILocationListener : Android.Runtime.IJavaObject
+    {
+        void OnLocationChanged(Location location);
+        void OnProviderDisabled(string provider);
+        void OnProviderEnabled(string provider);
+        void OnStatusChanged(string provider, Availability status, Bundle extras);
+    }
+
+    public class Criteria : Java.Lang.Object
+    {
+        public Accuracy Accuracy { get; set; }
+        public Power PowerRequirement { get; set; }
+        public bool AltitudeRequired { get; set; }
+        public bool BearingRequired { get; set; }
+        public bool SpeedRequired { get; set; }
+        public bool CostAllowed { get; set; }
+    }
+
+    public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2, Low = 1, Medium = 2, High = 3 }
+    public enum Power { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
+
+    public class LocationChangedEventArgs : EventArgs
+    {
+        public LocationChangedEventArgs(Location location) { Location = location; }
+        public Location Location { get; }
+    }
+    public class ProviderDisabledEventArgs : EventArgs
+    {
+        public ProviderDisabledEventArgs(string provider) { Provider = provider; }
+        public string Provider { get; }
+    }
+    public class ProviderEnabledEventArgs : EventArgs
+    {
+        public ProviderEnabledEventArgs(string provider) { Provider = provider; }
+        public string Provider { get; }
+    }
+    public class StatusChangedEventArgs : EventArgs
+    {
+        public StatusChangedEventArgs(string provider, Availability status, Bundle extras) { Provider = provider; Status = status; Extras = extras; }
+        public string Provider { get; }
+        public Availability Status { get; }
+        public Bundle Extras { get; }
+    }
+
+    /// <summary>The position is the stand-in's setting "location" ("lat,lon"); with none set, no fix is known.</summary>
+    public class LocationManager : Java.Lang.Object
+    {
+        public const string GpsProvider = "gps";
+        public const string NetworkProvider = "network";
+        public const string PassiveProvider = "passive";
+        public bool IsProviderEnabled(string provider) => Device.Setting("location", "") != "";
+        public IList<string> GetProviders(bool enabledOnly) => new List<string> { GpsProvider, NetworkProvider };
+        public IList<string> GetProviders(Criteria criteria, bool enabledOnly) => GetProviders(enabledOnly);
+        public IList<string> AllProviders => GetProviders(false);
+        public string GetBestProvider(Criteria criteria, bool enabledOnly) => GpsProvider;
+        public Location GetLastKnownLocation(string provider) => Fix(provider);
+        public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
+        {
+            var fix = Fix(provider);
+            if (fix != null) Device.Post(() => listener.OnLocationChanged(fix));
+        }
+        public void RequestSingleUpdate(string provider, ILocationListener listener, Looper looper) => RequestLocationUpdates(provider, 0, 0, listener);
+        public void RemoveUpdates(ILocationListener listener) { }
+        static Location Fix(string provider)
+        {
+            var s = Device.Setting("location", "").Split(',');
+            if (s.Length != 2) return null;
+            var inv = System.Globalization.CultureInfo.InvariantCulture;
+            return new Location(provider) { Latitude = double.Parse(s[0], inv), Longitude = double.Parse(s[1], inv), Accuracy = 10, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+        }
+    }
+}
+
+namespace Android.Bluetooth
+{
+    public enum Bond { None = 10, Bonding = 11, Bonded = 12 }
+    public enum State { Off = 10, TurningOn = 11, On = 12, TurningOff = 13 }
+
+    public class BluetoothClass : Java.Lang.Object
+    {
+        public MajorDeviceClass MajorDeviceClass { get; internal set; } = MajorDeviceClass.Imaging;
+    }
+
+    public enum MajorDeviceClass { Misc = 0, Computer = 256, Phone = 512, Networking = 768, AudioVideo = 1024, Peripheral = 1280, Imaging = 1536, Wearable = 1792, Toy = 2048, Health = 2304, Uncategorized = 7936 }
+
+    /// <summary>A paired device of the stand-in. A printer: the bytes sent to it go to device/bluetooth/NAME.prn.</summary>
+    public class BluetoothDevice : Java.Lang.Object, IParcelable
+    {
+        public const string ActionFound = "android.bluetooth.device.action.FOUND";
+        public const string ActionBondStateChanged = "android.bluetooth.device.action.BOND_STATE_CHANGED";
+        public const string ExtraDevice = "android.bluetooth.device.extra.DEVICE";
+        public const string ExtraBondState = "android.bluetooth.device.extra.BOND_STATE";
+        internal BluetoothDevice(string name, string address) { Name = name; Address = address; }
+        public string Name { get; }
+        public string Address { get; }
+        public Bond BondState => Bond.Bonded;
+        public BluetoothClass BluetoothClass { get; } = new BluetoothClass();
+        public BluetoothSocket CreateRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this);
+        public BluetoothSocket CreateInsecureRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this);
+        public bool CreateBond() => true;
+        public override string ToString() => Address;
+    }
+
+    public class BluetoothSocket : Java.Lang.Object
+    {
+        readonly BluetoothDevice device;
+        Stream output;
+        internal BluetoothSocket(BluetoothDevice device) { this.device = device; }
+        public BluetoothDevice RemoteDevice => device;
+        public bool IsConnected => output != null;
+        public void Connect()
+        {
+            string file = Path.Combine(Device.Folder("bluetooth"), string.Concat(device.Name.Select(c => char.IsLetterOrDigit(c) ? c : '_')) + ".prn");
+            output = new FileStream(file, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+        }
+        public Stream OutputStream => output ?? throw new Java.IO.IOException("socket not connected");
+        public Stream InputStream => new MemoryStream();
+        public void Close() { output?.Dispose(); output = null; }
+    }
+
+    /// <summary>The paired devices are the stand-in's setting "bluetooth" ("NAME@ADDRESS;..."), by default one printer.</summary>
+    public class BluetoothAdapter : Java.Lang.Object
+    {
+        public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
+        public const string ActionDiscoveryStarted = "android.bluetooth.adapter.action.DISCOVERY_STARTED";
+        public const string ActionDiscoveryFinished = "android.bluetooth.adapter.action.DISCOVERY_FINISHED";
+        public const string ActionStateChanged = "android.bluetooth.adapter.action.STATE_CHANGED";
+        static readonly BluetoothAdapter adapter = new BluetoothAdapter();
+        public static BluetoothAdapter DefaultAdapter => adapter;
+        public bool IsEnabled => true;
+        public State State => State.On;
+        public bool IsDiscovering { get; private set; }
+        public string Name => "standin";
+        public string Address => "02:00:00:00:00:00";
+        public ICollection<BluetoothDevice> BondedDevices => Devices();
+        public bool Enable() => true;
+        public bool Disable() => false;
+        public bool CancelDiscovery() { IsDiscovering = false; return true; }
+        /// <summary>Discovery finds the paired devices again, then ends.</summary>
+        public bool StartDiscovery()
+        {
+            IsDiscovering = true;
+            Device.Post(() =>
+            {
+                foreach (var d in Devices())
+                {
+                    var found = new Intent(BluetoothDevice.ActionFound);
+                    found.PutExtra(BluetoothDevice.ExtraDevice, d);
+                    Device.SendBroadcast(null, found);
+                }
+                IsDiscovering = false;
+                Device.SendBroadcast(null, new Intent(ActionDiscoveryFinished));
+            });
+            return true;
+        }
+        public BluetoothDevice GetRemoteDevice(string address) => Devices().FirstOrDefault(d => d.Address.Equals(address, StringComparison.OrdinalIgnoreCase)) ?? new BluetoothDevice(address, address);
+        public static bool CheckBluetoothAddress(string address) => System.Text.RegularExpressions.Regex.IsMatch(address ?? "", "^([0-9A-F]{2}:){5}[0-9A-F]{2}$");
+        static List<BluetoothDevice> Devices() => Device.Setting("bluetooth", "Stampante BT@00:11:22:33:44:55")
+            .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split('@')).Where(p => p.Length == 2)
+            .Select(p => new BluetoothDevice(p[0].Trim(), p[1].Trim())).ToList();
+    }
+}
+
+namespace Android.Media
+{
+    public enum Stream { VoiceCall = 0, System = 1, Ring = 2, Music = 3, Alarm = 4, Notification = 5 }
+    public static class Volume { public const int Max = 100; }
+    public enum Tone { PropBeep = 24, PropAck = 25, PropNack = 26, CdmaAlertCallGuard = 93, CdmaAlertNetworkLite = 94 }
+
+    /// <summary>The phone's beeper: a line on standard error.</summary>
+    public class ToneGenerator : Java.Lang.Object
+    {
+        public ToneGenerator(Stream streamType, int volume) { }
+        public bool StartTone(Tone toneType, int durationMs) { Console.Error.WriteLine("[tone " + toneType + "]"); return true; }
+        public bool StartTone(Tone toneType) => StartTone(toneType, -1);
+        public void StopTone() { }
+        public void Release() { }
+    }
+
+    public class MediaScannerConnection : Java.Lang.Object
+    {
+        public static void ScanFile(Context context, string[] paths, string[] mimeTypes, Java.Lang.Object callback) { }
+    }
+}
+
+namespace Android.Support.V4.Content
+{
+    public class FileProvider : Java.Lang.Object
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/" + file.AbsolutePath.TrimStart('/'));
+    }
+
+    public static class ContextCompat
+    {
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.Permission.Granted;
+        public static Android.Graphics.Color GetColor(Context context, int id) => context.Resources.GetColor(id);
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
+    }
+}
+
+namespace Android.Support.V4.App
+{
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
+        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
+    }
+}
+
+namespace Android.Support.V4.Widget { }
+
+namespace Org.Json
+{
+    public class JSONException : Java.Lang.Exception
+    {
+        public JSONException(string message) : base(message) { }
+    }
+
+    /// <summary>A JSON object over System.Text.Json.</summary>
+    public class JSONObject : Java.Lang.Object
+    {
+        internal readonly System.Text.Json.Nodes.JsonObject Node;
+        public JSONObject() { Node = new System.Text.Json.Nodes.JsonObject(); }
+        public JSONObject(string json)
+        {
+            try { Node = System.Text.Json.Nodes.JsonNode.Parse(json) as System.Text.Json.Nodes.JsonObject ?? throw new JSONException("Value is not a JSONObject"); }
+            catch (System.Text.Json.JsonException e) { throw new JSONException(e.Message); }
+        }
+        internal JSONObject(System.Text.Json.Nodes.JsonObject node) { Node = node; }
+        System.Text.Json.Nodes.JsonNode Need(string name) => Node.TryGetPropertyValue(name, out var v) && v != null ? v : throw new JSONException("No value for " + name);
+        public bool Has(string name) => Node.ContainsKey(name);
+        public bool IsNull(string name) => !Node.TryGetPropertyValue(name, out var v) || v == null;
+        public int Length() => Node.Count;
+        public string GetString(string name) { var v = Need(name); return v is System.Text.Json.Nodes.JsonValue jv && jv.TryGetValue<string>(out var s) ? s : v.ToJsonString(); }
+        public int GetInt(string name) { var v = Need(name); return v.GetValueKind() == System.Text.Json.JsonValueKind.String ? int.Parse(v.GetValue<string>()) : (int)v.GetValue<double>(); }
+        public long GetLong(string name) { var v = Need(name); return v.GetValueKind() == System.Text.Json.JsonValueKind.String ? long.Parse(v.GetValue<string>()) : (long)v.GetValue<double>(); }
+        public double GetDouble(string name) { var v = Need(name); return v.GetValueKind() == System.Text.Json.JsonValueKind.String ? double.Parse(v.GetValue<string>(), System.Globalization.CultureInfo.InvariantCulture) : v.GetValue<double>(); }
+        public bool GetBoolean(string name) { var v = Need(name); return v.GetValueKind() == System.Text.Json.JsonValueKind.String ? bool.Parse(v.GetValue<string>()) : v.GetValue<bool>(); }
+        public JSONObject GetJSONObject(string name) => Need(name) is System.Text.Json.Nodes.JsonObject o ? new JSONObject(o) : throw new JSONException(name + " is not a JSONObject");
+        public JSONArray GetJSONArray(string name) => Need(name) is System.Text.Json.Nodes.JsonArray a ? new JSONArray(a) : throw new JSONException(name + " is not a JSONArray");
+        public string OptString(string name) => OptString(name, "");
+        public string OptString(string name, string fallback) { try { return IsNull(name) ? fallback : GetString(name); } catch (Exception) { return fallback; } }
+        public int OptInt(string name) { try { return GetInt(name); } catch (Exception) { return 0; } }
+        public JSONObject OptJSONObject(string name) => Node.TryGetPropertyValue(name, out var v) && v is System.Text.Json.Nodes.JsonObject o ? new JSONObject(o) : null;
+        public JSONArray OptJSONArray(string name) => Node.TryGetPropertyValue(name, out var v) && v is System.Text.Json.Nodes.JsonArray a ? new JSONArray(a) : null;
+        public JSONObject Put(string name, string value) { Node[name] = value; return this; }
+        public JSONObject Put(string name, int value) { Node[name] = value; return this; }
+        public JSONObject Put(string name, long value) { Node[name] = value; return this; }
+        public JSONObject Put(string name, double value) { Node[name] = value; return this; }
+        public JSONObject Put(string name, bool value) { Node[name] = value; return this; }
+        public JSONObject Put(string name, JSONObject value) { Node[name] = value?.Node.DeepClone(); return this; }
+        public JSONObject Put(string name, JSONArray value) { Node[name] = value?.Node.DeepClone(); return this; }
+        public Java.Lang.Object Remove(string name) { Node.Remove(name); return null; }
+        public IEnumerable<string> Keys() => Node.Select(kv => kv.Key).ToList();
+        public override string ToString() => Node.ToJsonString();
+    }
+
+    public class JSONArray : Java.Lang.Object
+    {
+        internal readonly System.Text.Json.Nodes.JsonArray Node;
+        public JSONArray() { Node = new System.Text.Json.Nodes.JsonArray(); }
+        public JSONArray(string json)
+        {
+            try { Node = System.Text.Json.Nodes.JsonNode.Parse(json) as System.Text.Json.Nodes.JsonArray ?? throw new JSONException("Value is not a JSONArray"); }
+            catch (System.Text.Json.JsonException e) { throw new JSONException(e.Message); }
+        }
+        internal JSONArray(System.Text.Json.Nodes.JsonArray node) { Node = node; }
+        public int Length() => Node.Count;
+        public JSONObject GetJSONObject(int index) => Node[index] is System.Text.Json.Nodes.JsonObject o ? new JSONObject(o) : throw new JSONException("Value at " + index + " is not a JSONObject");
+        public JSONArray GetJSONArray(int index) => Node[index] is System.Text.Json.Nodes.JsonArray a ? new JSONArray(a) : throw new JSONException("Value at " + index + " is not a JSONArray");
+        public string GetString(int index) { var v = Node[index] ?? throw new JSONException("Value at " + index + " is null"); return v is System.Text.Json.Nodes.JsonValue jv && jv.TryGetValue<string>(out var s) ? s : v.ToJsonString(); }
+        public int GetInt(int index) => (int)Node[index].GetValue<double>();
+        public JSONArray Put(string value) { Node.Add(value); return this; }
+        public JSONArray Put(int value) { Node.Add(value); return this; }
+        public JSONArray Put(JSONObject value) { Node.Add(value.Node.DeepClone()); return this; }
+        public override string ToString() => Node.ToJsonString();
+    }
+}

@@ -1,0 +1,330 @@
+// Stand-in for Android (the phone and its OS): Android.Graphics and Android.Util, only the members the app calls.
+// Pictures are kept as their bytes and size; nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Android.Graphics
+{
+    public struct Color
+    {
+        public Color(int argb) { ToArgb_ = argb; }
+        public Color(int r, int g, int b) : this(unchecked((int)0xff000000) | (r & 255) << 16 | (g & 255) << 8 | (b & 255)) { }
+        public Color(int r, int g, int b, int a) : this((a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255)) { }
+        readonly int ToArgb_;
+        public int ToArgb() => ToArgb_;
+        public byte A => (byte)(ToArgb_ >> 24);
+        public byte R => (byte)(ToArgb_ >> 16);
+        public byte G => (byte)(ToArgb_ >> 8);
+        public byte B => (byte)ToArgb_;
+        public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
+        public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
+        public static Color ParseColor(string s)
+        {
+            s = s.TrimStart('#');
+            if (s.Length == 3 || s.Length == 4) s = string.Concat(System.Linq.Enumerable.Select(s, c => new string(c, 2)));
+            uint v = Convert.ToUInt32(s, 16);
+            if (s.Length == 6) v |= 0xff000000;
+            return new Color(unchecked((int)v));
+        }
+        public static implicit operator int(Color c) => c.ToArgb_;
+        public override string ToString() => "#" + ((uint)ToArgb_).ToString("X8");
+        public static Color Transparent => new Color(0);
+        public static Color Black => new Color(unchecked((int)0xff000000));
+        public static Color White => new Color(unchecked((int)0xffffffff));
+        public static Color Red => new Color(unchecked((int)0xffff0000));
+        public static Color Green => new Color(unchecked((int)0xff008000));
+        public static Color Blue => new Color(unchecked((int)0xff0000ff));
+        public static Color Yellow => new Color(unchecked((int)0xffffff00));
+        public static Color Gray => new Color(unchecked((int)0xff808080));
+        public static Color LightGray => new Color(unchecked((int)0xffd3d3d3));
+        public static Color DarkGray => new Color(unchecked((int)0xffa9a9a9));
+        public static Color DarkerGray => new Color(unchecked((int)0xffaaaaaa));
+        public static Color Azure => new Color(unchecked((int)0xfff0ffff));
+        public static Color Orange => new Color(unchecked((int)0xffffa500));
+    }
+
+    public class Point : Java.Lang.Object
+    {
+        public int X;
+        public int Y;
+        public Point() { }
+        public Point(int x, int y) { X = x; Y = y; }
+    }
+
+    public class Rect : Java.Lang.Object
+    {
+        public int Left, Top, Right, Bottom;
+        public Rect() { }
+        public Rect(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public int Width() => Right - Left;
+        public int Height() => Bottom - Top;
+    }
+
+    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
+
+    [Flags]
+    public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
+
+    public class Typeface : Java.Lang.Object
+    {
+        public static readonly Typeface Default = new Typeface(), DefaultBold = new Typeface(), Monospace = new Typeface(), SansSerif = new Typeface(), Serif = new Typeface();
+        public static Typeface Create(Typeface family, TypefaceStyle style) => family;
+        public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) => Default;
+    }
+
+    public class Paint : Java.Lang.Object
+    {
+        public Paint() { }
+        public Paint(PaintFlags flags) { Flags = flags; }
+        public PaintFlags Flags { get; set; }
+        public Color Color { get; set; }
+        public float TextSize { get; set; }
+        public bool AntiAlias { get; set; }
+        public ColorFilter ColorFilter { get; set; }
+        public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
+        public void SetStyle(PaintStyle style) { }
+        public float StrokeWidth { get; set; }
+        public enum PaintStyle { Fill = 0, Stroke = 1, FillAndStroke = 2 }
+    }
+
+    public class ColorFilter : Java.Lang.Object { }
+
+    public class ColorMatrix : Java.Lang.Object
+    {
+        public float Saturation { get; private set; } = 1;
+        public void SetSaturation(float sat) => Saturation = sat;
+    }
+
+    public class ColorMatrixColorFilter : ColorFilter
+    {
+        public ColorMatrixColorFilter(ColorMatrix matrix) { Matrix = matrix; }
+        public ColorMatrix Matrix { get; }
+    }
+
+    public static class PorterDuff
+    {
+        public enum Mode { Clear = 0, Src = 1, Dst = 2, SrcOver = 3, SrcIn = 5, SrcAtop = 9, Multiply = 13, Screen = 14 }
+    }
+
+    public class PorterDuffColorFilter : ColorFilter
+    {
+        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { }
+    }
+
+    /// <summary>A picture: its size and, when read from bytes or a file, those bytes.</summary>
+    public class Bitmap : Java.Lang.Object
+    {
+        internal byte[] Bytes;
+        public int Width { get; internal set; }
+        public int Height { get; internal set; }
+        public Config GetConfig() => Config.Argb8888;
+        public bool IsRecycled { get; private set; }
+        public void Recycle() => IsRecycled = true;
+        public int ByteCount => Bytes?.Length ?? Width * Height * 4;
+        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
+        public static Bitmap CreateBitmap(Bitmap source) => new Bitmap { Width = source.Width, Height = source.Height, Bytes = source.Bytes };
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap { Width = width, Height = height, Bytes = source.Bytes };
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap { Width = dstWidth, Height = dstHeight, Bytes = src.Bytes };
+        public bool Compress(CompressFormat format, int quality, Stream stream)
+        {
+            var b = Bytes ?? new byte[0];
+            stream.Write(b, 0, b.Length);
+            return true;
+        }
+        public sealed class Config : Java.Lang.Object
+        {
+            public static readonly Config Argb8888 = new Config(), Rgb565 = new Config(), Alpha8 = new Config();
+        }
+        public sealed class CompressFormat : Java.Lang.Object
+        {
+            public static readonly CompressFormat Jpeg = new CompressFormat(), Png = new CompressFormat(), Webp = new CompressFormat();
+        }
+    }
+
+    public static class BitmapFactory
+    {
+        public class Options : Java.Lang.Object
+        {
+            public bool InJustDecodeBounds;
+            public int InSampleSize = 1;
+            public int OutWidth;
+            public int OutHeight;
+            public bool InPurgeable;
+            public Bitmap.Config InPreferredConfig;
+        }
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts)
+        {
+            if (data == null || length <= 0) return null;
+            var bytes = new byte[length];
+            Array.Copy(data, offset, bytes, 0, length);
+            var (w, h) = Size(bytes);
+            if (opts != null) { opts.OutWidth = w; opts.OutHeight = h; if (opts.InJustDecodeBounds) return null; }
+            if (w == 0) return null;
+            int s = Math.Max(1, opts?.InSampleSize ?? 1);
+            return new Bitmap { Bytes = bytes, Width = w / s, Height = h / s };
+        }
+        public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
+        public static Bitmap DecodeFile(string pathName, Options opts) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length, opts) : null;
+        public static Bitmap DecodeStream(Stream stream) { var ms = new MemoryStream(); stream.CopyTo(ms); var b = ms.ToArray(); return DecodeByteArray(b, 0, b.Length); }
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap { Width = 1, Height = 1 };
+
+        /// <summary>Reads the width and height of a PNG, JPEG or GIF; (0, 0) if the bytes are none of these.</summary>
+        static (int, int) Size(byte[] b)
+        {
+            if (b.Length > 24 && b[0] == 0x89 && b[1] == 'P') return (b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]);
+            if (b.Length > 10 && b[0] == 'G' && b[1] == 'I') return (b[6] | b[7] << 8, b[8] | b[9] << 8);
+            if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
+            {
+                int i = 2;
+                while (i + 9 < b.Length)
+                {
+                    if (b[i] != 0xFF) { i++; continue; }
+                    int marker = b[i + 1], len = b[i + 2] << 8 | b[i + 3];
+                    if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
+                        return (b[i + 7] << 8 | b[i + 8], b[i + 5] << 8 | b[i + 6]);
+                    i += 2 + len;
+                }
+            }
+            return (0, 0);
+        }
+    }
+
+    public class Canvas : Java.Lang.Object
+    {
+        public Canvas() { }
+        public Canvas(Bitmap bitmap) { }
+        public int Width => 0;
+        public int Height => 0;
+        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
+        public void DrawColor(Color color) { }
+        public void DrawText(string text, float x, float y, Paint paint) { }
+        public void DrawRect(float left, float top, float right, float bottom, Paint paint) { }
+        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
+        public int Save() => 0;
+        public void Restore() { }
+        public void Translate(float dx, float dy) { }
+        public void Scale(float sx, float sy) { }
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable : Java.Lang.Object
+    {
+        internal int ResourceId;
+        public Rect Bounds { get; private set; } = new Rect();
+        public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
+        public virtual void Draw(Canvas canvas) { }
+        public int IntrinsicWidth => 0;
+        public int IntrinsicHeight => 0;
+        public int Alpha { get; set; } = 255;
+        public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
+        public void SetColorFilter(ColorFilter filter) { }
+        public ColorFilter ColorFilter { get; set; }
+        public Drawable Mutate() => this;
+        public static Drawable CreateFromPath(string pathName) => System.IO.File.Exists(pathName) ? new BitmapDrawable(BitmapFactory.DecodeFile(pathName)) : null;
+        public static Drawable CreateFromStream(System.IO.Stream stream, string srcName) => new BitmapDrawable(BitmapFactory.DecodeStream(stream));
+    }
+
+    public class BitmapDrawable : Drawable
+    {
+        public BitmapDrawable(Bitmap bitmap) { Bitmap = bitmap; }
+        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) { Bitmap = bitmap; }
+        public Bitmap Bitmap { get; }
+    }
+
+    public class ColorDrawable : Drawable
+    {
+        public ColorDrawable(Color color) { Color = color; }
+        public Color Color { get; set; }
+    }
+
+    public class GradientDrawable : Drawable
+    {
+        public void SetColor(Color color) { }
+        public void SetStroke(int width, Color color) { }
+        public void SetCornerRadius(float radius) { }
+    }
+}
+
+namespace Android.Graphics.Drawables.Shapes { }
+
+namespace Android.Content.Res
+{
+    public class AssetManager : Java.Lang.Object
+    {
+        public System.IO.Stream Open(string fileName) => System.IO.File.OpenRead(System.IO.Path.Combine(StandIn.Device.AssetsFolder, fileName));
+        public string[] List(string path)
+        {
+            var dir = System.IO.Path.Combine(StandIn.Device.AssetsFolder, path);
+            return System.IO.Directory.Exists(dir) ? Array.ConvertAll(System.IO.Directory.GetFileSystemEntries(dir), System.IO.Path.GetFileName) : new string[0];
+        }
+    }
+
+    public class ColorStateList : Java.Lang.Object
+    {
+        public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList();
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet : Android.Runtime.IJavaObject { }
+
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public int WidthPixels = 1080;
+        public int HeightPixels = 1920;
+        public float Density = 2.625f;
+        public float ScaledDensity = 2.625f;
+        public int DensityDpi = 420;
+        public float Xdpi = 420;
+        public float Ydpi = 420;
+    }
+
+    public static class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
+        {
+            ComplexUnitType.Dip => value * metrics.Density,
+            ComplexUnitType.Sp => value * metrics.ScaledDensity,
+            _ => value,
+        };
+    }
+
+    /// <summary>The phone's log: lines on standard error.</summary>
+    public static class Log
+    {
+        static int Write(string level, string tag, string msg) { Console.Error.WriteLine(level + "/" + tag + ": " + msg); return 0; }
+        public static int Debug(string tag, string msg) => Write("D", tag, msg);
+        public static int Info(string tag, string msg) => Write("I", tag, msg);
+        public static int Warn(string tag, string msg) => Write("W", tag, msg);
+        public static int Error(string tag, string msg) => Write("E", tag, msg);
+        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
+        public static int Wtf(string tag, string msg) => Write("F", tag, msg);
+    }
+
+    public class SparseBooleanArray : Java.Lang.Object
+    {
+        readonly SortedDictionary<int, bool> values = new SortedDictionary<int, bool>();
+        public void Put(int key, bool value) => values[key] = value;
+        public bool Get(int key) => values.TryGetValue(key, out var v) && v;
+        public bool Get(int key, bool valueIfKeyNotFound) => values.TryGetValue(key, out var v) ? v : valueIfKeyNotFound;
+        public int Size() => values.Count;
+        public int KeyAt(int index) => new List<int>(values.Keys)[index];
+        public bool ValueAt(int index) => new List<bool>(values.Values)[index];
+    }
+
+    public static class Base64
+    {
+        public static byte[] Decode(string str, Base64Flags flags) => Convert.FromBase64String(str);
+        public static string EncodeToString(byte[] input, Base64Flags flags) => Convert.ToBase64String(input);
+    }
+
+    [Flags]
+    public enum Base64Flags { Default = 0, NoPadding = 1, NoWrap = 2, Crlf = 4, UrlSafe = 8 }
+}

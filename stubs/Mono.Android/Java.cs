@@ -1,0 +1,231 @@
+// Stand-in for Android (the phone and its OS): the Java side of Xamarin.Android (Java.Lang, Java.IO, Java.Util, Java.Net),
+// only the members the app calls, as plain .NET objects.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Java.Interop { }
+
+namespace Java.Lang
+{
+    public interface ICharSequence : IEnumerable<char>
+    {
+        int Length();
+        char CharAt(int index);
+    }
+
+    /// <summary>The root of every Java object. Values boxed from .NET keep their value.</summary>
+    public class Object : Android.Runtime.IJavaObject, IDisposable
+    {
+        internal object Boxed;
+        public Object() { }
+        internal Object(object boxed) { Boxed = boxed; }
+        public IntPtr Handle => IntPtr.Zero;
+        public void Dispose() { Dispose(true); }
+        protected virtual void Dispose(bool disposing) { }
+        public override string ToString() => Boxed != null ? Convert.ToString(Boxed, System.Globalization.CultureInfo.InvariantCulture) : base.ToString();
+        public override bool Equals(object obj) => Boxed != null && obj is Object o ? Equals(Boxed, o.Boxed) : base.Equals(obj);
+        public override int GetHashCode() => Boxed != null ? Boxed.GetHashCode() : base.GetHashCode();
+        public T ToObject<T>() => (T)Boxed;
+
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static implicit operator Object(int value) => new Object(value);
+        public static implicit operator Object(long value) => new Object(value);
+        public static implicit operator Object(double value) => new Object(value);
+        public static implicit operator Object(bool value) => new Object(value);
+        public static explicit operator string(Object value) => value?.ToString();
+        public static explicit operator int(Object value) => Convert.ToInt32(value.Boxed);
+        public static explicit operator long(Object value) => Convert.ToInt64(value.Boxed);
+        public static explicit operator bool(Object value) => Convert.ToBoolean(value.Boxed);
+    }
+
+    public sealed class String : Object, ICharSequence
+    {
+        public String(string value) : base(value) { }
+        public int Length() => ((string)Boxed).Length;
+        public char CharAt(int index) => ((string)Boxed)[index];
+        public IEnumerator<char> GetEnumerator() => ((string)Boxed).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Exception : System.Exception
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+    }
+
+    public interface IRunnable : Android.Runtime.IJavaObject { void Run(); }
+
+    public class Runnable : Object, IRunnable
+    {
+        readonly Action action;
+        public Runnable(Action action) { this.action = action; }
+        public void Run() => action();
+    }
+
+    /// <summary>A Java thread: a .NET thread running Run.</summary>
+    public class Thread : Object, IRunnable
+    {
+        readonly Action action;
+        System.Threading.Thread thread;
+        public Thread() { }
+        public Thread(Action action) { this.action = action; }
+        public Thread(IRunnable runnable) { action = runnable.Run; }
+        public virtual void Run() => action?.Invoke();
+        public void Start() { thread = new System.Threading.Thread(Run) { IsBackground = true }; thread.Start(); }
+        public void Join() => thread?.Join();
+        public void Interrupt() => thread?.Interrupt();
+        public bool IsAlive => thread != null && thread.IsAlive;
+        public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
+    }
+
+    public class IllegalStateException : Exception
+    {
+        public IllegalStateException() { }
+        public IllegalStateException(string message) : base(message) { }
+    }
+
+    public class IllegalArgumentException : Exception
+    {
+        public IllegalArgumentException() { }
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+
+    public sealed class Integer : Object
+    {
+        public Integer(int value) : base(value) { }
+        public int IntValue() => (int)Boxed;
+        public static explicit operator int(Integer value) => (int)value.Boxed;
+    }
+
+    public sealed class Boolean : Object
+    {
+        public Boolean(bool value) : base(value) { }
+        public static readonly Boolean True = new Boolean(true), False = new Boolean(false);
+        public bool BooleanValue() => (bool)Boxed;
+    }
+
+    public sealed class Double : Object
+    {
+        public Double(double value) : base(value) { }
+        public double DoubleValue() => (double)Boxed;
+    }
+}
+
+namespace Java.IO
+{
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException() { }
+        public IOException(string message) : base(message) { }
+    }
+
+    /// <summary>A path on the device: a path on this machine under the device folder.</summary>
+    public class File : Java.Lang.Object
+    {
+        readonly string path;
+        public File(string path) { this.path = path; }
+        public File(File parent, string child) { path = System.IO.Path.Combine(parent.path, child); }
+        public File(string parent, string child) { path = System.IO.Path.Combine(parent, child); }
+        public string Path => path;
+        public string AbsolutePath => System.IO.Path.GetFullPath(path);
+        public string CanonicalPath => AbsolutePath;
+        public File AbsoluteFile => new File(AbsolutePath);
+        public string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
+        public string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
+        public File ParentFile => new File(Parent);
+        public bool IsDirectory => Directory.Exists(path);
+        public bool IsFile => System.IO.File.Exists(path);
+        public bool Exists() => IsFile || IsDirectory;
+        public bool Mkdirs() { if (IsDirectory) return false; Directory.CreateDirectory(path); return true; }
+        public bool Mkdir() => Mkdirs();
+        public long Length() => IsFile ? new FileInfo(path).Length : 0;
+        public bool CanRead() => Exists();
+        public bool CanWrite() => Exists();
+        public bool Delete()
+        {
+            if (IsFile) { System.IO.File.Delete(path); return true; }
+            if (IsDirectory) { Directory.Delete(path); return true; }
+            return false;
+        }
+        public File[] ListFiles()
+        {
+            if (!IsDirectory) return null;
+            var list = new List<File>();
+            foreach (var e in Directory.GetFileSystemEntries(path)) list.Add(new File(e));
+            return list.ToArray();
+        }
+        public string[] List() => IsDirectory ? Array.ConvertAll(Directory.GetFileSystemEntries(path), System.IO.Path.GetFileName) : null;
+        public override string ToString() => path;
+    }
+}
+
+namespace Java.Util
+{
+    public class Locale : Java.Lang.Object
+    {
+        public Locale(string language, string country) { Language = language; Country = country; }
+        public string Language { get; }
+        public string Country { get; }
+        public static Locale Default => new Locale("it", "IT");
+        public override string ToString() => Language + "_" + Country;
+    }
+
+    public class UUID : Java.Lang.Object
+    {
+        readonly Guid id;
+        UUID(Guid id) { this.id = id; }
+        public static UUID FromString(string s) => new UUID(Guid.Parse(s));
+        public static UUID RandomUUID() => new UUID(Guid.NewGuid());
+        public override string ToString() => id.ToString();
+    }
+}
+
+namespace Java.Util.Zip
+{
+    public class ZipException : Java.IO.IOException
+    {
+        public ZipException() { }
+        public ZipException(string message) : base(message) { }
+    }
+}
+
+namespace Android.Runtime
+{
+    public interface IJavaObject : IDisposable
+    {
+        IntPtr Handle { get; }
+    }
+
+    public static class Extensions
+    {
+        /// <summary>A Java cast: the object is already of the .NET type it stands for.</summary>
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject => (TResult)(object)instance;
+    }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name) { }
+    }
+
+    public static class ResourceIdManager { public static void UpdateIdValues() { } }
+
+    /// <summary>A list that Java code could read: a plain list here.</summary>
+    public class JavaList<T> : List<T>, IJavaObject
+    {
+        public JavaList() { }
+        public JavaList(IEnumerable<T> items) : base(items) { }
+        public IntPtr Handle => IntPtr.Zero;
+        public void Dispose() { }
+    }
+
+    public class JavaList : List<object>, IJavaObject
+    {
+        public IntPtr Handle => IntPtr.Zero;
+        public void Dispose() { }
+    }
+}

@@ -1,1 +1,0 @@
-namespace Android.Runtime { public static class ResourceIdManager { public static void UpdateIdValues() { } } }

@@ -1,0 +1,324 @@
+// Stand-in for Android (the phone and its OS): the activity stack, fragments, dialogs and menus of the device.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+
+namespace StandIn
+{
+    public static partial class Device
+    {
+        internal static readonly List<Activity> Activities = new List<Activity>();
+        internal static readonly List<Dialog> Dialogs = new List<Dialog>();
+        static readonly Dictionary<Activity, List<(int code, Result result, Intent data, Fragment fragment)>> pendingResults = new Dictionary<Activity, List<(int, Result, Intent, Fragment)>>();
+
+        /// <summary>The screen on top.</summary>
+        public static Activity Current => Activities.LastOrDefault();
+
+        /// <summary>Opens a screen of the app, as the launcher does (on the UI thread's next turn).</summary>
+        public static void Launch(Type activityType, Intent intent = null)
+        {
+            intent ??= new Intent(Application.Context, activityType);
+            intent.Component ??= new ComponentName(Application.Context, activityType);
+            Post(() => Open(activityType, intent, null, -1, null));
+        }
+
+        /// <summary>The activity marked MainLauncher = true in the app's assembly.</summary>
+        public static Type MainLauncher(Assembly app) => app.GetTypes()
+            .FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+
+        internal static string Label(Type t)
+        {
+            var label = t.GetCustomAttribute<ActivityAttribute>()?.Label;
+            if (label == null) return t.Name;
+            return label.StartsWith("@") ? Res.Resolve(label) : label;
+        }
+
+        internal static void StartActivity(Context from, Intent intent, int requestCode, Fragment fragment = null)
+        {
+            var caller = from as Activity;
+            var type = intent.Component?.Type ?? FindType(intent.Component?.ClassName);
+            if (type != null && typeof(Activity).IsAssignableFrom(type))
+            {
+                Post(() => Open(type, intent, caller, requestCode, fragment));
+                return;
+            }
+            // An intent for another app (mail, viewer, ...): the device writes it down and shows it.
+            var target = intent.Action == Intent.ActionChooser && intent.Extras?.Get(Intent.ExtraIntent) is Intent inner ? inner : intent;
+            string line = "intent: " + target.Action + (target.Data != null ? " data=" + target.Data : "") + (target.Type != null ? " type=" + target.Type : "")
+                + string.Concat((target.Extras?.Values ?? new Dictionary<string, object>()).Select(kv => " " + kv.Key + "=" + Show(kv.Value)));
+            Note(line);
+            File.AppendAllText(Path.Combine(Folder(""), "intents.log"), DateTime.Now.ToString("s") + " " + line + System.Environment.NewLine);
+            if (requestCode >= 0 && caller != null) Post(() => Deliver(caller, requestCode, Result.Canceled, null, fragment));
+        }
+
+        static string Show(object v) => v is System.Collections.IEnumerable e && !(v is string) ? "[" + string.Join(", ", e.Cast<object>()) + "]" : v?.ToString();
+
+        static Type FindType(string name)
+        {
+            if (string.IsNullOrEmpty(name) || AppAssembly == null) return null;
+            return AppAssembly.GetType(name) ?? AppAssembly.GetTypes().FirstOrDefault(t => t.FullName.Equals(name, StringComparison.OrdinalIgnoreCase) || t.Name == name);
+        }
+
+        static void Open(Type type, Intent intent, Activity caller, int requestCode, Fragment fragment)
+        {
+            if (ended) return;
+            if (intent.Flags.HasFlag(ActivityFlags.ClearTask) && intent.Flags.HasFlag(ActivityFlags.NewTask))
+                foreach (var a in Activities.ToList()) Destroy(a, false);
+            else if (intent.Flags.HasFlag(ActivityFlags.ClearTop) && Activities.FindIndex(a => a.GetType() == type) is int i && i >= 0)
+                foreach (var a in Activities.Skip(i).ToList()) Destroy(a, false);
+            var previous = Current;
+            if (previous != null) { previous.Resumed = false; previous.OnPause(); }
+            var activity = (Activity)Activator.CreateInstance(type);
+            activity.Intent = intent;
+            activity.Caller = caller;
+            activity.RequestCode = requestCode;
+            activity.CallerFragment = fragment;
+            var attr = type.GetCustomAttribute<ActivityAttribute>();
+            if (attr != null && attr.WindowSoftInputMode != 0) activity.Window.SetSoftInputMode(attr.WindowSoftInputMode);
+            Activities.Add(activity);
+            activity.OnCreate(null);
+            activity.OnStart();
+            activity.OnPostCreate(null);
+            activity.OnResume();
+            activity.OnPostResume();
+            activity.Resumed = true;
+            activity.MenuInvalid = true;
+            if (previous != null && Activities.Contains(previous))
+            {
+                previous.OnStop();
+                if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) Destroy(previous, false);
+            }
+        }
+
+        internal static void Finish(Activity activity)
+        {
+            activity.IsFinishing = true;
+            Post(() => Destroy(activity, true));
+        }
+
+        internal static void FinishAll()
+        {
+            foreach (var a in Activities) a.IsFinishing = true;
+            Post(() => { foreach (var a in Activities.ToList()) Destroy(a, true); });
+        }
+
+        /// <summary>Ends a screen: the one below comes back and gets the result it asked for.</summary>
+        static void Destroy(Activity activity, bool deliver)
+        {
+            if (!Activities.Contains(activity)) return;
+            activity.IsFinishing = true;
+            bool wasTop = Current == activity;
+            if (wasTop && activity.Resumed) { activity.Resumed = false; activity.OnPause(); }
+            Activities.Remove(activity);
+            foreach (var d in Dialogs.Where(d => Owner(d) == activity).ToList()) Dialogs.Remove(d);
+            if (deliver && activity.RequestCode >= 0 && activity.Caller != null && Activities.Contains(activity.Caller))
+                Queue(activity.Caller, (activity.RequestCode, activity.ResultCode, activity.ResultData, activity.CallerFragment));
+            if (wasTop && Current != null && deliver) Resume(Current);
+            activity.OnStop();
+            foreach (var f in activity.FragmentManager.Fragments.ToList()) DetachFragment(activity, f);
+            activity.OnDestroy();
+            activity.IsDestroyed = true;
+            if (Activities.Count == 0) ended = true;
+        }
+
+        static void Queue(Activity caller, (int, Result, Intent, Fragment) result)
+        {
+            if (!pendingResults.TryGetValue(caller, out var l)) pendingResults[caller] = l = new List<(int, Result, Intent, Fragment)>();
+            l.Add(result);
+        }
+
+        static void Deliver(Activity caller, int code, Result result, Intent data, Fragment fragment)
+        {
+            if (fragment != null) fragment.OnActivityResult(code, result, data); else caller.OnActivityResult(code, result, data);
+        }
+
+        static void Resume(Activity a)
+        {
+            if (pendingResults.Remove(a, out var results))
+                foreach (var r in results) Deliver(a, r.code, r.result, r.data, r.fragment);
+            if (Current != a) return;
+            a.OnRestart();
+            a.OnStart();
+            a.OnResume();
+            a.OnPostResume();
+            a.Resumed = true;
+            a.MenuInvalid = true;
+        }
+
+        // ---- fragments ----
+
+        internal static void RunTransaction(Activity activity, List<(string op, int container, Fragment fragment, string tag)> ops, Stack<List<Action>> backStack)
+        {
+            var undo = new List<Action>();
+            foreach (var (op, container, f, tag) in ops)
+            {
+                switch (op)
+                {
+                    case "add":
+                        AttachFragment(activity, f, container, tag, null);
+                        undo.Add(() => DetachFragment(activity, f));
+                        break;
+                    case "replace":
+                        var old = activity.FragmentManager.Fragments.Where(x => x.ContainerId == container).ToList();
+                        foreach (var o in old) DetachFragment(activity, o);
+                        AttachFragment(activity, f, container, tag, null);
+                        undo.Add(() => { DetachFragment(activity, f); foreach (var o in old) AttachFragment(activity, o, o.ContainerId, o.Tag, null); });
+                        break;
+                    case "remove":
+                        int c = f.ContainerId; string t = f.Tag;
+                        DetachFragment(activity, f);
+                        undo.Add(() => AttachFragment(activity, f, c, t, null));
+                        break;
+                    case "show":
+                    case "hide":
+                        bool hide = op == "hide";
+                        if (f.IsHidden == hide) break;
+                        f.IsHidden = hide;
+                        if (f.View != null) f.View.Visibility = hide ? ViewStates.Gone : ViewStates.Visible;
+                        f.OnHiddenChanged(hide);
+                        break;
+                }
+            }
+            if (backStack != null) backStack.Push(undo);
+            activity.MenuInvalid = true;
+        }
+
+        /// <summary>Attaches a fragment: its lifecycle runs and its view goes into its container (a dialog fragment shows its dialog).</summary>
+        internal static void AttachFragment(Activity activity, Fragment f, int containerId, string tag, ViewGroup container)
+        {
+            if (f.Attached) return;
+            f.Host = activity;
+            f.Tag = tag;
+            f.ContainerId = containerId;
+            f.Attached = true;
+            f.IsRemoving = false;
+            activity.FragmentManager.Fragments.Add(f);
+            f.OnAttach((Context)activity);
+            f.OnCreate(null);
+            var inflater = LayoutInflater.From(activity);
+            if (f is DialogFragment df && df.ShowsDialog && containerId == 0 && container == null)
+            {
+                var dialog = df.OnCreateDialog(null);
+                df.Dialog = dialog;
+                dialog.Fragment = df;
+                var view = df.OnCreateView(inflater, null, null);
+                if (view != null) { dialog.SetContentView(view); df.View = view; df.OnViewCreated(view, null); }
+                dialog.OwnerActivity ??= activity;
+                dialog.SetCancelable(df.Cancelable);
+                df.OnActivityCreated(null);
+                df.OnStart();
+                dialog.Show();
+                df.OnResume();
+                df.IsResumed = true;
+                return;
+            }
+            container ??= containerId != 0 ? activity.FindViewById(containerId) as ViewGroup : null;
+            var v = f.OnCreateView(inflater, container, null);
+            f.View = v;
+            (f as ListFragment)?.ViewReplaced();
+            if (v != null)
+            {
+                if (container != null && v.ParentGroup == null) container.AddView(v);
+                f.OnViewCreated(v, null);
+            }
+            f.OnActivityCreated(null);
+            f.OnViewStateRestored(null);
+            f.OnStart();
+            f.OnResume();
+            f.IsResumed = true;
+            activity.MenuInvalid = true;
+        }
+
+        internal static void DetachFragment(Activity activity, Fragment f)
+        {
+            if (!f.Attached || f.IsRemoving) return;
+            f.IsRemoving = true;
+            f.IsResumed = false;
+            f.OnPause();
+            f.OnStop();
+            if (f is DialogFragment df && df.Dialog != null && df.Dialog.IsShowing) df.Dialog.Dismiss();
+            if (f.View != null)
+            {
+                f.OnDestroyView();
+                f.View.ParentGroup?.RemoveView(f.View);
+                f.View = null;
+            }
+            f.OnDestroy();
+            f.OnDetach();
+            f.Attached = false;
+            activity.FragmentManager.Fragments.Remove(f);
+            activity.MenuInvalid = true;
+        }
+
+        internal static void RemoveFragment(Activity activity, Fragment f) => RunOnUi(() => DetachFragment(activity, f));
+
+        // ---- dialogs ----
+
+        static Activity Owner(Dialog d) => d.OwnerActivity ?? d.Context as Activity;
+        internal static void ShowDialog(Dialog d) { Dialogs.Remove(d); Dialogs.Add(d); }
+        internal static void RemoveDialog(Dialog d) => Dialogs.Remove(d);
+        /// <summary>The dialogs on the current screen, the top one last.</summary>
+        internal static List<Dialog> ShownDialogs() => Dialogs.Where(d => Owner(d) == null || Owner(d) == Current || !Activities.Contains(Owner(d))).ToList();
+
+        // ---- menus ----
+
+        internal static Menu OptionsMenu(Activity a)
+        {
+            if (!a.MenuInvalid && a.OptionsMenu != null) return a.OptionsMenu;
+            a.MenuInvalid = false;
+            var menu = new Menu(a);
+            bool show = a.OnCreateOptionsMenu(menu);
+            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility && !f.IsHidden).ToList()) f.OnCreateOptionsMenu(menu, a.MenuInflater);
+            show &= a.OnPrepareOptionsMenu(menu);
+            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility && !f.IsHidden).ToList()) f.OnPrepareOptionsMenu(menu);
+            a.OptionsMenu = show ? menu : new Menu(a);
+            return a.OptionsMenu;
+        }
+
+        static void SelectOption(Activity a, IMenuItem item)
+        {
+            if (a.OnMenuItemSelected(0, item)) return;
+            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu).ToList())
+                if (f.OnOptionsItemSelected(item)) return;
+            if (item.ItemId == Android.Resource.Id.Home) return;
+        }
+
+        internal static ContextMenu OpenContextMenu;
+
+        internal static bool ShowContextMenu(View view, IContextMenuContextMenuInfo info)
+        {
+            if (view.ContextMenuListener == null) return false;
+            var menu = new ContextMenu(view.Context, info);
+            view.ContextMenuListener.OnCreateContextMenu(menu, view, info);
+            if (menu.Size() == 0) return false;
+            OpenContextMenu = menu;
+            return true;
+        }
+
+        static void SelectContextItem(ContextMenu menu, IMenuItem item)
+        {
+            OpenContextMenu = null;
+            var a = Current;
+            if (a == null) return;
+            if (menu.Owner != null) { if (!a.OnContextItemSelected(item)) menu.Owner.OnContextItemSelected(item); return; }
+            if (a.OnContextItemSelected(item)) return;
+            foreach (var f in a.FragmentManager.Fragments.ToList()) if (f.OnContextItemSelected(item)) return;
+        }
+
+        // ---- keys ----
+
+        internal static bool DispatchKey(Activity a, KeyEvent e)
+        {
+            var focus = a.CurrentFocus;
+            if (focus != null && focus.DispatchKey(e)) return true;
+            return e.Action == KeyEventActions.Down ? a.OnKeyDown(e.KeyCode, e) : a.OnKeyUp(e.KeyCode, e);
+        }
+    }
+}
