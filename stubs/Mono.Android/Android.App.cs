@@ -157,6 +157,8 @@ namespace Android.App
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Device.Finish(this);
+        public void Recreate() => Device.Recreate(this);
+        public LoaderManager LoaderManager { get; } = new LoaderManager();
         public void FinishAffinity() => Device.FinishAll();
         public void FinishAndRemoveTask() => Finish();
         public bool MoveTaskToBack(bool nonRoot) { Device.FinishAll(); return true; }
@@ -292,6 +294,7 @@ namespace Android.App
         public bool IsInLayout => false;
         public FragmentManager FragmentManager => Host?.FragmentManager;
         public FragmentManager ChildFragmentManager => Host?.FragmentManager;
+        public LoaderManager LoaderManager { get; } = new LoaderManager();
         public Resources Resources => Host?.Resources ?? Resources.System;
         public LayoutInflater LayoutInflater => LayoutInflater.From(Host);
         public Fragment TargetFragment { get; private set; }
@@ -388,6 +391,12 @@ namespace Android.App
         public void DismissAllowingStateLoss() => Dismiss();
         public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void OnDismiss(IDialogInterface dialog) { if (IsAdded && !IsRemoving) FragmentManager.Remove(this); }
+    }
+
+    /// <summary>Background loaders: the app starts none on the stand-in.</summary>
+    public class LoaderManager : Java.Lang.Object
+    {
+        public void DestroyLoader(int id) { }
     }
 
     public interface IFragmentOnBackStackChangedListener : Android.Runtime.IJavaObject { void OnBackStackChanged(); }
@@ -488,6 +497,7 @@ namespace Android.App
         public virtual void SetTitle(string title) => Title_ = title;
         public virtual void SetTitle(int titleId) => Title_ = Context.GetString(titleId);
         public void SetCancelable(bool flag) => Cancelable = flag;
+        public void SetDismissMessage(Message msg) => DismissEvent += (s, e) => msg.Target?.SendMessage(msg);
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(int layoutResID) { Content.RemoveAllViews(); LayoutInflater.Inflate(layoutResID, Content, true); }
         public void SetContentView(View view) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); }

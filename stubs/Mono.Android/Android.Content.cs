@@ -42,6 +42,7 @@ namespace Android.Content
         public virtual Context ApplicationContext => Android.App.Application.Context;
         public virtual Android.Content.PM.ApplicationInfo ApplicationInfo => PackageManager.GetApplicationInfo(PackageName, 0);
         public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
+        public virtual Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
         public virtual Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
         public virtual Android.Content.Res.Resources.Theme Theme => new Android.Content.Res.Resources.Theme();
         public virtual void SetTheme(int resid) { }
@@ -82,6 +83,12 @@ namespace Android.Content
     }
 
     public class ContentResolver : Java.Lang.Object { }
+
+    public class ActivityNotFoundException : Java.Lang.Exception
+    {
+        public ActivityNotFoundException() { }
+        public ActivityNotFoundException(string message) : base(message) { }
+    }
 
     public class ComponentName : Java.Lang.Object
     {
@@ -390,6 +397,7 @@ namespace Android.Content.PM
         public string DataDir;
         public string SourceDir;
         public string Name;
+        public string ProcessName;
         public ApplicationInfoFlags Flags;
         public Android.OS.Bundle MetaData = new Android.OS.Bundle();
     }
@@ -420,7 +428,7 @@ namespace Android.Content.PM
     /// <summary>The one app installed on the stand-in is this app; its data folder is the device's data folder.</summary>
     public class PackageManager : Java.Lang.Object
     {
-        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new ApplicationInfo { PackageName = packageName, Name = packageName, DataDir = Device.Folder("data"), SourceDir = Device.Folder("data") };
+        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new ApplicationInfo { PackageName = packageName, Name = packageName, ProcessName = packageName, DataDir = Device.Folder("data"), SourceDir = Device.Folder("data") };
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo { PackageName = packageName, VersionName = Device.VersionName, VersionCode = Device.VersionCode, ApplicationInfo = GetApplicationInfo(packageName, flags) };
         public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => new List<ApplicationInfo> { GetApplicationInfo(Device.PackageName, flags) };
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
@@ -449,6 +457,8 @@ namespace Android.Content.Res
     {
         public int GetResourceId(int index, int defValue) => defValue;
         public Android.Graphics.Drawables.Drawable GetDrawable(int index) => new Android.Graphics.Drawables.Drawable();
+        public Android.Graphics.Color GetColor(int index, int defValue) => new Android.Graphics.Color(defValue);
+        public Android.Graphics.Color GetColor(int index, Android.Graphics.Color defValue) => defValue;
         public void Recycle() { }
     }
 

@@ -11,7 +11,7 @@ using StandIn;
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         readonly string text;
         Uri(string text) { this.text = text; }
@@ -25,7 +25,7 @@ namespace Android.Net
         public override string ToString() => text;
     }
 
-    public enum ConnectivityType { Mobile = 0, Wifi = 1, Ethernet = 9 }
+    public enum ConnectivityType { Mobile = 0, Wifi = 1, Ethernet = 9, Vpn = 17 }
 
     public class NetworkInfo : Java.Lang.Object
     {
@@ -38,12 +38,13 @@ namespace Android.Net
         public enum State { Connected, Connecting, Disconnected }
     }
 
+    public enum TransportType { Cellular = 0, Wifi = 1, Bluetooth = 2, Ethernet = 3, Vpn = 4 }
+    public enum NetCapability { Internet = 12, Validated = 16 }
+
     public class NetworkCapabilities : Java.Lang.Object
     {
-        public const int TransportCellular = 0, TransportWifi = 1, TransportEthernet = 3;
-        public const int NetCapabilityInternet = 12;
-        public bool HasTransport(int transportType) => transportType == (int)Device.NetworkType;
-        public bool HasCapability(int capability) => true;
+        public bool HasTransport(TransportType transportType) => transportType == (Device.NetworkType == ConnectivityType.Mobile ? TransportType.Cellular : TransportType.Wifi);
+        public bool HasCapability(NetCapability capability) => true;
     }
 
     public class Network : Java.Lang.Object { }
@@ -417,4 +418,32 @@ namespace Org.Json
         public JSONArray Put(JSONObject value) { Node.Add(value.Node.DeepClone()); return this; }
         public override string ToString() => Node.ToJsonString();
     }
+}
+
+namespace Android.Accounts
+{
+    public class Account : Java.Lang.Object
+    {
+        public Account(string name, string type) { Name = name; Type = type; }
+        public string Name { get; }
+        public string Type { get; }
+    }
+
+    /// <summary>The accounts on the phone: the stand-in's setting "account" (a mail address; none by default).</summary>
+    public class AccountManager : Java.Lang.Object
+    {
+        public static AccountManager Get(Context context) => new AccountManager();
+        public Account[] GetAccountsByType(string type)
+        {
+            var name = Device.Setting("account", "");
+            return name == "" ? new Account[0] : new[] { new Account(name, type) };
+        }
+        public Account[] Accounts => GetAccountsByType("com.google");
+    }
+}
+
+namespace Xamarin.Android.Net
+{
+    /// <summary>Xamarin's HTTP handler over the phone's network stack: .NET's own handler here.</summary>
+    public class AndroidClientHandler : System.Net.Http.HttpClientHandler { }
 }

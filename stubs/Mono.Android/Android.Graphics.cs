@@ -92,6 +92,9 @@ namespace Android.Graphics
 
     public class ColorMatrix : Java.Lang.Object
     {
+        public ColorMatrix() { }
+        public ColorMatrix(float[] src) { Values = (float[])src.Clone(); }
+        internal float[] Values;
         public float Saturation { get; private set; } = 1;
         public void SetSaturation(float sat) => Saturation = sat;
     }
@@ -99,6 +102,7 @@ namespace Android.Graphics
     public class ColorMatrixColorFilter : ColorFilter
     {
         public ColorMatrixColorFilter(ColorMatrix matrix) { Matrix = matrix; }
+        public ColorMatrixColorFilter(float[] array) { Matrix = new ColorMatrix(array); }
         public ColorMatrix Matrix { get; }
     }
 
@@ -121,6 +125,7 @@ namespace Android.Graphics
         public Config GetConfig() => Config.Argb8888;
         public bool IsRecycled { get; private set; }
         public void Recycle() => IsRecycled = true;
+        public int RowBytes => Width * 4;
         public int ByteCount => Bytes?.Length ?? Width * Height * 4;
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateBitmap(Bitmap source) => new Bitmap { Width = source.Width, Height = source.Height, Bytes = source.Bytes };
@@ -152,6 +157,9 @@ namespace Android.Graphics
             public int OutHeight;
             public bool InPurgeable;
             public Bitmap.Config InPreferredConfig;
+            public int InDensity;
+            public int InTargetDensity;
+            public bool InScaled = true;
         }
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts)
@@ -214,6 +222,8 @@ namespace Android.Graphics.Drawables
     public class Drawable : Java.Lang.Object
     {
         internal int ResourceId;
+        public ICallback Callback { get; set; }
+        public interface ICallback : Android.Runtime.IJavaObject { }
         public Rect Bounds { get; private set; } = new Rect();
         public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
         public virtual void Draw(Canvas canvas) { }

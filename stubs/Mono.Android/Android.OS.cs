@@ -100,6 +100,7 @@ namespace Android.OS
         public int Arg1;
         public int Arg2;
         public Java.Lang.Object Obj;
+        public Handler Target;
         public Bundle Data { get; set; } = new Bundle();
     }
 
@@ -116,6 +117,8 @@ namespace Android.OS
         public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
         public bool SendMessage(Message msg) { Device.Post(() => HandleMessage(msg)); return true; }
         public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
+        public bool SendEmptyMessageDelayed(int what, long delayMillis) { var msg = new Message { What = what }; Device.PostDelayed(() => HandleMessage(msg), delayMillis); return true; }
+        public bool SendMessageDelayed(Message msg, long delayMillis) { Device.PostDelayed(() => HandleMessage(msg), delayMillis); return true; }
         public Message ObtainMessage() => new Message();
         public Message ObtainMessage(int what) => new Message { What = what };
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }

@@ -88,7 +88,10 @@ namespace Android.Views
         public static ClipData NewPlainText(string label, string text) => new ClipData();
     }
 
-    public interface IViewParent : Android.Runtime.IJavaObject { }
+    public interface IViewParent : Android.Runtime.IJavaObject
+    {
+        IViewParent Parent { get; }
+    }
 
     public interface IWindowManager : Android.Runtime.IJavaObject
     {
@@ -135,7 +138,7 @@ namespace Android.Views
     }
 
     /// <summary>A view: plain state and events. Layout files become trees of these.</summary>
-    public class View : Java.Lang.Object
+    public class View : Java.Lang.Object, Android.Graphics.Drawables.Drawable.ICallback
     {
         public View(Context context) { Context = context; }
         public View(Context context, IAttributeSet attrs) : this(context) { }

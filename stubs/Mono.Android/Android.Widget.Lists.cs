@@ -128,7 +128,7 @@ namespace Android.Widget
         }
 
         /// <summary>Keeps the items whose text starts with (or has a word starting with) the typed prefix.</summary>
-        public Filter Filter => new PrefixFilter(this);
+        public virtual Filter Filter => new PrefixFilter(this);
 
         sealed class PrefixFilter : Filter
         {
@@ -308,6 +308,7 @@ namespace Android.Widget
         }
         public void ClearChoices() => checkedItems.Clear();
         public bool TextFilterEnabled { get; set; }
+        public Android.Graphics.Color CacheColorHint { get; set; }
         public bool FastScrollEnabled { get; set; }
         public bool FastScrollAlwaysVisible { get; set; }
         public bool SmoothScrollbarEnabled { get; set; }

@@ -33,6 +33,7 @@ namespace Java.Lang
         public static implicit operator Object(long value) => new Object(value);
         public static implicit operator Object(double value) => new Object(value);
         public static implicit operator Object(bool value) => new Object(value);
+        public static implicit operator Object(Object[] value) => value == null ? null : new Object(value);
         public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(value.Boxed);
         public static explicit operator long(Object value) => Convert.ToInt64(value.Boxed);
@@ -187,6 +188,64 @@ namespace Java.Util.Zip
     {
         public ZipException() { }
         public ZipException(string message) : base(message) { }
+    }
+
+    public class ZipEntry : Java.Lang.Object
+    {
+        public ZipEntry(string name) { Name = name; }
+        public string Name { get; }
+        public bool IsDirectory => Name.EndsWith("/");
+        public long Size { get; internal set; } = -1;
+    }
+
+    /// <summary>Writes a zip archive (System.IO.Compression underneath).</summary>
+    public class ZipOutputStream : Java.Lang.Object
+    {
+        readonly System.IO.Compression.ZipArchive archive;
+        Stream current;
+        public ZipOutputStream(Stream output) { archive = new System.IO.Compression.ZipArchive(output, System.IO.Compression.ZipArchiveMode.Create); }
+        public void PutNextEntry(ZipEntry entry) { CloseEntry(); current = archive.CreateEntry(entry.Name).Open(); }
+        public void Write(byte[] buffer, int offset, int count)
+        {
+            if (current == null) throw new ZipException("no current ZIP entry");
+            current.Write(buffer, offset, count);
+        }
+        public void CloseEntry() { current?.Dispose(); current = null; }
+        public void Finish() => CloseEntry();
+        public void Close() { CloseEntry(); archive.Dispose(); }
+    }
+
+    /// <summary>Reads a zip archive entry by entry; Read gives -1 at the end of an entry, as in Java.</summary>
+    public class ZipInputStream : Java.Lang.Object
+    {
+        readonly System.IO.Compression.ZipArchive archive;
+        int next;
+        Stream current;
+        public ZipInputStream(Stream input)
+        {
+            try { archive = new System.IO.Compression.ZipArchive(input, System.IO.Compression.ZipArchiveMode.Read); }
+            catch (InvalidDataException e) { throw new ZipException(e.Message); }
+        }
+        public ZipEntry NextEntry
+        {
+            get
+            {
+                current?.Dispose();
+                current = null;
+                if (next >= archive.Entries.Count) return null;
+                var e = archive.Entries[next++];
+                if (!e.FullName.EndsWith("/")) current = e.Open();
+                return new ZipEntry(e.FullName) { Size = e.Length };
+            }
+        }
+        public int Read(byte[] buffer, int offset, int count)
+        {
+            if (current == null) return -1;
+            int n = current.Read(buffer, offset, count);
+            return n == 0 && count > 0 ? -1 : n;
+        }
+        public void CloseEntry() { current?.Dispose(); current = null; }
+        public void Close() { CloseEntry(); archive.Dispose(); }
     }
 }
 

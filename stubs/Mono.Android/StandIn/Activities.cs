@@ -103,6 +103,32 @@ namespace StandIn
             Post(() => Destroy(activity, true));
         }
 
+        /// <summary>A screen made anew in its place: the old one ends, a new one of its type runs with the same intent.</summary>
+        internal static void Recreate(Activity old) => Post(() =>
+        {
+            int i = Activities.IndexOf(old);
+            if (i < 0) return;
+            bool top = Current == old;
+            if (top && old.Resumed) { old.Resumed = false; old.OnPause(); }
+            old.OnStop();
+            foreach (var f in old.FragmentManager.Fragments.ToList()) DetachFragment(old, f);
+            old.OnDestroy();
+            old.IsDestroyed = true;
+            foreach (var d in Dialogs.Where(d => Owner(d) == old).ToList()) Dialogs.Remove(d);
+            var a = (Activity)Activator.CreateInstance(old.GetType());
+            a.Intent = old.Intent; a.Caller = old.Caller; a.RequestCode = old.RequestCode; a.CallerFragment = old.CallerFragment;
+            a.LastNonConfigurationInstance = old.OnRetainNonConfigurationInstance();
+            Activities[i] = a;
+            foreach (var x in Activities) if (x.Caller == old) x.Caller = a;
+            var state = new Bundle();
+            old.OnSaveInstanceState(state);
+            a.OnCreate(state);
+            a.OnStart();
+            a.OnRestoreInstanceState(state);
+            a.OnPostCreate(state);
+            if (top) { a.OnResume(); a.OnPostResume(); a.Resumed = true; }
+        });
+
         internal static void FinishAll()
         {
             foreach (var a in Activities) a.IsFinishing = true;
