@@ -8,7 +8,7 @@ using WeldeTra.FTPS.Client;
 using WeldeTra.FTPS.Common;
 using System.IO;
 using MeldaVia;
-using MeldaVia.Configurazioni;
+using static MeldaVia.Configurazioni;
 
 namespace belvobex.Core
 {

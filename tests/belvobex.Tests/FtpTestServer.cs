@@ -1,0 +1,117 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+
+namespace belvobex.Tests
+{
+    /// <summary>
+    /// A pyftpdlib server on a free loopback port with a fresh root folder; with tls it asks for
+    /// AUTH TLS on control and data channels, using a certificate for 127.0.0.1 that is trusted
+    /// for the current user while the server runs.
+    /// </summary>
+    sealed class FtpTestServer : IDisposable
+    {
+        public const string User = "agente";
+        public const string Password = "segreta";
+
+        const string TlsServer = @"
+import sys
+from pyftpdlib.authorizers import DummyAuthorizer
+from pyftpdlib.handlers import TLS_FTPHandler
+from pyftpdlib.servers import FTPServer
+port, user, password, root, cert = sys.argv[1:]
+authorizer = DummyAuthorizer()
+authorizer.add_user(user, password, root, perm='elradfmwMT')
+TLS_FTPHandler.authorizer = authorizer
+TLS_FTPHandler.certfile = cert
+TLS_FTPHandler.tls_control_required = True
+TLS_FTPHandler.tls_data_required = True
+FTPServer(('127.0.0.1', int(port)), TLS_FTPHandler).serve_forever()
+";
+
+        readonly Process process;
+        readonly X509Certificate2 certificate;
+
+        public int Port { get; }
+        public string Root { get; }
+
+        public FtpTestServer(bool tls)
+        {
+            Root = Directory.CreateTempSubdirectory("ftp-root-").FullName;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
+            var start = new ProcessStartInfo(python) { RedirectStandardError = true, RedirectStandardOutput = true };
+            if (tls)
+            {
+                certificate = Trust(Root + ".pem");
+                foreach (var a in new[] { "-c", TlsServer, Port.ToString(), User, Password, Root,
+                    Root + ".pem" })
+                    start.ArgumentList.Add(a);
+            }
+            else
+            {
+                foreach (var a in new[] { "-m", "pyftpdlib", "-i", "127.0.0.1", "-p", Port.ToString(),
+                    "-u", User, "-P", Password, "-d", Root, "-w" })
+                    start.ArgumentList.Add(a);
+            }
+            process = Process.Start(start);
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginErrorReadLine();
+            process.BeginOutputReadLine();
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    using var probe = new TcpClient();
+                    probe.Connect(IPAddress.Loopback, Port);
+                    break;
+                }
+                catch (SocketException) when (i < 100 && !process.HasExited)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes a self-signed certificate and its key for 127.0.0.1 into pemFile and adds the
+        /// certificate to the current user's trusted roots.
+        /// </summary>
+        static X509Certificate2 Trust(string pemFile)
+        {
+            using var key = RSA.Create(2048);
+            var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddIpAddress(IPAddress.Loopback);
+            request.CertificateExtensions.Add(names.Build());
+            request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+            var cert = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
+            File.WriteAllText(pemFile, cert.ExportCertificatePem() + "\n" + key.ExportPkcs8PrivateKeyPem() + "\n");
+            var publicCert = X509CertificateLoader.LoadCertificate(cert.Export(X509ContentType.Cert));
+            using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(publicCert);
+            return publicCert;
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            if (certificate != null)
+            {
+                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(certificate);
+                File.Delete(Root + ".pem");
+            }
+            Directory.Delete(Root, true);
+        }
+    }
+}
