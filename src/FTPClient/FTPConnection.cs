@@ -1,6 +1,9 @@
+using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using FluentFTP;
+using FluentFTP.Exceptions;
 
 namespace FTPClient
 {
@@ -51,19 +54,19 @@ namespace FTPClient
         public void SendFile(string localFileName, string remoteFileName, FTPFileTransferType type)
         {
             client.Config.UploadDataType = DataType(type);
-            Check(client.UploadFile(localFileName, remoteFileName, FtpRemoteExists.Overwrite), remoteFileName);
+            Check(Run(() => client.UploadFile(localFileName, remoteFileName, FtpRemoteExists.Overwrite)), remoteFileName);
         }
 
         public void SendStream(Stream stream, string remoteFileName, FTPFileTransferType type)
         {
             client.Config.UploadDataType = DataType(type);
-            Check(client.UploadStream(stream, remoteFileName, FtpRemoteExists.Overwrite), remoteFileName);
+            Check(Run(() => client.UploadStream(stream, remoteFileName, FtpRemoteExists.Overwrite)), remoteFileName);
         }
 
         public void GetFile(string remoteFileName, string localFileName, FTPFileTransferType type)
         {
             client.Config.DownloadDataType = DataType(type);
-            Check(client.DownloadFile(localFileName, remoteFileName, FtpLocalExists.Overwrite), remoteFileName);
+            Check(Run(() => client.DownloadFile(localFileName, remoteFileName, FtpLocalExists.Overwrite)), remoteFileName);
         }
 
         /// <summary>
@@ -82,6 +85,22 @@ namespace FTPClient
         private static FtpDataType DataType(FTPFileTransferType type)
         {
             return type == FTPFileTransferType.ASCII ? FtpDataType.ASCII : FtpDataType.Binary;
+        }
+
+        /// <summary>
+        /// The transfers wrap their cause in a general FtpException; the cause is what is thrown.
+        /// </summary>
+        private static FtpStatus Run(Func<FtpStatus> transfer)
+        {
+            try
+            {
+                return transfer();
+            }
+            catch (FtpException ex) when (!(ex is FtpCommandException) && ex.InnerException != null)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
         }
 
         private static void Check(FtpStatus status, string remoteFileName)

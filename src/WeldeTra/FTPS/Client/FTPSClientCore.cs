@@ -119,7 +119,7 @@ namespace WeldeTra.FTPS.Client
                 if (ex is FtpCommandException command)
                 {
                     int.TryParse(command.CompletionCode, out int code);
-                    throw new FTPProtocolException(new FTPReply(code, command.Message));
+                    throw new FTPProtocolException(new FTPReply(code, client.LastReply.Message));
                 }
                 if (ex is FtpInvalidCertificateException || ex is FtpSecurityNotAvailableException
                     || ex is AuthenticationException)
