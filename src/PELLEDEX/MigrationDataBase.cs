@@ -69,7 +69,7 @@ namespace PELLEDEX
         }
 
         /// <summary>
-        /// Runs, in class-name order, the static parameterless Up of every migration numbered above
+        /// Runs, in version order, the static parameterless Up of every migration numbered above
         /// the current version. It writes one MigrationHistory row per migration it runs.
         /// </summary>
         static public void MigrationDB()
@@ -79,7 +79,8 @@ namespace PELLEDEX
 
             long DBVersion = GetVersioneDB();
 
-            List<Type> list = Assembly.GetExecutingAssembly().GetTypes().Where(t => String.Equals(t.Namespace, "RENRIRIA.Migration", StringComparison.Ordinal)).OrderBy(ob => ob.Name).ToArray().ToList().FindAll(f => f.IsClass && !f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false));
+            // Ordered by version number, not by name: by name "_10_..." would run before "_2_...".
+            List<Type> list = Assembly.GetExecutingAssembly().GetTypes().Where(t => String.Equals(t.Namespace, "RENRIRIA.Migration", StringComparison.Ordinal)).OrderBy(ob => { long v; Int64.TryParse(ob.Name.Substring(1).Split('_')[0], out v); return v; }).ToArray().ToList().FindAll(f => f.IsClass && !f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false));
             foreach (Type tipo in list)
             {
                 var sVersione = tipo.Name.Substring(1);

@@ -15,7 +15,7 @@ namespace SOLLETIX
         /// <summary>
         /// Imposta l'accesso sqlite e struttura del database generale o di ditta e riempe le location preconfigurate
         /// </summary>
-        static public void CreaDataBase(string NomeDitta)
+        static public void CreaDataBase(string NomeDitta = "")
         {
 
             ZEDatabase ZEDB = new ZEDatabase(); //inizializzo database
@@ -35,10 +35,12 @@ namespace SOLLETIX
                 ms.DataUpdate = DateTime.Now;
                 ms.ProductVersion = PublicData.getVersioneApp();
 
-                // The company database is selected again before the insert, so the version row
-                // goes into the same database as the schema.
+                // DBInizialize closed the connection: the same database is opened again before
+                // the insert, so the version row goes into the same database as the schema.
                 if (NomeDitta.Trim().Length > 0)
                     ZEDB.ZEDatabaseWithDitta(NomeDitta);
+                else
+                    ZEDB = new ZEDatabase();
 
                 ZEDB.AddItem<MigrationHistory>(ms);
             }

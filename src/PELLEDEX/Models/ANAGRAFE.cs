@@ -1,6 +1,6 @@
 using SQLite;
 using System;
-using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
+using static PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 namespace PELLEDEX.Models
 {

@@ -1,9 +1,7 @@
 using System;
 using SQLite;
 using PELLEDEX;
-using ZE.App;
 using PELLEDEX.Models;
-using PELLEDEX.Models.Config;
 
 namespace RENRIRIA.Migration
 {

@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using SQLite;
 using PELLEDEX;
-using ZE.App;
 using PELLEDEX.Models;
-using PELLEDEX.Models.Config;
 
 namespace RENRIRIA.Migration
 {

@@ -1,11 +1,8 @@
 using System;
 using SQLite;
 using PELLEDEX;
-using ZE.App;
 using PELLEDEX.Models;
-using PELLEDEX.Models.Config;
 using System.Xml.Serialization;
-using Java.Net;
 using STring = System.String;
 
 namespace RENRIRIA.Migration

@@ -11,7 +11,7 @@ namespace RENRIRIA.BL.Managers
     {
         public List<ALIAS> GetAliases()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<ALIAS>().Select(item => item).ToList();
             }
@@ -19,7 +19,7 @@ namespace RENRIRIA.BL.Managers
 
         public ALIAS GetAlias(string CodiceAlias)
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 // Returns null when no alias has that code; with duplicates, the first row wins.
                 return Maganer.DB.context.Table<ALIAS>().Where(item => item.CODICE_ALIAS == CodiceAlias).FirstOrDefault();

@@ -11,7 +11,7 @@ namespace RENRIRIA.BL.Managers
     {
         public List<GRUPPO> GetGruppi()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<GRUPPO>().Select(item => item).ToList();
             }
@@ -22,7 +22,7 @@ namespace RENRIRIA.BL.Managers
         /// </summary>
         public GRUPPO GetAlias(string CodiceGruppo)
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<GRUPPO>().Where(item => item.CODICE == CodiceGruppo).FirstOrDefault();
             }

@@ -11,7 +11,7 @@ namespace RENRIRIA.BL.Managers
     {
         public List<GRUPPOVARIANTI> GetGruppiVarianti()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<GRUPPOVARIANTI>().Select(item => item).ToList();
             }

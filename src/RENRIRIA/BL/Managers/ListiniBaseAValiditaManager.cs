@@ -8,7 +8,7 @@ namespace RENRIRIA.BL.Managers
     {
         public System.Collections.Generic.List<LISTINI_BASE_A_VALIDITA> GetListiniBaseAValiditaAll()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<LISTINI_BASE_A_VALIDITA>().Select(item => item).ToList();
             }
@@ -24,7 +24,7 @@ namespace RENRIRIA.BL.Managers
             stopwatch.Reset();
             stopwatch.Start();
 
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 // All rows for the list and article are loaded first; the date filter then runs in
                 // memory.

@@ -1,6 +1,5 @@
 using System;
 using PELLEDEX;
-using Environment = Android.OS.Environment;
 
 
 namespace RENRIRIA.BL.Managers

@@ -5,7 +5,7 @@ using System.Linq;
 using PELLEDEX.Models;
 using MeldaVia;
 using System.Diagnostics;
-using MeldaVia.Configurazioni;
+using static MeldaVia.Configurazioni;
 
 namespace RENRIRIA.BL.Managers
 {

@@ -11,7 +11,7 @@ namespace RENRIRIA.BL.Managers
     {
         public List<PROGRU1GRU2> GetProgru1Gru2s()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<PROGRU1GRU2>().Select(item => item).ToList();
             }

@@ -11,7 +11,7 @@ namespace RENRIRIA.BL.Managers
     {
         public List<TIPI_CONSEGNA> GetTipiConsegna()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<TIPI_CONSEGNA>().Select(item => item).ToList();
             }
@@ -19,7 +19,7 @@ namespace RENRIRIA.BL.Managers
 
         public int GetTipiConsegnaCount()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 // Counts in memory after loading the table; the count is 0 when the table is
                 // empty.

@@ -52,7 +52,7 @@ namespace RENRIRIA.BL.Managers
 
         public List<VARIANTI> GetVarianti()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 return Maganer.DB.context.Table<VARIANTI>().Select(item => item).ToList();
             }
@@ -64,7 +64,7 @@ namespace RENRIRIA.BL.Managers
         /// </summary>
         public int GetVariantiCount()
         {
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
 
                 string sql = "";
@@ -86,7 +86,7 @@ namespace RENRIRIA.BL.Managers
             stopwatch.Reset();
             stopwatch.Start();
 
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 string sql = "";
                 sql += "select MAGART.CODICE as CodiceArticolo,IFNULL(Varianti1.CodiceVar,'') as Variante1,IFNULL(Varianti2.CodiceVar,'') as Variante2,";
@@ -137,7 +137,7 @@ namespace RENRIRIA.BL.Managers
             stopwatch.Reset();
             stopwatch.Start();
 
-            lock (ZE.Maganer.DB.locker)
+            lock (Maganer.DB.locker)
             {
                 string sql = "";
                 sql += "select MAGART.CODICE as CodiceArticolo,IFNULL(Variante1,'') as Variante1,IFNULL(Variante2,'') as Variante2";
