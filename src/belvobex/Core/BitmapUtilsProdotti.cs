@@ -12,7 +12,6 @@ using Android.Graphics.Drawables;
 using RENRIRIA.BL.Managers;
 using Android.Graphics.Drawables.Shapes;
 using Android.Views;
-using Xamarin.Android.Net;
 
 namespace belvobex.Core
 {

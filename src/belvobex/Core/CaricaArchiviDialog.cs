@@ -12,7 +12,6 @@ using Java.Text;
 using Android.Graphics.Drawables;
 using Android.Provider;
 
-using ZE;
 using SOLLETIX;
 using PELLEDEX.Models;
 using MeldaVia;

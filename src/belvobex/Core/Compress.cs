@@ -4,7 +4,6 @@ using Java.Lang;
 using Java.IO;
 using Java.Util.Zip;
 
-using ZE;
 using SOLLETIX;
 
 namespace belvobex.Core

@@ -1,5 +1,4 @@
 using System;
-using ZE;
 using SOLLETIX;
 
 using Android.Content;

@@ -2,19 +2,15 @@ using Android.Util;
 using MeldaVia;
 using PELLEDEX.Models;
 using Android.Widget;
-using static Android.Support.V4.Widget.DrawerLayout;
 using PELLEDEX;
 using WeldeTra.FTPS.Client;
-using belvobex.FTP;
 using Android.Preferences;
 using Newtonsoft.Json;
 using WeldeTra.FTPS.Common;
-using belvobex.NFC;
 using belvobex.ServizioKey;
 using Android.Net.Wifi;
 using Android.Content.PM;
 using Android.Graphics;
-using MeldaVia.Base;
 
 namespace belvobex.Core
 {

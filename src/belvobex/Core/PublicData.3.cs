@@ -1,5 +1,4 @@
 using Android.Content;
-using MeldaVia.STDO_GestioneXml;
 using System.Collections.Generic;
 using System;
 using System.Linq;

@@ -9,7 +9,6 @@ using SOLLETIX;
 using RENRIRIA.BL.Managers;
 using System.Net.Http;
 using Android.Content;
-using ZE_4Android;
 using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 namespace belvobex.Core

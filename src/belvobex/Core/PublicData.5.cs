@@ -3,30 +3,22 @@ using System.IO;
 using System.Text;
 
 using SOLLETIX;
-using RENRIRIA.BL;
-using RENRIRIA.DAL;
-using PELLEDEX.src.DBOB;
 using Java.Util.Concurrent;
 using Java.Lang;
 using Org.Xmlpull.V1;
 using System.Data;
 using Android.Service.Media;
-using ZE_4Android.Core;
-using SOLLETIX.CORE;
 
 using Android.App;
 using RENRIRIA.BL.Managers;
 using Android.Content;
 using Newtonsoft.Json;
 using belvobex.ServizioKey;
-using RENRIRIA.BL.Utils.Itinerari;
 using belvobex.Core;
 using Org.Json;
-using belvobex.APPtoFTP;
 using Android.Locations;
 using PopupMenu = Android.Widget.PopupMenu;
 using belvobex;
-using FtpLib;
 using Android.Graphics;
 using Android.Views;
 

@@ -4,24 +4,15 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using MeldaVia;
-using ZE;
 using SOLLETIX;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
 using static MeldaVia.Configurazioni;
-using belvobex.Activity.Home;
-using belvobex.Activity.Masters;
-using belvobex.Activity.Documenti;
 using Android.Content;
 using Android.Net;
 using System.Resources;
 using Android.Locations;
-using belvobex.Activity.DocumentoVendita;
-using belvobex.Activity.DistintaVersamento;
-using ZE.RestHelper;
 using Android.Widget;
-using belvobex.Activity.RagCanvas;
-using belvobex.Activity.Canvas;
 
 namespace belvobex.Core
 {

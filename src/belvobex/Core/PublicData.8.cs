@@ -14,13 +14,9 @@ using System.Security.Cryptography;
 using System.Text;
 using Android.App;
 using RENRIRIA.BL.Managers;
-using SOLLETIX.Models;
-using RENRIRIA.BL.Log;
 using SOLLETIX;
 using Android.Content;
-using SOLLETIX.Extensions;
 using PELLEDEX.Models;
-using RENRIRIA.BL.Statics;
 
 namespace belvobex.Core
 {

@@ -19,27 +19,6 @@ namespace belvobex.Core
 {
     partial class PublicData
     {
-        public static string FilePathXML;
-
-        public static STDT_Doctes Documento;
-        public static STDT_Utenti utente;
-        public static List<STDT_Canvas> List_Canvas;
-        public static List<STDT_Cessionari> List_Cessionari;
-        public static List<STDT_Config> List_Config;
-        public static List<STDT_DescOmaggi> List_DescOmaggi;
-        public static List<STDT_Docana> List_Docana;
-        public static List<STDT_Listini> List_Listini;
-        public static List<STDT_NoteAgente> List_NoteAgente;
-        public static List<STDT_Notecli> List_Notecli;
-        public static List<STDT_Pagament> List_Pagament;
-        public static List<STDT_Predocumento> List_Predocumento;
-        public static List<STDT_Prodalt> List_Prodalt;
-        public static List<STDT_Scadenze> List_Scadenze;
-        public static List<STDT_SchedaArticolo> List_SchedaArticolo;
-        public static List<STDT_CodiciDitte> List_CodiciDitte;
-        public static List<STDT_TipiPagamento> List_TipiPagamento;
-        public static List<STDT_ModuliConfig> List_ModuliConfig;
-        public static List<STDT_StampanteDefault> List_StampanteDefault;
 
 
 

@@ -11,7 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using SOLLETIX.Message;
 using MeldaVia;
 using static Android.Provider.Settings;
 

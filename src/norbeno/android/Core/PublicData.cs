@@ -11,19 +11,14 @@ using Android.Widget;
 using Android.Locations;
 using Android.Hardware;
 using Android.Provider;
-using FTPClient;
 using System.Net.NetworkInformation;
 using Android.Net;
-using norbeno.android.norbeno.android.Drawing;
 using iTextSharp.text.pdf;
-using norbeno.android.Fragment.CustomDialog;
 using static MeldaVia.Configurazioni;
 using MeldaVia;
 using Object = Java.Lang.Object;
 using iTextSharp.text.pdf.parser;
 using Android.Runtime;
-using norbeno.android.task;
-using norbeno.android.Fragment.Menu;
 
 using static MeldaVia.Func_Generiche;
 
@@ -35,7 +30,6 @@ using Android.Nfc.CardEmulators;
 using Android.Nfc;
 using Android.Support.V4.Content;
 using Android.Support.V4.App;
-using static Android.OS.StrictMode;
 using Java.IO;
 
 
