@@ -104,9 +104,9 @@ namespace PELLEDEX
                 }
                 catch (Exception ex)
                 {
-                    // Only the message is kept. Migrations already applied stay recorded, and the
-                    // next run resumes after them.
-                    throw new Exception(ex.Message);
+                    // Only the message is kept, the migration's own one (Invoke wraps it).
+                    // Migrations already applied stay recorded, and the next run resumes after them.
+                    throw new Exception(ex.GetBaseException().Message);
                 }
                 // The row is written only after Up returns, so a migration that threw is tried
                 // again on the next run.

@@ -1,4 +1,5 @@
 using Android.App;
+using belvobex;
 using belvobex.Core;
 using System;
 using System.Collections.Generic;
@@ -58,7 +59,7 @@ namespace SOLLETIX
             // it.
             string log_import = "";
             //get data e ora di lavoro
-            string data_backup = DateTime.Now.ToString("yyyyMMddhhmmss");
+            string data_backup = DateTime.Now.ToString("yyyyMMddHHmmss");
 
             // The log file and every backup share the same timestamp, so the log and the backups
             // from one run can be matched by name.
@@ -169,9 +170,7 @@ namespace SOLLETIX
             //scrivi il log di importazione
             try
             {
-                // The header uses a 24-hour clock with hundredths. The file-name stamp above uses
-                // "hh", a 12-hour clock, so a morning run and an evening run at the same clock
-                // time produce the same name.
+                // The header uses a 24-hour clock with hundredths, like the file-name stamp above.
                 var value = "";
                 value += "-- L O G    I M P O R T A Z I O N E   X M L    S U    D A T A   B A S E - " + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss:ff") + " --" + "\r\n";
                 value += "\r\n";
