@@ -70,7 +70,7 @@ namespace belvobex.Core
         /// memory because FilePathXML is set. Otherwise it returns true, even if the restore
         /// failed.
         /// </summary>
-        public static bool LoadData(ISharedPreferences settings, Context context, bool CaricaArchiviDitta, bool LoadDocumento)
+        public static bool LoadData(ISharedPreferences settings, Context context, bool CaricaArchiviDitta = true, bool LoadDocumento = false)
         {
             ProgressDialog p_dialog = null;
             try

@@ -23,7 +23,7 @@ namespace belvobex.Core
         /// error. Any uncaught exception is rethrown with the class, method and load type in its
         /// message.
         /// </summary>
-        public static string CaricaListe(PublicData.TipoCaricamento tipoCaricamento, string codiceRuolo, Context _context, int NumeroArchivio)
+        public static string CaricaListe(PublicData.TipoCaricamento tipoCaricamento, string codiceRuolo, Context _context, int NumeroArchivio = -1)
         {
             string res = "";
             string pStato = "";

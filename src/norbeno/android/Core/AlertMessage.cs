@@ -83,12 +83,12 @@ namespace belvobex.Core
             _font_type = font_type;
         }
 
-        public static void ShowDialog(string Messaggio, FragmentTransaction ft, TipoAlert tipoAlert, EventHandler<DialogClickEventArgs> eventPositive, EventHandler<DialogClickEventArgs> eventNegative, string[] ValoriOption, string ValoreOption, bool[] CheckChecked, TextType text_type, FontType font_type)
+        public static void ShowDialog(string Messaggio, FragmentTransaction ft, TipoAlert tipoAlert = TipoAlert.Errore, EventHandler<DialogClickEventArgs> ok_click = null, EventHandler<DialogClickEventArgs> eventNegative = null, string[] dropItems = null, string dropSelectIdItem = null, bool[] CheckChecked = null, TextType text_type = TextType.NONE, FontType fontType = FontType.DEFAULT)
         {
-            ShowDialog(Messaggio, ft, tipoAlert, eventPositive, eventNegative, "",  null, ValoriOption, ValoreOption, CheckChecked,  text_type, font_type);
+            ShowDialog(Messaggio, ft, tipoAlert, ok_click, eventNegative, "",  null, dropItems, dropSelectIdItem, CheckChecked,  text_type, fontType);
         }
 
-        public static void ShowDialog(string Messaggio,FragmentTransaction ft, TipoAlert tipoAlert, EventHandler<DialogClickEventArgs> eventPositive, EventHandler<DialogClickEventArgs> eventNegative, string anotherButton, EventHandler<DialogClickEventArgs> eventAnotherButton, string[] ValoriOption, string ValoreOption, bool[] CheckChecked, TextType text_type, FontType font_type)
+        public static void ShowDialog(string Messaggio,FragmentTransaction ft, TipoAlert tipoAlert, EventHandler<DialogClickEventArgs> eventPositive, EventHandler<DialogClickEventArgs> eventNegative, string anotherButton, EventHandler<DialogClickEventArgs> eventAnotherButton, string[] ValoriOption, string ValoreOption, bool[] CheckChecked, TextType text_type, FontType font_type = FontType.DEFAULT)
         {
             // Option and CheckBox have no case, so their tag and title stay empty. Those dialogs
             // put Messaggio in the title bar instead.
