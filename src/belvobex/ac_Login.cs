@@ -704,7 +704,7 @@ namespace belvobex
 
         private void RecuperaUtentiTelefono(object s, DialogClickEventArgs e)
         {
-            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.text_entry); ;
+            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
             if (txt_entrty != null)
             {
                 numero_telefono = txt_entrty.Text;
@@ -734,7 +734,7 @@ namespace belvobex
 
         private void RecuperaUtentiDitta(object s, DialogClickEventArgs e)
         {
-            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.text_entry); ;
+            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
             if (txt_entrty != null)
             {
                 nome_ditta = txt_entrty.Text;
