@@ -233,14 +233,14 @@ namespace ZE_Pdf
                         List<string> LogoField = form.Fields.Keys.ToList().Where(a => a.Contains("@LOGO")).ToList();
                         foreach (string a in LogoField)
                         {
-                            iTextSharp.text.pdf.AcroFields.FieldPosition fp = form.GetFieldPositions(a).First();
+                            FieldPosition fp = form.GetFieldPositionList(a).First();
                             InserisciImmagine(FileImmagineLogoPNG, stamper, fp.position.Left, fp.position.Bottom, logo_width, logo_height);
                         }
 
                         List<string> FooterField = form.Fields.Keys.ToList().Where(a => a.Contains("@FOOTER")).ToList();
                         foreach (string a in FooterField)
                         {
-                            iTextSharp.text.pdf.AcroFields.FieldPosition fp = form.GetFieldPositions(a).First();
+                            FieldPosition fp = form.GetFieldPositionList(a).First();
                             InserisciImmagine(FileImmagineFooterPNG, stamper, fp.position.Left, fp.position.Bottom, footer_width, footer_height);
                         }
                     }
@@ -256,8 +256,8 @@ namespace ZE_Pdf
                             firma_pdf = true;
 
                             //Memorizzo le posizioni delle immagini di firma
-                            List<iTextSharp.text.pdf.AcroFields.FieldPosition> posFirma = form.GetFieldPositions("@FIRMA").ToList();
-                            foreach (iTextSharp.text.pdf.AcroFields.FieldPosition p in posFirma)
+                            List<FieldPosition> posFirma = form.GetFieldPositionList("@FIRMA").ToList();
+                            foreach (FieldPosition p in posFirma)
                             {
                                 PuntiFirmaPdf.Add(new PUNTI_IMMAGINI()
                                 {
@@ -280,8 +280,8 @@ namespace ZE_Pdf
                     {
                         if (form.GetField("@NOMINATIVO_FIRMA") != null)
                         {
-                            List<iTextSharp.text.pdf.AcroFields.FieldPosition> posFirma = form.GetFieldPositions("@NOMINATIVO_FIRMA").ToList();
-                            foreach (iTextSharp.text.pdf.AcroFields.FieldPosition p in posFirma)
+                            List<FieldPosition> posFirma = form.GetFieldPositionList("@NOMINATIVO_FIRMA").ToList();
+                            foreach (FieldPosition p in posFirma)
                             {
                                 PuntiNominativoFirmaPdf.Add(new PUNTI_IMMAGINI()
                                 {
@@ -2545,7 +2545,7 @@ namespace ZE_Pdf
                                             List<string> LogoField = form.Fields.Keys.ToList().Where(a => a.Contains("@LOGO")).ToList();
                                             foreach (string a in LogoField)
                                             {
-                                                iTextSharp.text.pdf.AcroFields.FieldPosition fp = form.GetFieldPositions(a).First();
+                                                FieldPosition fp = form.GetFieldPositionList(a).First();
                                                 InserisciImmagine(FileImmaginePNG, stamper, fp.position.Left, fp.position.Bottom, logo_width, logo_height);
                                             }
                                         }
@@ -2559,8 +2559,8 @@ namespace ZE_Pdf
                                             firma_pdf = true;
 
                                             //Memorizzo le posizioni delle immagini di firma
-                                            List<iTextSharp.text.pdf.AcroFields.FieldPosition> posFirma = form.GetFieldPositions("@FIRMA").ToList();
-                                            foreach (iTextSharp.text.pdf.AcroFields.FieldPosition p in posFirma)
+                                            List<FieldPosition> posFirma = form.GetFieldPositionList("@FIRMA").ToList();
+                                            foreach (FieldPosition p in posFirma)
                                             {
                                                 PuntiFirmaPdf.Add(new PUNTI_IMMAGINI()
                                                 {
@@ -2578,8 +2578,8 @@ namespace ZE_Pdf
 
                                         if (form.GetField("@NOMINATIVO_FIRMA") != null)
                                         {
-                                            List<iTextSharp.text.pdf.AcroFields.FieldPosition> posFirma = form.GetFieldPositions("@NOMINATIVO_FIRMA").ToList();
-                                            foreach (iTextSharp.text.pdf.AcroFields.FieldPosition p in posFirma)
+                                            List<FieldPosition> posFirma = form.GetFieldPositionList("@NOMINATIVO_FIRMA").ToList();
+                                            foreach (FieldPosition p in posFirma)
                                             {
                                                 PuntiNominativoFirmaPdf.Add(new PUNTI_IMMAGINI()
                                                 {

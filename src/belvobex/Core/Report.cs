@@ -625,9 +625,9 @@ namespace belvobex.Core
 		public static void ConfermaParametroSelezioneGruppoMagazzino(object s, Android.Content.DialogClickEventArgs e)
 		{
 			int num = AlertMessage.OptionSelect;
-			// Only indexes above 0 start the print. Choosing the first row, or leaving the choice
-			// at 0, ends the flow without printing and without setting StampaFinish.
-			if(num>0)
+			// A negative index means no group was chosen: the flow ends without printing and
+			// without setting StampaFinish.
+			if(num>=0)
 			{
 				//gruppi magazzino
 				string ListaGruppiMag = PublicData.List_Maggrp.Select(item=>new STDT_GENERICO()
