@@ -9,14 +9,10 @@ using Android.Support.V4.App;
 using Android.Graphics;
 using Android.Views.InputMethods;
 
-using ZE_4Android.Adapters;
-using PELLEDEX.Model.DBREAD;
 using MeldaVia.Entità.Localdb;
 using PELLEDEX.Models;
-using PELLEDEX.Model.DBWRITE;
 using Android.Content;
 using belvobex.Core;
-using ZE_4Android.Listener;
 using MeldaVia;
 using Android.Text;
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PELLEDEX.Models;
 using MeldaVia;
-using MeldaVia.Datamapper;
 
 namespace belvobex
 {

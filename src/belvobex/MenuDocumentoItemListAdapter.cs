@@ -10,7 +10,6 @@ using RENRIRIA;
 using SOLLETIX;
 using PELLEDEX;
 using RENRIRIA.BL;
-using PELLEDEX.Providers;
 using PELLEDEX.Models;
 using RENRIRIA.BL.Managers;
 using MeldaVia;

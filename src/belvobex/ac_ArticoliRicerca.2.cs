@@ -16,7 +16,6 @@ using Android.Media;
 
 using belvobex.Core;
 
-using MeldaVia.BLL;
 using MeldaVia;
 using Android.Views.InputMethods;
 

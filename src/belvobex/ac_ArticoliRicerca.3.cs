@@ -12,12 +12,9 @@ using Android.Views.InputMethods;
 using Android.Widget;
 
 using RENRIRIA.BL.Managers;
-using RENRIRIA.BL.Services;
 using PELLEDEX.Models;
-using PELLEDEX.SQL;
 using MeldaVia;
 using static MeldaVia.Configurazioni;
-using MeldaVia.Logs;
 using belvobex.Core;
 
 namespace belvobex

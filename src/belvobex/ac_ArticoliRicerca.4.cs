@@ -13,7 +13,6 @@ using Android.Widget;
 using Android.Preferences;
 
 using PELLEDEX.Models;
-using PELLEDEX.Requests;
 using RENRIRIA.BL.Managers;
 
 using belvobex.Core;
@@ -22,12 +21,7 @@ using Android.Text;
 using Android.Text.Format;
 using Android.Util;
 using String = System.String;
-using com.itextpdf.text;
-using com.itextpdf.text.pdf;
-using com.itextpdf.tool.xml.html;
-using com.itextpdf.tool.xml;
 using Java.IO;
-using com.itextpdf.text.pdf.draw;
 
 namespace belvobex
 {

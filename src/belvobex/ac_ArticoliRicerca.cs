@@ -16,7 +16,6 @@ using Android.Util;
 using MeldaVia;
 using static MeldaVia.Configurazioni;
 using PELLEDEX.Models;
-using ZE.SL.ServiceManager;
 using RENRIRIA.BL.Managers;
 using SOLLETIX;
 using PELLEDEX;
@@ -30,7 +29,6 @@ using Android.Support.V4.View;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
-using MeldaVia.Caratteristiche;
 using System.Linq;
 using belvobex.Core;
 

@@ -11,7 +11,7 @@ using Android.Views;
 using Android.Widget;
 
 using MeldaVia;
-using MeldaVia.Configurazioni;
+using static MeldaVia.Configurazioni;
 
 using PELLEDEX;
 using PELLEDEX.Models;

@@ -354,7 +354,7 @@ namespace belvobex
                 case "InfoCliente":
                     {
 
-                        Intent intent = new Intent(this, typeof(ac_DettaglioCliente));
+                        Intent intent = new Intent(this, typeof(ac_ClienteView));
                         intent.PutExtra("codice_anagrafica", Core.PublicData.Documento.CodiceCliente);
                         StartActivityForResult(intent, INFO_CLIENTE);
 

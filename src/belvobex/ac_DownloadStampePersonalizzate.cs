@@ -21,8 +21,6 @@ using Android.Support.V4.Graphics.Drawable;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using belvobex.Widget;
-using belvobex.Core.Model;
 
 namespace belvobex
 {

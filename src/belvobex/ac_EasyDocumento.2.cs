@@ -40,7 +40,7 @@ namespace belvobex
                     return true;
 
                 case Resource.Id.menu_cliente:
-                    Intent i = new Intent(this, typeof(ac_DettaglioCliente));
+                    Intent i = new Intent(this, typeof(ac_ClienteView));
                     i.PutExtra("codice_anagrafica", PublicData.Documento.STDT_Destinazione.CODICE);
                     StartActivityForResult(i, 0);
                     return true;

@@ -13,11 +13,9 @@ using Android.Widget;
 using System.Collections.Generic;
 using PELLEDEX;
 using belvobex.Core;
-using AccessoDati.DB.SQliteAdapter;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using MeldaVia;
-using BELNOVIO;
 
 namespace belvobex
 {

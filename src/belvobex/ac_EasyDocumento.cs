@@ -17,8 +17,6 @@ using Android.Content.PM;
 using belvobex.Core;
 using static belvobex.Core.AlertMessage;
 using static MeldaVia.Configurazioni;
-using MeldaVia._GestioneImpostazioni;
-using RENRIRIA.PL.Impl;
 using RENRIRIA.BL.Managers;
 
 namespace belvobex

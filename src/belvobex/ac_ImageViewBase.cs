@@ -15,7 +15,6 @@ using Android.Views.InputMethods;
 using Android.Media;
 using MeldaVia;
 using SOLLETIX;
-using belvobex.Com;
 using belvobex.Core;
 using Android.Graphics.Drawables;
 using Newtonsoft.Json;

@@ -15,7 +15,6 @@ using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Text.Format;
 using Android.Graphics;
-using ZEBarCode;
 using Android.Media;
 
 using MeldaVia;

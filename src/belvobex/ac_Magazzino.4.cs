@@ -15,7 +15,6 @@ using Android.Views.InputMethods;
 using System.Data;
 using System.IO;
 
-using MeldaVia.Entity;
 using belvobex.Core;
 
 namespace belvobex
@@ -355,7 +354,7 @@ namespace belvobex
         /// <summary>
         /// Indica chi manda la chiamata (di documenti in caso di valorizzazione prezzi)
         /// </summary>
-        public enum CHIAMANTE { DOCUMENTO = 0, ALTRO = 1 };
+        public enum CHIAMANTE { DOCUMENTO = 0, ALTRO = 1, EDITOR = 2 };
         #endregion
     }
     #region Calendario

@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Preferences;
 using Android.Views;
 using Android.Widget;
-using belvobex.Com;
 using belvobex.Core;
 using SOLLETIX;
 using MeldaVia;

@@ -109,7 +109,7 @@ namespace belvobex
 				if (position != -1)
 					contatore = items[position];
 									
-				Intent intent = new Intent (_context, typeof(ac_Contatore));
+				Intent intent = new Intent (_context, typeof(ac_Contatori));
 				intent.PutExtra ("contatore", contatore);
 
 				this.StartActivityForResult (intent, 0); // Request code 0

@@ -8,7 +8,7 @@ using System;
 using System.Linq;
 using SOLLETIX;
 using MeldaVia;
-using MeldaVia.Configurazioni;
+using static MeldaVia.Configurazioni;
 
 
 namespace belvobex

@@ -11,7 +11,6 @@ using Android.Media;
 using Android.Support.V4.Content;
 using Newtonsoft.Json;
 using System.IO;
-using FTPClient;
 using Newtonsoft.Json.Linq;
 using Android.Widget;
 using Android.Hardware.Usb;

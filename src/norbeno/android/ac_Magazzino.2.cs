@@ -9,7 +9,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using belvobex.Core;
-using norbeno.android.Core.Util;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -18,7 +17,7 @@ using System.Text.RegularExpressions;
 using PELLEDEX;
 using PELLEDEX.Models;
 using MeldaVia;
-using MeldaVia.Configurazioni;
+using static MeldaVia.Configurazioni;
 
 namespace belvobex
 {

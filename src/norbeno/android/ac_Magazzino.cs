@@ -14,7 +14,6 @@ using Android.Widget;
 
 using belvobex.Core;
 using PELLEDEX.Models;
-using PELLEDEX.Managers;
 using MeldaVia;
 using PELLEDEX;
 
