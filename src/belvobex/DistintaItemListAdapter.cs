@@ -7,7 +7,6 @@ using Android.Widget;
 using MeldaVia;
 using System;
 using PELLEDEX.Models;
-using static MeldaVia.FUNZIONI;
 using Android.Content;
 using Org.Json;
 using System.Diagnostics;

@@ -9,7 +9,6 @@ using Android.Support.V4.App;
 using Android.Graphics;
 using Android.Views.InputMethods;
 
-using MeldaVia.Entità.Localdb;
 using PELLEDEX.Models;
 using Android.Content;
 using belvobex.Core;

@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
 using MeldaVia;
-using static belvobex.RigheFragment;
 
 namespace belvobex
 {

@@ -22,7 +22,6 @@ using Android.Net;
 using Android.Webkit;
 using System.Diagnostics;
 using System.Data.Common;
-using static Simplified.Data.DataBaseSqlite;
 
 namespace belvobex
 {

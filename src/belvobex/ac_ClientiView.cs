@@ -131,7 +131,7 @@ namespace belvobex
                         case ACTIVITY_LINK.DOCUMENTO_PRE:
                             if (!NuovoDocumento(activity, link == ACTIVITY_LINK.DOCUMENTO_PRE))
                                 return;
-                            Intent documento = new Intent(context, typeof(ac_DocumentoMenu));
+                            Intent documento = new Intent(context, ac_Menu.Schermata("ac_DocumentoMenu"));
                             documento.PutExtra("OPERAZIONE_DOCUMENTO", "NUOVO");
                             if (link == ACTIVITY_LINK.DOCUMENTO_NUOVO_PRELEVAPREDOCUMENTO)
                                 documento.PutExtra("PRELEVAPREDOCUMENTO", "SI");
@@ -140,7 +140,7 @@ namespace belvobex
                         case ACTIVITY_LINK.DOCUMENTO_FAST:
                             if (!NuovoDocumento(activity, false))
                                 return;
-                            activity.StartActivity(new Intent(context, typeof(ac_EasyDocumento)));
+                            activity.StartActivity(new Intent(context, ac_Menu.Schermata("ac_EasyDocumento")));
                             break;
                         case ACTIVITY_LINK.ESTRATTO_CONTO:
                             Intent estratto = new Intent(context, typeof(ac_EstrattoContoNew));
@@ -148,7 +148,7 @@ namespace belvobex
                             activity.StartActivity(estratto);
                             break;
                         case ACTIVITY_LINK.MODIFICA_CLIENTE:
-                            Intent modifica = new Intent(context, typeof(ac_ClientiModificaConf));
+                            Intent modifica = new Intent(context, ac_Menu.Schermata("ac_ClientiModificaConf"));
                             modifica.PutExtra("codice_anagrafica", codiceCliente);
                             activity.StartActivity(modifica);
                             break;

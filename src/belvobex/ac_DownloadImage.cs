@@ -179,11 +179,11 @@ namespace belvobex
             // previous static value is kept.
             if (rbt_ultimi.Checked == true)
             {
-                DownloadImageAll = true;
+                DownloadImageAll = false;
             }
             if (rbt_tutti.Checked == true)
             {
-                DownloadImageAll = false;
+                DownloadImageAll = true;
             }
 
             

@@ -12,6 +12,7 @@ using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
 using PELLEDEX;
+using Models = PELLEDEX.Models;
 using belvobex.Core;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -17,7 +17,6 @@ using MeldaVia;
 using static Android.Provider.Telephony;
 using static Android.Widget.ExpandableListView;
 using static MeldaVia.Configurazioni;
-using static MeldaVia.ExceptionsCase;
 using ActionMode = Android.Views.ActionMode;
 using SearchView = Android.Widget.SearchView;
 using Spinner = Android.Widget.Spinner;

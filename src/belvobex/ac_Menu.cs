@@ -22,17 +22,17 @@ namespace belvobex
         MenuItemListAdapter adapterApplicazione;
         MenuItemListAdapter adapterAmministrazione;
 
-        // Options menu items: each opens the screen at the same index of SchermateOpzioni.
+        // Options menu items: each opens the screen named at the same index of SchermateOpzioni.
         static readonly string[] VociOpzioni = {
             "Clienti", "Nuovo cliente", "Articoli", "Magazzino", "Stampa magazzino", "Archivi",
             "Distinta versamento", "Configura distinta", "Report fine giornata", "Trasmissioni",
             "Stampe", "Stampe personalizzate", "Immagini articoli", "Stampante bluetooth",
             "Utenti", "Password", "Moduli documenti", "Opzioni", "Configura schede clienti", "Ripristini" };
-        static readonly Type[] SchermateOpzioni = {
-            typeof(ac_ClientiView), typeof(ac_ClientiNuovo), typeof(ac_ArticoliRicerca), typeof(ac_Magazzino), typeof(ac_StampaMagazzino), typeof(ac_ArchiviExpandable),
-            typeof(ac_DistintaVersamento), typeof(ac_ConfigDistintaVersamento), typeof(ac_ReportFineGiornata), typeof(ac_Trasmissioni),
-            typeof(ac_DownloadStampe), typeof(ac_DownloadStampePersonalizzate), typeof(ac_DownloadImage), typeof(ac_AssociaStampanteBluetooth),
-            typeof(ac_Utenti), typeof(ac_Password), typeof(ac_ModuliConfig), typeof(ac_OpzioniConfigura), typeof(ac_ClientiViewConfigurazioneSchede), typeof(ac_Ripristini) };
+        static readonly string[] SchermateOpzioni = {
+            "ac_ClientiView", "ac_ClientiNuovo", "ac_ArticoliRicerca", "ac_Magazzino", "ac_StampaMagazzino", "ac_ArchiviExpandable",
+            "ac_DistintaVersamento", "ac_ConfigDistintaVersamento", "ac_ReportFineGiornata", "ac_Trasmissioni",
+            "ac_DownloadStampe", "ac_DownloadStampePersonalizzate", "ac_DownloadImage", "ac_AssociaStampanteBluetooth",
+            "ac_Utenti", "ac_Password", "ac_ModuliConfig", "ac_OpzioniConfigura", "ac_ClientiViewConfigurazioneSchede", "ac_Ripristini" };
         const int ESCI = 1000;
 
         protected override void OnCreate(Bundle bundle)
@@ -64,11 +64,23 @@ namespace belvobex
 
             if (Intent.GetStringExtra("RESET") != null)
             {
-                Intent recupero = new Intent(this, typeof(ac_DocumentoMenu));
-                recupero.PutExtra("RECUPERODOCUMENTO", "SI");
-                recupero.PutExtra("RESET", "1");
-                StartActivity(recupero);
+                Type documento = Schermata("ac_DocumentoMenu");
+                if (documento != null)
+                {
+                    Intent recupero = new Intent(this, documento);
+                    recupero.PutExtra("RECUPERODOCUMENTO", "SI");
+                    recupero.PutExtra("RESET", "1");
+                    StartActivity(recupero);
+                }
             }
+        }
+
+        /// <summary>
+        /// The screen class with the given name, or null when the app does not hold it.
+        /// </summary>
+        public static Type Schermata(string nome)
+        {
+            return typeof(ac_Menu).Assembly.GetType(typeof(ac_Menu).Namespace + "." + nome);
         }
 
         /// <summary>
@@ -78,33 +90,25 @@ namespace belvobex
         void ApriVoce(MenuVoci voce)
         {
             string v = voce.Voce;
-            Intent intent = null;
+            string nome = null;
 
             if (v == GetString(Resource.String.MainActivityScegliCliente))
-            {
-                intent = new Intent(this, typeof(ac_ClientiView));
-                intent.PutExtra("CHIAMANTE", ac_ClientiView.CHIAMANTE.CLIENTI.ToString());
-            }
+                nome = "ac_ClientiView";
             else if (v == GetString(Resource.String.MainActivityStampaReport))
-                intent = new Intent(this, typeof(ac_ReportFineGiornata));
+                nome = "ac_ReportFineGiornata";
             else if (v == GetString(Resource.String.MainActivityVersamentoIncassi))
-                intent = new Intent(this, typeof(ac_DistintaVersamento));
+                nome = "ac_DistintaVersamento";
             else if (v == GetString(Resource.String.MainActivityStampeDeposito))
-                intent = new Intent(this, typeof(ac_StampaMagazzino));
+                nome = "ac_StampaMagazzino";
             else if (v == GetString(Resource.String.MainActivityVeicoliInMagazzino))
-                intent = new Intent(this, typeof(ac_Magazzino));
+                nome = "ac_Magazzino";
             else if (v == GetString(Resource.String.MainActivityAltro))
             {
                 OpenOptionsMenu();
                 return;
             }
 
-            if (intent == null)
-            {
-                Toast.MakeText(this, voce.Titolo + ": funzione non disponibile", ToastLength.Short).Show();
-                return;
-            }
-            StartActivity(intent);
+            Apri(nome, voce.Titolo);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)
@@ -123,15 +127,28 @@ namespace belvobex
                 return true;
             }
             if (item.ItemId >= 0 && item.ItemId < SchermateOpzioni.Length)
-            {
-                Intent intent = new Intent(this, SchermateOpzioni[item.ItemId]);
-                if (SchermateOpzioni[item.ItemId] == typeof(ac_ClientiView))
-                    intent.PutExtra("CHIAMANTE", ac_ClientiView.CHIAMANTE.CLIENTI.ToString());
-                if (SchermateOpzioni[item.ItemId] == typeof(ac_ArticoliRicerca))
-                    intent.PutExtra("CHIAMANTE", "DAMENU");
-                StartActivity(intent);
-            }
+                Apri(SchermateOpzioni[item.ItemId], VociOpzioni[item.ItemId]);
             return true;
+        }
+
+        /// <summary>
+        /// Starts the named screen; the customer list as opened from the menu, the article search
+        /// as opened from the menu.
+        /// </summary>
+        void Apri(string nome, string titolo)
+        {
+            Type schermata = nome == null ? null : Schermata(nome);
+            if (schermata == null)
+            {
+                Toast.MakeText(this, titolo + ": funzione non disponibile", ToastLength.Short).Show();
+                return;
+            }
+            Intent intent = new Intent(this, schermata);
+            if (nome == "ac_ClientiView")
+                intent.PutExtra("CHIAMANTE", "CLIENTI");
+            if (nome == "ac_ArticoliRicerca")
+                intent.PutExtra("CHIAMANTE", "DAMENU");
+            StartActivity(intent);
         }
 
         protected override void OnResume()

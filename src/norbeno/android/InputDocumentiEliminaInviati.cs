@@ -15,7 +15,6 @@ using Newtonsoft.Json.Linq;
 using Android.Widget;
 using Android.Hardware.Usb;
 using Android.Views;
-using static norbeno.PrintHTML.PrintWebViewContent;
 
 namespace belvobex
 {

@@ -16,7 +16,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Android.Hardware.Usb;
 using Android.Views;
-using static norbeno.PrintHTML.PrintWebViewContent;
 
 namespace belvobex
 {
