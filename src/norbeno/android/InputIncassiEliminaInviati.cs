@@ -11,14 +11,11 @@ using Android.Media;
 using Android.Support.V4.Content;
 using Newtonsoft.Json;
 using System.IO;
-using FTPClient;
 using Newtonsoft.Json.Linq;
-using norbeno.android.Models;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Android.Hardware.Usb;
 using Android.Views;
-using static norbeno.PrintHTML.PrintWebViewContent;
 
 namespace belvobex
 {
