@@ -9,30 +9,19 @@ using Android.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Xamarin.Android.RuntimeRoot;
-using Simplified.Data;
 using PELLEDEX.Models;
-using ZE;
 using MeldaVia;
-using ZIPLib;
-using ZE_File_Directory;
-using Xamarin.Android.NotificationManager;
-using SignaturePad.Forms;
 using Java.Util;
 using System.IO;
 using System.Xml.Serialization;
-using Xamarin.Android.IO;
 using Orientation = Android.Widget.Orientation;
 using belvobex.Core;
 using Android.Graphics;
 using SOLLETIX;
-using Simplified.Interfaces;
-using zeUSB;
 using Android.Net;
 using Android.Webkit;
 using System.Diagnostics;
 using System.Data.Common;
-using static Simplified.Data.DataBaseSqlite;
 
 namespace belvobex
 {

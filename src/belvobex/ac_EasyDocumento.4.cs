@@ -12,12 +12,11 @@ using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
 using PELLEDEX;
+using Models = PELLEDEX.Models;
 using belvobex.Core;
-using AccessoDati.DB.SQliteAdapter;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using MeldaVia;
-using BELNOVIO;
 
 namespace belvobex
 {

@@ -9,7 +9,6 @@ using SOLLETIX;
 using RENRIRIA.BL.Managers;
 using System.Net.Http;
 using Android.Content;
-using ZE_4Android;
 using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 namespace belvobex.Core
@@ -24,7 +23,7 @@ namespace belvobex.Core
         /// error. Any uncaught exception is rethrown with the class, method and load type in its
         /// message.
         /// </summary>
-        public static string CaricaListe(PublicData.TipoCaricamento tipoCaricamento, string codiceRuolo, Context _context, int NumeroArchivio)
+        public static string CaricaListe(PublicData.TipoCaricamento tipoCaricamento, string codiceRuolo, Context _context, int NumeroArchivio = -1)
         {
             string res = "";
             string pStato = "";
