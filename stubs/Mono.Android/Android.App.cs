@@ -621,7 +621,7 @@ namespace Android.App
 
         internal override IEnumerable<string> ButtonLines()
         {
-            foreach (var kv in ButtonsDef)
+            foreach (var kv in ButtonsDef.Reverse())
             {
                 var b = buttons.TryGetValue(kv.Key, out var bb) ? bb : null;
                 if (b != null && b.Visibility != ViewStates.Visible) continue;

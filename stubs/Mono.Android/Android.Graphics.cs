@@ -126,6 +126,8 @@ namespace Android.Graphics
         public bool IsRecycled { get; private set; }
         public void Recycle() => IsRecycled = true;
         public int RowBytes => Width * 4;
+        /// <summary>The pixels are not decoded on the stand-in: every pixel reads white.</summary>
+        public int GetPixel(int x, int y) => unchecked((int)0xffffffff);
         public int ByteCount => Bytes?.Length ?? Width * Height * 4;
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
         public static Bitmap CreateBitmap(Bitmap source) => new Bitmap { Width = source.Width, Height = source.Height, Bytes = source.Bytes };
