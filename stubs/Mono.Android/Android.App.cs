@@ -70,7 +70,8 @@ namespace Android.App
         internal Intent ResultData;
         internal Menu OptionsMenu;
         internal bool MenuInvalid = true;
-        internal bool Created, Resumed;
+        internal bool Created, Resumed, InCreate;
+        internal readonly List<Fragment> LayoutFragments = new List<Fragment>();
         internal readonly HashSet<View> ContextMenuViews = new HashSet<View>();
 
         public Intent Intent { get; set; }

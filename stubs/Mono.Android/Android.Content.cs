@@ -169,7 +169,7 @@ namespace Android.Content
         public Intent PutStringArrayListExtra(string name, IList<string> value) { Extras_.Values[name] = value; return this; }
         public bool HasExtra(string name) => Extras_.ContainsKey(name);
         T Read<T>(string name, T def) => Extras_.Values.TryGetValue(name, out var v) && v is T t ? t : def;
-        public string GetStringExtra(string name) => Extras_.Values.TryGetValue(name, out var v) ? v?.ToString() : null;
+        public string GetStringExtra(string name) => Extras_.Values.TryGetValue(name, out var v) ? v as string : null;
         public int GetIntExtra(string name, int defaultValue) => Read(name, defaultValue);
         public long GetLongExtra(string name, long defaultValue) => Read(name, defaultValue);
         public double GetDoubleExtra(string name, double defaultValue) => Read(name, defaultValue);

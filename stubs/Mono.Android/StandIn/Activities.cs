@@ -83,7 +83,9 @@ namespace StandIn
             var attr = type.GetCustomAttribute<ActivityAttribute>();
             if (attr != null && attr.WindowSoftInputMode != 0) activity.Window.SetSoftInputMode(attr.WindowSoftInputMode);
             Activities.Add(activity);
-            activity.OnCreate(null);
+            activity.InCreate = true;
+            try { activity.OnCreate(null); } finally { activity.InCreate = false; }
+            FinishLayoutFragments(activity);
             activity.OnStart();
             activity.OnPostCreate(null);
             activity.OnResume();
@@ -122,7 +124,9 @@ namespace StandIn
             foreach (var x in Activities) if (x.Caller == old) x.Caller = a;
             var state = new Bundle();
             old.OnSaveInstanceState(state);
-            a.OnCreate(state);
+            a.InCreate = true;
+            try { a.OnCreate(state); } finally { a.InCreate = false; }
+            FinishLayoutFragments(a);
             a.OnStart();
             a.OnRestoreInstanceState(state);
             a.OnPostCreate(state);
@@ -254,6 +258,20 @@ namespace StandIn
                 if (container != null && v.ParentGroup == null) container.AddView(v);
                 f.OnViewCreated(v, null);
             }
+            // A fragment of the layout set in the activity's OnCreate goes on once that OnCreate has returned.
+            if (activity.InCreate) { activity.LayoutFragments.Add(f); return; }
+            StartFragment(activity, f);
+        }
+
+        static void FinishLayoutFragments(Activity activity)
+        {
+            var list = activity.LayoutFragments.ToList();
+            activity.LayoutFragments.Clear();
+            foreach (var f in list) if (f.Attached) StartFragment(activity, f);
+        }
+
+        static void StartFragment(Activity activity, Fragment f)
+        {
             f.OnActivityCreated(null);
             f.OnViewStateRestored(null);
             f.OnStart();

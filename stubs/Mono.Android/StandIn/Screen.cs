@@ -245,6 +245,7 @@ namespace StandIn
                     string text = rest;
                     if (view is SearchView sv) { sv.SetQuery(text, false); return null; }
                     if (view is DatePicker dp && DateTime.TryParse(text, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date)) { dp.UpdateDate(date.Year, date.Month - 1, date.Day); return null; }
+                    if (view is NumberPicker np && int.TryParse(text, out int number)) { np.Value = number; return null; }
                     if (view is TextView tv) { tv.Type(text); return null; }
                     return arg + " takes no text";
                 case "enter":
@@ -322,6 +323,13 @@ namespace StandIn
         /// <summary>A view by its id name: in the top dialog first, then the action bar, the menu's views and the screen.</summary>
         static View FindView(Activity a, Dialog top, string name)
         {
+            if (name.Contains('/'))
+            {
+                View outer = FindView(a, top, name.Substring(0, name.IndexOf('/')));
+                int inner = Res.Id("id", name.Substring(name.IndexOf('/') + 1));
+                if (inner == 0) inner = Res.Id("id", "android:" + name.Substring(name.IndexOf('/') + 1));
+                return outer?.FindViewById(inner);
+            }
             int id = Res.Id("id", name);
             if (id == 0) id = Res.Id("id", "android:" + name);
             if (id == 0) return null;
