@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Linq;
 using System.Data.SqlClient;
-using Microsoft.SqlServer.Server;
 using System.Data;
 using System.Data.Sql;
 using System.Web;
 using System.Xml.Serialization;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
-using PELLEDEX.Gateways;
 using PELLEDEX;
-using ZE.Bridge.Models;
-using ZE_View.Models;
 namespace MeldaVia
 {
     /// <summary>

@@ -1,9 +1,4 @@
-using Android.Database;
 using System.Collections.Generic;
-using MeldaVia.Helpers;
-using MeldaVia.Model;
-using MeldaVia.Utility;
-using static ZippyERP.Droid.ZippyPRJ.Utils.Utility;
 
 namespace MeldaVia
 {

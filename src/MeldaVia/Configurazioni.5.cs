@@ -46,7 +46,7 @@ namespace MeldaVia
 
                 // The list is saved right after the add so the default value survives even if a
                 // later step throws.
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -78,7 +78,7 @@ namespace MeldaVia
                 List_Config.Add(_c);
                 valore = _c.Valore;
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -134,7 +134,7 @@ namespace MeldaVia
                 List_Config.Add(_c);
                 valore = _c.Valore;
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -163,7 +163,7 @@ namespace MeldaVia
                 List_Config.Add(_c);
                 valore = _c.Valore;
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -225,7 +225,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -259,7 +259,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -293,7 +293,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -326,7 +326,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -359,7 +359,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -392,7 +392,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -426,7 +426,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _svalore = _c.Valore;
             }
             else
@@ -465,7 +465,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 _tipoFtp = (TipoFtp)Enum.Parse(typeof(TipoFtp), _c.Valore.Trim());
             }
             else
@@ -502,7 +502,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 try
                 {
                     _ctimeout = Convert.ToInt32(_c.Valore);
@@ -545,7 +545,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 try
                 {
                     _cN = Convert.ToInt32(_c.Valore);
@@ -589,7 +589,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -621,7 +621,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -653,7 +653,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -686,7 +686,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -719,7 +719,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -753,7 +753,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -791,7 +791,7 @@ namespace MeldaVia
                         _c.App = "ALL";
                         List_Config.Add(_c);
 
-                        Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                        Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
                     }
                     else
@@ -817,7 +817,7 @@ namespace MeldaVia
                         _c.App = "ALL";
                         List_Config.Add(_c);
 
-                        Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                        Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
                     }
                     else
@@ -855,7 +855,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -888,7 +888,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -921,7 +921,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -955,7 +955,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -988,7 +988,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
                 try
                 {
                     _bvalore = _c.Valore;
@@ -1031,7 +1031,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -1063,7 +1063,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else
@@ -1095,7 +1095,7 @@ namespace MeldaVia
                 _c.App = "ALL";
                 List_Config.Add(_c);
 
-                Funzioni.Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
+                Func_Serializer.ListToXML(ref List_Config, FileXmlConfig);
 
             }
             else

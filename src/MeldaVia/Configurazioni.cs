@@ -9,7 +9,7 @@ namespace MeldaVia
 	/// under the old text from being found, and the setting falls back to whatever the caller does
 	/// when a key is absent.
 	/// </summary>
-	public class Configurazioni
+	public partial class Configurazioni
 	{
 		/// <summary>
 		/// Group names come first. A setting is identified by a group and a key together, so the

@@ -1,4 +1,3 @@
-using MeldaVia.Models.HandyModels;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

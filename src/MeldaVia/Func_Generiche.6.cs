@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using RENRIRIA.BL.Managers;
 using System;
-using Android.Content.PM;
 using PELLEDEX.Models;
 using System.Text.RegularExpressions;
-using Org.Apache.Http.Protocol;
-using Android.Service.Quicksettings;
-using Java.Interop;
 
 namespace MeldaVia
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using SOLLETIX;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
-using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
+using static PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 namespace MeldaVia
 {

@@ -1,6 +1,5 @@
 using MeldaVia;
-using ZE;
-using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
+using static PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;

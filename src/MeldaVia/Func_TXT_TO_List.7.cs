@@ -11,7 +11,7 @@ namespace MeldaVia
     /// <summary>
     /// Classe di funzioni utilizzate per l'integrazione da Magazzino al Client
     /// </summary>
-    public class Func_TXT_TO_List
+    public partial class Func_TXT_TO_List
     {
         #region From Magazzino To Client
         /// <summary>

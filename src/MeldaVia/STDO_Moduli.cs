@@ -1,4 +1,3 @@
-using Android.Content;
 using SQLite;
 using Newtonsoft.Json;
 namespace MeldaVia

@@ -4,7 +4,6 @@ using Convert = System.Convert;
 using PELLEDEX.Models;
 using System.Collections.Generic;
 using RENRIRIA.BL.Managers;
-using RENRIRIA.BL.Dal;
 using System.Linq;
 
 namespace MeldaVia {

@@ -572,7 +572,7 @@ namespace MeldaVia
                         // Sorting before grouping fixes the group order: each article appears
                         // where its first row falls in the sorted sequence. With sorting by
                         // description, the order follows the first row's description.
-                        if (ordine_articoli == Configurazioni.RapportoVisiteOrdine.Codice)
+                        if (ordine_articoli == Configurazioni.RapportoVisiteOrdine.CODICE_ARTICOLO)
                             RigheArticoliNoSpese = RigheArticoliNoSpese.OrderBy(ob => ob.CodiceArticolo);
                         else
                             RigheArticoliNoSpese = RigheArticoliNoSpese.OrderBy(ob => ob.Descrizione);
@@ -1283,7 +1283,7 @@ namespace MeldaVia
 
                 // The sort must come before grouping, because the group order follows the first
                 // row of each article in this sequence.
-                if (ordine_articoli == Configurazioni.RapportoVisiteOrdine.Codice)
+                if (ordine_articoli == Configurazioni.RapportoVisiteOrdine.CODICE_ARTICOLO)
                     RigheArticoliNoSpese = RigheArticoliNoSpese.OrderBy(ob => ob.CodiceArticolo);
                 else
                     RigheArticoliNoSpese = RigheArticoliNoSpese.OrderBy(ob => ob.Descrizione);

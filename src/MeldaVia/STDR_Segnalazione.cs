@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENRIRIA.BL.Managers;
-using RENRIRIA.BL.Models;
 using PELLEDEX.Models;
 
 namespace MeldaVia

@@ -1874,7 +1874,7 @@ namespace MeldaVia {
                             if (!boInclusoNelCalcolo) {
                                 continue;
                             }
-                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO_PERCENTUALE) {
+                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO) {
                                 ImponibileListinoMarg += riga.ListinoMarginalita * riga.Quantita;
                             }
                             if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.MARGINALITA) {
@@ -1906,7 +1906,7 @@ namespace MeldaVia {
                                 continue;
                             }
 
-                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO_PERCENTUALE) {
+                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO) {
                                 ImponibileListinoMarg += riga.ListinoMarginalita * riga.Quantita;
                             }
                             if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.MARGINALITA) {
@@ -1945,7 +1945,7 @@ namespace MeldaVia {
                             if (riga.LegameCanvas > 0) {
                                 continue;
                             }
-                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO_PERCENTUALE) {
+                            if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.RICARICO) {
                                 ImponibileListinoMarg += riga.ListinoMarginalita * riga.Quantita;
                             }
                             if (this.TipoRicaricoMargine == Configurazioni.TIPO_RICARICO_MARGINE.MARGINALITA) {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using PELLEDEX.Models;
 using MeldaVia;
 using System.Text.RegularExpressions;

@@ -1,8 +1,5 @@
 namespace MeldaVia {
     using System.Collections.Generic;
-    using STDChannel_Net;
-    using dotnetCHClient;
-    using stdLibrary;
     using MeldaVia;
     using System;
     using System.Reflection;

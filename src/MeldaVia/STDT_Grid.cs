@@ -1,0 +1,6 @@
+namespace MeldaVia
+{
+    public class STDT_Grid
+    {
+    }
+}
