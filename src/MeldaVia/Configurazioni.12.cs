@@ -266,5 +266,12 @@ namespace MeldaVia {
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// AUTOMATISMO: the canvas is added by itself when its sold article reaches the quantity.
+        /// </summary>
+        public enum TIPOLOGIA_CANVAS_AUTOMATICI {
+            AUTOMATISMO
+        }
     }
 }

@@ -189,7 +189,7 @@ namespace MeldaVia
 				while (enumerator.MoveNext())
 				{
 					STDT_Docrig riga = enumerator.Current;
-					STDT_CanvasElemento canvasElemento = List_CanvasElemento.FirstOrDefault<STDT_CanvasElemento>((STDT_CanvasElemento fi) => (fi.CODICE != codiceCanvas || fi.Gruppo != riga.GruppoCanvas ? false : fi.CodiceArticolo == riga.CodiceArticolo));
+					STDT_CanvasElemento canvasElemento = List_CanvasElemento.FirstOrDefault<STDT_CanvasElemento>((STDT_CanvasElemento fi) => (fi.CodiceCanvas != codiceCanvas || fi.Gruppo != riga.GruppoCanvas ? false : fi.CodiceArticolo == riga.CodiceArticolo));
 					// If no element matches the row, FirstOrDefault returns null and this access
 					// throws. A zero element quantity stops the check at once, because the
 					// division below needs a non-zero value.
@@ -247,7 +247,7 @@ namespace MeldaVia
 			}
 			if (esito)
 			{
-				using (IEnumerator<STDT_CanvasGruppo> enumerator1 = List_CanvasGruppo.FindAll((STDT_CanvasGruppo fa) => (fa.CODICE != codiceCanvas ? false : fa.GruppoClienteCanvas == gruppoClienteCanvas)).GetEnumerator())
+				using (IEnumerator<STDT_CanvasGruppo> enumerator1 = List_CanvasGruppo.FindAll((STDT_CanvasGruppo fa) => fa.CodiceCanvas == codiceCanvas).GetEnumerator())
 				{
 					while (enumerator1.MoveNext())
 					{
@@ -277,7 +277,7 @@ namespace MeldaVia
 			}
 			if (esito)
 			{
-				using (IEnumerator<STDT_CanvasGruppo> enumerator2 = List_CanvasGruppo.FindAll((STDT_CanvasGruppo fa) => (fa.CODICE != codiceCanvas ? false : fa.GruppoClienteCanvas == gruppoClienteCanvas)).GetEnumerator())
+				using (IEnumerator<STDT_CanvasGruppo> enumerator2 = List_CanvasGruppo.FindAll((STDT_CanvasGruppo fa) => fa.CodiceCanvas == codiceCanvas).GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
@@ -312,7 +312,7 @@ namespace MeldaVia
 			}
 			if (esito)
 			{
-				using (IEnumerator<STDT_CanvasElemento> enumerator3 = List_CanvasElemento.FindAll((STDT_CanvasElemento fa) => (fa.CODICE != codiceCanvas ? false : fa.GruppoClienteCanvas == gruppoClienteCanvas)).GetEnumerator())
+				using (IEnumerator<STDT_CanvasElemento> enumerator3 = List_CanvasElemento.FindAll((STDT_CanvasElemento fa) => fa.CodiceCanvas == codiceCanvas).GetEnumerator())
 				{
 					while (enumerator3.MoveNext())
 					{

@@ -417,7 +417,7 @@ namespace MeldaVia
             // qualifies, the out values stay "" and 0.
             foreach (STDT_Canvas canvas in List_CanvasBis)
             {
-                List<PELLEDEX.Models.STDT_CanvasElemento> list_elementi_canvas = List_CanvasElemento.FindAll(fa => fa.CodiceCanvas == canvas.CODICE).ToList();
+                List<STDT_CanvasElemento> list_elementi_canvas = List_CanvasElemento.FindAll(fa => fa.CodiceCanvas == canvas.CODICE).ToList();
                 if (list_elementi_canvas.Exists(fa => fa.CodiceArticolo == RigaDocumento.CodiceArticolo))
                 {
                     // An automatism canvas qualifies only when it has exactly two elements and
@@ -427,7 +427,7 @@ namespace MeldaVia
                         if (list_elementi_canvas.Exists(exi => exi.Causale.Trim().ToUpper() == "V") &&
                             list_elementi_canvas.Exists(fa => fa.CodiceArticolo == RigaDocumento.CodiceArticolo))
                         {
-                            PELLEDEX.Models.STDT_CanvasElemento causale_vincolante = list_elementi_canvas.FirstOrDefault(exi => exi.Causale.Trim().ToUpper() == "V");
+                            STDT_CanvasElemento causale_vincolante = list_elementi_canvas.FirstOrDefault(exi => exi.Causale.Trim().ToUpper() == "V");
                             // The threshold is the quantity of the "V" element, whichever of the
                             // two elements the row's article actually is.
                             if (causale_vincolante != null && RigaDocumento.Quantita >= causale_vincolante.Quantita)

@@ -405,7 +405,7 @@ namespace MeldaVia
 
                         if (RigaDocumento.tipoLotto == TipoLotto.NON_VENDIBILE || RigaDocumento.tipoLotto == TipoLotto.VENDIBILE)
                         {
-                            giacenze = giacenze.FindAll(fa => fa.StatoLotto.ToString() == RigaDocumento.tipoLotto.ToString());
+                            giacenze = giacenze.FindAll(fa => (fa.LOTTO_NON_VENDIBILE ? TipoLotto.NON_VENDIBILE : TipoLotto.VENDIBILE) == RigaDocumento.tipoLotto);
                         }
 
                         if (RigaDocumento.ControlloGiacenzaPerLotto && RigaDocumento.GestioneLotto)

@@ -964,20 +964,20 @@ namespace MeldaVia
                                 List_ListConf,
                                 List_ListEvol,
                                 List_Sconti,
-                                out Prezzo,
-                                out P_Sconto,
-                                out Sconto,
-                                out SuccessPrezzoSconto,
+                                ref Prezzo,
+                                ref P_Sconto,
+                                ref Sconto,
+                                ref SuccessPrezzoSconto,
                                 2,
                                 2,
                                 SommaScontiClientiArticoli.MAI,
                                 false, false, 0,
-                                 out trovato_il_listino,
-                                out scontostrutturato,
-                                out scontado,
+                                 ref trovato_il_listino,
+                                ref scontostrutturato,
+                                ref scontado,
                                 DateTime.Now,
                                 VerificaValiditaListiniPersonalizzati,
-                                out listino_personalizzato);
+                                ref listino_personalizzato);
 
 
                         decimal Sconto1_1 = Func_Generiche.CalcolaSconti(P_Sconto, true);
@@ -1016,19 +1016,19 @@ namespace MeldaVia
                                 List_ListConf,
                                 List_ListEvol,
                                 List_Sconti,
-                                out Prezzo,
-                                out P_Sconto,
-                                out Sconto,
-                                out SuccessPrezzoSconto,
+                                ref Prezzo,
+                                ref P_Sconto,
+                                ref Sconto,
+                                ref SuccessPrezzoSconto,
                                 2,
                                 2,
                                 SommaScontiClientiArticoli.MAI, false, false, 0,
-                                out trovato_il_listino,
-                                out scontostrutturato,
-                                out scontado,
+                                ref trovato_il_listino,
+                                ref scontostrutturato,
+                                ref scontado,
                                 DateTime.Now,
                                 VerificaValiditaListiniPersonalizzati,
-                                out listino_personalizzato);
+                                ref listino_personalizzato);
 
                           
                             Sconto2 = Func_Generiche.CalcolaSconti(P_Sconto, true);

@@ -96,15 +96,15 @@ namespace MeldaVia
             // right.
             foreach (var Riga in CoreCorpo1)
             {
-                string riga = Riga.Tipo.PadRight(18, ' ');
-                riga += Riga.Quantita.ToString().PadLeft(19, ' ');
-                riga += Riga.Taglio.PadLeft(30, ' ');
-                riga += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(38, ' ');
+                string rigaTaglio = Riga.Tipo.PadRight(18, ' ');
+                rigaTaglio += Riga.Quantita.ToString().PadLeft(19, ' ');
+                rigaTaglio += Riga.Taglio.PadLeft(30, ' ');
+                rigaTaglio += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(38, ' ');
                 // If this addition throws, the catch keeps the previous total and the row is still
                 // printed.
                 try { TotaleContanti += Riga.Importo; } catch { }
 
-                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = riga });
+                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = rigaTaglio });
 
             }
             Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = "------------------------------------------------------------------------------------------------------------------------------------" });
@@ -246,13 +246,13 @@ namespace MeldaVia
             Decimal TotaleContanti = 0;
             foreach (var Riga in CoreCorpo1)
             {
-                string riga = Riga.Tipo.PadRight(18, ' ');
-                riga += Riga.Quantita.ToString().PadLeft(19, ' ');
-                riga += Riga.Taglio.PadLeft(30, ' ');
-                riga += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(38, ' ');
+                string rigaTaglio = Riga.Tipo.PadRight(18, ' ');
+                rigaTaglio += Riga.Quantita.ToString().PadLeft(19, ' ');
+                rigaTaglio += Riga.Taglio.PadLeft(30, ' ');
+                rigaTaglio += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(38, ' ');
                 try { TotaleContanti += Riga.Importo; } catch { }
 
-                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = riga });
+                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = rigaTaglio });
 
             }
             Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = "------------------------------------------------------------------------------------------------------------------------------------" });
@@ -366,13 +366,13 @@ namespace MeldaVia
             foreach (var Riga in CoreCorpo1)
             {
                 // The widths 14, 10, 14 and 16 add up to 54 characters per cash row.
-                string riga = Riga.Tipo.PadRight(14, ' ');
-                riga += Riga.Quantita.ToString().PadLeft(10, ' ');
-                riga += Riga.Taglio.PadLeft(14, ' ');
-                riga += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(16, ' ');
+                string rigaTaglio = Riga.Tipo.PadRight(14, ' ');
+                rigaTaglio += Riga.Quantita.ToString().PadLeft(10, ' ');
+                rigaTaglio += Riga.Taglio.PadLeft(14, ' ');
+                rigaTaglio += string.Format(MeldaVia.Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(2), Riga.Importo).PadLeft(16, ' ');
                 try { TotaleContanti += Riga.Importo; } catch { }
 
-                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = riga });
+                Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = rigaTaglio });
 
             }
             Dettaglio.Add(new STDR_DistintaVersamentoTagliDettagliataD() { Valore = "----------------------------------------------------------------" });

@@ -26,5 +26,9 @@ namespace MeldaVia
         public DateTime DataFine { get; set; }	// fine validità
         public decimal MonteOmaggi { get; set; }	// Monte omaggi
         public bool FlagMonteOmaggi { get; set; }	// Flag utilizzo monte omaggi
+        /// <summary>
+        /// How the canvas is proposed: Configurazioni.TIPOLOGIA_CANVAS_AUTOMATICI by name.
+        /// </summary>
+        public string TipologiaAutomatica { get; set; }
     }
 }

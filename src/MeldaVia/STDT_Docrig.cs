@@ -130,14 +130,6 @@ namespace MeldaVia
         [XmlIgnore]
         public List<STDT_IvaRidotta> ListIvaRidottaSuArticolo { get; set; } = new List<STDT_IvaRidotta>();
         /// <summary>
-        /// 1 the goods are given free.
-        /// </summary>
-        public int OmaggioMerce { get; set; }
-        /// <summary>
-        /// 1 the VAT on the gift is charged to the customer.
-        /// </summary>
-        public int OmaggioIva { get; set; }
-        /// <summary>
         /// VAT code of gift rows (Oo), from the setting CodIvaOo.
         /// </summary>
         public string CodIvaOo { get; set; } = "";
