@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Preferences;
 using SOLLETIX;
 using MeldaVia;
-using static MeldaVia.PublicFunction;
 using belvobex.Core;
 
 namespace belvobex

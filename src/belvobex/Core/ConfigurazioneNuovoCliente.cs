@@ -18,7 +18,7 @@ using System.Xml.Serialization;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
 using PELLEDEX.ModelsXml;
-using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
+using static PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 using MeldaVia;
 

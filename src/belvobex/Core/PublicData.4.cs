@@ -9,7 +9,7 @@ using SOLLETIX;
 using RENRIRIA.BL.Managers;
 using System.Net.Http;
 using Android.Content;
-using PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
+using static PELLEDEX.ModelsXml.ANAGRAFE_TO_XML;
 
 namespace belvobex.Core
 {

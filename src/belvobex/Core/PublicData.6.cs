@@ -15,7 +15,6 @@ using Android.Support.V4.Content;
 using Android.App;
 using Android.Bluetooth;
 using Android.Widget;
-using System.Web.Services;
 using System.Net.NetworkInformation;
 using Android.Support.V4.App;
 

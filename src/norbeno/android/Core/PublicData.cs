@@ -17,7 +17,6 @@ using iTextSharp.text.pdf;
 using static MeldaVia.Configurazioni;
 using MeldaVia;
 using Object = Java.Lang.Object;
-using iTextSharp.text.pdf.parser;
 using Android.Runtime;
 
 using static MeldaVia.Func_Generiche;
