@@ -6,12 +6,9 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using System;
-using Pdf = iTextSharp.text;
-using System.Xml.Serialization;
 using System.IO;
 using System.Threading;
 using SOLLETIX;
-using System.Diagnostics;
 
 namespace belvobex
 {

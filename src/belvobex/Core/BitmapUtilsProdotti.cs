@@ -10,7 +10,6 @@ using Android.Widget;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using RENRIRIA.BL.Managers;
-using Android.Graphics.Drawables.Shapes;
 using Android.Views;
 
 namespace belvobex.Core

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Java.Lang;
 using Java.IO;
-using Java.Util.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 using SOLLETIX;
 
@@ -154,7 +154,7 @@ namespace belvobex.Core
 
                 ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
 
-                ZipEntry zipEntry = zipInStream.NextEntry;
+                ZipEntry zipEntry = zipInStream.GetNextEntry();
                 try
                 {
                     while (zipEntry != null)
@@ -174,17 +174,17 @@ namespace belvobex.Core
                         // parent folder has to exist already, or the write fails.
                         using (System.IO.FileStream fileWriter = new System.IO.FileStream(destinazione, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None))
                         {
-                            // Reads until the current entry is finished. ZipInputStream returns -1
+                            // Reads until the current entry is finished. ZipInputStream returns 0
                             // at the end of each entry.
-                            while ((size = zipInStream.Read(buffer, 0, buffer.Length)) != -1)
+                            while ((size = zipInStream.Read(buffer, 0, buffer.Length)) > 0)
                             {
                                 fileWriter.Write(buffer, 0, size);
                             }
                         }
-                        zipEntry = zipInStream.NextEntry;
+                        zipEntry = zipInStream.GetNextEntry();
                     }
                 }
-                catch (Java.Util.Zip.ZipException e)
+                catch (ZipException e)
                 {
                     throw new System.Exception(e.Message);
                 }

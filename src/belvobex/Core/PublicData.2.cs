@@ -10,7 +10,6 @@ using Android.Content.PM;
 using Android.Telephony;
 using Android.Net.Wifi;
 using Android.Net;
-using Android.Net.Wifi.P2p;
 using SOLLETIX;
 using PELLEDEX;
 using System.Reflection;

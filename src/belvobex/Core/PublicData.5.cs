@@ -3,11 +3,8 @@ using System.IO;
 using System.Text;
 
 using SOLLETIX;
-using Java.Util.Concurrent;
 using Java.Lang;
-using Org.Xmlpull.V1;
 using System.Data;
-using Android.Service.Media;
 
 using Android.App;
 using RENRIRIA.BL.Managers;
@@ -17,7 +14,6 @@ using belvobex.ServizioKey;
 using belvobex.Core;
 using Org.Json;
 using Android.Locations;
-using PopupMenu = Android.Widget.PopupMenu;
 using belvobex;
 using Android.Graphics;
 using Android.Views;

@@ -9,7 +9,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Android.Locations;
-using Android.Hardware;
 using Android.Provider;
 using System.Net.NetworkInformation;
 using Android.Net;
@@ -22,11 +21,7 @@ using Android.Runtime;
 using static MeldaVia.Func_Generiche;
 
 using Android.Content.PM;
-using Android.Webkit;
 
-using Android.Renderscripts;
-using Android.Nfc.CardEmulators;
-using Android.Nfc;
 using Android.Support.V4.Content;
 using Android.Support.V4.App;
 using Java.IO;
