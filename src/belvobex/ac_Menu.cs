@@ -1,0 +1,167 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Preferences;
+using Android.Views;
+using Android.Widget;
+using belvobex.Core;
+
+namespace belvobex
+{
+    /// <summary>
+    /// The main menu, opened after login. Two grids show the entries of MenuItemListAdapter: the
+    /// work functions (vociMenu) and the admin functions (vociFunzioni). A tap opens the screen
+    /// of the entry; the options menu reaches the other screens of the app. With "RESET" (a
+    /// document was left open when the app stopped) the document screen opens again at once to
+    /// recover it.
+    /// </summary>
+    [Activity(Label = "Menu", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
+    public class ac_Menu : Activity
+    {
+        MenuItemListAdapter adapterApplicazione;
+        MenuItemListAdapter adapterAmministrazione;
+
+        // Options menu items: each opens the screen named at the same index of SchermateOpzioni.
+        static readonly string[] VociOpzioni = {
+            "Clienti", "Nuovo cliente", "Articoli", "Magazzino", "Stampa magazzino", "Archivi",
+            "Distinta versamento", "Configura distinta", "Report fine giornata", "Trasmissioni",
+            "Stampe", "Stampe personalizzate", "Immagini articoli", "Stampante bluetooth",
+            "Utenti", "Password", "Moduli documenti", "Opzioni", "Configura schede clienti", "Ripristini" };
+        static readonly string[] SchermateOpzioni = {
+            "ac_ClientiView", "ac_ClientiNuovo", "ac_ArticoliRicerca", "ac_Magazzino", "ac_StampaMagazzino", "ac_ArchiviExpandable",
+            "ac_DistintaVersamento", "ac_ConfigDistintaVersamento", "ac_ReportFineGiornata", "ac_Trasmissioni",
+            "ac_DownloadStampe", "ac_DownloadStampePersonalizzate", "ac_DownloadImage", "ac_AssociaStampanteBluetooth",
+            "ac_Utenti", "ac_Password", "ac_ModuliConfig", "ac_OpzioniConfigura", "ac_ClientiViewConfigurazioneSchede", "ac_Ripristini" };
+        const int ESCI = 1000;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            Memory.LoadData(PreferenceManager.GetDefaultSharedPreferences(this), this);
+
+            if (bundle != null)
+                PublicData.SetTheme(bundle, this);
+            SetTheme(PublicData.mThemeId);
+
+            SetContentView(Resource.Layout.menu);
+
+            Title = SOLLETIX.ApplicationStatic.NomeDittaLogon;
+
+            adapterApplicazione = new MenuItemListAdapter(this, MenuItemListAdapter.TipoFunzioni.Applicazione);
+            GridView vociMenu = FindViewById<GridView>(Resource.Id.vociMenu);
+            vociMenu.Adapter = adapterApplicazione;
+            vociMenu.ItemClick += (s, e) => ApriVoce(adapterApplicazione.GetItemAtPosition(e.Position));
+
+            adapterAmministrazione = new MenuItemListAdapter(this, MenuItemListAdapter.TipoFunzioni.Amministrazione);
+            GridView vociFunzioni = FindViewById<GridView>(Resource.Id.vociFunzioni);
+            if (vociFunzioni != null)
+            {
+                vociFunzioni.Adapter = adapterAmministrazione;
+                vociFunzioni.ItemClick += (s, e) => ApriVoce(adapterAmministrazione.GetItemAtPosition(e.Position));
+            }
+
+            if (Intent.GetStringExtra("RESET") != null)
+            {
+                Type documento = Schermata("ac_DocumentoMenu");
+                if (documento != null)
+                {
+                    Intent recupero = new Intent(this, documento);
+                    recupero.PutExtra("RECUPERODOCUMENTO", "SI");
+                    recupero.PutExtra("RESET", "1");
+                    StartActivity(recupero);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The screen class with the given name, or null when the app does not hold it.
+        /// </summary>
+        public static Type Schermata(string nome)
+        {
+            return typeof(ac_Menu).Assembly.GetType(typeof(ac_Menu).Namespace + "." + nome);
+        }
+
+        /// <summary>
+        /// Opens the screen of a grid entry, found by its Voce text. Entries whose screen the app
+        /// does not have say so.
+        /// </summary>
+        void ApriVoce(MenuVoci voce)
+        {
+            string v = voce.Voce;
+            string nome = null;
+
+            if (v == GetString(Resource.String.MainActivityScegliCliente))
+                nome = "ac_ClientiView";
+            else if (v == GetString(Resource.String.MainActivityStampaReport))
+                nome = "ac_ReportFineGiornata";
+            else if (v == GetString(Resource.String.MainActivityVersamentoIncassi))
+                nome = "ac_DistintaVersamento";
+            else if (v == GetString(Resource.String.MainActivityStampeDeposito))
+                nome = "ac_StampaMagazzino";
+            else if (v == GetString(Resource.String.MainActivityVeicoliInMagazzino))
+                nome = "ac_Magazzino";
+            else if (v == GetString(Resource.String.MainActivityAltro))
+            {
+                OpenOptionsMenu();
+                return;
+            }
+
+            Apri(nome, voce.Titolo);
+        }
+
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            for (int i = 0; i < VociOpzioni.Length; i++)
+                menu.Add(0, i, i, VociOpzioni[i]);
+            menu.Add(0, ESCI, VociOpzioni.Length, "Esci");
+            return true;
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId == ESCI)
+            {
+                Finish();
+                return true;
+            }
+            if (item.ItemId >= 0 && item.ItemId < SchermateOpzioni.Length)
+                Apri(SchermateOpzioni[item.ItemId], VociOpzioni[item.ItemId]);
+            return true;
+        }
+
+        /// <summary>
+        /// Starts the named screen; the customer list as opened from the menu, the article search
+        /// as opened from the menu.
+        /// </summary>
+        void Apri(string nome, string titolo)
+        {
+            Type schermata = nome == null ? null : Schermata(nome);
+            if (schermata == null)
+            {
+                Toast.MakeText(this, titolo + ": funzione non disponibile", ToastLength.Short).Show();
+                return;
+            }
+            Intent intent = new Intent(this, schermata);
+            if (nome == "ac_ClientiView")
+                intent.PutExtra("CHIAMANTE", "CLIENTI");
+            if (nome == "ac_ArticoliRicerca")
+                intent.PutExtra("CHIAMANTE", "DAMENU");
+            StartActivity(intent);
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            adapterApplicazione.FilterInit(MenuItemListAdapter.TipoFunzioni.Applicazione);
+            adapterApplicazione.NotifyDataSetChanged();
+        }
+
+        protected override void OnStop()
+        {
+            base.OnStop();
+            Memory.SaveData(PreferenceManager.GetDefaultSharedPreferences(this), false, this);
+        }
+    }
+}
