@@ -43,7 +43,7 @@ namespace belvobex
             /// <summary>
             /// Stato segnalazione di controllo
             /// </summary>
-            public enum Segnalazioni { OK = 0, AVVISO = 1, BLOCCO = 2 };
+            public enum Segnalazioni { OK = 0, AVVISO = 1, BLOCCO = 2, NON_CONFORME = 3 };
             /// <summary>
             /// Struct lotti
             /// </summary>
