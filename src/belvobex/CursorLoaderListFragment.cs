@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Database;
 using Android.OS;
-using User = Android.Provider.ContactsContract.Data;
 
 namespace belvobex
 {

@@ -9,7 +9,6 @@ using System;
 using PELLEDEX.Models;
 using Android.Content;
 using Org.Json;
-using System.Diagnostics;
 using Android.Util;
 
 namespace belvobex

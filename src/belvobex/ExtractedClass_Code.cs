@@ -5,7 +5,6 @@ namespace belvobex
 	using global::Android.Content.PM;
 	using global::Android.OS;
 	using global::Android.Util;
-	using global::Android.Webkit;
 	using global::Android.Widget;
 	using global::System;
 	using global::System.Collections.Generic;

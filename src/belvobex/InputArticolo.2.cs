@@ -18,7 +18,6 @@ using Microsoft.Win32.SafeHandles;
 using static Android.Views.View;
 using Android.Text.Method;
 using Android.Views.InputMethods;
-using Java.Security.Cert;
 using static belvobex.InputArticolo;
 using Android.Runtime;
 using static MeldaVia.Configurazioni;

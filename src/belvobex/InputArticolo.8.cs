@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Java.Text;
 using Java.Util;
 using MeldaVia;
 using System;

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Text;
-using Android.Text.Style;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

@@ -19,7 +19,6 @@ using belvobex.Core;
 using Android.Graphics;
 using SOLLETIX;
 using Android.Net;
-using Android.Webkit;
 using System.Diagnostics;
 using System.Data.Common;
 

@@ -18,7 +18,6 @@ using RENRIRIA.BL.Managers;
 using belvobex.Core;
 using MeldaVia;
 using Android.Text;
-using Android.Text.Format;
 using Android.Util;
 using String = System.String;
 using Java.IO;

@@ -23,10 +23,8 @@ using belvobex.Core;
 using static MeldaVia.Func_Generiche;
 using static belvobex.Core.PublicData;
 using Android.Content.Res;
-using Android.Support.V4.View;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Graphics.Drawables.Shapes;
 using System.Linq;
 using belvobex.Core;
 

@@ -17,7 +17,6 @@ using Android.Runtime;
 using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
-using Android.Webkit;
 using Android.Widget;
 
 using Newtonsoft.Json;

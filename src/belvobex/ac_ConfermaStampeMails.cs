@@ -1,9 +1,7 @@
 using Android.App;
-using Android.App.Admin;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
-using Android.Icu.Util;
 using Android.OS;
 using Android.Provider;
 using Android.Runtime;

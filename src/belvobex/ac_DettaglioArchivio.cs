@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

@@ -12,7 +12,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
-using Android.Webkit;
 using Android.Widget;
 using Android.Net;
 using System.Threading.Tasks;

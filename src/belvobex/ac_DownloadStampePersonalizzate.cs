@@ -17,7 +17,6 @@ using Android.Support.V4.App;
 using FragmentTransaction = Android.App.FragmentTransaction;
 using Android.Content.Res;
 using Android.Support.V4.Content;
-using Android.Support.V4.Graphics.Drawable;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
-using Android.Support.V4.Widget;
 using Android.Views.InputMethods;
 using Android.Widget;
 using belvobex.Core;

@@ -20,7 +20,6 @@ using MeldaVia;
 
 namespace belvobex
 {
-    [Activity(Label = "@string/ac_EasyDocumento_label", ConfigurationChanges = ConfigChanges.KeyboardHidden | ConfigChanges.Orientation)]
     public partial class ac_EasyDocumento : Activity, SearchView.IOnQueryTextListener, ListView.IOnScrollListener, SearchView.IOnCloseListener
     {
         #region TIPI

@@ -11,7 +11,6 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Views.InputMethods;
 using MeldaVia;
-using System.Diagnostics;
 using PELLEDEX.Models;
 using Android.Content.PM;
 using belvobex.Core;

@@ -14,10 +14,8 @@ using System.Linq;
 using RENRIRIA.BL.Managers;
 using PELLEDEX.Models;
 using MeldaVia;
-using static Android.Provider.Telephony;
 using static Android.Widget.ExpandableListView;
 using static MeldaVia.Configurazioni;
-using ActionMode = Android.Views.ActionMode;
 using SearchView = Android.Widget.SearchView;
 using Spinner = Android.Widget.Spinner;
 

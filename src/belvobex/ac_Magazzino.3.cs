@@ -13,7 +13,6 @@ using Java.Util;
 using Java.Lang;
 using Android.Views.Animations;
 using Android.Views.InputMethods;
-using Android.Text.Format;
 using Android.Graphics;
 using Android.Media;
 
@@ -22,9 +21,7 @@ using belvobex.Core;
 using PELLEDEX;
 using PELLEDEX.Models;
 using Android.Text;
-using Android.Database.Sqlite;
 
-using Android.Support.V4.Widget;
 using Android.Support.V4.App;
 
 namespace belvobex

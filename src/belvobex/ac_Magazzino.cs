@@ -7,7 +7,6 @@ namespace belvobex
     using Android.OS;
     using Android.Preferences;
     using Android.Runtime;
-    using Android.Support.V4.Widget;
     using Android.Views;
     using Android.Views.InputMethods;
     using Android.Widget;

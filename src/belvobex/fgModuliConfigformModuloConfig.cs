@@ -9,7 +9,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
-using Android.Webkit;
 using Android.Widget;
 using Java.IO;
 using MeldaVia;

@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Android.Support.V4.Widget;
 using System.Collections.Generic;
 using MeldaVia;
 using belvobex.Core;

@@ -5,8 +5,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Text;
 using belvobex.Core;
-using Android.Hardware;
-using Android.Hardware.Camera2;
 using Android.Media;
 using Android.Support.V4.Content;
 using Newtonsoft.Json;
@@ -14,7 +12,6 @@ using System.IO;
 using Newtonsoft.Json.Linq;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Android.Hardware.Usb;
 using Android.Views;
 
 namespace belvobex
