@@ -412,6 +412,8 @@ namespace Android.App
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.ContainerId == id && f.ContainerId != 0);
         public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
+        public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
+        public T FindFragmentByTag<T>(string tag) where T : Fragment => FindFragmentByTag(tag) as T;
         public int BackStackEntryCount => BackStack.Count;
         public bool ExecutePendingTransactions() { Device.RunPending(); return true; }
         public void PopBackStack() => Device.Post(() => PopBackStackImmediate());
