@@ -583,7 +583,7 @@ namespace Android.App
         public void SetMessage(string message) => Message_ = message;
         public void SetIcon(int resId) { }
         public void SetIcon(Android.Graphics.Drawables.Drawable icon) { }
-        public void SetView(View view) { CustomView = view; }
+        public void SetView(View view) { CustomView = view; if (CreatedDialog) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); } }
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[whichButton] = (text, handler);
         public void SetButton(DialogButtonType whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[(int)whichButton] = (text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Positive, text, handler);
