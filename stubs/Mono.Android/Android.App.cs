@@ -500,7 +500,8 @@ namespace Android.App
         public virtual void SetTitle(string title) => Title_ = title;
         public virtual void SetTitle(int titleId) => Title_ = Context.GetString(titleId);
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetDismissMessage(Message msg) => DismissEvent += (s, e) => msg.Target?.SendMessage(msg);
+        Message dismissMessage;
+        public void SetDismissMessage(Message msg) => dismissMessage = msg;
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(int layoutResID) { Content.RemoveAllViews(); LayoutInflater.Inflate(layoutResID, Content, true); }
         public void SetContentView(View view) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); }
@@ -532,6 +533,7 @@ namespace Android.App
             Device.RemoveDialog(this);
             OnStop();
             DismissEvent?.Invoke(this, EventArgs.Empty);
+            dismissMessage?.Target?.SendMessage(dismissMessage);
             dismissListener?.OnDismiss(this);
             Fragment?.OnDismiss(this);
         });

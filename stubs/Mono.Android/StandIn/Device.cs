@@ -164,7 +164,7 @@ namespace StandIn
 
         /// <summary>
         /// Pumps the UI thread until it is idle: nothing has run for a short quiet time, no work is due soon and no
-        /// progress dialog is up (a progress dialog is waited for up to two minutes).
+        /// progress dialog is up (a progress dialog is waited for up to a minute).
         /// </summary>
         public static void RunUntilIdle(int quietMillis = 400)
         {
@@ -172,8 +172,8 @@ namespace StandIn
             while (!ended)
             {
                 if (RunOne(quietMillis)) continue;
-                bool busy = Dialogs.Any(d => d is ProgressDialog) || DueSoon(quietMillis * 3);
-                if (!busy || DateTime.UtcNow - start > TimeSpan.FromMinutes(2)) return;
+                bool busy = Dialogs.Any(d => d is ProgressDialog) || DueSoon(quietMillis);
+                if (!busy || DateTime.UtcNow - start > TimeSpan.FromMinutes(1)) return;
             }
         }
 
