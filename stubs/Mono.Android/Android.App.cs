@@ -213,7 +213,7 @@ namespace Android.App
         {
             var l = FindViewById<ExpandableListView>(Android.Resource.Id.List);
             if (l == null) { l = new ExpandableListView(this) { Id = Android.Resource.Id.List }; SetContentView(l); }
-            l.ActivityChildClick = (g, c) => OnChildClick(l, null, g, c, l.ExpandableListAdapter.GetChildId(g, c));
+            l.ActivityChildClick = (v, g, c) => OnChildClick(l, v, g, c, l.ExpandableListAdapter.GetChildId(g, c));
             l.ActivityGroupExpand = OnGroupExpand;
             l.ActivityGroupCollapse = OnGroupCollapse;
             return l;

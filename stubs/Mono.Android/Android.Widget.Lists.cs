@@ -588,7 +588,7 @@ namespace Android.Widget
         public event EventHandler<GroupClickEventArgs> GroupClick;
         public event EventHandler<GroupExpandEventArgs> GroupExpand;
         public event EventHandler<GroupCollapseEventArgs> GroupCollapse;
-        internal Func<int, int, bool> ActivityChildClick;
+        internal Func<View, int, int, bool> ActivityChildClick;
         internal Action<int> ActivityGroupExpand, ActivityGroupCollapse;
         public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
         public bool ExpandGroup(int groupPosition)
@@ -629,7 +629,7 @@ namespace Android.Widget
             long id = expandableAdapter.GetChildId(group, child);
             if (ChildClick != null) { var a = new ChildClickEventArgs(true, this, view, group, child, id); ChildClick(this, a); if (a.Handled) return; }
             if (childClickListener != null && childClickListener.OnChildClick(this, view, group, child, id)) return;
-            ActivityChildClick?.Invoke(group, child);
+            ActivityChildClick?.Invoke(view, group, child);
         }
 
         public interface IOnChildClickListener : Android.Runtime.IJavaObject { bool OnChildClick(ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id); }
