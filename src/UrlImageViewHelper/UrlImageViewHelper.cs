@@ -61,6 +61,117 @@ namespace UrlImageViewHelper
     }
 
     /// <summary>
+    /// Loads an image from a url into an ImageView: the default image is shown at once, the
+    /// download runs in the background and the image is set on the UI thread. Downloaded images
+    /// are kept in memory for cacheDurationMs (three days unless given); the callback hears of
+    /// every load.
+    /// </summary>
+    public static class UrlImageViewHelper
+    {
+        public const long CACHE_DURATION_THREE_DAYS = 3L * 24 * 60 * 60 * 1000;
+
+        private static HashTable<string, Drawable> cache = new HashTable<string, Drawable>();
+        private static HashTable<string, System.DateTime> scaricati = new HashTable<string, System.DateTime>();
+        private static HashTable<ImageView, string> richieste = new HashTable<ImageView, string>();
+
+        public static void SetUrlDrawable(ImageView imageView, string url, int defaultResource)
+        {
+            SetUrlDrawable(imageView, url, defaultResource, CACHE_DURATION_THREE_DAYS, null);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url)
+        {
+            SetUrlDrawable(imageView, url, null, CACHE_DURATION_THREE_DAYS, null);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, Drawable defaultDrawable)
+        {
+            SetUrlDrawable(imageView, url, defaultDrawable, CACHE_DURATION_THREE_DAYS, null);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, int defaultResource, long cacheDurationMs)
+        {
+            SetUrlDrawable(imageView, url, defaultResource, cacheDurationMs, null);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, Drawable defaultDrawable, long cacheDurationMs)
+        {
+            SetUrlDrawable(imageView, url, defaultDrawable, cacheDurationMs, null);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, IUrlImageViewCallback callback)
+        {
+            SetUrlDrawable(imageView, url, null, CACHE_DURATION_THREE_DAYS, callback);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, Drawable defaultDrawable, IUrlImageViewCallback callback)
+        {
+            SetUrlDrawable(imageView, url, defaultDrawable, CACHE_DURATION_THREE_DAYS, callback);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, int defaultResource, long cacheDurationMs, IUrlImageViewCallback callback)
+        {
+            imageView.SetImageResource(defaultResource);
+            Carica(imageView, url, cacheDurationMs, callback);
+        }
+
+        public static void SetUrlDrawable(ImageView imageView, string url, Drawable defaultDrawable, long cacheDurationMs, IUrlImageViewCallback callback)
+        {
+            imageView.SetImageDrawable(defaultDrawable);
+            Carica(imageView, url, cacheDurationMs, callback);
+        }
+
+        private static void Carica(ImageView imageView, string url, long cacheDurationMs, IUrlImageViewCallback callback)
+        {
+            if (string.IsNullOrEmpty(url))
+                return;
+            richieste.Put(imageView, url);
+
+            Drawable inCache = cache.Get(url);
+            if (inCache != null && (System.DateTime.Now - scaricati.Get(url)).TotalMilliseconds < cacheDurationMs)
+            {
+                imageView.SetImageDrawable(inCache);
+                if (callback != null)
+                    callback.OnLoaded(imageView, inCache, url, true);
+                return;
+            }
+
+            System.Threading.ThreadPool.QueueUserWorkItem(o =>
+            {
+                Drawable scaricato = null;
+                try
+                {
+                    using (var client = new System.Net.Http.HttpClient())
+                    {
+                        byte[] dati = client.GetByteArrayAsync(url).Result;
+                        Bitmap bitmap = BitmapFactory.DecodeByteArray(dati, 0, dati.Length);
+                        if (bitmap != null)
+                            scaricato = new BitmapDrawable(bitmap);
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
+                if (scaricato != null)
+                {
+                    cache.Put(url, scaricato);
+                    scaricati.Put(url, System.DateTime.Now);
+                }
+                imageView.Post(() =>
+                {
+                    // A later request for the same view wins over this one.
+                    if (richieste.Get(imageView) != url)
+                        return;
+                    if (scaricato != null)
+                        imageView.SetImageDrawable(scaricato);
+                    if (callback != null)
+                        callback.OnLoaded(imageView, scaricato, url, false);
+                });
+            });
+        }
+    }
+
+    /// <summary>
     /// Dictionary behind one private lock. Every operation holds the lock for its whole body, so
     /// concurrent Put, Get and Remove are serialized.
     /// </summary>

@@ -537,10 +537,10 @@ namespace belvobex.Core
 
                 try
                 {
-                    // AndroidClientHandler routes the request through the native Android HTTP
+                    // HttpClientHandler routes the request through the platform HTTP
                     // stack. The call is synchronous through Wait(), so it must not run on the UI
                     // thread.
-                    using (var httpClient = new System.Net.Http.HttpClient(new AndroidClientHandler()))
+                    using (var httpClient = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler()))
                     {
                         var taskWeb = httpClient.GetAsync(URI);
                         taskWeb.Wait();

@@ -33,7 +33,8 @@ namespace belvobex.Core
         {
             SMARTPHONE = 0,
             TABLET7 = 1,
-            TABLET10 = 2
+            TABLET10 = 2,
+            F4SP = 3
         }
     }
 }

@@ -1947,7 +1947,7 @@ namespace belvobex.Core
                                     pStato = Func_TXT_TO_List.Scadenze(ref List_Scadenze, nomeFile, filebk37);
                                     //se il parametro in configurazione è true allora si aggiungono le scadenze dei documenti inviati
                                     //che non erano rientrate nel file della scadenze
-                                    if (Configurazioni.getSCADENZEDOCUMENTIINVIATI(ref List_Config))
+                                    if (Configurazioni.getSCADENZEDOCUMENTIINVIATI(ref List_Config, ""))
                                     {
                                         List<STDT_Scadenze> docInviati = new List<STDT_Scadenze>();
                                         string pPathScadenze = PublicData.FilePathXML + _context.GetString(Resource.String.FileXMLScadenze).Replace("@ditta", ApplicationStatic.NomeDittaLogon);
@@ -3498,7 +3498,7 @@ namespace belvobex.Core
                             {
                                 res = "Caricamento FIDO.TXT" + System.Environment.NewLine;
                                 string filebk72 = pImportBackup + nomeFile.Substring(nomeFile.LastIndexOf("/") + 1);
-                                bool estrattoContoDestinazione = Configurazioni.getEstrattoContoDestinazione(ref List_Config);
+                                bool estrattoContoDestinazione = Configurazioni.getEstrattoContoDestinazione(ref List_Config, "");
                                 pStato = Func_TXT_TO_List.FidoToAnagrafe(ref _lstAnagrafe, nomeFile, filebk72, estrattoContoDestinazione);
                                 if (pStato.Trim().Length > 0)
                                 {
@@ -3601,7 +3601,7 @@ namespace belvobex.Core
                                 res = "Caricamento CAMPAGNA.TXT" + System.Environment.NewLine; 
                                 string filebk72 = pImportBackup + nomeFile.Substring(nomeFile.LastIndexOf("/") + 1);
 
-                                Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO verificaListiniPersonalizzati = Configurazioni.getVerificaValiditaListiniPersonalizzati(ref List_Config);
+                                Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO verificaListiniPersonalizzati = Configurazioni.getVerificaValiditaListiniPersonalizzati(ref List_Config, "");
 
                                 // CAMPAGNA reads List_Listini, List_ListConf, List_ListEvol and
                                 // List_Sconti. With NumeroArchivio -1 these were filled by

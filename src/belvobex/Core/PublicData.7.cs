@@ -281,13 +281,13 @@ namespace belvobex.Core
                 List<STDT_Scadenze> docScaddocScadenzeToUpd = new List<STDT_Scadenze>();
                 if (!ltrasmissioni[i].incasso && !ltrasmissioni[i].anagrafe)
                 {
-                    string checkXML = Func_Serializer.DoctesFromXML(ref docToUpd, ltrasmissioni[i].nomeXML, "", false, ref docConfigToUpd, ref docCanvasToUpd, "", "", ref docScaddocScadenzeToUpd);
+                    string checkXML = Func_Serializer.DoctesFromXML(ref docToUpd, ltrasmissioni[i].nomeXML, "", false, ref docConfigToUpd, ref docCanvasToUpd, "", "", ref docScaddocScadenzeToUpd, "");
                     // A document is listed only if its XML parses and it is consolidated; deleted
                     // documents are listed whatever their consolidation state.
                     if (checkXML.Trim().Length == 0 && (docToUpd.Consolidato == 1 || (docToUpd.Consolidato != 1 && ltrasmissioni[i].documento_eliminato)))
                     {
                         var trasmissione = ltrasmissioni[i];
-                        if (tipoDispositivo != TIPODISPOSITIVO.F4SP)
+                        if (tipoDispositivo != TipoDispositivo.F4SP)
                             trasmissione.descrizione = trasmissione.descrizione + " (" + (!ltrasmissioni[i].documento_eliminato ? "DOCUMENTO " : "ELIMINATO ") + docToUpd.CodiceDocumento + " " + docToUpd.NumeroDocumento + " del " + docToUpd.DataDocumento + ")";
                         else
                             trasmissione.descrizione = (ltrasmissioni[i].documento_eliminato ? "-" : "") + trasmissione.descrizione.Substring(0, trasmissione.descrizione.IndexOf("_"));
@@ -369,7 +369,7 @@ namespace belvobex.Core
                 List<STDT_Scadenze> docScaddocScadenzeToUpd = new List<STDT_Scadenze>();
                 if (!ltrasmissioni[i].check)
                 {
-                    string checkXML = Func_Serializer.DoctesFromXML(ref docToUpd, ltrasmissioni[i].KEY, "", false, ref docConfigToUpd, ref docCanvasToUpd, "", "", ref docScaddocScadenzeToUpd);
+                    string checkXML = Func_Serializer.DoctesFromXML(ref docToUpd, ltrasmissioni[i].KEY, "", false, ref docConfigToUpd, ref docCanvasToUpd, "", "", ref docScaddocScadenzeToUpd, "");
                     // Unlike the send list, deleted documents are not handled here, so only
                     // consolidated ones survive.
                     if (checkXML.Trim().Length == 0 && docToUpd.Consolidato == 1)
@@ -477,8 +477,8 @@ namespace belvobex.Core
 
             // This path has no slash after FilePathXML, unlike the others built in this class.
             string PathConfigCanvasScadenze = FilePathXML + "DATI/4DITTA/" + ApplicationStatic.NomeDittaLogon + "/";
-            bool EstrattoContoDest = Configurazioni.getEstrattoContoDestinazione(ref List_Config);
-            bool RigheSpeseInInizializza = Configurazioni.getRigheSpeseInInizializza(ref List_Config);
+            bool EstrattoContoDest = Configurazioni.getEstrattoContoDestinazione(ref List_Config, "");
+            bool RigheSpeseInInizializza = Configurazioni.getRigheSpeseInInizializza(ref List_Config, "");
             bool SplitDocumentiQuadraIncasso = Configurazioni.getSplitDocumentiQuadraIncasso(ref List_Config);
 
 

@@ -219,7 +219,7 @@ namespace belvobex.Core
         {
             var autTxt = MeldaVia.Configurazioni.getInvioAutomaticoDocumentoVersoSede(ref List_Config, "");
 
-            if (autTxt == MeldaVia.Configurazioni.TipoInvioAutomaticoDocumento.NO)
+            if (autTxt == MeldaVia.Configurazioni.TipoInvioAutomaticoDocumento.MAI)
                 return false;
             if (!documenti_consolidati)
             {

@@ -103,7 +103,7 @@ namespace belvobex.Core
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            if (PublicData.tipoDispositivo == MelriFen.Tipo_Dispositivo.Android)
+            if (PublicData.tipoDispositivo != PublicData.TipoDispositivo.F4SP)
             {
                 view_qta.RequestFocus();
                 InputMethodManager imm = view_qta.Context.GetSystemService(Context.InputMethodService) as InputMethodManager;
