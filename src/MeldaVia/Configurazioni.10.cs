@@ -497,7 +497,7 @@ namespace MeldaVia {
     /// In stampa giacenze valorizzate determina il listino da utilizzare per la valorizzazione dell'articolo.
     /// Assegnare Vincolo il listino da 1 a 9
     /// </summary>
-    public static int getGiacenzeValorizzateListino(ref List<STDT_Config> List_Config, string FileXmlConfig) {
+    public static int getGiacenzeValorizzateListino(ref List<STDT_Config> List_Config, string FileXmlConfig = "") {
       // Price list 1 is the default and the fallback.
       int toReturn = 1;
       int _IndexConfig = List_Config.FindIndex(fa => fa.GRUPPO == grpSTAMPE && fa.CHIAVE == kGiacenzeValorizzateListino);

@@ -48,7 +48,7 @@ namespace MeldaVia
         /// Returns the document codes listed in Valore, split on ';'. When the row is missing or
         /// Valore is blank, the result is an empty list, never null.
         /// </summary>
-        public static List<string> getEscludiDocDaRapportoVisite(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static List<string> getEscludiDocDaRapportoVisite(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             List<string> res = new List<string>();
             string value = "";
@@ -94,7 +94,7 @@ namespace MeldaVia
         /// Same rules as getEscludiDocDaRapportoVisite: an empty list when the row is missing or
         /// blank, and the items are neither trimmed nor filtered.
         /// </summary>
-        public static List<string> getEscludiDocDaIncassi(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static List<string> getEscludiDocDaIncassi(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             List<string> res = new List<string>();
             string value = "";
@@ -133,7 +133,7 @@ namespace MeldaVia
         /// <summary>
         /// Same rules as getEscludiDocDaRapportoVisite, for the document-list print.
         /// </summary>
-        public static List<string> getEscludiDocDaElencoDocumenti(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static List<string> getEscludiDocDaElencoDocumenti(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             List<string> res = new List<string>();
             string value = "";
@@ -206,7 +206,7 @@ namespace MeldaVia
         /// Same rules as the other ';' lists, except that each item is trimmed. Empty entries are
         /// still kept, so "A; ;B" gives "A", "" and "B".
         /// </summary>
-        public static List<string> getListaTipiDocPerStampaElencoDocumentiDaConfigurazione(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static List<string> getListaTipiDocPerStampaElencoDocumentiDaConfigurazione(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             List<string> res = new List<string>();
             string value = "";

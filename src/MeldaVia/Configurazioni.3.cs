@@ -974,7 +974,7 @@ namespace MeldaVia
         /// <param name="List_Config"></param>
         /// <param name="FileXmlConfig"></param>
         /// <returns></returns>
-        public static bool getRicercaArticoliSoloCodice(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static bool getRicercaArticoliSoloCodice(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             bool ret = false;
 

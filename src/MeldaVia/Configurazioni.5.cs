@@ -903,7 +903,7 @@ namespace MeldaVia
         /// <summary>
         /// 0/1 flag with default "0". It reads false when the key is missing.
         /// </summary>
-        public static bool getSCADENZEDOCUMENTIINVIATI(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static bool getSCADENZEDOCUMENTIINVIATI(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             bool _bvalore = false;
 

@@ -105,7 +105,7 @@ namespace MeldaVia
 
         }
 
-        public static Boolean getRicercaArticoliVisualizzaCaratteristiche(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static Boolean getRicercaArticoliVisualizzaCaratteristiche(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
 
             Boolean ret = true;

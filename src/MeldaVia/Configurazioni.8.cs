@@ -124,7 +124,7 @@ namespace MeldaVia
         /// Returns the enum mode for checking custom price-list validity. The fallback is MAI, both
         /// in memory and as the stored Valore.
         /// </summary>
-        public static VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO getVerificaValiditaListiniPersonalizzati(ref List<STDT_Config> List_Config, String FileXmlConfig)
+        public static VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO getVerificaValiditaListiniPersonalizzati(ref List<STDT_Config> List_Config, String FileXmlConfig = "")
         {
             VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO _VerificaValiditaListiniPersonalizzati = VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI;
 
@@ -200,7 +200,7 @@ namespace MeldaVia
         /// <summary>
         /// Inserisci righe di spese fisse in fase iniziale di inserimento documento e non permettere l'inserimento di questi articoli manualmente
         /// </summary>
-        public static Boolean getRigheSpeseInInizializza(ref List<STDT_Config> List_Config, String FileXmlConfig)
+        public static Boolean getRigheSpeseInInizializza(ref List<STDT_Config> List_Config, String FileXmlConfig = "")
         {
             // When true, the fixed-expense lines are inserted when the document starts. The stored
             // description also says that manual entry of those items is blocked and that stock and
@@ -711,7 +711,7 @@ namespace MeldaVia
         /// <summary>
         /// Selezione estratto conto per destinazione
         /// </summary>
-        public static Boolean getEstrattoContoDestinazione(ref List<STDT_Config> List_Config, String FileXmlConfig)
+        public static Boolean getEstrattoContoDestinazione(ref List<STDT_Config> List_Config, String FileXmlConfig = "")
         {
             // When true, the account statement is selected per destination instead of per
             // customer. The default is false.
@@ -777,7 +777,7 @@ namespace MeldaVia
         /// <summary>
         /// Giorni ritardo pagamenti con assegno (scegliere giorni sottraibili dalla data contabile del documento).
         /// </summary>
-        public static Int32 getGiorniRitardoPagamenti(ref List<STDT_Config> List_Config, String FileXmlConfig)
+        public static Int32 getGiorniRitardoPagamenti(ref List<STDT_Config> List_Config, String FileXmlConfig = "")
         {            
             // This is the number of days allowed for cheque payments, subtracted from the
             // document's accounting date. A value of 0 means the feature is off, according to the

@@ -112,7 +112,7 @@ namespace MeldaVia
         /// add-then-save rule and integer-to-bool conversion as the other 0|1 getters in this
         /// group.
         /// </summary>
-        public static bool getScadenzeZippyTop(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static bool getScadenzeZippyTop(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
         {
             bool retValue = false;
 

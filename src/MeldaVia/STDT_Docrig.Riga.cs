@@ -200,9 +200,9 @@ namespace MeldaVia
             this.UnitaMisura_1 = articolo.UnitaMisura1;
             this.UnitaMisura_2 = articolo.UnitaMisura2;
             this.UnitaMisura_3 = articolo.UnitaMisura3;
-            this.Fattore1 = articolo.Fattore1;
-            this.Fattore2 = articolo.Fattore2;
-            this.Fattore3 = articolo.Fattore3;
+            this.Fattore_1 = articolo.Fattore1;
+            this.Fattore_2 = articolo.Fattore2;
+            this.Fattore_3 = articolo.Fattore3;
             this.GestioneLotto = articolo.GestioneLotti == 1;
             this.ShelfLife = articolo.ShelfLife;
             this.StampaNotePiede = articolo.StampaNotePiede;
@@ -300,9 +300,9 @@ namespace MeldaVia
         /// <summary>
         /// Pieces per unit of the alternative, second and third unit of measure.
         /// </summary>
-        public decimal Fattore1 { get; set; } = 1;
-        public decimal Fattore2 { get; set; } = 1;
-        public decimal Fattore3 { get; set; } = 1;
+        public decimal Fattore_1 { get; set; } = 1;
+        public decimal Fattore_2 { get; set; } = 1;
+        public decimal Fattore_3 { get; set; } = 1;
 
         /// <summary>
         /// Brings the other quantities in line with the one just entered: Principale is in the
@@ -314,13 +314,13 @@ namespace MeldaVia
         {
             switch (Origine)
             {
-                case QTA_DA_NORMALIZZA.Alternativa: this.Quantita = this.QuantitaUlteriore * Fattore(Fattore1); break;
-                case QTA_DA_NORMALIZZA.UnitaMisura2: this.Quantita = this.Quantita2 * Fattore(Fattore2); break;
-                case QTA_DA_NORMALIZZA.UnitaMisura3: this.Quantita = this.Quantita3 * Fattore(Fattore3); break;
+                case QTA_DA_NORMALIZZA.Alternativa: this.Quantita = this.QuantitaUlteriore * Fattore(Fattore_1); break;
+                case QTA_DA_NORMALIZZA.UnitaMisura2: this.Quantita = this.Quantita2 * Fattore(Fattore_2); break;
+                case QTA_DA_NORMALIZZA.UnitaMisura3: this.Quantita = this.Quantita3 * Fattore(Fattore_3); break;
             }
-            if (Origine != QTA_DA_NORMALIZZA.Alternativa) this.QuantitaUlteriore = Alternativa(Fattore1, NonFrazionabile);
-            if (Origine != QTA_DA_NORMALIZZA.UnitaMisura2) this.Quantita2 = Alternativa(Fattore2, NonFrazionabile);
-            if (Origine != QTA_DA_NORMALIZZA.UnitaMisura3) this.Quantita3 = Alternativa(Fattore3, NonFrazionabile);
+            if (Origine != QTA_DA_NORMALIZZA.Alternativa) this.QuantitaUlteriore = Alternativa(Fattore_1, NonFrazionabile);
+            if (Origine != QTA_DA_NORMALIZZA.UnitaMisura2) this.Quantita2 = Alternativa(Fattore_2, NonFrazionabile);
+            if (Origine != QTA_DA_NORMALIZZA.UnitaMisura3) this.Quantita3 = Alternativa(Fattore_3, NonFrazionabile);
         }
 
         static decimal Fattore(decimal f) { return f == 0 ? 1 : f; }
@@ -436,6 +436,71 @@ namespace MeldaVia
                 Riga.Lotto = lotto.LOTTO;
                 Riga.Lotto_non_vendibile = Convert.ToInt32(lotto.LOTTO_NON_VENDIBILE);
             }
+        }
+
+        /// <summary>
+        /// Works the price, discounts, offer and last sale of the row out again for the variants
+        /// and lot now chosen, as InizializzaRiga does for a new row.
+        /// </summary>
+        public void AggiornaRiga(ref STDT_Doctes Documento, ref STDT_Docrig Riga, List<STDT_Frequenti> List_Frequenti, List<STDT_Disponibile> List_Disponibile, List<STDT_Referenze> List_Referenze,
+            List<STDT_Offerte> List_Offerte, List<STDT_Listini> List_Listini, List<STDT_Config> List_Config, List<STDT_ListConf> List_ListConf, List<STDT_ListEvol> List_ListEvol, List<STDT_Sconti> List_Sconti,
+            int NumeroDecimaliPrezzi, int NumeroDecimaliSconti, string Variante1, string Variante2, string Lotto,
+            Configurazioni.SommaScontiClientiArticoli SommaSconti, bool ScontoListinoBase, bool ScontoAssegnaScontoListinoZeroOVuoto, int ListinoBasePrezzo0,
+            Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO VerificaValidita)
+        {
+            MAGART articolo = new MagartManager().GetMagart(Riga.CodiceArticolo, Variante1 ?? "", Variante2 ?? "") ?? new MagartManager().GetMagart(Riga.CodiceArticolo);
+            if (articolo == null) return;
+            Riga.Variante1 = Variante1 ?? "";
+            Riga.Variante2 = Variante2 ?? "";
+            Riga.Lotto = Lotto ?? "";
+            ANAGRAFE cliente = Documento.STDT_Destinazione ?? Documento.STDT_Intestazione;
+            decimal prezzo = 0, scontoImporto = 0;
+            string sconti = "";
+            bool modalita = false, trovato = false, generato = false, scontoListino = false;
+            LISTINI_BASE_A_VALIDITA listinoValidita = null;
+            GetPrezzoSconto(Documento.CodiceDocumento, articolo, cliente, List_Listini, List_ListConf, List_ListEvol, List_Sconti, ref prezzo, ref sconti, ref scontoImporto, ref modalita,
+                NumeroDecimaliPrezzi, NumeroDecimaliSconti, SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, ref trovato, ref generato, ref scontoListino,
+                Documento.DataConsegna, VerificaValidita, ref listinoValidita);
+            Riga.PrezzoUnitario = prezzo;
+            Riga.PrezzoListino = prezzo;
+            Riga.Sconti = sconti;
+            Riga.ScontoImporto = scontoImporto;
+            Riga.ScontoImportoModalita = modalita;
+            Riga.ListinoPersonalizzato = trovato;
+            Riga.ListinoPersonalizzatoGenerato = generato;
+            Riga.ListinoPersonalizzatoSconto = scontoListino;
+            STDT_Docrig r = Riga;
+            STDT_Offerte offerta = (List_Offerte ?? new List<STDT_Offerte>()).FirstOrDefault(o => o.CodiceArticolo == r.CodiceArticolo &&
+                (string.IsNullOrEmpty(o.Variante1) || o.Variante1 == r.Variante1) && (string.IsNullOrEmpty(o.Variante2) || o.Variante2 == r.Variante2) &&
+                o.DataInizio.Date <= DateTime.Now.Date && o.DataFine.Date >= DateTime.Now.Date);
+            Riga.ProdottoInOfferta = offerta != null ? 1 : 0;
+            Riga.PrezzoOfferta = offerta != null ? offerta.Prezzo : 0;
+            if (offerta != null)
+            {
+                Riga.PrezzoUnitario = offerta.Prezzo;
+                Riga.Sconti = "";
+            }
+        }
+
+        /// <summary>
+        /// The row's lot is not sellable when the stock holds it as such.
+        /// </summary>
+        public void AssegnaLottoNonVendibile(ref STDT_Docrig Riga)
+        {
+            if (Riga.Lotto.Trim() == "") return;
+            MAGAZZINO lotto = new MagazzinoManager().GetGiacenzaMagazzinoItem(Riga.CodiceArticolo, Riga.Lotto, Riga.Variante1, Riga.Variante2);
+            if (lotto != null) Riga.Lotto_non_vendibile = Convert.ToInt32(lotto.LOTTO_NON_VENDIBILE);
+        }
+
+        /// <summary>
+        /// A sale row taken from a lot that is not sellable is flagged as the document's setting
+        /// says: it blocks in sales documents and is allowed in the van loads and returns.
+        /// </summary>
+        public void AggiornaSegnalazioneLottoNonVendibileMagazzino(STDT_Doctes Documento)
+        {
+            this.BloccoLottoNonVendibile = Configurazioni.ControlliEnum.NO;
+            if (this.Lotto_non_vendibile == 1 && Documento.IsDocumentoVendita && this.SegnoRiga > 0)
+                this.BloccoLottoNonVendibile = Configurazioni.ControlliEnum.BLOCCA;
         }
     }
 }

@@ -66,6 +66,14 @@ namespace MeldaVia
         public decimal Quantita2 { get; set; }
         public decimal Quantita3 { get; set; }
         public decimal Giacenza { get; set; }
+        /// <summary>
+        /// 1 when the row takes more than the stock left.
+        /// </summary>
+        [XmlIgnore]
+        public int Sottoscorta
+        {
+            get { return SegnoRiga > 0 && Quantita > Giacenza ? 1 : 0; }
+        }
         public decimal GiacenzaBox { get; set; }
         [XmlIgnore]
         public List<RISERVATI> ListRiservati { get; set; } = new List<RISERVATI>();
