@@ -53,7 +53,7 @@ namespace MeldaVia
         /// The file is read as ISO-8859-1 and re-encoded to UTF-8 bytes before deserializing.
         /// </summary>
         public static string DoctesFromXML(ref STDT_Doctes L, string FilePath, string FilePathMod, bool boModifica, ref List<STDT_Config> List_Config, ref List<STDT_Canvas> List_Canvas, string FileConfigXML, string FileCanvasXML,
-            ref List<STDT_Scadenze> List_Scadenze4Modifica, string FileScadenzeXML)
+            ref List<STDT_Scadenze> List_Scadenze4Modifica, string FileScadenzeXML = "")
         {
             string A = "";
             try
