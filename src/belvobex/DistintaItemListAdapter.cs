@@ -10,6 +10,7 @@ using PELLEDEX.Models;
 using Android.Content;
 using Org.Json;
 using Android.Util;
+using belvobex.Core;
 
 namespace belvobex
 {

@@ -177,7 +177,7 @@ namespace belvobex
                     // be committed only once.
                     ftArticoli = null;
                     ftArticoli = FragmentManager.BeginTransaction();
-                    List<String> ListDisponibilitaCaucalli = Func_Generiche.getCausaliVenditaAbilitati(PublicData.List_Config, PublicData.List_CauCliGru, PublicData.Documento.STDT_Destinazione.CODICE, "", PublicData.Documento.CodiceDocumento, articolo.CODICE);
+                    List<STDT_Causali> ListDisponibilitaCaucalli = Func_Generiche.getCausaliVenditaAbilitati(PublicData.List_Config, PublicData.List_CauCliGru, PublicData.Documento.STDT_Destinazione.CODICE, "", PublicData.Documento.CodiceDocumento, articolo.CODICE);
                     // When no sales reason is enabled for this destination, document and item, no
                     // line could be entered. The user is warned and nothing opens.
                     if (ListDisponibilitaCaucalli.Count == 0)
@@ -432,7 +432,7 @@ namespace belvobex
             STDT_Docrig rigaCorrente = PublicData.Documento.STDT_Docrig[IndexDocrig];
             // Enabled sales reasons are checked again with the line's warehouse group, because a
             // line can be edited only if at least one reason is available.
-            List<String> ListDisponibilitaCaucalli = Func_Generiche.getCausaliVenditaAbilitati(PublicData.List_Config, PublicData.List_CauCliGru, PublicData.Documento.STDT_Destinazione.CODICE, rigaCorrente.GruppoMagazzino, PublicData.Documento.CodiceDocumento, rigaCorrente.CodiceArticolo);
+            List<STDT_Causali> ListDisponibilitaCaucalli = Func_Generiche.getCausaliVenditaAbilitati(PublicData.List_Config, PublicData.List_CauCliGru, PublicData.Documento.STDT_Destinazione.CODICE, rigaCorrente.GruppoMagazzino, PublicData.Documento.CodiceDocumento, rigaCorrente.CodiceArticolo);
             if (ListDisponibilitaCaucalli.Count > 0)
             {
                 InputArticolo.ShowDialogInput(this, ftArticoli, null, InputArticolo.TipoInput.COMPLETO, InputArticolo.Modalita.UPDATE, IndexDocrig, CloseDialog, NumeroDecimali, NumeroDecimaliQta, NumeroDecimaliPrezzi, NumeroDecimaliSconti, ListaArticoliEstasaVarianti, SommaScontiCliente, EtichettaMarginalita);

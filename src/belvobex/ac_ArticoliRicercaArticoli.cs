@@ -119,9 +119,8 @@ namespace belvobex
             }
 
             /// <summary>
-            /// The advanced search: description and code (matched as the mode says: "$" contains,
-            /// "$_" starts with, "_$" ends with, "=" equals), group and subgroup, over the articles
-            /// of the given type, in the chosen order.
+            /// The advanced search over the articles of the given type, with the rows coloured
+            /// alternately or not.
             /// </summary>
             public void ImpostazioniAvanzateList(string descrizione, string codice, string gruppo, string sottogruppo, TipoArticoli tipoArticoli, bool coloraRigheDiverse, string modoCodice, string modoDescrizione)
             {
@@ -131,7 +130,16 @@ namespace belvobex
                     mTipoArticoli = tipoArticoli;
                     articoliFilterBase = getFilterListInit();
                 }
+                FilterAvanzatoList(descrizione, codice, gruppo, sottogruppo, modoCodice, modoDescrizione);
+            }
 
+            /// <summary>
+            /// The advanced search: description and code (matched as the mode says: "$" contains,
+            /// "$_" starts with, "_$" ends with, "=" equals), group and subgroup, in the chosen
+            /// order. The characteristics filter then applies on top.
+            /// </summary>
+            public void FilterAvanzatoList(string descrizione, string codice, string gruppo, string sottogruppo, string modoCodice, string modoDescrizione)
+            {
                 IEnumerable<MAGART> lista = articoliFilterBase;
                 if (!string.IsNullOrEmpty(codice))
                     lista = lista.Where(a => Corrisponde(a.CODICE, codice, modoCodice));

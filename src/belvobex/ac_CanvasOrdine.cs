@@ -5,6 +5,7 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;

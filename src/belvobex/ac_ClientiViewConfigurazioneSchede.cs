@@ -6,6 +6,7 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.Database;
 using Android.OS;
 using Android.Runtime;

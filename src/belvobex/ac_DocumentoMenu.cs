@@ -2,6 +2,7 @@ using Android;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.Net;
 using Android.OS;
 using Android.Preferences;

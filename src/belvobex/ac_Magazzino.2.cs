@@ -9,6 +9,7 @@ using Android.Widget;
 using belvobex.Core;
 using Newtonsoft.Json;
 using System;
+using Environment = System.Environment;
 using System.Collections.Generic;
 using System.Linq;
 using RENRIRIA.BL.Managers;

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using SOLLETIX;
-using System.Diagnostics;
 
 namespace belvobex
 {

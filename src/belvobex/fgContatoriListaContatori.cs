@@ -109,7 +109,7 @@ namespace belvobex
 				if (position != -1)
 					contatore = items[position];
 									
-				Intent intent = new Intent (_context, typeof(ac_Contatori));
+				Intent intent = new Intent (_context, typeof(ac_Contatore));
 				intent.PutExtra ("contatore", contatore);
 
 				this.StartActivityForResult (intent, 0); // Request code 0
@@ -136,7 +136,7 @@ namespace belvobex
 				if (mCurPosition != -1)
 					contatore = items[mCurPosition];
 				
-				Intent intent = new Intent (_context, typeof(ac_Contatori));
+				Intent intent = new Intent (_context, typeof(ac_Contatore));
 				intent.PutExtra ("contatore", contatore);
 				this.StartActivityForResult (intent, 0); // Request code 0
 			}
