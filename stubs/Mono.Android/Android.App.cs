@@ -70,7 +70,8 @@ namespace Android.App
         internal Intent ResultData;
         internal Menu OptionsMenu;
         internal bool MenuInvalid = true;
-        internal bool Created, Resumed;
+        internal bool Created, Resumed, InCreate;
+        internal readonly List<Fragment> LayoutFragments = new List<Fragment>();
         internal readonly HashSet<View> ContextMenuViews = new HashSet<View>();
 
         public Intent Intent { get; set; }
@@ -621,7 +622,7 @@ namespace Android.App
 
         internal override IEnumerable<string> ButtonLines()
         {
-            foreach (var kv in ButtonsDef)
+            foreach (var kv in ButtonsDef.Reverse())
             {
                 var b = buttons.TryGetValue(kv.Key, out var bb) ? bb : null;
                 if (b != null && b.Visibility != ViewStates.Visible) continue;
