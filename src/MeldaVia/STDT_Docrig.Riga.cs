@@ -502,5 +502,64 @@ namespace MeldaVia
             if (this.Lotto_non_vendibile == 1 && Documento.IsDocumentoVendita && this.SegnoRiga > 0)
                 this.BloccoLottoNonVendibile = Configurazioni.ControlliEnum.BLOCCA;
         }
+
+        /// <summary>
+        /// A row from a scanned (or typed) code: the article whose barcode or code it is. One
+        /// piece is taken (none with InizializzaRigaZero), in the main unit or, with
+        /// TipoQuantita ULTERIORE, in the alternative one. When the document already holds the
+        /// article with the same variants and lot, BarcodeLetturaUguale says what happens:
+        /// SOMMA_QTA adds the piece to that row, BLOCCA refuses, the others add a new row and
+        /// report the match in RigaUguale. False when no row was added or changed.
+        /// </summary>
+        public bool InizializzaRigaDaBarcode(ref STDT_Doctes Documento, List<STDT_Frequenti> List_Frequenti, List<STDT_Disponibile> List_Disponibile, List<STDT_BlackList> List_BlackList,
+            List<STDT_Referenze> List_Referenze, List<STDT_Offerte> List_Offerte, List<STDT_Listini> List_Listini, List<STDT_Config> List_Config, List<STDT_ListConf> List_ListConf,
+            List<STDT_ListEvol> List_ListEvol, List<STDT_Sconti> List_Sconti, List<STDT_Prodalt> List_Prodalt, List<STDT_PagXArt> List_PagXArt, List<STDT_Docana> List_Docana,
+            List<STDT_ModuliConfig> List_ModuliConfig, List<STDT_IvaSc> List_IvaSc, List<STDT_IvaRidotta> List_IvaRidotta, List<STDT_DocArt> List_DocArt, List<STDT_ConfigRepBC> List_ConfigRepBC,
+            List<STDT_RepBC> List_RepBC, List<STDT_SchedaArticolo> List_SchedaArticolo, List<STDT_PagSpese> List_PagSpese, string Barcode, int NumeroDecimaliPrezzi, int NumeroDecimaliSconti,
+            int NumeroDecimaliQta, string RepBcCampo, string RepBcClasse, Configurazioni.SommaScontiClientiArticoli SommaSconti, Configurazioni.NumeroListino ListinoConversione,
+            Configurazioni.BarcodeLetturaUguale LetturaUguale, Configurazioni.BarcodeLetturaUguale LetturaUgualeMask, int DecimaliFirstChar1, int DecimaliFirstChar2,
+            bool ScontoListinoBase, bool ScontoAssegnaScontoListinoZeroOVuoto, int ListinoBasePrezzo0, Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO VerificaValidita,
+            Configurazioni.TipoQuantita TipoQuantita, string FormatoBarcode, string MascheraBarcode, string Classe, bool InizializzaRigaZero, bool Reso, bool BarcodeEAN13Caratteristici,
+            out bool RigaUguale, out bool RigaInserita, out bool Errore, out string Messaggio)
+        {
+            RigaUguale = false;
+            RigaInserita = false;
+            Errore = false;
+            Messaggio = "";
+            string codice = (Barcode ?? "").Trim();
+            MagartManager magartManager = new MagartManager();
+            MAGART articolo = magartManager.GetMagartForBarcode(codice) ?? magartManager.GetMagart(codice);
+            if (articolo == null)
+            {
+                Messaggio = "Articolo " + codice + " non trovato";
+                return false;
+            }
+            decimal pezzi = InizializzaRigaZero ? 0 : 1;
+            STDT_Docrig uguale = Documento.STDT_Docrig.FirstOrDefault(r => r.CodiceArticolo == articolo.CODICE && r.Variante1 == (articolo.Variante1 ?? "") && r.Variante2 == (articolo.Variante2 ?? "") && r.Lotto == this.Lotto);
+            if (uguale != null && LetturaUguale == Configurazioni.BarcodeLetturaUguale.BLOCCA)
+            {
+                Errore = true;
+                Messaggio = "Barcode con articolo,lotto,variante1 e variante2 già presente nelle righe nel documento (" + codice + ")";
+                return false;
+            }
+            if (uguale != null && LetturaUguale == Configurazioni.BarcodeLetturaUguale.SOMMA_QTA)
+            {
+                if (TipoQuantita == Configurazioni.TipoQuantita.ULTERIORE) { uguale.QuantitaUlteriore += pezzi; uguale.NormalizzaQTA(QTA_DA_NORMALIZZA.Alternativa, false); }
+                else { uguale.Quantita += pezzi; uguale.NormalizzaQTA(QTA_DA_NORMALIZZA.Principale, false); }
+                RigaInserita = true;
+                return true;
+            }
+            ANAGRAFE cliente = Documento.STDT_Destinazione ?? Documento.STDT_Intestazione;
+            if (!InizializzaRiga(ref Documento, articolo, cliente, List_Frequenti, List_Offerte, List_BlackList, List_Referenze, List_Listini, List_Config, List_ListConf, List_ListEvol, List_Sconti,
+                List_Prodalt, List_PagXArt, List_Docana, List_ModuliConfig, List_IvaSc, List_IvaRidotta, List_SchedaArticolo, articolo.Variante1, articolo.Variante2, NumeroDecimaliPrezzi, NumeroDecimaliSconti,
+                SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, VerificaValidita, InizializzaRigaZero, Reso))
+                return false;
+            this.Barcode = codice;
+            if (TipoQuantita == Configurazioni.TipoQuantita.ULTERIORE) { this.QuantitaUlteriore = pezzi; this.NormalizzaQTA(QTA_DA_NORMALIZZA.Alternativa, false); }
+            else { this.Quantita = pezzi; this.NormalizzaQTA(QTA_DA_NORMALIZZA.Principale, false); }
+            RigaUguale = uguale != null;
+            RigaInserita = true;
+            return true;
+        }
     }
 }
