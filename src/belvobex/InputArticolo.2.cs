@@ -84,7 +84,7 @@ namespace belvobex
                 }
                 // The offer is proposed only when inserting a new line, never when editing one. It
                 // also requires a positive offer price and a line not tied to a reserved lot.
-                if (modalitaRiga == Modalita.Inserimento
+                if (modalitaRiga == Modalita.INSERT
                     && PublicData.RigaDocumento.PrezzoOfferta > 0
                 && !listinoPersonalizzatoGenerato
                 && !PublicData.RigaDocumento.LottoRiservato)

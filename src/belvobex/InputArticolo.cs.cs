@@ -375,7 +375,7 @@ namespace belvobex
             catch { inTextChange = false; }
 
             // The discounted price label exists only for sale articles.
-            if (tipoInput == TipoInput.ArticoloVendita)
+            if (tipoInput == TipoInput.COMPLETO)
             {
                 this.holder.lblPrezzoScontato.Text = "Prezzo Scontato " + String.Format(Func_Generiche.GetFormatoDecimali(this.NumeroDecimaliPrezzi), PublicData.RigaDocumento.PrezzoUnitarioNettoSconti);
             }

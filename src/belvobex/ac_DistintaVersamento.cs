@@ -194,7 +194,7 @@ namespace belvobex
             STDT_DISTINTA_VERSAMENTO row = listAdapterDistintaVersamento.GetItemAtPosition(mCurrentPosition);
 
             // The dialog accepts whole numbers and opens with the row's current quantity.
-            Core.NumericInput.ShowDialogInput(this, FragmentManager.BeginTransaction(), new EventHandler(InserisciQtaDistinta), new EventHandler(AnnullaQtaDistinta), Core.NumericInput.TIPO_NUMERICINPUT.Intero, 0, row.qta);
+            Core.NumericInput.ShowDialogInput(this, FragmentManager.BeginTransaction(), new EventHandler(InserisciQtaDistinta), new EventHandler(AnnullaQtaDistinta), 10, 0, row.qta, null);
         }
 
         /***

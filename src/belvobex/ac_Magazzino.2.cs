@@ -62,7 +62,7 @@ namespace belvobex
                 // from a previous dialog is discarded here.
                 PublicData.RigaDocumento = new STDT_Docrig();
 
-                if (modalitaRiga == Modalita.Inserimento)
+                if (modalitaRiga == Modalita.INSERT)
                 {
                     String variante1 = "";
                     String variante2 = "";
@@ -265,7 +265,7 @@ namespace belvobex
                     dscr = art.Descrizione;
                     cod = art.CODICE;
                 }
-                if (modalitaRiga == Modalita.Inserimento)
+                if (modalitaRiga == Modalita.INSERT)
                 {
                     Dialog.SetTitle("NUOVO " + cod + " - " + dscr);
                 }

@@ -27,6 +27,7 @@ namespace belvobex
             private bool RicercaArticoliSoloCodice;
             private int mTotalCountInit;
             private MagartManager manager_magart = new MagartManager();
+            private Configurazioni.ControlliEnum ConfigBloccoGiacenzeBox;
 
             // The stock movements, and their totals per article (and variants, when the list
             // shows them) that the rows display.
@@ -47,6 +48,7 @@ namespace belvobex
                 this.mTipoArticoli = mTipoArticoli;
                 this.mChiamante = mChiamante;
                 RicercaArticoliSoloCodice = Configurazioni.getRicercaArticoliSoloCodice(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(context));
+                ConfigBloccoGiacenzeBox = Configurazioni.getConfigBloccoGiacenzeBox(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(context));
 
                 CaricaMagazzino();
                 articoliFilterBase = getFilterListInit();

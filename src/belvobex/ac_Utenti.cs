@@ -228,7 +228,7 @@ namespace belvobex
 
             string sMessageConferma = "Sei sicuro di voler annullare l'operazione di salvataggio ";
 
-            if(fgUtentiformUtente.mMode == fgUtentiformUtente.AddMode.NEW)
+            if(fgUtentiformUtente.mMode == fgUtentiformUtente.Mode.INSERT)
                 sMessageConferma += "nuovo ";
 
             sMessageConferma += "utente?";

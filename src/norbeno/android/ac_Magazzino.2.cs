@@ -187,7 +187,7 @@ namespace belvobex
                 holder.txt_sommatoria.Visibility = ViewStates.Visible;
                 // The box stock text is still set below even when hidden, so it is ready if the
                 // setting changes while the view is recycled.
-                if (ConfigBloccoGiacenzeBox == ControlliEnum.DISABILITATO)
+                if (ConfigBloccoGiacenzeBox == ControlliEnum.NO)
                 {
                     holder.txt_giacenza_box.Visibility = ViewStates.Gone;
                 }

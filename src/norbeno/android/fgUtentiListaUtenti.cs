@@ -53,7 +53,7 @@ namespace belvobex
 
 
 
-        public void CaricaListaUtenti(Context _context)
+        public void CaricaListaUtenti(Context _context = null)
         {
             if (_context != null )
                 this._context = _context;
