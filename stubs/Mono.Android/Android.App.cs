@@ -70,7 +70,8 @@ namespace Android.App
         internal Intent ResultData;
         internal Menu OptionsMenu;
         internal bool MenuInvalid = true;
-        internal bool Created, Resumed;
+        internal bool Created, Resumed, InCreate;
+        internal readonly List<Fragment> LayoutFragments = new List<Fragment>();
         internal readonly HashSet<View> ContextMenuViews = new HashSet<View>();
 
         public Intent Intent { get; set; }
@@ -411,6 +412,8 @@ namespace Android.App
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.ContainerId == id && f.ContainerId != 0);
         public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
+        public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
+        public T FindFragmentByTag<T>(string tag) where T : Fragment => FindFragmentByTag(tag) as T;
         public int BackStackEntryCount => BackStack.Count;
         public bool ExecutePendingTransactions() { Device.RunPending(); return true; }
         public void PopBackStack() => Device.Post(() => PopBackStackImmediate());
@@ -497,7 +500,8 @@ namespace Android.App
         public virtual void SetTitle(string title) => Title_ = title;
         public virtual void SetTitle(int titleId) => Title_ = Context.GetString(titleId);
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetDismissMessage(Message msg) => DismissEvent += (s, e) => msg.Target?.SendMessage(msg);
+        Message dismissMessage;
+        public void SetDismissMessage(Message msg) => dismissMessage = msg;
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(int layoutResID) { Content.RemoveAllViews(); LayoutInflater.Inflate(layoutResID, Content, true); }
         public void SetContentView(View view) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); }
@@ -529,6 +533,7 @@ namespace Android.App
             Device.RemoveDialog(this);
             OnStop();
             DismissEvent?.Invoke(this, EventArgs.Empty);
+            dismissMessage?.Target?.SendMessage(dismissMessage);
             dismissListener?.OnDismiss(this);
             Fragment?.OnDismiss(this);
         });
@@ -580,7 +585,7 @@ namespace Android.App
         public void SetMessage(string message) => Message_ = message;
         public void SetIcon(int resId) { }
         public void SetIcon(Android.Graphics.Drawables.Drawable icon) { }
-        public void SetView(View view) { CustomView = view; }
+        public void SetView(View view) { CustomView = view; if (CreatedDialog) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); } }
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[whichButton] = (text, handler);
         public void SetButton(DialogButtonType whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[(int)whichButton] = (text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Positive, text, handler);
@@ -621,7 +626,7 @@ namespace Android.App
 
         internal override IEnumerable<string> ButtonLines()
         {
-            foreach (var kv in ButtonsDef)
+            foreach (var kv in ButtonsDef.Reverse())
             {
                 var b = buttons.TryGetValue(kv.Key, out var bb) ? bb : null;
                 if (b != null && b.Visibility != ViewStates.Visible) continue;
