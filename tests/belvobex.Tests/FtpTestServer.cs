@@ -9,26 +9,30 @@ namespace belvobex.Tests
     /// <summary>
     /// A pyftpdlib server on a free loopback port with a fresh root folder; with tls it asks for
     /// AUTH TLS on control and data channels, using a certificate for 127.0.0.1 that is trusted
-    /// for the current user while the server runs.
+    /// for the current user while the server runs; writeLimit throttles downloads (bytes/s).
     /// </summary>
     sealed class FtpTestServer : IDisposable
     {
         public const string User = "agente";
         public const string Password = "segreta";
 
-        const string TlsServer = @"
+        const string Server = @"
 import sys
 from pyftpdlib.authorizers import DummyAuthorizer
-from pyftpdlib.handlers import TLS_FTPHandler
+from pyftpdlib.handlers import FTPHandler, TLS_FTPHandler, ThrottledDTPHandler
 from pyftpdlib.servers import FTPServer
-port, user, password, root, cert = sys.argv[1:]
+port, user, password, root, cert, limit = sys.argv[1:]
 authorizer = DummyAuthorizer()
 authorizer.add_user(user, password, root, perm='elradfmwMT')
-TLS_FTPHandler.authorizer = authorizer
-TLS_FTPHandler.certfile = cert
-TLS_FTPHandler.tls_control_required = True
-TLS_FTPHandler.tls_data_required = True
-FTPServer(('127.0.0.1', int(port)), TLS_FTPHandler).serve_forever()
+handler = TLS_FTPHandler if cert else FTPHandler
+handler.authorizer = authorizer
+if cert:
+    handler.certfile = cert
+    handler.tls_control_required = handler.tls_data_required = True
+if int(limit):
+    ThrottledDTPHandler.write_limit = int(limit)
+    handler.dtp_handler = ThrottledDTPHandler
+FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
 ";
 
         readonly Process process;
@@ -37,7 +41,7 @@ FTPServer(('127.0.0.1', int(port)), TLS_FTPHandler).serve_forever()
         public int Port { get; }
         public string Root { get; }
 
-        public FtpTestServer(bool tls)
+        public FtpTestServer(bool tls, int writeLimit = 0)
         {
             Root = Directory.CreateTempSubdirectory("ftp-root-").FullName;
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -47,11 +51,12 @@ FTPServer(('127.0.0.1', int(port)), TLS_FTPHandler).serve_forever()
 
             string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
             var start = new ProcessStartInfo(python) { RedirectStandardError = true, RedirectStandardOutput = true };
-            if (tls)
+            if (tls || writeLimit > 0)
             {
-                certificate = Trust(Root + ".pem");
-                foreach (var a in new[] { "-c", TlsServer, Port.ToString(), User, Password, Root,
-                    Root + ".pem" })
+                if (tls)
+                    certificate = Trust(Root + ".pem");
+                foreach (var a in new[] { "-c", Server, Port.ToString(), User, Password, Root,
+                    tls ? Root + ".pem" : "", writeLimit.ToString() })
                     start.ArgumentList.Add(a);
             }
             else

@@ -61,5 +61,22 @@ namespace belvobex.Tests
                 Assert.Contains("Authentication failed", refused.Message);
             }
         }
+
+        /// <summary>
+        /// A download that stalls on the Socket client says SOCKETERROR, which makes the
+        /// transmission reconnect and retry the file.
+        /// </summary>
+        [Fact]
+        public void AStalledDownloadOnTheSocketClientIsASocketError()
+        {
+            using var server = new FtpTestServer(false, writeLimit: 1000);
+            File.WriteAllBytes(Path.Combine(server.Root, "DOC.TXT"), new byte[200000]);
+            var ftp = new ftp("127.0.0.1", FtpTestServer.User, FtpTestServer.Password, server.Port, true, TipoFtp.Socket, 1);
+            ftp.Connect();
+            var stalled = Assert.ThrowsAny<Exception>(() => ftp.Download("DOC.TXT", server.Root + ".in"));
+            Assert.Contains("SOCKETERROR", stalled.Message);
+            ftp.Close();
+            File.Delete(server.Root + ".in");
+        }
     }
 }
