@@ -11,7 +11,6 @@ using MeldaVia;
 using ZE_Pdf;
 using System.Threading;
 using Java.Lang;
-using ZE.Utils;
 using RENRIRIA.BL.Managers;
 using SOLLETIX;
 
