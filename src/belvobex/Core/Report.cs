@@ -296,6 +296,9 @@ namespace belvobex.Core
 				}
 				return;
 			}
+			// With both formats the choice dialog is open, and its handler goes on from here.
+			if(_reportSelect.PDF && _reportSelect.TXT)
+				return;
 			// A template with an empty PARAMETRI string, or a caller that pre-set the parameters,
 			// goes straight to generation.
 			if(_reportSelect.PARAMETRI.Trim().Length == 0 || !RichiediParametri)
@@ -408,8 +411,8 @@ namespace belvobex.Core
 
 		/// <summary>
 		/// Narrows the selected report to a single format, so later steps (Stampa,
-		/// AccodaFilesGenerati) produce only one output. It then repeats the path setup for the
-		/// chosen extension.
+		/// AccodaFilesGenerati) produce only one output. It then goes on with the print: path setup
+		/// for the chosen extension, then parameters or generation.
 		/// </summary>
 		public void ConfermaFormatoStampa(object s, Android.Content.DialogClickEventArgs e)
 		{
@@ -423,7 +426,7 @@ namespace belvobex.Core
 				_reportSelect.PDF = false;
 				_reportSelect.TXT = true;
 			}
-			ImpostaStampa(true);
+			ConfermaEseguiStampa(_RichiediParametri,_AccodaStampa);
 		}
 
 		/// <summary>
