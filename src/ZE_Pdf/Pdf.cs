@@ -1273,7 +1273,7 @@ namespace ZE_Pdf
                                                 bool StampaOrdineRighePerClasse)
         {
             string ret = "";
-            string[] FileRows = Func_Generiche.FileToArray(FileTXTForm);
+            string[] FileRows = Func_Generiche.FileToArray(FileTXTForm)?.ToArray();
             if (FileRows == null)
                 return "Il modulo di stampa " + FileTXTForm + " non esiste. Impossibile procedere con la stampa del documento.";
 
@@ -2786,7 +2786,7 @@ namespace ZE_Pdf
                                                 int RigheVuotePiede)
         {
             string ret = "";
-            string[] FileRows = Func_Generiche.FileToArray(FileTXTForm);
+            string[] FileRows = Func_Generiche.FileToArray(FileTXTForm)?.ToArray();
             List<Struct_FileTXT> List_FileTXT = new List<Struct_FileTXT>();
             CreaListFileTXT(FileRows, ref List_FileTXT);
 
