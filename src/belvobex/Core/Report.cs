@@ -11,7 +11,6 @@ using MeldaVia;
 using ZE_Pdf;
 using System.Threading;
 using Java.Lang;
-using ZE.Utils;
 using RENRIRIA.BL.Managers;
 using SOLLETIX;
 
@@ -297,6 +296,9 @@ namespace belvobex.Core
 				}
 				return;
 			}
+			// With both formats the choice dialog is open, and its handler goes on from here.
+			if(_reportSelect.PDF && _reportSelect.TXT)
+				return;
 			// A template with an empty PARAMETRI string, or a caller that pre-set the parameters,
 			// goes straight to generation.
 			if(_reportSelect.PARAMETRI.Trim().Length == 0 || !RichiediParametri)
@@ -409,8 +411,8 @@ namespace belvobex.Core
 
 		/// <summary>
 		/// Narrows the selected report to a single format, so later steps (Stampa,
-		/// AccodaFilesGenerati) produce only one output. It then repeats the path setup for the
-		/// chosen extension.
+		/// AccodaFilesGenerati) produce only one output. It then goes on with the print: path setup
+		/// for the chosen extension, then parameters or generation.
 		/// </summary>
 		public void ConfermaFormatoStampa(object s, Android.Content.DialogClickEventArgs e)
 		{
@@ -424,7 +426,7 @@ namespace belvobex.Core
 				_reportSelect.PDF = false;
 				_reportSelect.TXT = true;
 			}
-			ImpostaStampa(true);
+			ConfermaEseguiStampa(_RichiediParametri,_AccodaStampa);
 		}
 
 		/// <summary>
