@@ -172,10 +172,12 @@ namespace StandIn
             while (!ended)
             {
                 if (RunOne(quietMillis)) continue;
-                bool busy = Dialogs.Any(d => d is ProgressDialog) || DueSoon(quietMillis);
+                bool busy = Dialogs.Any(d => d is ProgressDialog) || DueSoon(quietMillis) || DateTime.UtcNow < waitUntil;
                 if (!busy || DateTime.UtcNow - start > TimeSpan.FromMinutes(1)) return;
             }
         }
+
+        internal static DateTime waitUntil;
 
         static bool DueSoon(int millis) { lock (queue) return queue.Count > 0 && queue[0].due <= DateTime.UtcNow.AddMilliseconds(millis); }
 

@@ -76,6 +76,12 @@ namespace StandIn
         /// <summary>The current screen as text: the activity, its shown views by id name, the options menu, the dialogs.</summary>
         public static string Screen()
         {
+            try { return ScreenText(); }
+            catch (Exception e) { Crash(e); return "== the app stopped: " + e.GetType().Name + ": " + e.Message + " =="; }
+        }
+
+        static string ScreenText()
+        {
             var sb = new StringBuilder();
             var a = Current;
             if (a == null) return "== no screen ==";
@@ -206,8 +212,7 @@ namespace StandIn
                 case "screen":
                     return null;
                 case "wait":
-                    var until = DateTime.UtcNow.AddSeconds(double.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var secs) ? secs : 1);
-                    PostDelayed(() => { }, (long)(until - DateTime.UtcNow).TotalMilliseconds);
+                    waitUntil = DateTime.UtcNow.AddSeconds(double.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var secs) ? secs : 1);
                     return null;
                 case "back":
                     if (OpenContextMenu != null) { OpenContextMenu = null; return null; }
