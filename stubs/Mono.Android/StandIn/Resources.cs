@@ -298,6 +298,7 @@ namespace StandIn
                         : it.Contains("phone") ? Android.Text.InputTypes.ClassPhone : it.Contains("date") ? Android.Text.InputTypes.ClassDatetime : Android.Text.InputTypes.ClassText;
             }
             if (view is CompoundButton cb && Attr("checked") == "true") cb.Checked = true;
+            if (view is ImageView iv && Attr("src") is string src && src.StartsWith("@drawable/")) iv.SetImageResource(Res.Id("drawable", src.Substring(10)));
             if (view is LinearLayout ll && Attr("orientation") == "vertical") ll.Orientation = Orientation.Vertical;
             if (view is SearchView sv && Attr("queryHint") is string qh) sv.QueryHint = Res.Resolve(qh);
             if (view is Spinner sp && Attr("prompt") is string pr) sp.Prompt = Res.Resolve(pr);
