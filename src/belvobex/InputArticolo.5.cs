@@ -1,4 +1,5 @@
 using System;
+using Environment = System.Environment;
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
@@ -45,11 +46,11 @@ namespace belvobex
             // holder is never reused for a new form.
             if (holder == null)
             {
-                SetHolder(CatMerceologicaMando: false);
+                SetHolder(completo: false);
             }
             else if (holder.completo)
             {
-                SetHolder(CatMerceologicaMando: false);
+                SetHolder(completo: false);
             }
 
             // recupero configurazione per quantità utente non frazionabili
@@ -191,7 +192,7 @@ namespace belvobex
             ImageButton btnQtaMinusU = holder.btn_meno_qta_u;
             btnQtaMinusU.Click += btnTogliQtaU_Click;
 
-            Button okAdd = holder.btnaggiungiarticolo;
+            ImageButton okAdd = holder.btnaggiungiarticolo;
             // In CONSULTA mode the line is already on the document, so the add button is hidden
             // and gets no handler.
             if (modalitaRiga == Modalita.CONSULTA) //Se ho già aggiunto la riga non ha più senso aggiungerla di nuovo
@@ -199,7 +200,7 @@ namespace belvobex
             else
                 okAdd.Click += AggiungiArticolo;
 
-            Button annulla = holder.btnannullaarticolo;
+            ImageButton annulla = holder.btnannullaarticolo;
             annulla.Click += AnnullaAggiungi;
 
             // The warnings are set up before the view that shows them is refreshed.
@@ -208,7 +209,7 @@ namespace belvobex
 
             holder.segnalazione.Click += VisualizzaSegnalazioni;
 
-            Button elimina = holder.btneliminarigadocumento;
+            ImageButton elimina = holder.btneliminarigadocumento;
             // Delete is offered only when an existing line is being edited (UPDATE); in any other
             // mode the button is removed from the layout.
             if (modalitaRiga == Modalita.UPDATE)

@@ -1,4 +1,5 @@
 using System;
+using Environment = System.Environment;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
