@@ -823,7 +823,7 @@ namespace belvobex
                                                                                                         fi.NumeroRiga != riga_nuova_giacenza.NumeroRiga);
             // Normal mode sums the main quantity. Any other TipoQuantita sums the alternative
             // quantity and normalizes that one.
-            if (TipoQuantita == TipoQuantita.Normale)
+            if (TipoQuantita == TipoQuantita.QUANTITA)
             {
                 // The quantity is read before RemoveAt because the row is gone afterwards.
                 // Removing it leaves the new row as Last, since the match never has the new row's

@@ -98,11 +98,11 @@ namespace belvobex {
                 Int32 Numero__Decimali_qta = NumeroDecimaliQta;
                 Int32 Numero__Decimali_prezzi = NumeroDecimaliPrezzi;
                 Int32 Numero__Decimali_sconti = NumeroDecimaliSconti;
-                Boolean Somma_Scontia_Cliente = SommaScontiCliente;
+                MeldaVia.Configurazioni.SommaScontiClientiArticoli Somma_Scontia_Cliente = SommaScontiCliente;
                 Boolean Sconto_Listino_Base = ScontoListinoBase;
                 Boolean mAssegnaScontoListinoZeroOVuoto = ScontoAssegnaScontoListinoZeroOVuoto;
-                Boolean mListinoBasePrezzo0 = ListinoBasePrezzo0;
-                Boolean VerificaValiditaListiniPers = VerificaValiditaListiniPersonalizzati;
+                Int32 mListinoBasePrezzo0 = ListinoBasePrezzo0;
+                MeldaVia.Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO VerificaValiditaListiniPers = VerificaValiditaListiniPersonalizzati;
                 //
                 PELLEDEX.Models.MAGART item_filter = articoliFilter[position];
                 PELLEDEX.Models.MAGART item = null;
@@ -389,9 +389,9 @@ namespace belvobex {
                         // Frequent purchases are looked up by destination code or by document
                         // code, depending on VisualizzaFrequentiIntestazione.
                         if (VisualizzaFrequentiIntestazione){
-                            FindFrequenti = PublicData.List_Frequenti.FirstOrDefault(fre => fre.CodiceCliente == PublicData.Documento.STDT_Destinazione.CODICE && fre.CodiceArticolo == item.CODICE);
+                            FindFrequenti = PublicData.List_Frequenti.FirstOrDefault(fre => fre.CODICE_CLIENTE == PublicData.Documento.STDT_Destinazione.CODICE && fre.CODICE_ARTICOLO == item.CODICE);
                         }else{
-                            FindFrequenti = PublicData.List_Frequenti.FirstOrDefault(fre => fre.CodiceCliente == PublicData.Documento.CODICE && fre.CodiceArticolo == item.CODICE);
+                            FindFrequenti = PublicData.List_Frequenti.FirstOrDefault(fre => fre.CODICE_CLIENTE == PublicData.Documento.CodiceCliente && fre.CODICE_ARTICOLO == item.CODICE);
                         }
                         if (FindFrequenti != null)
                         {
@@ -413,21 +413,21 @@ namespace belvobex {
                         // has a non-empty lot.
                         if (tipoLotto == MeldaVia.TipoLotto.CODICE || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
                             //CODICE ARTICOLO
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE == item.CODICE && sup.Variante1 == item.Variante1 && sup.Variante2 == item.Variante2).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2).Sum(sum => sum.Giacenza);
                         }else{
                             //LOTTO
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE == item.CODICE && sup.Variante1 == item.Variante1 && sup.Variante2 == item.Variante2 && sup.Lotto == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Variante1 == item.Variante1 && doc.Variante2 == item.Variante2 && doc.Lotto != "").Lotto).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2 && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Variante1 == item.Variante1 && doc.Variante2 == item.Variante2 && doc.Lotto != "").Lotto).Sum(sum => sum.Giacenza);
                         }
                         // Head-office stock is always summed over all lots.
-                        QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE == item.CODICE && sede.Variante1 == item.Variante1 && sede.Variante2 == item.Variante2).Sum(sum => sum.GiacenzaSede);
+                        QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE_ARTICOLO == item.CODICE && sede.VARIANTE1 == item.Variante1 && sede.VARIANTE2 == item.Variante2).Sum(sum => sum.GiacenzaSede);
                     }else{
                         if (tipoLotto == MeldaVia.TipoLotto.CODICE || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE == item.CODICE ).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE ).Sum(sum => sum.Giacenza);
                         }else{
                             //CODICE LOTTO
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE == item.CODICE && sup.Lotto == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Lotto !="").Lotto).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Lotto !="").Lotto).Sum(sum => sum.Giacenza);
                         }
-                        QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE == item.CODICE).Sum(sum => sum.GiacenzaSede);
+                        QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE_ARTICOLO == item.CODICE).Sum(sum => sum.GiacenzaSede);
                     }
                     //
                     if (Quantita_Docana != 0){

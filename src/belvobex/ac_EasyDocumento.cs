@@ -298,7 +298,7 @@ namespace belvobex
                         }
                         else
                         {
-                            if (TipoQuantita == TipoQuantita.NORMALE)
+                            if (TipoQuantita == TipoQuantita.QUANTITA)
                             {
                                 QtaInput = dettaglio.Quantita;
                             }
