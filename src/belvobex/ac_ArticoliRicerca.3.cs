@@ -513,13 +513,13 @@ namespace belvobex
                     schedaArticolo = schedaArticolo + item.Descrizione;
                 }
                 FragmentTransaction fragmentTransaction = FragmentManager.BeginTransaction();
-                AlertMessage.ShowDialog(schedaArticolo, fragmentTransaction, AlertMessage.TipoAlert.Avviso, messageType: AlertMessage.FontType.MONOSPACE);
+                AlertMessage.ShowDialog(schedaArticolo, fragmentTransaction, AlertMessage.TipoAlert.Avviso, fontType: AlertMessage.FontType.MONOSPACE);
             }
         }
         private void ShowSchedaTecnica(MAGART articolo)
         {
             // Single quotes are doubled because the code is put inside a SQL string literal.
-            List<MAGART> ListMagart = manager_magart.GetMagartDeferredColumns("BLinkSchedaTecnica", "CODICE='" + (articolo.CODICE ?? "").Replace("'", "''") + "'");
+            List<MAGART> ListMagart = manager_magart.GetMagartDeferredColumns("BLinkSchedaTecnica", "CODICE='" + (articolo.CODICE ?? "").Replace("'", "''") + "'", "");
             if (ListMagart.Count > 0)
             {
                 String SchedaTecnicaArticolo = ListMagart[0].LinkSchedaTecnica;
@@ -534,7 +534,7 @@ namespace belvobex
                 else
                 {
                     FragmentTransaction fragmentTransaction = FragmentManager.BeginTransaction();
-                    AlertMessage.ShowDialog("L'articolo non ha una scheda tecnica collegata", fragmentTransaction, AlertMessage.TipoAlert.Avviso, messageType: AlertMessage.FontType.MONOSPACE);
+                    AlertMessage.ShowDialog("L'articolo non ha una scheda tecnica collegata", fragmentTransaction, AlertMessage.TipoAlert.Avviso, fontType: AlertMessage.FontType.MONOSPACE);
                 }
             }
         }
