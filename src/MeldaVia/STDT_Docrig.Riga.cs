@@ -57,9 +57,9 @@ namespace MeldaVia
         /// <summary>
         /// Price and discounts of an article for a customer and document:
         /// - the base price is the customer's list (CodiceListino 1 to 9, else list 1), or the
-        ///   list with validity named by a non-numeric CodiceListino; when that price is 0 and
-        ///   ListinoBasePrezzo0 names a list (1 to 8 for Listino2..9... as NumeroListino, 0 none),
-        ///   that list's price is used;
+        ///   list with validity named by a non-numeric CodiceListino; when that price is 0, the
+        ///   list ListinoBasePrezzo0 names as a NumeroListino (1 is Listino2 ... 8 is Listino9;
+        ///   0 none) gives it;
         /// - a personalised price (STDT_Listini) for the customer or its list group, on the article
         ///   or its goods group, and on the document code or any, replaces the price when not 0,
         ///   and its discount replaces the others when given (or always with
