@@ -297,7 +297,7 @@ namespace belvobex
                     // enabled. It is today's date, or the document's delivery date when that mode
                     // is configured, in the form 2024-05-31. When checking is off, an empty string
                     // is sent.
-                    if (VerificaValiditaListiniPersonalizzati != Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.NO)
+                    if (VerificaValiditaListiniPersonalizzati != Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI)
                     {
                         DateTime data_validita = DateTime.Now;
                         if (VerificaValiditaListiniPersonalizzati == Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.DATA_CONSEGNA)

@@ -75,7 +75,7 @@ namespace belvobex
             List_RigheDocumento = new List<STDO_ArticoliCanvasSelezionati>();
 
             List<STDT_Docrig> List_Righe = new List<STDT_Docrig>();
-            if (this.OrdinamentoRigheDocumento == Configurazioni.TipoOrdinamentoRigheDocumento.CRONOLOGICO)
+            if (this.OrdinamentoRigheDocumento == Configurazioni.TipoOrdinamentoRigheDocumento.ASC)
             {
                 // Only lines with LegameCanvas <= 0 belong to the article group; lines with a
                 // positive link are shown inside their bundle group instead.
@@ -182,7 +182,7 @@ namespace belvobex
 
                 // The row number shows the position in document order. With 5 lines in descending
                 // order, child 0 is shown as 5 and child 4 as 1.
-                if (OrdinamentoRigheDocumento == Configurazioni.TipoOrdinamentoRigheDocumento.CRONOLOGICO)
+                if (OrdinamentoRigheDocumento == Configurazioni.TipoOrdinamentoRigheDocumento.ASC)
                 {
                     itemDooribart.SetText((childPosition + 1).ToString(), TextView.BufferType.Normal);
                 }

@@ -547,7 +547,7 @@ namespace belvobex
                 String data = "";
                 // The comparison date is sent only when custom price list validity is checked.
                 // Otherwise an empty string is sent. The date is in yyyy-MM-dd format.
-                if (VerificaValiditaListiniPersonalizzati != VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.NO)
+                if (VerificaValiditaListiniPersonalizzati != VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI)
                 {
                     data = DateTime.Now.ToString("yyyy-MM-dd");
                 }

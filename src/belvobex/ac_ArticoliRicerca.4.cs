@@ -457,7 +457,7 @@ namespace belvobex
                             // The comparison date for custom price lists is empty when checking is
                             // disabled. Otherwise it is today, or the document's delivery date
                             // when the setting asks for it, formatted like "2024-05-31".
-                            if (VerificaValiditaListiniPersonalizzati != MeldaVia.Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.DISABILITATO)
+                            if (VerificaValiditaListiniPersonalizzati != MeldaVia.Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI)
                             {
                                 DateTime dt_comparazione = DateTime.Now;
                                 if (PublicData.Documento != null && VerificaValiditaListiniPersonalizzati == MeldaVia.Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.DATA_CONSEGNA)

@@ -411,7 +411,7 @@ namespace belvobex {
                         // In CODICE or TUTTI mode, stock is summed over all lots. Otherwise it is
                         // summed only for the lot of the first document row for this product that
                         // has a non-empty lot.
-                        if (tipoLotto == MeldaVia.TipoLotto.CODICE || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
+                        if (tipoLotto == MeldaVia.TipoLotto.NON_CONFIGURATO || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
                             //CODICE ARTICOLO
                             QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2).Sum(sum => sum.Giacenza);
                         }else{
@@ -421,7 +421,7 @@ namespace belvobex {
                         // Head-office stock is always summed over all lots.
                         QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE_ARTICOLO == item.CODICE && sede.VARIANTE1 == item.Variante1 && sede.VARIANTE2 == item.Variante2).Sum(sum => sum.GiacenzaSede);
                     }else{
-                        if (tipoLotto == MeldaVia.TipoLotto.CODICE || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
+                        if (tipoLotto == MeldaVia.TipoLotto.NON_CONFIGURATO || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
                             QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE ).Sum(sum => sum.Giacenza);
                         }else{
                             //CODICE LOTTO

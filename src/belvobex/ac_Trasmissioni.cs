@@ -3284,7 +3284,7 @@ namespace belvobex
 
                         // The size query runs only for connection types other than plain FTP. If
                         // it fails, the current file is abandoned through the per-file catch.
-                        if (FTP.tipoFTP != MeldaVia.Configurazioni.TipoFtp.FTP)
+                        if (FTP.tipoFTP != MeldaVia.Configurazioni.TipoFtp.Nativo)
                         {
                             long size_file_server = 0;
                             try
@@ -3525,7 +3525,7 @@ namespace belvobex
             try
             {
                 //Svuoto archivio lista scadenze
-                bool EsposizioneAlNettoDegliIncassi = MeldaVia.Configurazioni.getEsposizioneAlNettoDegliIncassi(PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
+                bool EsposizioneAlNettoDegliIncassi = MeldaVia.Configurazioni.getEsposizioneAlNettoDegliIncassi(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
                 string fileScadenze = PublicData.FilePathXML + GetString(Resource.String.FILE_SCADENZE).Replace("@ditta", ApplicationStatic.NomeDittaLogon);
                 string Log = "";
                 if (!EsposizioneAlNettoDegliIncassi)
