@@ -1445,11 +1445,11 @@ namespace belvobex
                     VisualizzaFrequentiIntestazione); mListViewExpandableRigheDocumento.SetAdapter(listAdapterRigheDocumento);
                     listAdapterRigheDocumento.NotifyDataSetChanged();
                 }
-                // RIGHE groups are always expanded. Other groups are expanded only if their
+                // ARTICOLI groups are always expanded. Other groups are expanded only if their
                 // position is in CanvasNodiAperti.
                 for (Int32 i = 0; i < listAdapterRigheDocumento.GroupCount; i++)
                 {
-                    if (listAdapterRigheDocumento.GetGruppo(i).tipo_gruppo == TipoGruppo.RIGHE)
+                    if (listAdapterRigheDocumento.GetGruppo(i).tipo_gruppo == TipoGruppo.ARTICOLI)
                     {
                         mListViewExpandableRigheDocumento.ExpandGroup(i);
                     }

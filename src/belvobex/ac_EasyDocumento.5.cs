@@ -513,7 +513,7 @@ namespace belvobex {
              {
                 // Canvas membership is checked against the current canvas by code alias only, not
                 // by variant.
-                bool flagIsInCanvas = PublicData.List_CanvasElemento.Exists(xz => xz.CodiceCanvas == PublicData.List_CanvasTestata.CODICE && xz.CodiceElementoAlias == item.CODICE);
+                bool flagIsInCanvas = PublicData.List_CanvasElemento.Exists(xz => PublicData.List_Canvas.Exists(c => c.CODICE == xz.CodiceCanvas) && xz.CodiceArticolo == item.CODICE);
                 //stella sempre con icona
                 holder.btnElementoInCanvas.Visibility = ViewStates.Visible;
                 //

@@ -635,7 +635,7 @@ namespace belvobex
                         string data_scelta_scheda_listette_prezzi = "";
                         // A comparison date of today is passed only when validity of the
                         // customer's price lists is checked. Otherwise an empty string is sent.
-                        if(VerificaValiditaListiniPersonalizzati != Configurazioni.VerificaValiditaListiniCliente.Nessuno)
+                        if(VerificaValiditaListiniPersonalizzati != Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI)
                         {
                             data_scelta_scheda_listette_prezzi = DateTime.Now.ToString("yyyy-MM-dd");
                         }

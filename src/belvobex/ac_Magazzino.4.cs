@@ -419,7 +419,7 @@ namespace belvobex
             datepicker.Init(date.Year, date.Month - 1, date.Day, this);
 
 
-            if (PublicData.tipoDispositivo == PublicData.TipoDispositivoMobile.NORMALE)
+            if (PublicData.tipoDispositivo == PublicData.TipoDispositivo.SMARTPHONE)
             {
                 datepicker.CalendarViewShown = false;
             }
