@@ -1506,7 +1506,7 @@ namespace belvobex
         void mListViewExpandableRigheDocumento_ChildClick(object sender, ExpandableListView.ChildClickEventArgs e)
         {
             
-            if (listAdapterRigheDocumento.GetGruppo(e.GroupPosition).tipo_gruppo != TipoGruppo.RIGHE)
+            if (listAdapterRigheDocumento.GetGruppo(e.GroupPosition).tipo_gruppo != TipoGruppo.ARTICOLI)
             {
                 return;
             }
