@@ -371,7 +371,7 @@ namespace Android.App
         public void SetEmptyText(string text) { }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new ListView(Activity) { Id = Android.Resource.Id.List };
         public virtual void OnListItemClick(ListView l, View v, int position, long id) { }
-        internal void ViewReplaced() { list = null; }
+        internal void ViewReplaced() { list = null; _ = ListView; }
     }
 
     public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, Input = 3 }

@@ -252,10 +252,10 @@ namespace StandIn
             container ??= containerId != 0 ? activity.FindViewById(containerId) as ViewGroup : null;
             var v = f.OnCreateView(inflater, container, null);
             f.View = v;
-            (f as ListFragment)?.ViewReplaced();
             if (v != null)
             {
                 if (container != null && v.ParentGroup == null) container.AddView(v);
+                (f as ListFragment)?.ViewReplaced();
                 f.OnViewCreated(v, null);
             }
             // A fragment of the layout set in the activity's OnCreate goes on once that OnCreate has returned.
