@@ -5,12 +5,11 @@ using System.Collections.Generic;
 namespace ZE_Pdf
 {
     /// <summary>
-    /// A form field's box on a page, the shape Pdf.cs reads field positions in. iTextSharp.LGPLv2.Core
-    /// gives them as groups of five floats [page, llx, lly, urx, ury] instead.
+    /// A form field's box, the shape Pdf.cs reads field positions in. iTextSharp.LGPLv2.Core gives
+    /// them as groups of five floats [page, llx, lly, urx, ury] instead.
     /// </summary>
     public class FieldPosition
     {
-        public int page;
         public Rectangle position;
     }
 
@@ -26,7 +25,7 @@ namespace ZE_Pdf
                 return null;
             List<FieldPosition> ret = new List<FieldPosition>();
             for (int i = 0; i + 4 < pos.Length; i += 5)
-                ret.Add(new FieldPosition() { page = (int)pos[i], position = new Rectangle(pos[i + 1], pos[i + 2], pos[i + 3], pos[i + 4]) });
+                ret.Add(new FieldPosition() { position = new Rectangle(pos[i + 1], pos[i + 2], pos[i + 3], pos[i + 4]) });
             return ret;
         }
     }

@@ -2564,7 +2564,7 @@ namespace ZE_Pdf
                                             {
                                                 PuntiFirmaPdf.Add(new PUNTI_IMMAGINI()
                                                 {
-                                                    PAGINA = p.page,
+                                                    PAGINA = pagina,
                                                     LEFT = p.position.Left,
                                                     TOP = p.position.Top,
                                                     WIDTH = p.position.Width,
@@ -2583,7 +2583,7 @@ namespace ZE_Pdf
                                             {
                                                 PuntiNominativoFirmaPdf.Add(new PUNTI_IMMAGINI()
                                                 {
-                                                    PAGINA = p.page,
+                                                    PAGINA = pagina,
                                                     LEFT = p.position.Left,
                                                     TOP = p.position.Bottom,
                                                     WIDTH = p.position.Width,
