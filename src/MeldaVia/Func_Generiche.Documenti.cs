@@ -22,7 +22,7 @@ namespace MeldaVia
             try
             {
                 XmlSerializer reader = new XmlSerializer(typeof(STDT_Doctes));
-                using (MemoryStream stream = new MemoryStream(new UTF8Encoding().GetBytes(Func_Serializer.GetStringFromFile(FilePath))))
+                using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(FilePath)))
                     Documento = (STDT_Doctes)reader.Deserialize(stream);
                 return "";
             }

@@ -50,7 +50,8 @@ namespace MeldaVia
 
         #region DOCTES
         /// <summary>
-        /// The file is read as ISO-8859-1 and re-encoded to UTF-8 bytes before deserializing.
+        /// The file's bytes are deserialized as they are, so the encoding its XML declaration names
+        /// (the writers below use Encoding.Default, UTF-8) is the one that decodes it.
         /// </summary>
         public static string DoctesFromXML(ref STDT_Doctes L, string FilePath, string FilePathMod, bool boModifica, ref List<STDT_Config> List_Config, ref List<STDT_Canvas> List_Canvas, string FileConfigXML, string FileCanvasXML,
             ref List<STDT_Scadenze> List_Scadenze4Modifica, string FileScadenzeXML = "")
@@ -58,10 +59,8 @@ namespace MeldaVia
             string A = "";
             try
             {
-                UTF8Encoding encoding = new UTF8Encoding();
-
                 XmlSerializer reader = new XmlSerializer(typeof(STDT_Doctes));
-                var stream = new MemoryStream(encoding.GetBytes(GetStringFromFile(FilePath)));
+                var stream = new MemoryStream(File.ReadAllBytes(FilePath));
 
                 L = (STDT_Doctes)reader.Deserialize(stream);
                 if (boModifica)
