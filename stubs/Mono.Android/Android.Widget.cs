@@ -169,15 +169,34 @@ namespace Android.Widget
         public void ExtendSelection(int index) { SelectionEnd = index; }
     }
 
+    /// <summary>A text field that filters its adapter as text is typed and shows the matches in a drop-down to pick from.</summary>
     public class AutoCompleteTextView : EditText
     {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context) { }
+        public AutoCompleteTextView(Context context) : base(context) { TextChanged += (s, e) => Filtering(); }
+        public AutoCompleteTextView(Context context, IAttributeSet attrs) : this(context) { }
         public IListAdapter Adapter { get; set; }
         public int Threshold { get; set; } = 2;
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-        public void ShowDropDown() { }
-        public void DismissDropDown() { }
+        internal bool DropDownShown;
+        public bool IsPopupShowing => DropDownShown;
+        public void ShowDropDown() => DropDownShown = Adapter != null;
+        public void DismissDropDown() => DropDownShown = false;
+        void Filtering()
+        {
+            if (Adapter is IFilterable f && Text.Length >= Threshold) { f.Filter.InvokeFilter(Text); DropDownShown = true; }
+            else DropDownShown = false;
+        }
+        /// <summary>A row of the drop-down picked: its item becomes the text, then ItemClick.</summary>
+        internal void PickRow(int position)
+        {
+            var view = Adapter.GetView(position, null, null);
+            long id = Adapter.GetItemId(position);
+            DropDownShown = false;
+            var item = Adapter.GetItem(position);
+            if (item != null) Text = item.ToString();
+            DropDownShown = false;
+            ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, view, position, id));
+        }
     }
 
     public class Button : TextView

@@ -169,6 +169,9 @@ namespace StandIn
             if (v is ImageView iv && iv.ImageResource != 0 && NameOf(iv.ImageResource) is string img) own = img;
             if (!string.IsNullOrEmpty(own)) sb.Append(": ").Append(own);
             sb.AppendLine();
+            if (v is AutoCompleteTextView ac && ac.DropDownShown && ac.Adapter != null)
+                for (int i = 0; i < ac.Adapter.Count && i < 30; i++)
+                    sb.Append(indent).Append("  ").Append(i).Append(": ").AppendLine(TextOf(ac.Adapter.GetView(i, null, null)));
         }
 
         static string Row(AdapterView list, int i)
@@ -288,6 +291,12 @@ namespace StandIn
                 if (!int.TryParse(gc[1], out int c) || c < 0 || c >= ad.GetChildrenCount(g)) return "no child " + what;
                 if (!el.IsGroupExpanded(g)) return "group " + g + " is closed";
                 el.TapChild(g, c);
+                return null;
+            }
+            if (view is AutoCompleteTextView auto)
+            {
+                if (!auto.DropDownShown || auto.Adapter == null || !int.TryParse(what, out int r) || r < 0 || r >= auto.Adapter.Count) return name + " shows no row " + what;
+                auto.PickRow(r);
                 return null;
             }
             if (!(view is AdapterView list)) return name + " is no list";
