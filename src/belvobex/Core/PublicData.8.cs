@@ -178,7 +178,7 @@ namespace belvobex.Core
                 _AccodaStampaReport = AccodaStampeReport;
                 MeldaVia.Configurazioni.TipoInvioAutomaticoDocumento autoInv = MeldaVia.Configurazioni.getInvioAutomaticoDocumentoVersoSede(ref List_Config, "");
                 // Modes other than SEMPRE and CHIEDERE do nothing here.
-                // VerificaInvioAutomaticoVersoSede already returns false for NO, so this path is
+                // VerificaInvioAutomaticoVersoSede already returns false for MAI, so this path is
                 // only reached with a sending mode.
                 switch (autoInv)
                 {
