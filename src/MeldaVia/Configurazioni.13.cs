@@ -833,11 +833,5 @@ namespace MeldaVia
             string valore = ValoreConfig(ref List_Config, FileXmlConfig, kVisualizzaFrequentiIntestperDestinazione);
             return Convert.ToBoolean(Convert.ToInt32(valore));
         }
-
-        public static bool getTrasmissioneStampeResult(ref List<STDT_Config> List_Config, string FileXmlConfig = "")
-        {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kTrasmissioneStampeResult);
-            return Convert.ToBoolean(Convert.ToInt32(valore));
-        }
     }
 }
