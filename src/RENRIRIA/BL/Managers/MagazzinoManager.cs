@@ -5,7 +5,6 @@ using System.Linq;
 using PELLEDEX.Models;
 using MeldaVia;
 using System.Diagnostics;
-using static MeldaVia.Configurazioni;
 
 namespace RENRIRIA.BL.Managers
 {
