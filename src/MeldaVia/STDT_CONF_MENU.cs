@@ -8,7 +8,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_CONF_MENU
     {
-        public string RUOLO { get; set; }
-        public string CODICE { get; set; }
+        public string RUOLO { get; set; } = "";
+        public string CODICE { get; set; } = "";
     }
 }

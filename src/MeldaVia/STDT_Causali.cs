@@ -8,7 +8,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Causali
     {
-        public string Codice { get; set; }
-        public string Descrizione { get; set; }
+        public string Codice { get; set; } = "";
+        public string Descrizione { get; set; } = "";
     }
 }

@@ -8,7 +8,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_CodiciDitte
     {
-        public string CODICE_DITTA { get; set; }
-        public string DITTA { get; set; }
+        public string CODICE_DITTA { get; set; } = "";
+        public string DITTA { get; set; } = "";
     }
 }

@@ -8,7 +8,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_GENERICO
     {
-        public string CODICE { get; set; }
-        public string DESCRIZIONE { get; set; }
+        public string CODICE { get; set; } = "";
+        public string DESCRIZIONE { get; set; } = "";
     }
 }

@@ -9,11 +9,11 @@ namespace MeldaVia
     /// </summary>
     public class STDT_ListeDettaglio
     {
-        public string Struttura { get; set; }
-        public string CodiceCampo { get; set; }
-        public string DescrizioneCampo { get; set; }
+        public string Struttura { get; set; } = "";
+        public string CodiceCampo { get; set; } = "";
+        public string DescrizioneCampo { get; set; } = "";
         public int Posizione { get; set; }
         public bool Abilitato { get; set; }
-        public string Decimali { get; set; }
+        public string Decimali { get; set; } = "";
     }
 }

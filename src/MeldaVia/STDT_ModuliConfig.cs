@@ -8,10 +8,10 @@ namespace MeldaVia
     /// </summary>
     public class STDT_ModuliConfig
     {
-        public string TIPODOCUMENTO { get; set; }
-        public string Descrizione { get; set; }
-        public string ModuloMail { get; set; }
-        public string ModuloStampa { get; set; }
+        public string TIPODOCUMENTO { get; set; } = "";
+        public string Descrizione { get; set; } = "";
+        public string ModuloMail { get; set; } = "";
+        public string ModuloStampa { get; set; } = "";
         public int NumeroCopie { get; set; }
         public string NumeroCopieContoCessione { get; set; }
         public bool FlagMail { get; set; }
@@ -26,8 +26,8 @@ namespace MeldaVia
         public int BloccoEmissione { get; set; }
         public int BloccoModifica { get; set; }
         public TipoLotto TipologiaVisualizzazioneLotti { get; set; }
-        public string FormatNomeFileStampaEmail { get; set; }
-        public string oggetto_mail { get; set; }
-        public string corpo_mail { get; set; }
+        public string FormatNomeFileStampaEmail { get; set; } = "";
+        public string oggetto_mail { get; set; } = "";
+        public string corpo_mail { get; set; } = "";
     }
 }

@@ -8,7 +8,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_ReportFineGiornata
     {
-        public string CODICE { get; set; }
+        public string CODICE { get; set; } = "";
         public bool personalizzato { get; set; }
     }
 }

@@ -8,14 +8,14 @@ namespace MeldaVia
     /// </summary>
     public class STDT_StampanteDefault
     {
-        public string NAME { get; set; }
-        public string ADDRESS { get; set; }
+        public string NAME { get; set; } = "";
+        public string ADDRESS { get; set; } = "";
         public TipoStampante tipo { get; set; }
         public int Speed { get; set; }
         public int ShiftChar { get; set; }
         public int RigheVuoteTesta { get; set; }
         public int RigheVuotePiede { get; set; }
-        public string CodiceStampante { get; set; }
+        public string CodiceStampante { get; set; } = "";
         public int PausaCopia { get; set; }
     }
 }

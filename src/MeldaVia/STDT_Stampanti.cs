@@ -8,9 +8,9 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Stampanti
     {
-        public string CODICE { get; set; }
-        public string descrizione { get; set; }
-        public string init_code { get; set; }
-        public string final_code { get; set; }
+        public string CODICE { get; set; } = "";
+        public string descrizione { get; set; } = "";
+        public string init_code { get; set; } = "";
+        public string final_code { get; set; } = "";
     }
 }

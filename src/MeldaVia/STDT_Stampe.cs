@@ -9,15 +9,15 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Stampe
     {
-        public string CODICE { get; set; }
-        public string DESCRIZIONE { get; set; }
-        public string TIPO { get; set; }
-        public string EST { get; set; }
-        public string VERSIONE { get; set; }
-        public string PARAMETRI { get; set; }
-        public string ARCHIVIO { get; set; }
-        public string RAGGRUPPAMENTO { get; set; }
-        public string LOGO_INGOMBRO { get; set; }
-        public string FOOTER_INGOMBRO { get; set; }
+        public string CODICE { get; set; } = "";
+        public string DESCRIZIONE { get; set; } = "";
+        public string TIPO { get; set; } = "";
+        public string EST { get; set; } = "";
+        public string VERSIONE { get; set; } = "";
+        public string PARAMETRI { get; set; } = "";
+        public string ARCHIVIO { get; set; } = "";
+        public string RAGGRUPPAMENTO { get; set; } = "";
+        public string LOGO_INGOMBRO { get; set; } = "";
+        public string FOOTER_INGOMBRO { get; set; } = "";
     }
 }

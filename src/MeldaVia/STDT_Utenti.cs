@@ -9,14 +9,14 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Utenti
     {
-        public string LOGIN { get; set; }
-        public string Password { get; set; }
-        public string Nome { get; set; }
-        public string Cognome { get; set; }
-        public string Email { get; set; }
-        public string Telefono { get; set; }
-        public string Targa { get; set; }
-        public string CodiceRuolo { get; set; }
-        public string DittaDefault { get; set; }
+        public string LOGIN { get; set; } = "";
+        public string Password { get; set; } = "";
+        public string Nome { get; set; } = "";
+        public string Cognome { get; set; } = "";
+        public string Email { get; set; } = "";
+        public string Telefono { get; set; } = "";
+        public string Targa { get; set; } = "";
+        public string CodiceRuolo { get; set; } = "";
+        public string DittaDefault { get; set; } = "";
     }
 }

@@ -5,8 +5,8 @@ namespace MeldaVia
 {
     public class STDT_Utenti_Ruoli
     {
-        public string CODICE_RUOLO { get; set; }
-        public string Descrizione { get; set; }
+        public string CODICE_RUOLO { get; set; } = "";
+        public string Descrizione { get; set; } = "";
     }
 
     /// <summary>
@@ -14,8 +14,8 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Utenti_Funzioni
     {
-        public string CODICE_FUNZIONE { get; set; }
-        public string Descrizione { get; set; }
+        public string CODICE_FUNZIONE { get; set; } = "";
+        public string Descrizione { get; set; } = "";
     }
 
     /// <summary>
@@ -23,7 +23,7 @@ namespace MeldaVia
     /// </summary>
     public class STDT_Utenti_FunzioniDisabilitate
     {
-        public string CODICE_RUOLO { get; set; }
-        public string CODICE_FUNZIONE { get; set; }
+        public string CODICE_RUOLO { get; set; } = "";
+        public string CODICE_FUNZIONE { get; set; } = "";
     }
 }
