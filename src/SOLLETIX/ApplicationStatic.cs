@@ -3,7 +3,7 @@ using System.IO;
 namespace SOLLETIX
 {
     /// <summary>
-    /// Names and folders the whole app shares. Every folder hangs off the ZippyEvo folder on the
+    /// Names and folders the whole app shares. Every folder hangs off the app's folder on the
     /// device's external storage, the same root PublicData.SetPathXMLBase gives FilePathXML; the
     /// company folders are those of the company logged on, NomeDittaLogon.
     /// </summary>
@@ -26,7 +26,7 @@ namespace SOLLETIX
         public static Android.Views.SurfaceOrientation OrientazioneRotazione { get; set; }
 
         /// <summary>
-        /// The ZippyEvo folder, ending with "/".
+        /// The app's folder on external storage (the name Compress.cs also writes), ending with "/".
         /// </summary>
         public static string ApplicationPath
         {
