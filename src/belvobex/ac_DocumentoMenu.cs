@@ -668,11 +668,11 @@ namespace belvobex
                         // for a code.
                         if (attiva_password_automatiche && Core.PublicData.ISConnect(connectivityManager))
                         {
-                            AlertMessage.ShowDialog(errori_descr, ft, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "PASSWORD AUTOMATICA", RichiestaPasswordAutomatica);
+                            AlertMessage.ShowDialog(errori_descr, ft, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "PASSWORD AUTOMATICA", RichiestaPasswordAutomatica, null, null, null, AlertMessage.TextType.NONE);
                         }
                         else
                         {
-                            AlertMessage.ShowDialog(errori_descr, ft, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "MAIL CODICE BLOCCO", MailCodiceSblocco);
+                            AlertMessage.ShowDialog(errori_descr, ft, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "MAIL CODICE BLOCCO", MailCodiceSblocco, null, null, null, AlertMessage.TextType.NONE);
                         }
 
                         break;
@@ -697,7 +697,7 @@ namespace belvobex
             string errori = descr_fido + "Non puoi salvare il documento.";
 
             FragmentTransaction ft1 = FragmentManager.BeginTransaction();
-            AlertMessage.ShowDialog(errori, ft1, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "MAIL CODICE BLOCCO", MailCodiceSblocco);
+            AlertMessage.ShowDialog(errori, ft1, AlertMessage.TipoAlert.TextAndMessage, ConfermaCodiceSblocco, null, "MAIL CODICE BLOCCO", MailCodiceSblocco, null, null, null, AlertMessage.TextType.NONE);
 
             string mail = Configurazioni.getEMailDitta(ref Core.PublicData.List_Config, Core.PublicData.getFileXmlConfigUtente(this));
             bool SetGmailAppDefault = Configurazioni.getSetGmailAppDefault(ref Core.PublicData.List_Config, Core.PublicData.getFileXmlConfigUtente(this));
