@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using MeldaVia;
+using Xunit;
+
+namespace belvobex.Tests
+{
+    public class ScreensTests
+    {
+        // The picking check (ac_DocumentoCheckPicking) rests on these rows: an expected line is
+        // OK only when the picked lines with its key add up exactly to its quantity, and a picked
+        // line the pre-document did not expect is never OK.
+        [Fact]
+        public void PickingLineIsOkOnlyWhenThePicksMatchTheRequestedQuantity()
+        {
+            var attesa = new STDT_Predocumento { CodiceArticolo = "A1", Quantita = 10 };
+            var parziale = new RIGA_CHECK_PICKING { RIGA_PREDOCUMENTO = attesa };
+            parziale.RIGHE_DOCUMENTO.Add(new STDT_Docrig { CodiceArticolo = "A1", Quantita = 4 });
+            parziale.RIGHE_DOCUMENTO.Add(new STDT_Docrig { CodiceArticolo = "A1", Quantita = 3 });
+            Assert.Equal(7, parziale.QtaEvasa);
+            Assert.Equal(3, parziale.QTARimanente);
+            Assert.False(parziale.CheckOK);
+
+            parziale.RIGHE_DOCUMENTO.Add(new STDT_Docrig { CodiceArticolo = "A1", Quantita = 3 });
+            Assert.True(parziale.CheckOK);
+
+            var nonAttesa = new RIGA_CHECK_PICKING { RIGA_DOCUMENTO_NON_PREDOCUMENTO = new STDT_Docrig { CodiceArticolo = "B2", Quantita = 2 } };
+            Assert.True(nonAttesa.RigaNonPredocumento);
+            Assert.Equal(-2, nonAttesa.QTARimanente);
+            Assert.False(nonAttesa.CheckOK);
+        }
+
+        // The main menu (ac_Menu) shows MenuItemListAdapter's entries: the menu configuration
+        // hides an entry for the role it names (or for everyone when it names none), and "Altro"
+        // always closes the list.
+        [Fact]
+        public void MainMenuHidesTheEntriesConfiguredOffForTheUsersRole()
+        {
+            string risorse = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../src/belvobex/Resources"));
+            StandIn.Device.Start(typeof(Resource), risorse, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screens-menu-" + Guid.NewGuid()));
+            var contesto = new Android.App.Activity();
+            string clienti = contesto.GetString(Resource.String.MainActivityScegliCliente);
+
+            belvobex.Core.PublicData.utente = new STDT_Utenti { LOGIN = "AG1", CodiceRuolo = "AGENTI" };
+            belvobex.Core.PublicData.List_ConfigurazioneMenu = new List<STDT_CONF_MENU> { new STDT_CONF_MENU { CODICE = " " + clienti.ToLower(), RUOLO = "agenti" } };
+            var menu = new MenuItemListAdapter(contesto, MenuItemListAdapter.TipoFunzioni.Applicazione);
+            Assert.DoesNotContain(menu.items, v => v.Voce == clienti);
+            Assert.Equal(contesto.GetString(Resource.String.MainActivityAltro), menu.GetItemAtPosition(menu.Count - 1).Voce);
+
+            belvobex.Core.PublicData.List_ConfigurazioneMenu[0].RUOLO = "CAPOAREA";
+            menu.FilterInit(MenuItemListAdapter.TipoFunzioni.Applicazione);
+            Assert.Contains(menu.items, v => v.Voce == clienti);
+        }
+    }
+}
