@@ -1,0 +1,95 @@
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using MeldaVia;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using ZE_Pdf;
+
+namespace belvobex.Tests
+{
+    public class PdfTests
+    {
+        static string NewDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "pdftests-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        // A print form like those downloaded from the company server: one text field per value,
+        // stacked down an A4 page.
+        static string MakeForm(string dir, string name, params string[] fields)
+        {
+            string file = dir + name;
+            Document doc = new Document(PageSize.A4);
+            PdfWriter w = PdfWriter.GetInstance(doc, new FileStream(file, FileMode.Create));
+            doc.Open();
+            doc.Add(new Paragraph(" "));
+            float y = 800;
+            foreach (string f in fields)
+            {
+                w.AddAnnotation(new TextField(w, new Rectangle(40, y - 18, 400, y), f).GetTextField());
+                y -= 24;
+            }
+            doc.Close();
+            return file;
+        }
+
+        // The strings drawn in a written PDF: flattened fields end up as literal strings shown by Tj.
+        static List<string> TextOf(string file)
+        {
+            PdfReader r = new PdfReader(file);
+            StringBuilder sb = new StringBuilder();
+            for (int i = 1; i < r.XrefSize; i++)
+                if (r.GetPdfObject(i) is PrStream s)
+                    sb.Append(Encoding.Latin1.GetString(PdfReader.GetStreamBytes(s)));
+            r.Close();
+            return Regex.Matches(sb.ToString(), @"\((.*?)\)\s*Tj").Select(m => m.Groups[1].Value.Trim()).Where(t => t.Length > 0).ToList();
+        }
+
+        static STDT_Docrig Riga(string articolo, decimal qta)
+        {
+            return new STDT_Docrig() { CodiceArticolo = articolo, Descrizione = "Articolo " + articolo, Quantita = qta, Lotto = "", NoteRiga = "" };
+        }
+
+        static string GeneraPdf(STDT_Doctes doc, string form, string dir, out bool firma, out List<Pdf.PUNTI_IMMAGINI> punti, out int pagine)
+        {
+            string file = dir + "Documento.pdf";
+            List<Pdf.PUNTI_IMMAGINI> nominativo;
+            string ret = Pdf.GeneraDocumentoPDF(doc, form, ref file, "", dir, "", "", 2, 2, 2, false, false, new List<string>(), false,
+                                                0, 0, 0, 0, false, false, false, false, false, false,
+                                                out firma, out punti, out nominativo, out pagine);
+            Assert.Equal("", ret);
+            return file;
+        }
+
+        [Fact]
+        public void DocumentFormIsFilledPageByPageFromTheDocument()
+        {
+            string dir = NewDir();
+            string form = MakeForm(dir, "DDTMaster.pdf", "NumeroDocumento", "STDT_Intestazione.Descrizione", "@PAGINA", "@FIRMA",
+                                   "STDT_Docrig.0.CodiceArticolo", "STDT_Docrig.0.Descrizione",
+                                   "STDT_Docrig.1.CodiceArticolo", "STDT_Docrig.1.Descrizione");
+            STDT_Doctes doc = new STDT_Doctes() { CodiceDocumento = "DDT", TipoDocumento = "B", NumeroDocumento = "42", TipoValorizzazioneDDT = "C" };
+            doc.STDT_Intestazione = new PELLEDEX.Models.ANAGRAFE() { Descrizione = "Rossi Srl" };
+            doc.STDT_Destinazione = doc.STDT_Intestazione;
+            doc.List_DescOmaggi = new List<STDT_DescOmaggi>();
+            doc.STDT_Docrig = new List<STDT_Docrig>() { Riga("ART1", 3), Riga("ART2", 5), Riga("ART3", 7) };
+
+            string file = GeneraPdf(doc, form, dir, out bool firma, out var punti, out int pagine);
+
+            // Two row slots per page: three rows make two pages, each a fresh fill of the form.
+            Assert.Equal(2, pagine);
+            Assert.Equal(2, new PdfReader(file).NumberOfPages);
+            List<string> testo = TextOf(file);
+            Assert.Equal(new[] { "42", "Rossi Srl", "Pg. 1/2", "ART1", "Articolo ART1", "ART2", "Articolo ART2",
+                                 "42", "Rossi Srl", "Pg. 2/2", "ART3", "Articolo ART3" }, testo);
+            // The signature box is recorded once per page at the @FIRMA field.
+            Assert.True(firma);
+            Assert.Equal(new[] { 1, 2 }, punti.Select(p => p.PAGINA));
+            Assert.All(punti, p => { Assert.Equal(40, p.LEFT); Assert.Equal(800 - 3 * 24, p.TOP); Assert.Equal(360, p.WIDTH); });
+            Assert.False(Directory.GetFiles(dir, "TempFile*").Any());
+        }
+    }
+}
