@@ -5,9 +5,17 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 using ZE_Pdf;
+using belvobex.Core;
+using SOLLETIX;
+using System.Runtime.CompilerServices;
 
 namespace belvobex.Tests
 {
+    /// <summary>
+    /// Prints: the print forms the app downloads filled from documents and reports. The report
+    /// test runs on the device and the app's statics, so these run alone.
+    /// </summary>
+    [Collection("Database")]
     public class PdfTests
     {
         static string NewDir()
@@ -21,6 +29,12 @@ namespace belvobex.Tests
         // stacked down an A4 page.
         static string MakeForm(string dir, string name, params string[] fields)
         {
+            return MakeForm(dir, name, "", fields);
+        }
+
+        // A field written "@RIGHEPAGINA=10" gets the value 10 in the form itself.
+        static string MakeForm(string dir, string name, string unused, string[] fields)
+        {
             string file = dir + name;
             Document doc = new Document(PageSize.A4);
             PdfWriter w = PdfWriter.GetInstance(doc, new FileStream(file, FileMode.Create));
@@ -29,7 +43,10 @@ namespace belvobex.Tests
             float y = 800;
             foreach (string f in fields)
             {
-                w.AddAnnotation(new TextField(w, new Rectangle(40, y - 18, 400, y), f).GetTextField());
+                TextField tf = new TextField(w, new Rectangle(40, y - 18, 400, y), f.Split('=')[0]);
+                if (f.Contains('='))
+                    tf.Text = f.Split('=')[1];
+                w.AddAnnotation(tf.GetTextField());
                 y -= 24;
             }
             doc.Close();
@@ -48,9 +65,24 @@ namespace belvobex.Tests
             return Regex.Matches(sb.ToString(), @"\((.*?)\)\s*Tj").Select(m => m.Groups[1].Value.Trim()).Where(t => t.Length > 0).ToList();
         }
 
-        static STDT_Docrig Riga(string articolo, decimal qta)
+        static STDT_Docrig Riga(string articolo, decimal qta, decimal prezzo = 0)
         {
-            return new STDT_Docrig() { CodiceArticolo = articolo, Descrizione = "Articolo " + articolo, Quantita = qta, Lotto = "", NoteRiga = "" };
+            return new STDT_Docrig() { CodiceArticolo = articolo, Descrizione = "Articolo " + articolo, Quantita = qta, PrezzoUnitario = prezzo, Causale = "V", Lotto = "", NoteRiga = "" };
+        }
+
+        static STDT_Doctes Documento(string numero, params STDT_Docrig[] righe)
+        {
+            STDT_Doctes doc = new STDT_Doctes() { CodiceDocumento = "DDT", TipoDocumento = "B", NumeroDocumento = numero, TipoValorizzazioneDDT = "C", DataDocumento = new DateTime(2026, 12, 1) };
+            doc.STDT_Intestazione = new PELLEDEX.Models.ANAGRAFE() { CODICE = "C01", Descrizione = "Rossi Srl" };
+            doc.STDT_Destinazione = doc.STDT_Intestazione;
+            doc.List_DescOmaggi = new List<STDT_DescOmaggi>();
+            doc.STDT_Docrig = righe.ToList();
+            return doc;
+        }
+
+        static string Sorgenti([CallerFilePath] string sorgente = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(sorgente), "..", "..", "src", "belvobex", "Resources");
         }
 
         static string GeneraPdf(STDT_Doctes doc, string form, string dir, out bool firma, out List<Pdf.PUNTI_IMMAGINI> punti, out int pagine)
@@ -71,11 +103,7 @@ namespace belvobex.Tests
             string form = MakeForm(dir, "DDTMaster.pdf", "NumeroDocumento", "STDT_Intestazione.Descrizione", "@PAGINA", "@FIRMA",
                                    "STDT_Docrig.0.CodiceArticolo", "STDT_Docrig.0.Descrizione",
                                    "STDT_Docrig.1.CodiceArticolo", "STDT_Docrig.1.Descrizione");
-            STDT_Doctes doc = new STDT_Doctes() { CodiceDocumento = "DDT", TipoDocumento = "B", NumeroDocumento = "42", TipoValorizzazioneDDT = "C" };
-            doc.STDT_Intestazione = new PELLEDEX.Models.ANAGRAFE() { Descrizione = "Rossi Srl" };
-            doc.STDT_Destinazione = doc.STDT_Intestazione;
-            doc.List_DescOmaggi = new List<STDT_DescOmaggi>();
-            doc.STDT_Docrig = new List<STDT_Docrig>() { Riga("ART1", 3), Riga("ART2", 5), Riga("ART3", 7) };
+            STDT_Doctes doc = Documento("42", Riga("ART1", 3), Riga("ART2", 5), Riga("ART3", 7));
 
             string file = GeneraPdf(doc, form, dir, out bool firma, out var punti, out int pagine);
 
@@ -90,6 +118,31 @@ namespace belvobex.Tests
             Assert.Equal(new[] { 1, 2 }, punti.Select(p => p.PAGINA));
             Assert.All(punti, p => { Assert.Equal(40, p.LEFT); Assert.Equal(800 - 3 * 24, p.TOP); Assert.Equal(360, p.WIDTH); });
             Assert.False(Directory.GetFiles(dir, "TempFile*").Any());
+        }
+    
+        [Fact]
+        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        {
+            string dir = NewDir();
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), dir);
+            ApplicationStatic.NomeDittaLogon = "DITTA";
+            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", Cognome = "Bianchi", Nome = "Luca", CodiceRuolo = "R1" };
+            foreach (STDT_Doctes d in new[] { Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)) })
+            {
+                STDT_Doctes doc = d;
+                Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT" + doc.NumeroDocumento + ".XML");
+            }
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", new[] { "@RIGHEPAGINA=5", "Report.Titolo",
+                     "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
+                     "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti" });
+
+            // As the end-of-day transmission prints its reports: the file only, no dialogs.
+            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", PDF = true }, false, false, true);
+
+            Assert.True(Report.StampaFinish);
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
         }
     }
 }
