@@ -144,5 +144,65 @@ namespace belvobex.Tests
             Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
             Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
         }
+    
+        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
+        static void Ditta(params string[] campi)
+        {
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
+            ApplicationStatic.NomeDittaLogon = "DITTA";
+            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", campi);
+        }
+
+        [Fact]
+        public void ReportSignatureBoxIsRecordedOnEachPage()
+        {
+            string dir = NewDir();
+            string form = MakeForm(dir, "R01Master.pdf", "", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
+            STDR_ElencoDocumenti report = new STDR_ElencoDocumenti() { Report = new STDR_Report(), Piede = new STDR_ElencoDocumenti.STDR_ElencoDocumentiP() };
+            report.Dettaglio = new[] { "1", "2", "3" }.Select(n => new STDR_ElencoDocumentiD() { NumeroDocumento = n }).ToList();
+
+            Pdf.GeneraReportPDF<STDR_ElencoDocumenti>(report, form, dir + "R01.pdf", dir, "", 2, 2, 2, 0, 0,
+                                                      out bool firma, out var punti, out var nominativo, out int pagine);
+
+            Assert.Equal(2, pagine);
+            Assert.True(firma);
+            Assert.Equal(new[] { 1, 2 }, punti.Select(p => p.PAGINA));
+        }
+
+        [Fact]
+        public void ReportWithBothFormatsIsMadeInTheFormatChosen()
+        {
+            Ditta("@RIGHEPAGINA=5", "Report.Titolo");
+            Report.STDO_Report r = new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "", PARAMETRI = "", PDF = true, TXT = true };
+            Report.EseguiStampa(new Android.App.Activity(), r, false, false, true);
+            // The choice is asked for: nothing is made yet.
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.False(Report.StampaFinish);
+
+            AlertMessage.OptionSelect = 0;
+            new Report().ConfermaFormatoStampa(null, null);
+
+            Assert.True(Report.StampaFinish);
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.EndsWith("R01Generato.pdf", Report.FileStampaResult);
+        }
+
+        [Fact]
+        public void FirstWarehouseGroupOfTheListCanBeChosen()
+        {
+            Ditta("@RIGHEPAGINA=5");
+            PublicData.List_Maggrp = new List<STDT_Maggrp>() { new STDT_Maggrp() { CODICE = "G2", Descrizione = "Frigo" }, new STDT_Maggrp() { CODICE = "G1", Descrizione = "Secco" } };
+            Report.STDO_Report r = new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "", PARAMETRI = "@select_gruppomagazzino", PDF = true };
+            Report.EseguiStampa(new Android.App.Activity(), r, true, false, true);
+
+            // The list is shown sorted, "G1 - Secco" first.
+            AlertMessage.OptionSelect = 0;
+            Report.ConfermaParametroSelezioneGruppoMagazzino(null, null);
+
+            Assert.Equal("G1", Report.GruppoMagazzino);
+            Assert.True(Report.StampaFinish);
+        }
     }
 }
