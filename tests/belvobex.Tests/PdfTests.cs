@@ -1,0 +1,208 @@
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using MeldaVia;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using ZE_Pdf;
+using belvobex.Core;
+using SOLLETIX;
+using System.Runtime.CompilerServices;
+
+namespace belvobex.Tests
+{
+    /// <summary>
+    /// Prints: the print forms the app downloads filled from documents and reports. The report
+    /// test runs on the device and the app's statics, so these run alone.
+    /// </summary>
+    [Collection("Database")]
+    public class PdfTests
+    {
+        static string NewDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "pdftests-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        // A print form like those downloaded from the company server: one text field per value,
+        // stacked down an A4 page.
+        static string MakeForm(string dir, string name, params string[] fields)
+        {
+            return MakeForm(dir, name, "", fields);
+        }
+
+        // A field written "@RIGHEPAGINA=10" gets the value 10 in the form itself.
+        static string MakeForm(string dir, string name, string unused, string[] fields)
+        {
+            string file = dir + name;
+            Document doc = new Document(PageSize.A4);
+            PdfWriter w = PdfWriter.GetInstance(doc, new FileStream(file, FileMode.Create));
+            doc.Open();
+            doc.Add(new Paragraph(" "));
+            float y = 800;
+            foreach (string f in fields)
+            {
+                TextField tf = new TextField(w, new Rectangle(40, y - 18, 400, y), f.Split('=')[0]);
+                if (f.Contains('='))
+                    tf.Text = f.Split('=')[1];
+                w.AddAnnotation(tf.GetTextField());
+                y -= 24;
+            }
+            doc.Close();
+            return file;
+        }
+
+        // The strings drawn in a written PDF: flattened fields end up as literal strings shown by Tj.
+        static List<string> TextOf(string file)
+        {
+            PdfReader r = new PdfReader(file);
+            StringBuilder sb = new StringBuilder();
+            for (int i = 1; i < r.XrefSize; i++)
+                if (r.GetPdfObject(i) is PrStream s)
+                    sb.Append(Encoding.Latin1.GetString(PdfReader.GetStreamBytes(s)));
+            r.Close();
+            return Regex.Matches(sb.ToString(), @"\((.*?)\)\s*Tj").Select(m => m.Groups[1].Value.Trim()).Where(t => t.Length > 0).ToList();
+        }
+
+        static STDT_Docrig Riga(string articolo, decimal qta, decimal prezzo = 0)
+        {
+            return new STDT_Docrig() { CodiceArticolo = articolo, Descrizione = "Articolo " + articolo, Quantita = qta, PrezzoUnitario = prezzo, Causale = "V", Lotto = "", NoteRiga = "" };
+        }
+
+        static STDT_Doctes Documento(string numero, params STDT_Docrig[] righe)
+        {
+            STDT_Doctes doc = new STDT_Doctes() { CodiceDocumento = "DDT", TipoDocumento = "B", NumeroDocumento = numero, TipoValorizzazioneDDT = "C", DataDocumento = new DateTime(2026, 12, 1) };
+            doc.STDT_Intestazione = new PELLEDEX.Models.ANAGRAFE() { CODICE = "C01", Descrizione = "Rossi Srl" };
+            doc.STDT_Destinazione = doc.STDT_Intestazione;
+            doc.List_DescOmaggi = new List<STDT_DescOmaggi>();
+            doc.STDT_Docrig = righe.ToList();
+            return doc;
+        }
+
+        static string Sorgenti([CallerFilePath] string sorgente = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(sorgente), "..", "..", "src", "belvobex", "Resources");
+        }
+
+        static string GeneraPdf(STDT_Doctes doc, string form, string dir, out bool firma, out List<Pdf.PUNTI_IMMAGINI> punti, out int pagine)
+        {
+            string file = dir + "Documento.pdf";
+            List<Pdf.PUNTI_IMMAGINI> nominativo;
+            string ret = Pdf.GeneraDocumentoPDF(doc, form, ref file, "", dir, "", "", 2, 2, 2, false, false, new List<string>(), false,
+                                                0, 0, 0, 0, false, false, false, false, false, false,
+                                                out firma, out punti, out nominativo, out pagine);
+            Assert.Equal("", ret);
+            return file;
+        }
+
+        [Fact]
+        public void DocumentFormIsFilledPageByPageFromTheDocument()
+        {
+            string dir = NewDir();
+            string form = MakeForm(dir, "DDTMaster.pdf", "NumeroDocumento", "STDT_Intestazione.Descrizione", "@PAGINA", "@FIRMA",
+                                   "STDT_Docrig.0.CodiceArticolo", "STDT_Docrig.0.Descrizione",
+                                   "STDT_Docrig.1.CodiceArticolo", "STDT_Docrig.1.Descrizione");
+            STDT_Doctes doc = Documento("42", Riga("ART1", 3), Riga("ART2", 5), Riga("ART3", 7));
+
+            string file = GeneraPdf(doc, form, dir, out bool firma, out var punti, out int pagine);
+
+            // Two row slots per page: three rows make two pages, each a fresh fill of the form.
+            Assert.Equal(2, pagine);
+            Assert.Equal(2, new PdfReader(file).NumberOfPages);
+            List<string> testo = TextOf(file);
+            Assert.Equal(new[] { "42", "Rossi Srl", "Pg. 1/2", "ART1", "Articolo ART1", "ART2", "Articolo ART2",
+                                 "42", "Rossi Srl", "Pg. 2/2", "ART3", "Articolo ART3" }, testo);
+            // The signature box is recorded once per page at the @FIRMA field.
+            Assert.True(firma);
+            Assert.Equal(new[] { 1, 2 }, punti.Select(p => p.PAGINA));
+            Assert.All(punti, p => { Assert.Equal(40, p.LEFT); Assert.Equal(800 - 3 * 24, p.TOP); Assert.Equal(360, p.WIDTH); });
+            Assert.False(Directory.GetFiles(dir, "TempFile*").Any());
+        }
+    
+        [Fact]
+        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        {
+            string dir = NewDir();
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), dir);
+            ApplicationStatic.NomeDittaLogon = "DITTA";
+            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", Cognome = "Bianchi", Nome = "Luca", CodiceRuolo = "R1" };
+            foreach (STDT_Doctes d in new[] { Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)) })
+            {
+                STDT_Doctes doc = d;
+                Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT" + doc.NumeroDocumento + ".XML");
+            }
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", new[] { "@RIGHEPAGINA=5", "Report.Titolo",
+                     "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
+                     "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti" });
+
+            // As the end-of-day transmission prints its reports: the file only, no dialogs.
+            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", PDF = true }, false, false, true);
+
+            Assert.True(Report.StampaFinish);
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
+        }
+    
+        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
+        static void Ditta(params string[] campi)
+        {
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
+            ApplicationStatic.NomeDittaLogon = "DITTA";
+            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", campi);
+        }
+
+        [Fact]
+        public void ReportSignatureBoxIsRecordedOnEachPage()
+        {
+            string dir = NewDir();
+            string form = MakeForm(dir, "R01Master.pdf", "", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
+            STDR_ElencoDocumenti report = new STDR_ElencoDocumenti() { Report = new STDR_Report(), Piede = new STDR_ElencoDocumenti.STDR_ElencoDocumentiP() };
+            report.Dettaglio = new[] { "1", "2", "3" }.Select(n => new STDR_ElencoDocumentiD() { NumeroDocumento = n }).ToList();
+
+            Pdf.GeneraReportPDF<STDR_ElencoDocumenti>(report, form, dir + "R01.pdf", dir, "", 2, 2, 2, 0, 0,
+                                                      out bool firma, out var punti, out var nominativo, out int pagine);
+
+            Assert.Equal(2, pagine);
+            Assert.True(firma);
+            Assert.Equal(new[] { 1, 2 }, punti.Select(p => p.PAGINA));
+        }
+
+        [Fact]
+        public void ReportWithBothFormatsIsMadeInTheFormatChosen()
+        {
+            Ditta("@RIGHEPAGINA=5", "Report.Titolo");
+            Report.STDO_Report r = new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "", PARAMETRI = "", PDF = true, TXT = true };
+            Report.EseguiStampa(new Android.App.Activity(), r, false, false, true);
+            // The choice is asked for: nothing is made yet.
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.False(Report.StampaFinish);
+
+            AlertMessage.OptionSelect = 0;
+            new Report().ConfermaFormatoStampa(null, null);
+
+            Assert.True(Report.StampaFinish);
+            Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
+            Assert.EndsWith("R01Generato.pdf", Report.FileStampaResult);
+        }
+
+        [Fact]
+        public void FirstWarehouseGroupOfTheListCanBeChosen()
+        {
+            Ditta("@RIGHEPAGINA=5");
+            PublicData.List_Maggrp = new List<STDT_Maggrp>() { new STDT_Maggrp() { CODICE = "G2", Descrizione = "Frigo" }, new STDT_Maggrp() { CODICE = "G1", Descrizione = "Secco" } };
+            Report.STDO_Report r = new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "", PARAMETRI = "@select_gruppomagazzino", PDF = true };
+            Report.EseguiStampa(new Android.App.Activity(), r, true, false, true);
+
+            // The list is shown sorted, "G1 - Secco" first.
+            AlertMessage.OptionSelect = 0;
+            Report.ConfermaParametroSelezioneGruppoMagazzino(null, null);
+
+            Assert.Equal("G1", Report.GruppoMagazzino);
+            Assert.True(Report.StampaFinish);
+        }
+    }
+}
