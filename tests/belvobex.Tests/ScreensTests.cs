@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MeldaVia;
 using Xunit;
 
@@ -50,6 +51,62 @@ namespace belvobex.Tests
             belvobex.Core.PublicData.List_ConfigurazioneMenu[0].RUOLO = "CAPOAREA";
             menu.FilterInit(MenuItemListAdapter.TipoFunzioni.Applicazione);
             Assert.Contains(menu.items, v => v.Voce == clienti);
+        }
+    }
+}
+
+namespace belvobex.Tests
+{
+    /// <summary>
+    /// The warehouse screen's article list on a company database: the list of a kind (here the
+    /// articles in stock) and the search by words.
+    /// </summary>
+    [Collection("Database")]
+    public class ScreensMagazzinoTests : IDisposable
+    {
+        readonly string cartella = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screens-test-" + System.IO.Path.GetRandomFileName());
+
+        public ScreensMagazzinoTests()
+        {
+            StandIn.Device.Start(typeof(Resource), Sorgenti("src", "belvobex", "Resources"), cartella);
+            SOLLETIX.ApplicationStatic.NomeDittaLogon = "DITTA";
+            System.IO.Directory.CreateDirectory(SOLLETIX.ApplicationStatic.PathDitta);
+            SOLLETIX.Inizialize.CreaDataBase();
+            RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
+        }
+
+        public void Dispose()
+        {
+            System.IO.Directory.Delete(cartella, true);
+        }
+
+        static string Sorgenti(string a, string b, string c, [System.Runtime.CompilerServices.CallerFilePath] string sorgente = "")
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(sorgente), "..", "..", a, b, c);
+        }
+
+        [Fact]
+        public void WarehouseListShowsTheArticlesInStockAndFindsThemByEveryWord()
+        {
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL" });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A2", Descrizione = "VINO BIANCO 75CL" });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A3", Descrizione = "ACQUA FRIZZANTE" });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A1", Carico = 10, Vendita = 4 });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A2", Carico = 5, Vendita = 5 });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A3", Carico = 2 });
+            belvobex.Core.PublicData.Documento = new STDT_Doctes { CodiceDocumento = "CM", STDT_Docrig = new List<STDT_Docrig>() };
+            var contesto = new Android.App.Activity();
+
+            var inGiacenza = new ac_Magazzino.ArticoliBaseItemListAdapter(contesto, ac_Magazzino.TipoArticoli.INGIACENZA, ac_Magazzino.CHIAMANTE.DOCUMENTO);
+            Assert.Equal(new[] { "A3", "A1" }, inGiacenza.articoliFilter.Select(a => a.CODICE));
+            Assert.Equal(3, inGiacenza.TotalCountInit);
+
+            var tutti = new ac_Magazzino.ArticoliBaseItemListAdapter(contesto, ac_Magazzino.TipoArticoli.TUTTI, ac_Magazzino.CHIAMANTE.DOCUMENTO);
+            tutti.FilterList("75cl vino");
+            Assert.Equal(new[] { "A2", "A1" }, tutti.articoliFilter.Select(a => a.CODICE));
+            tutti.FilterList("\"vino rosso\"");
+            Assert.Equal(new[] { "A1" }, tutti.articoliFilter.Select(a => a.CODICE));
         }
     }
 }
