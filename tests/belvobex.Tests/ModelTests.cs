@@ -1,6 +1,9 @@
 using System.Runtime.CompilerServices;
 using MeldaVia;
+using PELLEDEX;
 using PELLEDEX.Models;
+using RENRIRIA.BL.Managers;
+using SOLLETIX;
 using Xunit;
 
 namespace belvobex.Tests
@@ -172,6 +175,60 @@ namespace belvobex.Tests
             Assert.Equal("3", Prezzo(Configurazioni.SommaScontiClientiArticoli.MAI, true).sconto);
             listini[0].DataFine = DateTime.Today.AddDays(-1);
             Assert.Equal(8m, Prezzo(Configurazioni.SommaScontiClientiArticoli.MAI).prezzo);
+        }
+    }
+
+    /// <summary>
+    /// A row of an order set up from an article of the company database, as the document screens
+    /// add it.
+    /// </summary>
+    [Collection("Database")]
+    public class ModelDatabaseTests : IDisposable
+    {
+        readonly string cartella = Path.Combine(Path.GetTempPath(), "model-db-" + Path.GetRandomFileName());
+
+        static string Risorse([CallerFilePath] string sorgente = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(sorgente), "..", "..", "src", "belvobex", "Resources");
+        }
+
+        public ModelDatabaseTests()
+        {
+            StandIn.Device.Start(typeof(Resource), Risorse(), cartella);
+            ApplicationStatic.NomeDittaLogon = "DITTA";
+            Directory.CreateDirectory(ApplicationStatic.PathDitta);
+            Inizialize.CreaDataBase();
+            Maganer.DB = new ZEDatabase();
+        }
+
+        public void Dispose() { Directory.Delete(cartella, true); }
+
+        [Fact]
+        public void RowFromArticleTakesCustomerPriceVatAndStockCheck()
+        {
+            Maganer.DB.context.Insert(new MAGART { CODICE = "ART1", Descrizione = "ACQUA", UnitaMisura = "PZ", UnitaMisura1 = "CF", Fattore1 = 6, Listino1 = 0.35m, Listino2 = 0.30m, Listino9 = 0.2m, CodiceIVA = "22", Sconto1 = "5" });
+            Maganer.DB.context.Insert(new ALIQUOTE { CODICE = "22", Descrizione = "IVA 22%", Aliquota = 22 });
+            var doc = new STDT_Doctes { CodiceDocumento = "OC", TipoDocumento = "O", DataConsegna = DateTime.Today, STDT_Docrig = new List<STDT_Docrig>(),
+                STDT_Intestazione = new ANAGRAFE { CODICE = "C001", CodiceListino = "2" } };
+            var config = new List<STDT_Config> { new STDT_Config { GRUPPO = Configurazioni.grpControlli, CHIAVE = Configurazioni.kConfigBloccoGiacenze, Valore = "BLOCCA" } };
+            var riga = new STDT_Docrig();
+
+            Assert.True(riga.InizializzaRiga(ref doc, new List<STDT_Frequenti>(), new List<STDT_Disponibile>(), new List<STDT_BlackList>(), new List<STDT_Referenze>(), new List<STDT_Offerte>(),
+                new List<STDT_Listini>(), config, new List<STDT_ListConf>(), new List<STDT_ListEvol>(), new List<STDT_Sconti>(), new List<STDT_Prodalt>(), new List<STDT_PagXArt>(),
+                new List<STDT_Docana>(), new List<STDT_ModuliConfig>(), new List<STDT_IvaSc>(), new List<STDT_IvaRidotta>(), new List<STDT_SchedaArticolo>(), new List<STDT_PagSpese>(),
+                "ART1", 2, 2, 2, "", "", Configurazioni.SommaScontiClientiArticoli.MAI, false, false, 0, Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI, false, false));
+
+            Assert.Same(riga, doc.STDT_Docrig.Single());
+            Assert.Equal((0.30m, "5", 22m, 0.2m), (riga.PrezzoUnitario, riga.Sconti, riga.Aliquota, riga.ListinoMarginalita));
+            riga.QuantitaUlteriore = 2;
+            riga.NormalizzaQTA(STDT_Docrig.QTA_DA_NORMALIZZA.Alternativa, false);
+            Assert.Equal(12m, riga.Quantita);
+            Assert.Equal(3.42m, riga.TotaleRiga);
+            riga.AssegnaGiacenza(ref doc, ref riga);
+            Assert.Equal(Configurazioni.ControlliEnum.BLOCCA, riga.BloccoGiacenze);
+            Assert.Equal(2, doc.BloccoRighe);
+            Assert.False(new STDT_Docrig().InizializzaRiga(ref doc, null, null, null, null, null, null, config, null, null, null, null, null, null, null, null, null, null, null,
+                "NESSUNO", 2, 2, 2, "", "", Configurazioni.SommaScontiClientiArticoli.MAI, false, false, 0, Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI, false, false));
         }
     }
 }
