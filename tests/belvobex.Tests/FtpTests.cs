@@ -1,4 +1,6 @@
+using System.Runtime.CompilerServices;
 using belvobex.Core;
+using MeldaVia;
 using Xunit;
 using TipoFtp = MeldaVia.Configurazioni.TipoFtp;
 
@@ -77,6 +79,45 @@ namespace belvobex.Tests
             Assert.Contains("SOCKETERROR", stalled.Message);
             ftp.Close();
             File.Delete(server.Root + ".in");
+        }
+    }
+
+    /// <summary>
+    /// The check for files to receive connects as the configuration says: host, port, user,
+    /// password, import folder and client type.
+    /// </summary>
+    [Collection("Database")]
+    public class FtpConfigTests
+    {
+        static string Resources([CallerFilePath] string sorgente = "") =>
+            Path.Combine(Path.GetDirectoryName(sorgente), "..", "..", "src", "belvobex", "Resources");
+
+        [Fact]
+        public void TheCheckForFilesToReceiveReadsTheConfiguredServer()
+        {
+            using var server = new FtpTestServer(false);
+            Directory.CreateDirectory(Path.Combine(server.Root, "IMPORT"));
+            string device = server.Root + ".device";
+            StandIn.Device.Start(typeof(Resource), Resources(), device);
+            try
+            {
+                PublicData.FilePathXML = device;
+                Directory.CreateDirectory(device + "/DATI/4RUOLO");
+                PublicData.utente = new STDT_Utenti { CodiceRuolo = "AG" };
+                PublicData.List_Config = new List<STDT_Config>();
+                foreach (var (chiave, valore) in new[] { (Configurazioni.kHostNamePubblico, "127.0.0.1"),
+                    (Configurazioni.kPort, server.Port.ToString()), (Configurazioni.kUserName, FtpTestServer.User),
+                    (Configurazioni.kPassword, FtpTestServer.Password), (Configurazioni.kTIPOFTP, "Socket") })
+                    PublicData.List_Config.Add(new STDT_Config { GRUPPO = Configurazioni.grpFTP, CHIAVE = chiave, Valore = valore });
+
+                Assert.False(PublicData.FtpFilesDaRicevere(Android.App.Application.Context));
+                File.WriteAllText(Path.Combine(server.Root, "IMPORT", "ORDINI.XML"), "<LIST/>");
+                Assert.True(PublicData.FtpFilesDaRicevere(Android.App.Application.Context));
+            }
+            finally
+            {
+                Directory.Delete(device, true);
+            }
         }
     }
 }
