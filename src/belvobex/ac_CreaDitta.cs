@@ -304,8 +304,7 @@ namespace belvobex
 			 "Contattare l'assistenza e risolvere il problema:\r\n" +
 			 ex.Message;
 
-			 // fr_m was last assigned only in the failure branches, which return, so it is still
-			 // null when this dialog is shown.
+			 fr_m = this.FragmentManager.BeginTransaction();
 			 Core.AlertMessage.ShowDialog(strError, fr_m, Core.AlertMessage.TipoAlert.Errore);
 			 return;
 		 }
