@@ -65,5 +65,30 @@ namespace belvobex.Tests
                 try { Directory.Delete(device, true); } catch (IOException) { }
             }
         }
+        [Fact]
+        public void TextPrintGoesToTheDefaultBluetoothPrinterOnceACopy()
+        {
+            string device = Path.Combine(Path.GetTempPath(), "core-bt-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Device.Start(typeof(belvobex.Resource), Resources(), device);
+                PublicData.List_StampanteDefault = new System.Collections.Generic.List<MeldaVia.STDT_StampanteDefault>
+                {
+                    new MeldaVia.STDT_StampanteDefault { NAME = "Stampante BT", ADDRESS = "00:11:22:33:44:55" }
+                };
+                string txt = Path.Combine(device, "doc.txt");
+                File.WriteAllText(txt, "ORDINE 1\r\n");
+                Stampe._FileStampaResult = new System.Collections.Generic.Dictionary<string, int> { { txt, 2 } };
+                new Stampe().StampaFileMetodo(out bool esito, false);
+
+                Assert.True(esito);
+                Assert.Equal("ORDINE 1\r\nORDINE 1\r\n", File.ReadAllText(Path.Combine(device, "bluetooth", "Stampante_BT.prn")));
+            }
+            finally
+            {
+                PublicData.List_StampanteDefault = new System.Collections.Generic.List<MeldaVia.STDT_StampanteDefault>();
+                try { Directory.Delete(device, true); } catch (IOException) { }
+            }
+        }
     }
 }
