@@ -85,6 +85,29 @@ namespace belvobex.Tests
             return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(sorgente), "..", "..", a, b, c);
         }
 
+        // The customer picked in the customer list for a fast document becomes the document's
+        // customer, with the head set up from its registry (ac_ClientiView.OpenActivity).
+        [Fact]
+        public void CustomerPickedForAFastDocumentBecomesTheDocumentsCustomer()
+        {
+            string anagrafe = Android.App.Application.Context.GetString(Resource.String.FILE_ANAGRAFE_XML).Replace("/DATI/4DITTA/@ditta/", "");
+            System.IO.File.Copy(Dati("ANAGRAFE.XML"), System.IO.Path.Combine(SOLLETIX.ApplicationStatic.PathDitta, anagrafe), true);
+            SOLLETIX.ImportXMLToDataBase.ImportXml();
+            RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
+            belvobex.Core.PublicData.Documento = null;
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+
+            Assert.Equal("C0010200", belvobex.Core.PublicData.Documento.CodiceCliente);
+            Assert.Equal("ALIMENTARI BIANCHI SNC", belvobex.Core.PublicData.Documento.STDT_Destinazione.Descrizione);
+        }
+
+        static string Dati(string file, [System.Runtime.CompilerServices.CallerFilePath] string sorgente = "")
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(sorgente), "Data", "Db", file);
+        }
+
         [Fact]
         public void WarehouseListShowsTheArticlesInStockAndFindsThemByEveryWord()
         {
