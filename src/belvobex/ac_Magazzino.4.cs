@@ -63,7 +63,7 @@ namespace belvobex
             /// <param name="e"></param>
             void btnAggiungiQta_Click(object sender, EventArgs e)
             {
-                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta);
+                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um);
                 double qta = Convert.ToDouble(tb.Text);
                 qta++;
                 tb.Text = string.Format(MeldaVia.Func_Generiche.GetFormatoDecimali(this.NumeroDecimaliQta), qta);
@@ -75,7 +75,7 @@ namespace belvobex
             /// <param name="e"></param>
             void btnTogliQta_Click(object sender, EventArgs e)
             {
-                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta);
+                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um);
                 double qta = Convert.ToDouble(tb.Text);
                 if (qta > 1)
                 {
@@ -90,7 +90,7 @@ namespace belvobex
             /// <param name="e"></param>
             void btnAggiungiQtaU_Click(object sender, EventArgs e)
             {
-                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta_u);
+                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um_prim);
                 double qta = Convert.ToDouble(tb.Text);
                 qta++;
                 tb.Text = string.Format(MeldaVia.Func_Generiche.GetFormatoDecimali(this.NumeroDecimaliQta), qta);
@@ -102,7 +102,7 @@ namespace belvobex
             /// <param name="e"></param>
             void btnTogliQtaU_Click(object sender, EventArgs e)
             {
-                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta_u);
+                EditText tb = view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um_prim);
                 double qta = Convert.ToDouble(tb.Text);
                 if (qta > 1)
                 {
@@ -277,16 +277,16 @@ namespace belvobex
             /// </summary>
             private void AggiornaRigaDocumento()
             {
-                EditText TXT_Lotto = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.txt_lotto);
+                EditText TXT_Lotto = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_txt_lotto);
                 PublicData.RigaDocumento.Lotto = TXT_Lotto.Text.Replace("\n", "");
 
-                EditText TXT_Qta = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta);
+                EditText TXT_Qta = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um);
                 if (MeldaVia.Func_Generiche.IsDecimal(TXT_Qta.Text))
                 {
                     PublicData.RigaDocumento.Quantita = Convert.ToDecimal(TXT_Qta.Text.Replace(".", ","));
                 }
 
-                EditText TXT_QtaU = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.txt_articolo_qta_u);
+                EditText TXT_QtaU = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um_prim);
                 if (MeldaVia.Func_Generiche.IsDecimal(TXT_QtaU.Text))
                 {
                     PublicData.RigaDocumento.QuantitaUlteriore = Convert.ToDecimal(TXT_QtaU.Text.Replace(".", ","));
@@ -295,7 +295,7 @@ namespace belvobex
                 PublicData.RigaDocumento.AssegnaGiacenza(ref PublicData.Documento, ref PublicData.RigaDocumento);
                 PublicData.RigaDocumento.verificaLottoValido();
 
-                EditText TXT_Note = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.txt_note);
+                EditText TXT_Note = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_txt_note);
                 PublicData.RigaDocumento.NoteRiga = TXT_Note.Text;
 
             }
@@ -314,7 +314,7 @@ namespace belvobex
                 if (AlertMessage.OptionSelect >= 0)
                 {
                     lotti lotto = this.lotti_articolo[AlertMessage.OptionSelect];
-                    EditText TXT_Lotto = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.txt_lotto);
+                    EditText TXT_Lotto = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_txt_lotto);
                     TXT_Lotto.Text = lotto.lotto;
                 }
             }
