@@ -121,6 +121,29 @@ namespace belvobex.Tests
         }
     
         [Fact]
+        public void DocumentTextPrintHoldsItsRowsPageByPageAndTheTotalOnTheLast()
+        {
+            string dir = NewDir();
+            STDT_Doctes doc = Documento("42", Riga("ART1", 3, 10), Riga("ART2", 2, 5), Riga("ART3", 1, 4));
+            Func_Serializer.StructToXML(ref doc, dir + "DDT42.XML");
+            File.WriteAllLines(dir + "DDTMaster.TXT", new[] {
+                "DDT N.<@NumeroDocumento,4,S@>",
+                "<@@BODY_ROW@><@STDT_Docrig.0.CodiceArticolo,6,S@><@STDT_Docrig.0.Quantita,6,D@><@STDT_Docrig.0.TotaleRiga,8,D@><@@BODY_ROW_END@>",
+                "<@@BODY_ROW@><@STDT_Docrig.1.CodiceArticolo,6,S@><@STDT_Docrig.1.Quantita,6,D@><@STDT_Docrig.1.TotaleRiga,8,D@><@@BODY_ROW_END@>",
+                "Totale<@TotaleDocumento,14,D@>" });
+            string file = dir + "DDT42.txt";
+
+            string ret = Pdf.GeneraDocumentoTXT(dir + "DDT42.XML", dir + "DDTMaster.TXT", ref file, "", 2, 2, 2, 0, 0, 0, false, false, new List<string>(),
+                                                false, false, false, false, false, false, false);
+
+            Assert.Equal("", ret);
+            // Two body rows a page: the third row goes to page 2, and the total only on the last page.
+            Assert.Equal(new[] { "DDT N.42  ", "ART1    3.00   30.00", "ART2    2.00   10.00", "Totale              ",
+                                 "DDT N.42  ", "ART3    1.00    4.00", "                    ", "Totale         44.00" },
+                         File.ReadAllText(file).Split("\r\n"));
+        }
+
+        [Fact]
         public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
         {
             string dir = NewDir();
