@@ -227,5 +227,27 @@ namespace belvobex.Tests
             Assert.Equal("G1", Report.GruppoMagazzino);
             Assert.True(Report.StampaFinish);
         }
+    
+        [Fact]
+        public void TextReportSetToPrintGoesToTheBluetoothPrinterAndFinishes()
+        {
+            Ditta();
+            File.WriteAllLines(PublicData.getPathStampeReport(PublicData.getPathStampe()) + "R02Master.TXT",
+                               new[] { "5", "<@Report.Titolo,23,S@>", "<@STDR_ElencoDocumentiD.1.NumeroDocumento,3,S@><@STDR_ElencoDocumentiD.1.TotaleDocumento,8,D@>", "Tot<@Piede.TotaleDocumenti,8,D@>" });
+            STDT_Doctes doc = Documento("41", Riga("ART1", 3, 10));
+            Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT41.XML");
+            PublicData.List_StampanteDefault = new List<STDT_StampanteDefault>() { new STDT_StampanteDefault() { NAME = "Stampante BT", ADDRESS = "00:11:22:33:44:55" } };
+            PublicData.List_Config = new List<STDT_Config>();
+            Configurazioni.getReportTxtApriStampa(ref PublicData.List_Config, "");
+            PublicData.List_Config[0].Valore = "Stampa sempre";
+
+            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R02", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", TXT = true }, false, false, true);
+
+            // Callers wait on StampaFinish while the print runs in the background.
+            Assert.True(StandIn.Device.WaitFor(() => Report.StampaFinish, 5000));
+            string stampante = Path.Combine(StandIn.Device.Folder("bluetooth"), "Stampante_BT.prn");
+            Assert.True(StandIn.Device.WaitFor(() => File.Exists(stampante) && File.ReadAllText(stampante).EndsWith("Tot   30.00"), 5000));
+            Assert.Equal("Elenco documenti agente\r\n41    30.00\r\nTot   30.00", File.ReadAllText(stampante));
+        }
     }
 }

@@ -1882,7 +1882,8 @@ namespace belvobex.Core
 
 		/// <summary>
 		/// Hands the text file to Stampe as a TXT job, with the copy count from the template.
-		/// Stampe gets the progress dialog so it can close it once printing ends.
+		/// Stampe gets the progress dialog so it can close it once printing ends. As with the
+		/// other ways out, the report is finished once the file is handed over.
 		/// </summary>
 		private void StampaTxtGenerato()
 		{
@@ -1895,6 +1896,9 @@ namespace belvobex.Core
 			Stampe.StampeGeneriche = true;
 			Stampe.TipoStampa = TipoGenerazioneStampa.TXT;
 			stampa.StampaFile(false);
+			MessaggioErroreStampaReport = "";
+			ErroreStampaReport = false;
+			StampaFinish = true;
 		}
 
 		public void ConfermaApriStampaTxt(object s, Android.Content.DialogClickEventArgs e)
