@@ -26,14 +26,8 @@ namespace belvobex.Tests
         }
 
         // A print form like those downloaded from the company server: one text field per value,
-        // stacked down an A4 page.
+        // stacked down an A4 page. A field written "@RIGHEPAGINA=10" holds the value 10 in the form.
         static string MakeForm(string dir, string name, params string[] fields)
-        {
-            return MakeForm(dir, name, "", fields);
-        }
-
-        // A field written "@RIGHEPAGINA=10" gets the value 10 in the form itself.
-        static string MakeForm(string dir, string name, string unused, string[] fields)
         {
             string file = dir + name;
             Document doc = new Document(PageSize.A4);
@@ -119,7 +113,7 @@ namespace belvobex.Tests
             Assert.All(punti, p => { Assert.Equal(40, p.LEFT); Assert.Equal(800 - 3 * 24, p.TOP); Assert.Equal(360, p.WIDTH); });
             Assert.False(Directory.GetFiles(dir, "TempFile*").Any());
         }
-    
+
         [Fact]
         public void DocumentTextPrintHoldsItsRowsPageByPageAndTheTotalOnTheLast()
         {
@@ -143,22 +137,32 @@ namespace belvobex.Tests
                          File.ReadAllText(file).Split("\r\n"));
         }
 
-        [Fact]
-        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
+        static void Ditta(params string[] campi)
         {
-            string dir = NewDir();
-            StandIn.Device.Start(typeof(Resource), Sorgenti(), dir);
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
             ApplicationStatic.NomeDittaLogon = "DITTA";
             PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
-            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", Cognome = "Bianchi", Nome = "Luca", CodiceRuolo = "R1" };
-            foreach (STDT_Doctes d in new[] { Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)) })
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", campi);
+        }
+
+        // The documents saved on the device, in its documents folder.
+        static void Archivia(params STDT_Doctes[] documenti)
+        {
+            foreach (STDT_Doctes d in documenti)
             {
                 STDT_Doctes doc = d;
                 Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT" + doc.NumeroDocumento + ".XML");
             }
-            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", new[] { "@RIGHEPAGINA=5", "Report.Titolo",
-                     "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
-                     "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti" });
+        }
+
+        [Fact]
+        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        {
+            Ditta("@RIGHEPAGINA=5", "Report.Titolo", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
+                  "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti");
+            Archivia(Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)));
 
             // As the end-of-day transmission prints its reports: the file only, no dialogs.
             Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", PDF = true }, false, false, true);
@@ -167,22 +171,12 @@ namespace belvobex.Tests
             Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
             Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
         }
-    
-        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
-        static void Ditta(params string[] campi)
-        {
-            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
-            ApplicationStatic.NomeDittaLogon = "DITTA";
-            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
-            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
-            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", campi);
-        }
 
         [Fact]
         public void ReportSignatureBoxIsRecordedOnEachPage()
         {
             string dir = NewDir();
-            string form = MakeForm(dir, "R01Master.pdf", "", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
+            string form = MakeForm(dir, "R01Master.pdf", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
             STDR_ElencoDocumenti report = new STDR_ElencoDocumenti() { Report = new STDR_Report(), Piede = new STDR_ElencoDocumenti.STDR_ElencoDocumentiP() };
             report.Dettaglio = new[] { "1", "2", "3" }.Select(n => new STDR_ElencoDocumentiD() { NumeroDocumento = n }).ToList();
 
@@ -227,15 +221,14 @@ namespace belvobex.Tests
             Assert.Equal("G1", Report.GruppoMagazzino);
             Assert.True(Report.StampaFinish);
         }
-    
+
         [Fact]
         public void TextReportSetToPrintGoesToTheBluetoothPrinterAndFinishes()
         {
             Ditta();
             File.WriteAllLines(PublicData.getPathStampeReport(PublicData.getPathStampe()) + "R02Master.TXT",
                                new[] { "5", "<@Report.Titolo,23,S@>", "<@STDR_ElencoDocumentiD.1.NumeroDocumento,3,S@><@STDR_ElencoDocumentiD.1.TotaleDocumento,8,D@>", "Tot<@Piede.TotaleDocumenti,8,D@>" });
-            STDT_Doctes doc = Documento("41", Riga("ART1", 3, 10));
-            Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT41.XML");
+            Archivia(Documento("41", Riga("ART1", 3, 10)));
             PublicData.List_StampanteDefault = new List<STDT_StampanteDefault>() { new STDT_StampanteDefault() { NAME = "Stampante BT", ADDRESS = "00:11:22:33:44:55" } };
             PublicData.List_Config = new List<STDT_Config>();
             Configurazioni.getReportTxtApriStampa(ref PublicData.List_Config, "");
