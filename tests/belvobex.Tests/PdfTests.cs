@@ -26,14 +26,8 @@ namespace belvobex.Tests
         }
 
         // A print form like those downloaded from the company server: one text field per value,
-        // stacked down an A4 page.
+        // stacked down an A4 page. A field written "@RIGHEPAGINA=10" holds the value 10 in the form.
         static string MakeForm(string dir, string name, params string[] fields)
-        {
-            return MakeForm(dir, name, "", fields);
-        }
-
-        // A field written "@RIGHEPAGINA=10" gets the value 10 in the form itself.
-        static string MakeForm(string dir, string name, string unused, string[] fields)
         {
             string file = dir + name;
             Document doc = new Document(PageSize.A4);
@@ -119,23 +113,56 @@ namespace belvobex.Tests
             Assert.All(punti, p => { Assert.Equal(40, p.LEFT); Assert.Equal(800 - 3 * 24, p.TOP); Assert.Equal(360, p.WIDTH); });
             Assert.False(Directory.GetFiles(dir, "TempFile*").Any());
         }
-    
+
         [Fact]
-        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        public void DocumentTextPrintHoldsItsRowsPageByPageAndTheTotalOnTheLast()
         {
             string dir = NewDir();
-            StandIn.Device.Start(typeof(Resource), Sorgenti(), dir);
+            STDT_Doctes doc = Documento("42", Riga("ART1", 3, 10), Riga("ART2", 2, 5), Riga("ART3", 1, 4));
+            Func_Serializer.StructToXML(ref doc, dir + "DDT42.XML");
+            File.WriteAllLines(dir + "DDTMaster.TXT", new[] {
+                "DDT N.<@NumeroDocumento,4,S@>",
+                "<@@BODY_ROW@><@STDT_Docrig.0.CodiceArticolo,6,S@><@STDT_Docrig.0.Quantita,6,D@><@STDT_Docrig.0.TotaleRiga,8,D@><@@BODY_ROW_END@>",
+                "<@@BODY_ROW@><@STDT_Docrig.1.CodiceArticolo,6,S@><@STDT_Docrig.1.Quantita,6,D@><@STDT_Docrig.1.TotaleRiga,8,D@><@@BODY_ROW_END@>",
+                "Totale<@TotaleDocumento,14,D@>" });
+            string file = dir + "DDT42.txt";
+
+            string ret = Pdf.GeneraDocumentoTXT(dir + "DDT42.XML", dir + "DDTMaster.TXT", ref file, "", 2, 2, 2, 0, 0, 0, false, false, new List<string>(),
+                                                false, false, false, false, false, false, false);
+
+            Assert.Equal("", ret);
+            // Two body rows a page: the third row goes to page 2, and the total only on the last page.
+            Assert.Equal(new[] { "DDT N.42  ", "ART1    3.00   30.00", "ART2    2.00   10.00", "Totale              ",
+                                 "DDT N.42  ", "ART3    1.00    4.00", "                    ", "Totale         44.00" },
+                         File.ReadAllText(file).Split("\r\n"));
+        }
+
+        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
+        static void Ditta(params string[] campi)
+        {
+            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
             ApplicationStatic.NomeDittaLogon = "DITTA";
             PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
-            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", Cognome = "Bianchi", Nome = "Luca", CodiceRuolo = "R1" };
-            foreach (STDT_Doctes d in new[] { Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)) })
+            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
+            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", campi);
+        }
+
+        // The documents saved on the device, in its documents folder.
+        static void Archivia(params STDT_Doctes[] documenti)
+        {
+            foreach (STDT_Doctes d in documenti)
             {
                 STDT_Doctes doc = d;
                 Func_Serializer.StructToXML(ref doc, ApplicationStatic.PathDocumenti + "DDT" + doc.NumeroDocumento + ".XML");
             }
-            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", new[] { "@RIGHEPAGINA=5", "Report.Titolo",
-                     "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
-                     "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti" });
+        }
+
+        [Fact]
+        public void ReportOfTheArchivedDocumentsHoldsTheirRowsAndTotal()
+        {
+            Ditta("@RIGHEPAGINA=5", "Report.Titolo", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.1.TotaleDocumento",
+                  "STDR_ElencoDocumentiD.2.NumeroDocumento", "STDR_ElencoDocumentiD.2.TotaleDocumento", "Piede.TotaleDocumenti");
+            Archivia(Documento("41", Riga("ART1", 3, 10)), Documento("42", Riga("ART2", 2, 5), Riga("ART3", 1, 4)));
 
             // As the end-of-day transmission prints its reports: the file only, no dialogs.
             Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R01", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", PDF = true }, false, false, true);
@@ -144,22 +171,12 @@ namespace belvobex.Tests
             Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
             Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
         }
-    
-        // The company and its report form R01 on the device, ready for Report.EseguiStampa.
-        static void Ditta(params string[] campi)
-        {
-            StandIn.Device.Start(typeof(Resource), Sorgenti(), NewDir());
-            ApplicationStatic.NomeDittaLogon = "DITTA";
-            PublicData.FilePathXML = ApplicationStatic.ApplicationPath;
-            PublicData.utente = new STDT_Utenti() { LOGIN = "AG1", CodiceRuolo = "R1" };
-            MakeForm(PublicData.getPathStampeReport(PublicData.getPathStampe()), "R01Master.pdf", "", campi);
-        }
 
         [Fact]
         public void ReportSignatureBoxIsRecordedOnEachPage()
         {
             string dir = NewDir();
-            string form = MakeForm(dir, "R01Master.pdf", "", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
+            string form = MakeForm(dir, "R01Master.pdf", new[] { "@RIGHEPAGINA=2", "@FIRMA", "STDR_ElencoDocumentiD.1.NumeroDocumento", "STDR_ElencoDocumentiD.2.NumeroDocumento" });
             STDR_ElencoDocumenti report = new STDR_ElencoDocumenti() { Report = new STDR_Report(), Piede = new STDR_ElencoDocumenti.STDR_ElencoDocumentiP() };
             report.Dettaglio = new[] { "1", "2", "3" }.Select(n => new STDR_ElencoDocumentiD() { NumeroDocumento = n }).ToList();
 
@@ -203,6 +220,27 @@ namespace belvobex.Tests
 
             Assert.Equal("G1", Report.GruppoMagazzino);
             Assert.True(Report.StampaFinish);
+        }
+
+        [Fact]
+        public void TextReportSetToPrintGoesToTheBluetoothPrinterAndFinishes()
+        {
+            Ditta();
+            File.WriteAllLines(PublicData.getPathStampeReport(PublicData.getPathStampe()) + "R02Master.TXT",
+                               new[] { "5", "<@Report.Titolo,23,S@>", "<@STDR_ElencoDocumentiD.1.NumeroDocumento,3,S@><@STDR_ElencoDocumentiD.1.TotaleDocumento,8,D@>", "Tot<@Piede.TotaleDocumenti,8,D@>" });
+            Archivia(Documento("41", Riga("ART1", 3, 10)));
+            PublicData.List_StampanteDefault = new List<STDT_StampanteDefault>() { new STDT_StampanteDefault() { NAME = "Stampante BT", ADDRESS = "00:11:22:33:44:55" } };
+            PublicData.List_Config = new List<STDT_Config>();
+            Configurazioni.getReportTxtApriStampa(ref PublicData.List_Config, "");
+            PublicData.List_Config[0].Valore = "Stampa sempre";
+
+            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R02", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", TXT = true }, false, false, true);
+
+            // Callers wait on StampaFinish while the print runs in the background.
+            Assert.True(StandIn.Device.WaitFor(() => Report.StampaFinish, 5000));
+            string stampante = Path.Combine(StandIn.Device.Folder("bluetooth"), "Stampante_BT.prn");
+            Assert.True(StandIn.Device.WaitFor(() => File.Exists(stampante) && File.ReadAllText(stampante).EndsWith("Tot   30.00"), 5000));
+            Assert.Equal("Elenco documenti agente\r\n41    30.00\r\nTot   30.00", File.ReadAllText(stampante));
         }
     }
 }
