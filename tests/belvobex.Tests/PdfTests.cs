@@ -115,6 +115,27 @@ namespace belvobex.Tests
         }
 
         [Fact]
+        public void SignatureIsDrawnInTheSignatureBoxOfEveryPage()
+        {
+            string dir = NewDir();
+            string form = MakeForm(dir, "DDTMaster.pdf", "@FIRMA", "STDT_Docrig.0.CodiceArticolo");
+            string file = GeneraPdf(Documento("42", Riga("ART1", 1), Riga("ART2", 1)), form, dir, out bool firma, out var punti, out int pagine);
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGNgAAAAAgAB4iG8MwAAAABJRU5ErkJggg==");
+
+            Pdf.InserisciFirma(file, "", png, dir, punti, new List<Pdf.PUNTI_IMMAGINI>());
+
+            // The signed copy replaces the file, with the image on each page the form was filled on.
+            PdfReader r = new PdfReader(file);
+            Assert.Equal(2, r.NumberOfPages);
+            for (int pagina = 1; pagina <= 2; pagina++)
+            {
+                PdfDictionary xobject = r.GetPageN(pagina).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Xobject);
+                Assert.Contains(xobject.Keys, k => ((PrStream)PdfReader.GetPdfObject(xobject.Get(k))).GetAsName(PdfName.Subtype).Equals(PdfName.Image));
+            }
+            Assert.False(File.Exists(dir + "DOCUMENTOFirma.PDF"));
+        }
+
+        [Fact]
         public void DocumentTextPrintHoldsItsRowsPageByPageAndTheTotalOnTheLast()
         {
             string dir = NewDir();
