@@ -22,23 +22,13 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public string Label { get; set; }
         public string Theme { get; set; }
-        public string Icon { get; set; }
-        public string Name { get; set; }
-        public bool Exported { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
-        public ScreenOrientation ScreenOrientation { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
-        public LaunchMode LaunchMode { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
-        public Type ParentActivity { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-        public bool Enabled { get; set; }
     }
 
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
@@ -47,7 +37,6 @@ namespace Android.App
     public class Application : ContextWrapper
     {
         public static Context Context { get; internal set; } = new Application();
-        public static System.Threading.SynchronizationContext SynchronizationContext => Device.Sync;
     }
 
     public class ContextThemeWrapper : ContextWrapper { }
@@ -78,22 +67,15 @@ namespace Android.App
         public Window Window { get; }
         public FragmentManager FragmentManager { get; }
         public ActionBar ActionBar { get; } = new ActionBar();
-        public Application Application => (Application)Application.Context;
         public override Context ApplicationContext => Application.Context;
         public bool IsFinishing { get; internal set; }
         public bool IsDestroyed { get; internal set; }
         public ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public View CurrentFocus => View.FocusIn(DecorView);
-        public ComponentName CallingActivity => Caller == null || RequestCode < 0 ? null : new ComponentName(this, Caller.GetType());
-        public ComponentName ComponentName => new ComponentName(this, GetType());
-        public string LocalClassName => GetType().Name;
-        public Activity Parent => null;
-        public IWindowManager WindowManager => (IWindowManager)GetSystemService(WindowService);
         public MenuInflater MenuInflater => new MenuInflater(this);
         public Java.Lang.Object LastNonConfigurationInstance { get; internal set; }
         string title;
         public string Title { get => title ?? Device.Label(GetType()); set => title = value; }
-        public Java.Lang.ICharSequence TitleFormatted { get => new Java.Lang.String(Title); set => Title = value?.ToString(); }
         public void SetTitle(int titleId) => Title = GetString(titleId);
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { Created = true; }
@@ -105,12 +87,10 @@ namespace Android.App
         protected internal virtual void OnPause() { }
         protected internal virtual void OnStop() { }
         protected internal virtual void OnDestroy() { }
-        protected internal virtual void OnNewIntent(Intent intent) { }
         protected internal virtual void OnSaveInstanceState(Bundle outState) { }
         protected internal virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected internal virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         protected internal virtual Dialog OnCreateDialog(int id) => null;
-        protected internal virtual void OnUserLeaveHint() { }
         public virtual Java.Lang.Object OnRetainNonConfigurationInstance() => null;
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
@@ -118,7 +98,6 @@ namespace Android.App
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
         public virtual bool OnContextItemSelected(IMenuItem item) => false;
-        public virtual void OnContextMenuClosed(IMenu menu) { }
         public virtual void OnBackPressed()
         {
             if (!FragmentManager.PopBackStackImmediate()) Finish();
@@ -136,49 +115,26 @@ namespace Android.App
         public virtual bool DispatchKeyEvent(KeyEvent e) => Device.DispatchKey(this, e);
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
-        public virtual void OnAttachedToWindow() { }
-        public virtual void OnUserInteraction() { }
         public virtual void OnContentChanged() { }
-        public virtual void OnLowMemory() { }
 
         public void SetContentView(int layoutResID) { DecorView.RemoveAllViews(); LayoutInflater.Inflate(layoutResID, DecorView, true); OnContentChanged(); }
         public void SetContentView(View view) { DecorView.RemoveAllViews(); view.ParentGroup?.RemoveView(view); DecorView.AddView(view); OnContentChanged(); }
-        public void SetContentView(View view, ViewGroup.LayoutParams lp) { view.LayoutParameters = lp; SetContentView(view); }
-        public void AddContentView(View view, ViewGroup.LayoutParams lp) => DecorView.AddView(view, lp);
         public View FindViewById(int id) => DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
 
         public void RunOnUiThread(Action action) { if (Device.IsUiThread) action(); else Device.Post(action); }
-        public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
         public override void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1);
         public override void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(this, intent, requestCode);
-        public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Device.Finish(this);
         public void Recreate() => Device.Recreate(this);
-        public LoaderManager LoaderManager { get; } = new LoaderManager();
-        public void FinishAffinity() => Device.FinishAll();
-        public void FinishAndRemoveTask() => Finish();
-        public bool MoveTaskToBack(bool nonRoot) { Device.FinishAll(); return true; }
-        public void InvalidateOptionsMenu() => MenuInvalid = true;
         public void OpenOptionsMenu() => MenuInvalid = true;
-        public void CloseOptionsMenu() { }
         public void RegisterForContextMenu(View view) { ContextMenuViews.Add(view); view.ContextMenuListener ??= new ContextMenuListener(this); }
-        public void UnregisterForContextMenu(View view) { ContextMenuViews.Remove(view); }
-        public void OpenContextMenu(View view) => Device.ShowContextMenu(view, null);
         public void RequestPermissions(string[] permissions, int requestCode) => Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Granted).ToArray()));
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
         public void SetProgressBarIndeterminateVisibility(bool visible) { }
-        public void SetProgressBarVisibility(bool visible) { }
-        public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public ISharedPreferences GetPreferences(FileCreationMode mode) => GetSharedPreferences(GetType().Name, mode);
-        public void ShowDialog(int id) { var d = OnCreateDialog(id); if (d != null) { dialogs[id] = d; d.Show(); } }
-        public void DismissDialog(int id) { if (dialogs.TryGetValue(id, out var d)) d.Dismiss(); }
-        public void RemoveDialog(int id) { if (dialogs.Remove(id, out var d)) d.Dismiss(); }
         readonly Dictionary<int, Dialog> dialogs = new Dictionary<int, Dialog>();
         public override Java.Lang.Object GetSystemService(string name) => Device.SystemService(name);
 
@@ -201,7 +157,6 @@ namespace Android.App
             l.ItemClick += (s, e) => OnListItemClick(l, e.View, e.Position, e.Id);
             return l;
         }
-        public IListAdapter ListAdapter { get => ListView.Adapter; set => ListView.Adapter = value; }
         protected internal virtual void OnListItemClick(ListView l, View v, int position, long id) { }
     }
 
@@ -218,7 +173,6 @@ namespace Android.App
             l.ActivityGroupCollapse = OnGroupCollapse;
             return l;
         }
-        public IExpandableListAdapter ExpandableListAdapter => ExpandableListView.ExpandableListAdapter;
         public void SetListAdapter(IExpandableListAdapter adapter) => ExpandableListView.SetAdapter(adapter);
         public virtual bool OnChildClick(ExpandableListView parent, View v, int groupPosition, int childPosition, long id) => false;
         public virtual void OnGroupExpand(int groupPosition) { }
@@ -237,30 +191,10 @@ namespace Android.App
         public string Subtitle { get; set; }
         public bool IsShowing { get; private set; } = true;
         public ActionBarDisplayOptions DisplayOptions { get; set; } = ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.ShowTitle;
-        public ActionBarNavigationMode NavigationMode { get; set; }
         public View CustomView { get; private set; }
-        public int Height => 56;
-        public void SetTitle(int resId) => Title = Application.Context.GetString(resId);
-        public void SetSubtitle(int resId) => Subtitle = Application.Context.GetString(resId);
-        public void Show() => IsShowing = true;
-        public void Hide() => IsShowing = false;
         void Flag(ActionBarDisplayOptions o, bool on) => DisplayOptions = on ? DisplayOptions | o : DisplayOptions & ~o;
         public void SetDisplayHomeAsUpEnabled(bool on) => Flag(ActionBarDisplayOptions.HomeAsUp, on);
         public void SetDisplayShowHomeEnabled(bool on) => Flag(ActionBarDisplayOptions.ShowHome, on);
-        public void SetDisplayShowTitleEnabled(bool on) => Flag(ActionBarDisplayOptions.ShowTitle, on);
-        public void SetDisplayShowCustomEnabled(bool on) => Flag(ActionBarDisplayOptions.ShowCustom, on);
-        public void SetDisplayUseLogoEnabled(bool on) => Flag(ActionBarDisplayOptions.UseLogo, on);
-        public void SetDisplayOptions(ActionBarDisplayOptions options) => DisplayOptions = options;
-        public void SetDisplayOptions(ActionBarDisplayOptions options, ActionBarDisplayOptions mask) => DisplayOptions = (DisplayOptions & ~mask) | (options & mask);
-        public void SetHomeButtonEnabled(bool on) { }
-        public void SetIcon(int resId) { }
-        public void SetIcon(Android.Graphics.Drawables.Drawable icon) { }
-        public void SetLogo(int resId) { }
-        public void SetHomeAsUpIndicator(int resId) { }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
-        public void SetCustomView(View view) => CustomView = view;
-        public void SetCustomView(int resId) => CustomView = LayoutInflater.From(Application.Context).Inflate(resId, null);
-        public void SetCustomView(View view, ActionBar.LayoutParams lp) => CustomView = view;
         public class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -276,33 +210,22 @@ namespace Android.App
         internal bool Attached, Created, Started;
         internal int ContainerId;
         public Activity Activity => Host;
-        public Context Context => Host;
         public Bundle Arguments { get; set; }
         public bool RetainInstance { get; set; }
         public bool HasOptionsMenu { get; private set; }
-        public void SetHasOptionsMenu(bool hasMenu) { HasOptionsMenu = hasMenu; if (Host != null) Host.MenuInvalid = true; }
         public bool MenuVisibility { get; set; } = true;
-        public void SetMenuVisibility(bool visible) => MenuVisibility = visible;
         public View View { get; internal set; }
-        public int Id => ContainerId;
         public string Tag { get; internal set; }
         public bool IsAdded => Host != null && Attached;
         public bool IsHidden { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null;
         public bool IsResumed { get; internal set; }
-        public bool IsDetached => !Attached;
         public bool IsRemoving { get; internal set; }
-        public bool IsInLayout => false;
         public FragmentManager FragmentManager => Host?.FragmentManager;
-        public FragmentManager ChildFragmentManager => Host?.FragmentManager;
         public LoaderManager LoaderManager { get; } = new LoaderManager();
         public Resources Resources => Host?.Resources ?? Resources.System;
-        public LayoutInflater LayoutInflater => LayoutInflater.From(Host);
         public Fragment TargetFragment { get; private set; }
         public int TargetRequestCode { get; private set; }
-        public void SetTargetFragment(Fragment fragment, int requestCode) { TargetFragment = fragment; TargetRequestCode = requestCode; }
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] args) => Resources.GetString(resId, args);
 
         public virtual void OnAttach(Activity activity) { }
         public virtual void OnAttach(Context context) { if (context is Activity a) OnAttach(a); }
@@ -326,15 +249,11 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
         public virtual bool OnContextItemSelected(IMenuItem item) => false;
-        public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
-        public virtual void OnLowMemory() { }
 
         public void StartActivity(Intent intent) => Host.StartActivity(intent);
         public void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(Host, intent, requestCode, this);
         public void RegisterForContextMenu(View view) { view.ContextMenuListener = new ContextMenuListener(this); }
-        public void UnregisterForContextMenu(View view) { view.ContextMenuListener = null; }
-        public void RequestPermissions(string[] permissions, int requestCode) => Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Granted).ToArray()));
 
         internal sealed class ContextMenuListener : Java.Lang.Object, View.IOnCreateContextMenuListener
         {
@@ -363,12 +282,6 @@ namespace Android.App
             get => ListView?.Adapter ?? pendingAdapter;
             set { if (ListView != null) ListView.Adapter = value; else pendingAdapter = value; }
         }
-        public int SelectedItemPosition => ListView?.SelectedItemPosition ?? -1;
-        public long SelectedItemId => ListView?.SelectedItemId ?? -1;
-        public void SetSelection(int position) => ListView?.SetSelection(position);
-        public void SetListShown(bool shown) { }
-        public void SetListShownNoAnimation(bool shown) { }
-        public void SetEmptyText(string text) { }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new ListView(Activity) { Id = Android.Resource.Id.List };
         public virtual void OnListItemClick(ListView l, View v, int position, long id) { }
         internal void ViewReplaced() { list = null; _ = ListView; }
@@ -383,13 +296,9 @@ namespace Android.App
         public bool Cancelable { get; set; } = true;
         public bool ShowsDialog { get; set; } = true;
         public int Theme { get; private set; }
-        public void SetCancelable(bool cancelable) { Cancelable = cancelable; Dialog?.SetCancelable(cancelable); }
-        public void SetStyle(DialogFragmentStyle style, int theme) { Theme = theme; }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public int Show(FragmentTransaction transaction, string tag) { transaction.Add(this, tag); return transaction.Commit(); }
-        public void Show(FragmentManager manager, string tag) => Show(manager.BeginTransaction(), tag);
         public void Dismiss() => Device.Post(() => { if (Dialog != null && Dialog.IsShowing) Dialog.Dismiss(); else FragmentManager?.Remove(this); });
-        public void DismissAllowingStateLoss() => Dismiss();
         public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void OnDismiss(IDialogInterface dialog) { if (IsAdded && !IsRemoving) FragmentManager.Remove(this); }
     }
@@ -400,7 +309,7 @@ namespace Android.App
         public void DestroyLoader(int id) { }
     }
 
-    public interface IFragmentOnBackStackChangedListener : Android.Runtime.IJavaObject { void OnBackStackChanged(); }
+    public interface IFragmentOnBackStackChangedListener : Android.Runtime.IJavaObject { }
 
     /// <summary>Keeps an activity's fragments; transactions run on the UI thread after they are committed.</summary>
     public class FragmentManager : Java.Lang.Object
@@ -413,17 +322,12 @@ namespace Android.App
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.ContainerId == id && f.ContainerId != 0);
         public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
         public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
-        public T FindFragmentByTag<T>(string tag) where T : Fragment => FindFragmentByTag(tag) as T;
-        public int BackStackEntryCount => BackStack.Count;
-        public bool ExecutePendingTransactions() { Device.RunPending(); return true; }
-        public void PopBackStack() => Device.Post(() => PopBackStackImmediate());
         public bool PopBackStackImmediate()
         {
             if (BackStack.Count == 0) return false;
             foreach (var undo in BackStack.Pop().AsEnumerable().Reverse()) undo();
             return true;
         }
-        public void AddOnBackStackChangedListener(IFragmentOnBackStackChangedListener l) { }
         internal void Remove(Fragment f) => Device.RemoveFragment(activity, f);
         internal Activity Activity => activity;
     }
@@ -438,22 +342,6 @@ namespace Android.App
         bool toBackStack, committed;
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
         public FragmentTransaction Add(Fragment fragment, string tag) { ops.Add(("add", 0, fragment, tag)); return this; }
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) { ops.Add(("add", containerViewId, fragment, null)); return this; }
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { ops.Add(("add", containerViewId, fragment, tag)); return this; }
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) { ops.Add(("replace", containerViewId, fragment, null)); return this; }
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) { ops.Add(("replace", containerViewId, fragment, tag)); return this; }
-        public FragmentTransaction Remove(Fragment fragment) { ops.Add(("remove", 0, fragment, null)); return this; }
-        public FragmentTransaction Show(Fragment fragment) { ops.Add(("show", 0, fragment, null)); return this; }
-        public FragmentTransaction Hide(Fragment fragment) { ops.Add(("hide", 0, fragment, null)); return this; }
-        public FragmentTransaction Attach(Fragment fragment) { ops.Add(("show", 0, fragment, null)); return this; }
-        public FragmentTransaction Detach(Fragment fragment) { ops.Add(("hide", 0, fragment, null)); return this; }
-        public FragmentTransaction AddToBackStack(string name) { toBackStack = true; backStackName = name; return this; }
-        public FragmentTransaction SetTransition(FragmentTransit transit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction DisallowAddToBackStack() => this;
-        public bool IsEmpty => ops.Count == 0;
         public int Commit()
         {
             if (committed) throw new Java.Lang.IllegalStateException("commit already called");
@@ -462,8 +350,6 @@ namespace Android.App
             Device.Post(() => Device.RunTransaction(manager.Activity, list, toBackStack ? manager.BackStack : null));
             return toBackStack ? manager.BackStack.Count : -1;
         }
-        public int CommitAllowingStateLoss() => Commit();
-        public void CommitNow() { Commit(); Device.RunPending(); }
     }
 
     /// <summary>A window over the current screen. Show puts it on the screen; Dismiss takes it off.</summary>
@@ -484,7 +370,6 @@ namespace Android.App
         internal bool CreatedDialog;
         internal DialogFragment Fragment;
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
-        public View CurrentFocus => View.FocusIn(Content);
 
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
@@ -498,16 +383,11 @@ namespace Android.App
         public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) => keyListener = l;
 
         public virtual void SetTitle(string title) => Title_ = title;
-        public virtual void SetTitle(int titleId) => Title_ = Context.GetString(titleId);
         public void SetCancelable(bool flag) => Cancelable = flag;
         Message dismissMessage;
         public void SetDismissMessage(Message msg) => dismissMessage = msg;
         public void SetCanceledOnTouchOutside(bool cancel) { }
-        public void SetContentView(int layoutResID) { Content.RemoveAllViews(); LayoutInflater.Inflate(layoutResID, Content, true); }
         public void SetContentView(View view) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); }
-        public View FindViewById(int id) => Content.FindViewById(id);
-        public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
-        public bool RequestWindowFeature(int featureId) => true;
         public void Create() { if (!CreatedDialog) { CreatedDialog = true; OnCreate(null); } }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
@@ -525,7 +405,6 @@ namespace Android.App
             OnStart();
             ShowEvent?.Invoke(this, EventArgs.Empty);
         });
-        public void Hide() => Dismiss();
         public virtual void Dismiss() => Device.RunOnUi(() =>
         {
             if (!IsShowing) return;
@@ -583,14 +462,9 @@ namespace Android.App
         ListView listView;
 
         public void SetMessage(string message) => Message_ = message;
-        public void SetIcon(int resId) { }
-        public void SetIcon(Android.Graphics.Drawables.Drawable icon) { }
-        public void SetView(View view) { CustomView = view; if (CreatedDialog) { Content.RemoveAllViews(); view.ParentGroup?.RemoveView(view); Content.AddView(view); } }
-        public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[whichButton] = (text, handler);
         public void SetButton(DialogButtonType whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[(int)whichButton] = (text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Positive, text, handler);
         public void SetButton2(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Negative, text, handler);
-        public void SetButton3(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Neutral, text, handler);
         public Button GetButton(int whichButton)
         {
             if (!ButtonsDef.ContainsKey(whichButton)) return null;
@@ -601,7 +475,6 @@ namespace Android.App
             }
             return b;
         }
-        public Button GetButton(DialogButtonType whichButton) => GetButton((int)whichButton);
         public ListView ListView => Items == null && ItemsAdapter == null ? null : listView ??= new ListView(Context) { Adapter = ItemsAdapter ?? new ArrayAdapter<string>(Context, Android.Resource.Layout.SimpleListItem1, Items) };
 
         protected internal override void OnCreate(Bundle savedInstanceState)
@@ -674,34 +547,19 @@ namespace Android.App
             public Builder(Context context, int themeResId) : this(context) { }
             public Context Context { get; }
             public Builder SetTitle(string title) { dialog.Title_ = title; return this; }
-            public Builder SetTitle(int titleId) { dialog.Title_ = Context.GetString(titleId); return this; }
-            public Builder SetTitle(Java.Lang.ICharSequence title) { dialog.Title_ = title?.ToString(); return this; }
-            public Builder SetCustomTitle(View view) { dialog.Title_ = Device.TextOf(view); return this; }
             public Builder SetMessage(string message) { dialog.Message_ = message; return this; }
-            public Builder SetMessage(int messageId) { dialog.Message_ = Context.GetString(messageId); return this; }
-            public Builder SetMessage(Java.Lang.ICharSequence message) { dialog.Message_ = message?.ToString(); return this; }
             public Builder SetIcon(int iconId) => this;
-            public Builder SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
             public Builder SetIconAttribute(int attrId) => this;
             public Builder SetCancelable(bool cancelable) { dialog.Cancelable = cancelable; return this; }
             public Builder SetView(View view) { dialog.CustomView = view; return this; }
-            public Builder SetView(int layoutResId) { dialog.CustomView = LayoutInflater.From(Context).Inflate(layoutResId, null); return this; }
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.ItemsHandler = handler; return this; }
-            public Builder SetItems(int itemsId, EventHandler<DialogClickEventArgs> handler) => SetItems(Context.Resources.GetStringArray(itemsId), handler);
-            public Builder SetAdapter(IListAdapter adapter, EventHandler<DialogClickEventArgs> handler) { dialog.ItemsAdapter = adapter; dialog.ItemsHandler = handler; return this; }
             public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItem = checkedItem; dialog.ItemsHandler = handler; return this; }
-            public Builder SetSingleChoiceItems(int itemsId, int checkedItem, EventHandler<DialogClickEventArgs> handler) => SetSingleChoiceItems(Context.Resources.GetStringArray(itemsId), checkedItem, handler);
-            public Builder SetSingleChoiceItems(IListAdapter adapter, int checkedItem, EventHandler<DialogClickEventArgs> handler) { dialog.ItemsAdapter = adapter; dialog.CheckedItem = checkedItem; dialog.ItemsHandler = handler; return this; }
             public Builder SetMultiChoiceItems(string[] items, bool[] checkedItems, EventHandler<DialogMultiChoiceClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItems = checkedItems ?? new bool[items.Length]; dialog.MultiHandler = handler; return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.ButtonsDef[-1] = (text, handler); return this; }
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(Context.GetString(textId), handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.ButtonsDef[-2] = (text, handler); return this; }
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(Context.GetString(textId), handler);
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.ButtonsDef[-3] = (text, handler); return this; }
-            public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(Context.GetString(textId), handler);
-            public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener l) { dialog.SetOnCancelListener(l); return this; }
-            public Builder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { dialog.SetOnDismissListener(l); return this; }
-            public Builder SetOnKeyListener(IDialogInterfaceOnKeyListener l) { dialog.SetOnKeyListener(l); return this; }
             public AlertDialog Create() { dialog.Create(); return dialog; }
             public AlertDialog Show() { var d = Create(); d.Show(); return d; }
         }
@@ -719,8 +577,6 @@ namespace Android.App
         ProgressDialogStyle style;
         public void SetProgressStyle(ProgressDialogStyle style) => this.style = style;
         public void IncrementProgressBy(int diff) => Progress += diff;
-        public void SetProgress(int value) => Progress = value;
-        public static ProgressDialog Show(Context context, string title, string message) => Show(context, title, message, false, false);
         public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) => Show(context, title, message, indeterminate, false);
         public static ProgressDialog Show(Context context, string title, string message, bool indeterminate, bool cancelable)
         {
@@ -765,7 +621,6 @@ namespace Android.App
         }
         public DatePicker DatePicker { get; private set; }
         public event EventHandler<DateSetEventArgs> DateSet;
-        public void UpdateDate(int year, int month, int dayOfMonth) => DatePicker.UpdateDate(year, month, dayOfMonth);
         public interface IOnDateSetListener : Android.Runtime.IJavaObject { void OnDateSet(DatePicker view, int year, int month, int dayOfMonth); }
         public class DateSetEventArgs : EventArgs
         {
@@ -782,8 +637,6 @@ namespace Android.App
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnCreate() { }
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
-        public virtual void OnDestroy() { }
-        public virtual bool OnUnbind(Intent intent) => false;
         public void StopSelf() { }
     }
 

@@ -26,21 +26,11 @@ namespace Android.Content
         public const string WindowService = "window";
         public const string LayoutInflaterService = "layout_inflater";
         public const string WifiService = "wifi";
-        public const string AudioService = "audio";
-        public const string VibratorService = "vibrator";
-        public const string NotificationService = "notification";
-        public const string PowerService = "power";
-        public const string BluetoothService = "bluetooth";
-        public const string DownloadService = "download";
-        public const string UsbService = "usb";
-        public const string AccountService = "account";
-        public const string ActivityService = "activity";
 
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.System;
         public virtual string PackageName => Device.PackageName;
         public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager();
         public virtual Context ApplicationContext => Android.App.Application.Context;
-        public virtual Android.Content.PM.ApplicationInfo ApplicationInfo => PackageManager.GetApplicationInfo(PackageName, 0);
         public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
         public virtual Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
         public virtual Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
@@ -48,31 +38,19 @@ namespace Android.Content
         public virtual void SetTheme(int resid) { }
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public Java.Lang.ICharSequence GetText(int resId) => new Java.Lang.String(GetString(resId));
         public virtual Java.Lang.Object GetSystemService(string name) => Device.SystemService(name);
         public Android.Content.Res.TypedArray ObtainStyledAttributes(int[] attrs) => new Android.Content.Res.TypedArray();
-        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
-        public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
         public virtual Java.IO.File FilesDir => new Java.IO.File(Device.Folder("data/files"));
-        public virtual Java.IO.File CacheDir => new Java.IO.File(Device.Folder("data/cache"));
-        public virtual Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File(Device.Folder(Path.Combine("sdcard/Android/data", PackageName, "files", type ?? "")));
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => new Java.IO.File(Device.Folder("data/app_" + name));
-        public virtual Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(Device.Folder("data/databases"), name));
-        public virtual Stream OpenFileOutput(string name, FileCreationMode mode) => new FileStream(Path.Combine(FilesDir.Path, name), mode == FileCreationMode.Append ? FileMode.Append : FileMode.Create);
-        public virtual Stream OpenFileInput(string name) => File.OpenRead(Path.Combine(FilesDir.Path, name));
 
         public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent service) { Device.StartService(this, service); return service.Component; }
-        public virtual bool StopService(Intent service) => true;
         public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => Device.BindService(this, service, conn);
         public virtual void UnbindService(IServiceConnection conn) { }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.RegisterReceiver(receiver, filter); return null; }
         public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.UnregisterReceiver(receiver);
-        public virtual void SendBroadcast(Intent intent) => Device.SendBroadcast(this, intent);
         public Android.Content.PM.Permission CheckSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
     }
 
@@ -105,25 +83,13 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
-        public const string ActionSendto = "android.intent.action.SENDTO";
-        public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionChooser = "android.intent.action.CHOOSER";
-        public const string ActionDial = "android.intent.action.DIAL";
-        public const string ActionCall = "android.intent.action.CALL";
-        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
-        public const string ActionPick = "android.intent.action.PICK";
-        public const string ActionInstallPackage = "android.intent.action.INSTALL_PACKAGE";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
-        public const string ExtraCc = "android.intent.extra.CC";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-        public const string CategoryDefault = "android.intent.category.DEFAULT";
-        public const string CategoryOpenable = "android.intent.category.OPENABLE";
 
         internal readonly Bundle Extras_ = new Bundle();
         public Intent() { }
@@ -147,38 +113,17 @@ namespace Android.Content
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
-        public Intent SetClassName(Context context, string cls) { Component = new ComponentName(context, cls); return this; }
         public Intent SetClassName(string pkg, string cls) { Component = new ComponentName(pkg, cls); return this; }
-        public Intent SetComponent(ComponentName component) { Component = component; return this; }
-        public static Intent CreateChooser(Intent target, string title) { var i = new Intent(ActionChooser); i.Extras_.Values[ExtraIntent] = target; i.Extras_.PutString(ExtraTitle, title); return i; }
 
         public Intent PutExtra(string name, string value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, int value) { Extras_.Values[name] = value; return this; }
         public Intent PutExtra(string name, long value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, double value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, float value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, bool value) { Extras_.Values[name] = value; return this; }
         public Intent PutExtra(string name, string[] value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, int[] value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtra(string name, Bundle value) { Extras_.Values[name] = value; return this; }
         public Intent PutExtra(string name, Android.OS.IParcelable value) { Extras_.Values[name] = value; return this; }
-        public Intent PutExtras(Bundle extras) { Extras_.PutAll(extras); return this; }
         public Intent PutStringArrayListExtra(string name, IList<string> value) { Extras_.Values[name] = value; return this; }
-        public bool HasExtra(string name) => Extras_.ContainsKey(name);
         T Read<T>(string name, T def) => Extras_.Values.TryGetValue(name, out var v) && v is T t ? t : def;
         public string GetStringExtra(string name) => Extras_.Values.TryGetValue(name, out var v) ? v as string : null;
-        public int GetIntExtra(string name, int defaultValue) => Read(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Read(name, defaultValue);
-        public double GetDoubleExtra(string name, double defaultValue) => Read(name, defaultValue);
-        public float GetFloatExtra(string name, float defaultValue) => Read(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Read(name, defaultValue);
-        public string[] GetStringArrayExtra(string name) => Read<string[]>(name, null);
         public IList<string> GetStringArrayListExtra(string name) => Read<IList<string>>(name, null);
-        public int[] GetIntArrayExtra(string name) => Read<int[]>(name, null);
-        public Bundle GetBundleExtra(string name) => Read<Bundle>(name, null);
         public Java.Lang.Object GetParcelableExtra(string name) => Read<Java.Lang.Object>(name, null);
         public override string ToString() => "Intent { " + (Action != null ? "act=" + Action + " " : "") + (Component != null ? "cmp=" + Component.ClassName + " " : "") + "}";
     }
@@ -188,7 +133,6 @@ namespace Android.Content
         public IntentFilter() { }
         public IntentFilter(string action) { Actions.Add(action); }
         internal readonly List<string> Actions = new List<string>();
-        public void AddAction(string action) => Actions.Add(action);
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
@@ -204,13 +148,10 @@ namespace Android.Content
 
     public interface IDialogInterface : Android.Runtime.IJavaObject
     {
-        void Cancel();
-        void Dismiss();
     }
 
     public interface IDialogInterfaceOnClickListener : Android.Runtime.IJavaObject
     {
-        void OnClick(IDialogInterface dialog, int which);
     }
 
     public interface IDialogInterfaceOnCancelListener : Android.Runtime.IJavaObject
@@ -230,7 +171,6 @@ namespace Android.Content
 
     public interface IDialogInterfaceOnMultiChoiceClickListener : Android.Runtime.IJavaObject
     {
-        void OnClick(IDialogInterface dialog, int which, bool isChecked);
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -256,29 +196,18 @@ namespace Android.Content
 
     public interface ISharedPreferences : Android.Runtime.IJavaObject
     {
-        bool Contains(string key);
         ISharedPreferencesEditor Edit();
-        IDictionary<string, object> All { get; }
         bool GetBoolean(string key, bool defValue);
-        float GetFloat(string key, float defValue);
         int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
-        ICollection<string> GetStringSet(string key, ICollection<string> defValues);
     }
 
     public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
     {
         ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values);
-        ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     /// <summary>Preferences kept in a file of the device folder: data/shared_prefs/NAME.txt, one "key=type:value" a line.</summary>
@@ -338,15 +267,10 @@ namespace Android.Content
         }
 
         T Read<T>(string key, T def) { lock (Values) return Values.TryGetValue(key, out var v) && v is T t ? t : def; }
-        public bool Contains(string key) { lock (Values) return Values.ContainsKey(key); }
         public ISharedPreferencesEditor Edit() => new Editor(this);
-        public IDictionary<string, object> All { get { lock (Values) return new Dictionary<string, object>(Values); } }
         public bool GetBoolean(string key, bool defValue) => Read(key, defValue);
-        public float GetFloat(string key, float defValue) => Read(key, defValue);
         public int GetInt(string key, int defValue) => Read(key, defValue);
-        public long GetLong(string key, long defValue) => Read(key, defValue);
         public string GetString(string key, string defValue) => Read(key, defValue);
-        public ICollection<string> GetStringSet(string key, ICollection<string> defValues) => Read(key, defValues);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
@@ -356,13 +280,8 @@ namespace Android.Content
             public Editor(SharedPreferences prefs) { this.prefs = prefs; }
             ISharedPreferencesEditor Put(string key, object value) { changes[key] = value; return this; }
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
-            public ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values) => Put(key, values?.ToList());
-            public ISharedPreferencesEditor Remove(string key) => Put(key, null);
-            public ISharedPreferencesEditor Clear() { clear = true; return this; }
             public bool Commit()
             {
                 lock (prefs.Values)
@@ -374,7 +293,6 @@ namespace Android.Content
                 prefs.Save();
                 return true;
             }
-            public void Apply() => Commit();
         }
     }
 }
@@ -398,8 +316,6 @@ namespace Android.Content.PM
         public string SourceDir;
         public string Name;
         public string ProcessName;
-        public ApplicationInfoFlags Flags;
-        public Android.OS.Bundle MetaData = new Android.OS.Bundle();
     }
 
     [Flags]
@@ -410,7 +326,6 @@ namespace Android.Content.PM
         public string PackageName;
         public string VersionName;
         public int VersionCode;
-        public long LongVersionCode => VersionCode;
         public ApplicationInfo ApplicationInfo;
     }
 
@@ -432,8 +347,6 @@ namespace Android.Content.PM
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo { PackageName = packageName, VersionName = Device.VersionName, VersionCode = Device.VersionCode, ApplicationInfo = GetApplicationInfo(packageName, flags) };
         public IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => new List<ApplicationInfo> { GetApplicationInfo(Device.PackageName, flags) };
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
-        public Intent GetLaunchIntentForPackage(string packageName) => null;
-        public bool HasSystemFeature(string name) => false;
     }
 }
 
@@ -444,10 +357,6 @@ namespace Android.Content.Res
     public class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
-        public int ScreenWidthDp { get; set; } = 400;
-        public int ScreenHeightDp { get; set; } = 800;
-        public Java.Util.Locale Locale { get; set; } = new Java.Util.Locale("it", "IT");
-        public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
     }
 
     [Flags]
@@ -458,7 +367,6 @@ namespace Android.Content.Res
         public int GetResourceId(int index, int defValue) => defValue;
         public Android.Graphics.Drawables.Drawable GetDrawable(int index) => new Android.Graphics.Drawables.Drawable();
         public Android.Graphics.Color GetColor(int index, int defValue) => new Android.Graphics.Color(defValue);
-        public Android.Graphics.Color GetColor(int index, Android.Graphics.Color defValue) => defValue;
         public void Recycle() { }
     }
 
@@ -478,20 +386,12 @@ namespace Android.Content.Res
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => Device.Res.Format(GetString(id), formatArgs);
         public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
         public string[] GetStringArray(int id) => Device.Res.GetStringArray(id);
-        public int[] GetIntArray(int id) => Array.ConvertAll(GetStringArray(id), int.Parse);
         public Android.Graphics.Color GetColor(int id) => Device.Res.GetColor(id);
-        public Android.Graphics.Color GetColor(int id, Theme theme) => GetColor(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable { ResourceId = id };
-        public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
         public int GetIdentifier(string name, string defType, string defPackage) => Device.Res.Id(defType, name);
-        public string GetResourceEntryName(int id) => Device.Res.NameOf(id);
-        public bool GetBoolean(int id) => bool.TryParse(Device.Res.GetValue("bool", id), out var b) && b;
-        public int GetInteger(int id) => int.TryParse(Device.Res.GetValue("integer", id), out var i) ? i : 0;
-        public float GetDimension(int id) => 0;
 
         public class Theme : Java.Lang.Object
         {
-            public void ApplyStyle(int resId, bool force) { }
             public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray();
         }
     }

@@ -17,11 +17,7 @@ namespace Android.Net
         Uri(string text) { this.text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString);
         public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-        public static readonly Uri Empty = new Uri("");
-        public string Scheme => text.Contains(':') ? text.Substring(0, text.IndexOf(':')) : null;
         public string Path => text.StartsWith("file://") ? text.Substring(7) : System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
-        public string LastPathSegment => System.IO.Path.GetFileName(Path);
-        public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.Host : null;
         public override string ToString() => text;
     }
 
@@ -30,11 +26,7 @@ namespace Android.Net
     public class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected { get; internal set; }
-        public bool IsConnectedOrConnecting => IsConnected;
-        public bool IsAvailable => IsConnected;
         public ConnectivityType Type { get; internal set; }
-        public string TypeName => Type.ToString().ToUpperInvariant();
-        public NetworkInfo.State GetState() => IsConnected ? State.Connected : State.Disconnected;
         public enum State { Connected, Connecting, Disconnected }
     }
 
@@ -44,7 +36,6 @@ namespace Android.Net
     public class NetworkCapabilities : Java.Lang.Object
     {
         public bool HasTransport(TransportType transportType) => transportType == (Device.NetworkType == ConnectivityType.Mobile ? TransportType.Cellular : TransportType.Wifi);
-        public bool HasCapability(NetCapability capability) => true;
     }
 
     public class Network : Java.Lang.Object { }
@@ -55,8 +46,6 @@ namespace Android.Net
         public NetworkInfo ActiveNetworkInfo => Device.Connected ? new NetworkInfo { IsConnected = true, Type = Device.NetworkType } : null;
         public Network ActiveNetwork => Device.Connected ? new Network() : null;
         public NetworkCapabilities GetNetworkCapabilities(Network network) => network == null ? null : new NetworkCapabilities();
-        public NetworkInfo GetNetworkInfo(ConnectivityType type) => new NetworkInfo { IsConnected = Device.Connected && Device.NetworkType == type, Type = type };
-        public NetworkInfo[] GetAllNetworkInfo() => Device.Connected ? new[] { ActiveNetworkInfo } : new NetworkInfo[0];
     }
 }
 
@@ -64,15 +53,12 @@ namespace Android.Net.Wifi
 {
     public class WifiInfo : Java.Lang.Object
     {
-        public string MacAddress => Device.Setting("mac", "02:00:00:00:00:00");
         public string SSID => "\"standin\"";
-        public int IpAddress => 0x0100007f;
     }
 
     public class WifiManager : Java.Lang.Object
     {
         public WifiInfo ConnectionInfo => new WifiInfo();
-        public bool IsWifiEnabled => Device.NetworkType == Android.Net.ConnectivityType.Wifi;
     }
 }
 
@@ -83,12 +69,7 @@ namespace Android.Telephony
     {
         public string DeviceId => Device.Setting("device_id", "351756051523999");
         public string Imei => DeviceId;
-        public string GetImei(int slotIndex) => DeviceId;
         public string Meid => null;
-        public string SimSerialNumber => Device.Setting("sim_serial", "89390100000000000000");
-        public string Line1Number => Device.Setting("phone_number", "");
-        public string NetworkOperatorName => "standin";
-        public string SubscriberId => null;
     }
 }
 
@@ -103,17 +84,11 @@ namespace Android.Provider
         }
         public static class System
         {
-            public static string GetString(ContentResolver resolver, string name) => null;
         }
-        public const string ActionWirelessSettings = "android.settings.WIRELESS_SETTINGS";
-        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
-        public const string ActionSettings = "android.settings.SETTINGS";
     }
 
     public static class MediaStore
     {
-        public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
-        public const string ExtraOutput = "output";
     }
 }
 
@@ -136,9 +111,7 @@ namespace Android.Locations
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public float Accuracy { get; set; }
-        public double Altitude { get; set; }
         public long Time { get; set; }
-        public bool HasAccuracy => true;
     }
 
     public interface ILocationListener : Android.Runtime.IJavaObject
@@ -153,10 +126,6 @@ namespace Android.Locations
     {
         public Accuracy Accuracy { get; set; }
         public Power PowerRequirement { get; set; }
-        public bool AltitudeRequired { get; set; }
-        public bool BearingRequired { get; set; }
-        public bool SpeedRequired { get; set; }
-        public bool CostAllowed { get; set; }
     }
 
     public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2, Low = 1, Medium = 2, High = 3 }
@@ -190,11 +159,8 @@ namespace Android.Locations
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
-        public const string PassiveProvider = "passive";
         public bool IsProviderEnabled(string provider) => Device.Setting("location", "") != "";
         public IList<string> GetProviders(bool enabledOnly) => new List<string> { GpsProvider, NetworkProvider };
-        public IList<string> GetProviders(Criteria criteria, bool enabledOnly) => GetProviders(enabledOnly);
-        public IList<string> AllProviders => GetProviders(false);
         public string GetBestProvider(Criteria criteria, bool enabledOnly) => GpsProvider;
         public Location GetLastKnownLocation(string provider) => Fix(provider);
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
@@ -202,7 +168,6 @@ namespace Android.Locations
             var fix = Fix(provider);
             if (fix != null) Device.Post(() => listener.OnLocationChanged(fix));
         }
-        public void RequestSingleUpdate(string provider, ILocationListener listener, Looper looper) => RequestLocationUpdates(provider, 0, 0, listener);
         public void RemoveUpdates(ILocationListener listener) { }
         static Location Fix(string provider)
         {
@@ -230,17 +195,13 @@ namespace Android.Bluetooth
     public class BluetoothDevice : Java.Lang.Object, IParcelable
     {
         public const string ActionFound = "android.bluetooth.device.action.FOUND";
-        public const string ActionBondStateChanged = "android.bluetooth.device.action.BOND_STATE_CHANGED";
         public const string ExtraDevice = "android.bluetooth.device.extra.DEVICE";
-        public const string ExtraBondState = "android.bluetooth.device.extra.BOND_STATE";
         internal BluetoothDevice(string name, string address) { Name = name; Address = address; }
         public string Name { get; }
         public string Address { get; }
         public Bond BondState => Bond.Bonded;
         public BluetoothClass BluetoothClass { get; } = new BluetoothClass();
         public BluetoothSocket CreateRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this);
-        public BluetoothSocket CreateInsecureRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this);
-        public bool CreateBond() => true;
         public override string ToString() => Address;
     }
 
@@ -249,15 +210,12 @@ namespace Android.Bluetooth
         readonly BluetoothDevice device;
         Stream output;
         internal BluetoothSocket(BluetoothDevice device) { this.device = device; }
-        public BluetoothDevice RemoteDevice => device;
-        public bool IsConnected => output != null;
         public void Connect()
         {
             string file = Path.Combine(Device.Folder("bluetooth"), string.Concat(device.Name.Select(c => char.IsLetterOrDigit(c) ? c : '_')) + ".prn");
             output = new FileStream(file, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
         }
         public Stream OutputStream => output ?? throw new Java.IO.IOException("socket not connected");
-        public Stream InputStream => new MemoryStream();
         public void Close() { output?.Dispose(); output = null; }
     }
 
@@ -265,19 +223,12 @@ namespace Android.Bluetooth
     public class BluetoothAdapter : Java.Lang.Object
     {
         public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
-        public const string ActionDiscoveryStarted = "android.bluetooth.adapter.action.DISCOVERY_STARTED";
         public const string ActionDiscoveryFinished = "android.bluetooth.adapter.action.DISCOVERY_FINISHED";
-        public const string ActionStateChanged = "android.bluetooth.adapter.action.STATE_CHANGED";
         static readonly BluetoothAdapter adapter = new BluetoothAdapter();
         public static BluetoothAdapter DefaultAdapter => adapter;
         public bool IsEnabled => true;
-        public State State => State.On;
         public bool IsDiscovering { get; private set; }
-        public string Name => "standin";
-        public string Address => "02:00:00:00:00:00";
         public ICollection<BluetoothDevice> BondedDevices => Devices();
-        public bool Enable() => true;
-        public bool Disable() => false;
         public bool CancelDiscovery() { IsDiscovering = false; return true; }
         /// <summary>Discovery finds the paired devices again, then ends.</summary>
         public bool StartDiscovery()
@@ -297,7 +248,6 @@ namespace Android.Bluetooth
             return true;
         }
         public BluetoothDevice GetRemoteDevice(string address) => Devices().FirstOrDefault(d => d.Address.Equals(address, StringComparison.OrdinalIgnoreCase)) ?? new BluetoothDevice(address, address);
-        public static bool CheckBluetoothAddress(string address) => System.Text.RegularExpressions.Regex.IsMatch(address ?? "", "^([0-9A-F]{2}:){5}[0-9A-F]{2}$");
         static List<BluetoothDevice> Devices() => Device.Setting("bluetooth", "Stampante BT@00:11:22:33:44:55")
             .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split('@')).Where(p => p.Length == 2)
             .Select(p => new BluetoothDevice(p[0].Trim(), p[1].Trim())).ToList();
@@ -315,14 +265,10 @@ namespace Android.Media
     {
         public ToneGenerator(Stream streamType, int volume) { }
         public bool StartTone(Tone toneType, int durationMs) { Console.Error.WriteLine("[tone " + toneType + "]"); return true; }
-        public bool StartTone(Tone toneType) => StartTone(toneType, -1);
-        public void StopTone() { }
-        public void Release() { }
     }
 
     public class MediaScannerConnection : Java.Lang.Object
     {
-        public static void ScanFile(Context context, string[] paths, string[] mimeTypes, Java.Lang.Object callback) { }
     }
 }
 
@@ -335,9 +281,6 @@ namespace Android.Support.V4.Content
 
     public static class ContextCompat
     {
-        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.Permission.Granted;
-        public static Android.Graphics.Color GetColor(Context context, int id) => context.Resources.GetColor(id);
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
     }
 }
 
@@ -345,8 +288,6 @@ namespace Android.Support.V4.App
 {
     public static class ActivityCompat
     {
-        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
     }
 }
 
@@ -370,7 +311,6 @@ namespace Android.Accounts
             var name = Device.Setting("account", "");
             return name == "" ? new Account[0] : new[] { new Account(name, type) };
         }
-        public Account[] Accounts => GetAccountsByType("com.google");
     }
 }
 

@@ -12,12 +12,6 @@ namespace Android.Graphics
         public Color(int r, int g, int b) : this(unchecked((int)0xff000000) | (r & 255) << 16 | (g & 255) << 8 | (b & 255)) { }
         public Color(int r, int g, int b, int a) : this((a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255)) { }
         readonly int ToArgb_;
-        public int ToArgb() => ToArgb_;
-        public byte A => (byte)(ToArgb_ >> 24);
-        public byte R => (byte)(ToArgb_ >> 16);
-        public byte G => (byte)(ToArgb_ >> 8);
-        public byte B => (byte)ToArgb_;
-        public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
         public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
         public static Color ParseColor(string s)
         {
@@ -34,14 +28,10 @@ namespace Android.Graphics
         public static Color White => new Color(unchecked((int)0xffffffff));
         public static Color Red => new Color(unchecked((int)0xffff0000));
         public static Color Green => new Color(unchecked((int)0xff008000));
-        public static Color Blue => new Color(unchecked((int)0xff0000ff));
         public static Color Yellow => new Color(unchecked((int)0xffffff00));
-        public static Color Gray => new Color(unchecked((int)0xff808080));
         public static Color LightGray => new Color(unchecked((int)0xffd3d3d3));
-        public static Color DarkGray => new Color(unchecked((int)0xffa9a9a9));
         public static Color DarkerGray => new Color(unchecked((int)0xffaaaaaa));
         public static Color Azure => new Color(unchecked((int)0xfff0ffff));
-        public static Color Orange => new Color(unchecked((int)0xffffa500));
     }
 
     public class Point : Java.Lang.Object
@@ -57,8 +47,6 @@ namespace Android.Graphics
         public int Left, Top, Right, Bottom;
         public Rect() { }
         public Rect(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
-        public int Width() => Right - Left;
-        public int Height() => Bottom - Top;
     }
 
     public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
@@ -69,8 +57,6 @@ namespace Android.Graphics
     public class Typeface : Java.Lang.Object
     {
         public static readonly Typeface Default = new Typeface(), DefaultBold = new Typeface(), Monospace = new Typeface(), SansSerif = new Typeface(), Serif = new Typeface();
-        public static Typeface Create(Typeface family, TypefaceStyle style) => family;
-        public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) => Default;
     }
 
     public class Paint : Java.Lang.Object
@@ -78,13 +64,8 @@ namespace Android.Graphics
         public Paint() { }
         public Paint(PaintFlags flags) { Flags = flags; }
         public PaintFlags Flags { get; set; }
-        public Color Color { get; set; }
-        public float TextSize { get; set; }
-        public bool AntiAlias { get; set; }
         public ColorFilter ColorFilter { get; set; }
         public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
-        public void SetStyle(PaintStyle style) { }
-        public float StrokeWidth { get; set; }
         public enum PaintStyle { Fill = 0, Stroke = 1, FillAndStroke = 2 }
     }
 
@@ -122,17 +103,11 @@ namespace Android.Graphics
         internal byte[] Bytes;
         public int Width { get; internal set; }
         public int Height { get; internal set; }
-        public Config GetConfig() => Config.Argb8888;
         public bool IsRecycled { get; private set; }
-        public void Recycle() => IsRecycled = true;
         public int RowBytes => Width * 4;
         /// <summary>The pixels are not decoded on the stand-in: every pixel reads white.</summary>
         public int GetPixel(int x, int y) => unchecked((int)0xffffffff);
-        public int ByteCount => Bytes?.Length ?? Width * Height * 4;
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
-        public static Bitmap CreateBitmap(Bitmap source) => new Bitmap { Width = source.Width, Height = source.Height, Bytes = source.Bytes };
-        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap { Width = width, Height = height, Bytes = source.Bytes };
-        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap { Width = dstWidth, Height = dstHeight, Bytes = src.Bytes };
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             var b = Bytes ?? new byte[0];
@@ -157,11 +132,8 @@ namespace Android.Graphics
             public int InSampleSize = 1;
             public int OutWidth;
             public int OutHeight;
-            public bool InPurgeable;
-            public Bitmap.Config InPreferredConfig;
             public int InDensity;
             public int InTargetDensity;
-            public bool InScaled = true;
         }
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts)
@@ -178,7 +150,6 @@ namespace Android.Graphics
         public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
         public static Bitmap DecodeFile(string pathName, Options opts) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length, opts) : null;
         public static Bitmap DecodeStream(Stream stream) { var ms = new MemoryStream(); stream.CopyTo(ms); var b = ms.ToArray(); return DecodeByteArray(b, 0, b.Length); }
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap { Width = 1, Height = 1 };
 
         /// <summary>Reads the width and height of a PNG, JPEG or GIF; (0, 0) if the bytes are none of these.</summary>
         static (int, int) Size(byte[] b)
@@ -205,17 +176,7 @@ namespace Android.Graphics
     {
         public Canvas() { }
         public Canvas(Bitmap bitmap) { }
-        public int Width => 0;
-        public int Height => 0;
         public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
-        public void DrawColor(Color color) { }
-        public void DrawText(string text, float x, float y, Paint paint) { }
-        public void DrawRect(float left, float top, float right, float bottom, Paint paint) { }
-        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
-        public int Save() => 0;
-        public void Restore() { }
-        public void Translate(float dx, float dy) { }
-        public void Scale(float sx, float sy) { }
     }
 }
 
@@ -229,15 +190,6 @@ namespace Android.Graphics.Drawables
         public Rect Bounds { get; private set; } = new Rect();
         public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
         public virtual void Draw(Canvas canvas) { }
-        public int IntrinsicWidth => 0;
-        public int IntrinsicHeight => 0;
-        public int Alpha { get; set; } = 255;
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
-        public void SetColorFilter(ColorFilter filter) { }
-        public ColorFilter ColorFilter { get; set; }
-        public Drawable Mutate() => this;
-        public static Drawable CreateFromPath(string pathName) => System.IO.File.Exists(pathName) ? new BitmapDrawable(BitmapFactory.DecodeFile(pathName)) : null;
-        public static Drawable CreateFromStream(System.IO.Stream stream, string srcName) => new BitmapDrawable(BitmapFactory.DecodeStream(stream));
     }
 
     public class BitmapDrawable : Drawable
@@ -255,9 +207,6 @@ namespace Android.Graphics.Drawables
 
     public class GradientDrawable : Drawable
     {
-        public void SetColor(Color color) { }
-        public void SetStroke(int width, Color color) { }
-        public void SetCornerRadius(float radius) { }
     }
 }
 
@@ -268,16 +217,10 @@ namespace Android.Content.Res
     public class AssetManager : Java.Lang.Object
     {
         public System.IO.Stream Open(string fileName) => System.IO.File.OpenRead(System.IO.Path.Combine(StandIn.Device.AssetsFolder, fileName));
-        public string[] List(string path)
-        {
-            var dir = System.IO.Path.Combine(StandIn.Device.AssetsFolder, path);
-            return System.IO.Directory.Exists(dir) ? Array.ConvertAll(System.IO.Directory.GetFileSystemEntries(dir), System.IO.Path.GetFileName) : new string[0];
-        }
     }
 
     public class ColorStateList : Java.Lang.Object
     {
-        public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList();
     }
 }
 
@@ -293,48 +236,28 @@ namespace Android.Util
         public int HeightPixels = 1920;
         public float Density = 2.625f;
         public float ScaledDensity = 2.625f;
-        public int DensityDpi = 420;
-        public float Xdpi = 420;
-        public float Ydpi = 420;
     }
 
     public static class TypedValue
     {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
-        {
-            ComplexUnitType.Dip => value * metrics.Density,
-            ComplexUnitType.Sp => value * metrics.ScaledDensity,
-            _ => value,
-        };
     }
 
     /// <summary>The phone's log: lines on standard error.</summary>
     public static class Log
     {
         static int Write(string level, string tag, string msg) { Console.Error.WriteLine(level + "/" + tag + ": " + msg); return 0; }
-        public static int Debug(string tag, string msg) => Write("D", tag, msg);
         public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
-        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
-        public static int Wtf(string tag, string msg) => Write("F", tag, msg);
     }
 
     public class SparseBooleanArray : Java.Lang.Object
     {
         readonly SortedDictionary<int, bool> values = new SortedDictionary<int, bool>();
         public void Put(int key, bool value) => values[key] = value;
-        public bool Get(int key) => values.TryGetValue(key, out var v) && v;
-        public bool Get(int key, bool valueIfKeyNotFound) => values.TryGetValue(key, out var v) ? v : valueIfKeyNotFound;
-        public int Size() => values.Count;
-        public int KeyAt(int index) => new List<int>(values.Keys)[index];
-        public bool ValueAt(int index) => new List<bool>(values.Values)[index];
     }
 
     public static class Base64
     {
-        public static byte[] Decode(string str, Base64Flags flags) => Convert.FromBase64String(str);
-        public static string EncodeToString(byte[] input, Base64Flags flags) => Convert.ToBase64String(input);
     }
 
     [Flags]

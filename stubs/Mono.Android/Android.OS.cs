@@ -11,38 +11,14 @@ namespace Android.OS
         internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
         public Bundle() { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.Values) Values[kv.Key] = kv.Value; }
-        public ICollection<string> KeySet() => Values.Keys;
         public bool ContainsKey(string key) => Values.ContainsKey(key);
-        public void Remove(string key) => Values.Remove(key);
         public bool IsEmpty => Values.Count == 0;
         public object Get(string key) => Values.TryGetValue(key, out var v) ? v : null;
         T Read<T>(string key, T def) => Values.TryGetValue(key, out var v) && v is T t ? t : def;
         public void PutString(string key, string value) => Values[key] = value;
         public void PutInt(string key, int value) => Values[key] = value;
-        public void PutLong(string key, long value) => Values[key] = value;
-        public void PutDouble(string key, double value) => Values[key] = value;
-        public void PutFloat(string key, float value) => Values[key] = value;
-        public void PutBoolean(string key, bool value) => Values[key] = value;
-        public void PutStringArray(string key, string[] value) => Values[key] = value;
-        public void PutStringArrayList(string key, IList<string> value) => Values[key] = value;
-        public void PutIntArray(string key, int[] value) => Values[key] = value;
-        public void PutBundle(string key, Bundle value) => Values[key] = value;
-        public void PutSerializable(string key, object value) => Values[key] = value;
         public string GetString(string key) => Read<string>(key, null);
-        public string GetString(string key, string defaultValue) => Read(key, defaultValue);
         public int GetInt(string key) => Read(key, 0);
-        public int GetInt(string key, int defaultValue) => Read(key, defaultValue);
-        public long GetLong(string key) => Read(key, 0L);
-        public long GetLong(string key, long defaultValue) => Read(key, defaultValue);
-        public double GetDouble(string key) => Read(key, 0d);
-        public double GetDouble(string key, double defaultValue) => Read(key, defaultValue);
-        public float GetFloat(string key) => Read(key, 0f);
-        public bool GetBoolean(string key) => Read(key, false);
-        public bool GetBoolean(string key, bool defaultValue) => Read(key, defaultValue);
-        public string[] GetStringArray(string key) => Read<string[]>(key, null);
-        public IList<string> GetStringArrayList(string key) => Read<IList<string>>(key, null);
-        public int[] GetIntArray(string key) => Read<int[]>(key, null);
-        public Bundle GetBundle(string key) => Read<Bundle>(key, null);
         public void PutAll(Bundle other) { foreach (var kv in other.Values) Values[kv.Key] = kv.Value; }
     }
 
@@ -53,10 +29,7 @@ namespace Android.OS
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)Device.SettingInt("sdk", 28);
-            public static string Release => "9";
         }
-        public static string Manufacturer => Device.Setting("manufacturer", "standin");
-        public static string Model => Device.Setting("model", "standin");
         public static string Serial => Device.Setting("serial", "STANDIN0001");
         public static string GetSerial() => Serial;
     }
@@ -65,12 +38,8 @@ namespace Android.OS
     public static class Environment
     {
         public const string DirectoryDownloads = "Download";
-        public const string DirectoryDocuments = "Documents";
-        public const string DirectoryPictures = "Pictures";
         public const string MediaMounted = "mounted";
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Device.Folder("sdcard"));
-        public static Java.IO.File DataDirectory => new Java.IO.File(Device.Folder("data"));
-        public static string ExternalStorageState => MediaMounted;
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(Device.Folder(System.IO.Path.Combine("sdcard", type)));
     }
 
@@ -90,18 +59,12 @@ namespace Android.OS
     public class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => MainLooper;
-        public static void Prepare() { }
     }
 
     public class Message : Java.Lang.Object
     {
         public int What;
-        public int Arg1;
-        public int Arg2;
-        public Java.Lang.Object Obj;
         public Handler Target;
-        public Bundle Data { get; set; } = new Bundle();
     }
 
     /// <summary>Work handed to a Handler runs on the host's one UI thread.</summary>
@@ -113,14 +76,8 @@ namespace Android.OS
         public Handler(Action<Message> handler) { handle = handler; }
         public Handler(Looper looper, Action<Message> handler) { handle = handler; }
         public virtual void HandleMessage(Message msg) { handle?.Invoke(msg); }
-        public bool Post(Action action) { Device.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
         public bool SendMessage(Message msg) { Device.Post(() => HandleMessage(msg)); return true; }
         public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
         public bool SendEmptyMessageDelayed(int what, long delayMillis) { var msg = new Message { What = what }; Device.PostDelayed(() => HandleMessage(msg), delayMillis); return true; }
-        public bool SendMessageDelayed(Message msg, long delayMillis) { Device.PostDelayed(() => HandleMessage(msg), delayMillis); return true; }
-        public Message ObtainMessage() => new Message();
-        public Message ObtainMessage(int what) => new Message { What = what };
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 }

@@ -24,16 +24,8 @@ namespace Android
             public const int Text1 = 16908308;
             public const int Text2 = 16908309;
             public const int List = 16908298;
-            public const int Empty = 16908292;
             public const int Home = 16908332;
             public const int Content = 16908290;
-            public const int Icon = 16908294;
-            public const int Title = 16908310;
-            public const int Message = 16908299;
-            public const int Button1 = 16908313;
-            public const int Button2 = 16908314;
-            public const int Button3 = 16908315;
-            public const int Checkbox = 16908289;
             public const int DatePicker = 16909000;
         }
 
@@ -57,26 +49,18 @@ namespace Android
         {
             public const int SlideInLeft = 17432578;
             public const int SlideOutRight = 17432579;
-            public const int FadeIn = 17432576;
-            public const int FadeOut = 17432577;
         }
 
         public sealed class Attribute
         {
-            public const int AlertDialogIcon = 16843605;
-            public const int SelectableItemBackground = 16843534;
         }
 
         public sealed class Drawable
         {
-            public const int IcDialogAlert = 17301543;
-            public const int IcDialogInfo = 17301659;
-            public const int IcMenuSearch = 17301583;
         }
 
         public sealed class Style
         {
-            public const int ThemeHoloLightDialog = 16973935;
         }
     }
 
@@ -85,17 +69,8 @@ namespace Android
         public static class Permission
         {
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
             public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
-            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
-            public const string Camera = "android.permission.CAMERA";
-            public const string Internet = "android.permission.INTERNET";
-            public const string Bluetooth = "android.permission.BLUETOOTH";
-            public const string BluetoothAdmin = "android.permission.BLUETOOTH_ADMIN";
-            public const string BluetoothConnect = "android.permission.BLUETOOTH_CONNECT";
-            public const string CallPhone = "android.permission.CALL_PHONE";
-            public const string RequestInstallPackages = "android.permission.REQUEST_INSTALL_PACKAGES";
         }
     }
 }

@@ -6,7 +6,6 @@ namespace Android.Runtime
 {
     public interface IJavaObject : IDisposable
     {
-        IntPtr Handle { get; }
     }
 
     public static class Extensions
@@ -31,13 +30,11 @@ namespace Android.Runtime
     {
         public JavaList() { }
         public JavaList(IEnumerable<T> items) : base(items) { }
-        public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { }
     }
 
     public class JavaList : List<object>, IJavaObject
     {
-        public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { }
     }
 }

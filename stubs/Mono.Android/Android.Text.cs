@@ -24,7 +24,6 @@ namespace Android.Text
         readonly string text;
         public SpannedString(string text) { this.text = text ?? ""; }
         public int Length() => text.Length;
-        public char CharAt(int index) => text[index];
         public IEnumerator<char> GetEnumerator() => text.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public override string ToString() => text;
@@ -60,12 +59,10 @@ namespace Android.Text
     public static class TextUtils
     {
         public static bool IsEmpty(string text) => string.IsNullOrEmpty(text);
-        public static bool IsEmpty(Java.Lang.ICharSequence text) => text == null || text.Length() == 0;
     }
 
     public static class Html
     {
-        public static ISpanned FromHtml(string source) => new SpannedString(System.Text.RegularExpressions.Regex.Replace(source ?? "", "<br\\s*/?>", "\n").Replace("&nbsp;", " "));
     }
 }
 
@@ -77,22 +74,17 @@ namespace Android.Text.Method
 
     public class DigitsKeyListener : Java.Lang.Object, IKeyListener
     {
-        public static DigitsKeyListener GetInstance(string accepted) => new DigitsKeyListener();
-        public static DigitsKeyListener GetInstance(bool sign, bool decimalPoint) => new DigitsKeyListener();
     }
 
     public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
     {
-        public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
     }
 
     public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
     {
-        public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
     }
 
     public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
     {
-        public static IMovementMethod Instance { get; } = new ScrollingMovementMethod();
     }
 }

@@ -55,13 +55,7 @@ namespace Android.Views
         public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
         public KeyEventActions Action { get; }
         public Keycode KeyCode { get; }
-        public int RepeatCount { get; set; }
-        public MetaKeyStates MetaState { get; set; }
-        public bool IsShiftPressed => false;
-        public int UnicodeChar => 0;
         public char DisplayLabel => KeyCode >= Keycode.A && KeyCode <= Keycode.Z ? (char)('A' + (KeyCode - Keycode.A)) : KeyCode >= Keycode.Num0 && KeyCode <= Keycode.Num9 ? (char)('0' + (KeyCode - Keycode.Num0)) : '\0';
-        public int GetUnicodeChar(MetaKeyStates meta) => DisplayLabel;
-        public static int MaxKeycode => 300;
     }
 
     public class MotionEvent : Java.Lang.Object
@@ -69,23 +63,16 @@ namespace Android.Views
         public MotionEvent(MotionEventActions action, float x, float y) { Action = action; x_ = x; y_ = y; }
         readonly float x_, y_;
         public MotionEventActions Action { get; }
-        public MotionEventActions ActionMasked => Action;
         public float GetX() => x_;
         public float GetY() => y_;
-        public float RawX => x_;
-        public float RawY => y_;
     }
 
     public class DragEvent : Java.Lang.Object
     {
-        public DragAction Action { get; set; }
-        public Java.Lang.Object LocalState { get; set; }
-        public ClipData ClipData { get; set; }
     }
 
     public class ClipData : Java.Lang.Object
     {
-        public static ClipData NewPlainText(string label, string text) => new ClipData();
     }
 
     public interface IViewParent : Android.Runtime.IJavaObject
@@ -103,16 +90,11 @@ namespace Android.Views
         public SurfaceOrientation Rotation => (SurfaceOrientation)Device.SettingInt("rotation", 0);
         public int Width => 1080;
         public int Height => 1920;
-        public void GetSize(Point size) { size.X = Width; size.Y = Height; }
-        public void GetMetrics(DisplayMetrics metrics) { metrics.WidthPixels = Width; metrics.HeightPixels = Height; }
     }
 
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
     {
         public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
-        public GravityFlags Gravity;
-        public float DimAmount;
-        public SoftInput SoftInputMode;
     }
 
     /// <summary>An activity's or dialog's window: keeps its flags.</summary>
@@ -122,19 +104,8 @@ namespace Android.Views
         readonly Func<View> decor;
         public WindowManagerFlags Flags { get; private set; }
         public SoftInput SoftInputMode { get; private set; }
-        public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
-        public View DecorView => decor();
-        public View CurrentFocus => View.FocusIn(decor());
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-        public void SetLayout(int width, int height) { }
-        public void SetGravity(GravityFlags gravity) { }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { }
-        public void SetBackgroundDrawableResource(int resId) { }
-        public bool RequestFeature(WindowFeatures feature) => true;
-        public void SetTitle(string title) { }
     }
 
     /// <summary>A view: plain state and events. Layout files become trees of these.</summary>
@@ -153,21 +124,10 @@ namespace Android.Views
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Focusable { get; set; } = true;
-        public bool FocusableInTouchMode { get; set; } = true;
-        public bool Clickable { get; set; } = true;
         public bool LongClickable { get; set; }
-        public bool Selected { get; set; }
-        public bool Activated { get; set; }
-        public float Alpha { get; set; } = 1;
-        public float Rotation { get; set; }
-        public float Elevation { get; set; }
-        public bool HapticFeedbackEnabled { get; set; }
         public int Width => 100;
         public int Height => 40;
-        public int MeasuredWidth => Width;
         public int MeasuredHeight => Height;
-        public int Left => 0;
-        public int Top => 0;
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
@@ -177,13 +137,10 @@ namespace Android.Views
         internal Color? BackgroundColor;
         public IViewParent Parent => ParentGroup;
         internal ViewGroup ParentGroup;
-        public View RootView { get { View v = this; while (v.ParentGroup != null) v = v.ParentGroup; return v; } }
         public IBinder WindowToken => new Binder();
         public bool IsShown => Visibility == ViewStates.Visible && (ParentGroup == null || ParentGroup.IsShown);
 
         internal static View Focused;
-        public bool IsFocused => Focused == this;
-        public bool HasFocus => Focused != null && (Focused == this || (this is ViewGroup g && g.Contains(Focused)));
         public bool RequestFocus() { var old = Focused; Focused = this; if (old != this) { old?.OnFocus(false); OnFocus(true); } return true; }
         public void ClearFocus() { if (Focused == this) { Focused = null; OnFocus(false); } }
         void OnFocus(bool has)
@@ -199,20 +156,13 @@ namespace Android.Views
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
-        public event EventHandler<DragEventArgs> Drag;
         IOnClickListener clickListener;
         IOnLongClickListener longClickListener;
         IOnKeyListener keyListener;
         IOnTouchListener touchListener;
         IOnFocusChangeListener focusListener;
         internal IOnCreateContextMenuListener ContextMenuListener;
-        public void SetOnClickListener(IOnClickListener l) => clickListener = l;
-        public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
-        public void SetOnKeyListener(IOnKeyListener l) => keyListener = l;
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
-        public void SetOnFocusChangeListener(IOnFocusChangeListener l) => focusListener = l;
-        public void SetOnCreateContextMenuListener(IOnCreateContextMenuListener l) => ContextMenuListener = l;
-        public void SetOnDragListener(IOnDragListener l) { }
         internal bool HasClickHandler => Click != null || clickListener != null;
 
         /// <summary>A tap: the view's own reaction first (a check box toggles), then its Click handlers.</summary>
@@ -253,8 +203,6 @@ namespace Android.Views
         }
 
         public bool ShowContextMenu() => Device.ShowContextMenu(this, null);
-        public bool StartDrag(ClipData data, DragShadowBuilder shadow, Java.Lang.Object localState, int flags) => false;
-        public bool StartDragAndDrop(ClipData data, DragShadowBuilder shadow, Java.Lang.Object localState, int flags) => false;
 
         public View FindViewById(int id) => Find(v => v.Id == id);
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
@@ -263,21 +211,12 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) { BackgroundColor = color; }
         public void SetBackgroundResource(int resid) { Background = new Android.Graphics.Drawables.Drawable { ResourceId = resid }; }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { Background = d; }
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-        public void SetMinimumHeight(int h) { }
-        public void SetMinimumWidth(int w) { }
         public void Invalidate() { }
         public void RequestLayout() { }
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
         public virtual void Draw(Canvas canvas) { }
         public bool Post(Action action) { Device.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
-        public void StartAnimation(Android.Views.Animations.Animation animation) { }
-        public void ClearAnimation() { }
-        public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
-        public void SetLayerType(LayerType type, Paint paint) { }
-        public void BringToFront() { }
 
         /// <summary>How the host shows this view: "" = nothing of its own.</summary>
         internal virtual string Describe() => "";
@@ -293,7 +232,6 @@ namespace Android.Views
             public DragShadowBuilder(View view) { View = view; }
             public View View { get; }
             public virtual void OnDrawShadow(Canvas canvas) { }
-            public virtual void OnProvideShadowMetrics(Point outShadowSize, Point outShadowTouchPoint) { }
         }
 
         public interface IOnClickListener : Android.Runtime.IJavaObject { void OnClick(View v); }
@@ -302,7 +240,7 @@ namespace Android.Views
         public interface IOnTouchListener : Android.Runtime.IJavaObject { bool OnTouch(View v, MotionEvent e); }
         public interface IOnFocusChangeListener : Android.Runtime.IJavaObject { void OnFocusChange(View v, bool hasFocus); }
         public interface IOnCreateContextMenuListener : Android.Runtime.IJavaObject { void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo); }
-        public interface IOnDragListener : Android.Runtime.IJavaObject { bool OnDrag(View v, DragEvent e); }
+        public interface IOnDragListener : Android.Runtime.IJavaObject { }
 
         public class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
         public class KeyEventArgs : EventArgs
@@ -320,7 +258,7 @@ namespace Android.Views
         }
         public class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
         public class LayoutChangeEventArgs : EventArgs { }
-        public class DragEventArgs : EventArgs { public bool Handled { get; set; } public DragEvent Event { get; set; } }
+        public class DragEventArgs : EventArgs { }
     }
 
     public class InflateException : Java.Lang.Exception
@@ -342,7 +280,6 @@ namespace Android.Views
         internal readonly List<View> Children = new List<View>();
         public int ChildCount => Children.Count;
         public View GetChildAt(int index) => index >= 0 && index < Children.Count ? Children[index] : null;
-        public int IndexOfChild(View child) => Children.IndexOf(child);
         public virtual void AddView(View child) => AddView(child, -1);
         public virtual void AddView(View child, int index)
         {
@@ -351,13 +288,9 @@ namespace Android.Views
             if (index < 0 || index > Children.Count) Children.Add(child); else Children.Insert(index, child);
         }
         public void AddView(View child, LayoutParams lp) { child.LayoutParameters = lp; AddView(child); }
-        public void AddView(View child, int index, LayoutParams lp) { child.LayoutParameters = lp; AddView(child, index); }
-        public void AddView(View child, int width, int height) => AddView(child);
         public virtual void RemoveView(View child) { if (Children.Remove(child)) child.ParentGroup = null; }
-        public void RemoveViewAt(int index) => RemoveView(Children[index]);
         public virtual void RemoveAllViews() { foreach (var c in Children) c.ParentGroup = null; Children.Clear(); }
         public bool Contains(View v) { for (var p = v; p != null; p = p.ParentGroup) if (p == this) return true; return false; }
-        public bool DescendantFocusability { get; set; }
         internal override View Find(Func<View, bool> match)
         {
             if (match(this)) return this;
@@ -368,7 +301,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public LayoutParams(LayoutParams source) { Width = source.Width; Height = source.Height; }
@@ -391,7 +323,6 @@ namespace Android.Views
         readonly Context context;
         public LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
-        public Context Context => context;
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
@@ -403,37 +334,20 @@ namespace Android.Views
 
     public interface IMenu : Android.Runtime.IJavaObject
     {
-        IMenuItem Add(string title);
-        IMenuItem Add(int titleRes);
         IMenuItem Add(int groupId, int itemId, int order, string title);
-        IMenuItem Add(int groupId, int itemId, int order, int titleRes);
-        IMenuItem Add(int groupId, int itemId, int order, Java.Lang.ICharSequence title);
-        ISubMenu AddSubMenu(string title);
         ISubMenu AddSubMenu(int groupId, int itemId, int order, string title);
         IMenuItem FindItem(int id);
         IMenuItem GetItem(int index);
-        int Size();
-        bool HasVisibleItems { get; }
-        void Clear();
-        void RemoveItem(int id);
-        void RemoveGroup(int groupId);
-        void SetGroupVisible(int group, bool visible);
-        void SetGroupEnabled(int group, bool enabled);
-        void Close();
     }
 
     public interface ISubMenu : IMenu
     {
         IMenuItem Item { get; }
-        ISubMenu SetHeaderTitle(string title);
-        ISubMenu SetIcon(int iconRes);
     }
 
     public interface IContextMenu : IMenu
     {
         IContextMenu SetHeaderTitle(string title);
-        IContextMenu SetHeaderTitle(int titleRes);
-        IContextMenu SetHeaderIcon(int iconRes);
     }
 
     public interface IContextMenuContextMenuInfo : Android.Runtime.IJavaObject { }
@@ -441,34 +355,17 @@ namespace Android.Views
     public interface IMenuItem : Android.Runtime.IJavaObject
     {
         int ItemId { get; }
-        int GroupId { get; }
-        int Order { get; }
         Java.Lang.ICharSequence TitleFormatted { get; }
         bool IsVisible { get; }
-        bool IsEnabled { get; }
-        bool IsChecked { get; }
-        bool IsCheckable { get; }
-        bool HasSubMenu { get; }
-        ISubMenu SubMenu { get; }
         View ActionView { get; }
-        IContextMenuContextMenuInfo MenuInfo { get; }
-        Intent Intent { get; }
         IMenuItem SetTitle(string title);
-        IMenuItem SetTitle(int title);
         IMenuItem SetTitle(Java.Lang.ICharSequence title);
         IMenuItem SetVisible(bool visible);
         IMenuItem SetEnabled(bool enabled);
         IMenuItem SetChecked(bool isChecked);
         IMenuItem SetCheckable(bool checkable);
-        IMenuItem SetIcon(int iconRes);
-        IMenuItem SetIcon(Android.Graphics.Drawables.Drawable icon);
         IMenuItem SetActionView(View view);
         IMenuItem SetActionView(int resId);
-        IMenuItem SetIntent(Intent intent);
-        void SetShowAsAction(ShowAsAction actionEnum);
-        IMenuItem SetShowAsActionFlags(ShowAsAction actionEnum);
-        bool ExpandActionView();
-        bool CollapseActionView();
     }
 
     /// <summary>Reads the app's menu files (Resources/menu/NAME.xml) into a menu.</summary>
@@ -501,10 +398,7 @@ namespace Android.Views.InputMethods
     {
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => true;
         public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public bool ShowSoftInput(View view, ShowSoftInputFlags flags) => true;
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
-        public bool IsActive => false;
-        public bool IsAcceptingText => false;
     }
 }
 
@@ -512,7 +406,6 @@ namespace Android.Views.Animations
 {
     public class Animation : Java.Lang.Object
     {
-        public long Duration { get; set; }
     }
 
     public static class AnimationUtils

@@ -18,18 +18,10 @@ namespace Android.Widget
         Java.Lang.Object GetItem(int position);
         long GetItemId(int position);
         View GetView(int position, View convertView, ViewGroup parent);
-        bool HasStableIds { get; }
-        bool IsEmpty { get; }
-        int ViewTypeCount { get; }
-        int GetItemViewType(int position);
-        void RegisterDataSetObserver(DataSetObserver observer);
-        void UnregisterDataSetObserver(DataSetObserver observer);
     }
 
     public interface IListAdapter : IAdapter
     {
-        bool AreAllItemsEnabled();
-        bool IsEnabled(int position);
     }
 
     public interface ISpinnerAdapter : IAdapter
@@ -51,14 +43,7 @@ namespace Android.Widget
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool HasStableIds => false;
-        public virtual bool IsEmpty => Count == 0;
-        public virtual int ViewTypeCount => 1;
-        public virtual int GetItemViewType(int position) => 0;
-        public virtual bool AreAllItemsEnabled() => true;
         public virtual bool IsEnabled(int position) => true;
-        public void RegisterDataSetObserver(DataSetObserver observer) => observers.Add(observer);
-        public void UnregisterDataSetObserver(DataSetObserver observer) => observers.Remove(observer);
         public virtual void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
         public virtual void NotifyDataSetInvalidated() { foreach (var o in observers.ToList()) o.OnInvalidated(); }
     }
@@ -103,18 +88,10 @@ namespace Android.Widget
             TextViewId = textViewResourceId;
             Items = objects == null ? new List<object>() : objects.Cast<object>().ToList();
         }
-
-        public Context Context => Context_;
         public override int Count => Items.Count;
         public override Java.Lang.Object GetItem(int position) => Box.Of(Items[position]);
         public override long GetItemId(int position) => position;
         public void SetDropDownViewResource(int resource) => dropDownResource = resource;
-        public void SetNotifyOnChange(bool notifyOnChange) { }
-        public void Add(Java.Lang.Object item) { Items.Add(Box.Unbox(item)); NotifyDataSetChanged(); }
-        public void Clear() { Items.Clear(); original?.Clear(); NotifyDataSetChanged(); }
-        public int GetPosition(Java.Lang.Object item) => Items.IndexOf(Box.Unbox(item));
-        public void Remove(Java.Lang.Object item) { Items.Remove(Box.Unbox(item)); NotifyDataSetChanged(); }
-        public void Sort(IComparer comparer) { Items.Sort((a, b) => comparer.Compare(a, b)); NotifyDataSetChanged(); }
 
         public override View GetView(int position, View convertView, ViewGroup parent) => Row(Resource, position, convertView, parent);
         public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView, parent);
@@ -157,12 +134,7 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, textViewResourceId, 0, (IEnumerable)objects) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, (IEnumerable)objects) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) : base(context, resource, textViewResourceId, (IEnumerable)objects) { }
-        public new T GetItem(int position) => (T)Items[position];
         public void Add(T item) { Items.Add(item); NotifyDataSetChanged(); }
-        public void AddAll(ICollection<T> collection) { Items.AddRange(collection.Cast<object>()); NotifyDataSetChanged(); }
-        public void Insert(T item, int index) { Items.Insert(index, item); NotifyDataSetChanged(); }
-        public void Remove(T item) { Items.Remove(item); NotifyDataSetChanged(); }
-        public int GetPosition(T item) => Items.IndexOf(item);
     }
 
     public abstract class Filter : Java.Lang.Object
@@ -195,16 +167,12 @@ namespace Android.Widget
         internal virtual void SetRawAdapter(IAdapter adapter) { RawAdapter_ = adapter; }
         public int Count => RawAdapter_?.Count ?? 0;
         public View EmptyView { get; set; }
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
         public virtual int SelectedItemPosition { get; internal set; } = -1;
         public long SelectedItemId => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RawAdapter_.GetItemId(SelectedItemPosition) : long.MinValue;
         public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RawAdapter_.GetItem(SelectedItemPosition) : null;
-        public View SelectedView => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? RowView(SelectedItemPosition) : null;
         public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter_ == null || position < 0 || position >= Count ? null : RawAdapter_.GetItem(position);
         public long GetItemIdAtPosition(int position) => RawAdapter_ == null || position < 0 || position >= Count ? long.MinValue : RawAdapter_.GetItemId(position);
         public virtual void SetSelection(int position) { SelectedItemPosition = position; }
-        public int GetPositionForView(View view) { for (var v = view; v != null; v = v.ParentGroup) if (v.ParentGroup == this) return Children.IndexOf(v); return -1; }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
@@ -213,9 +181,6 @@ namespace Android.Widget
         public IOnItemClickListener OnItemClickListener { get; set; }
         public IOnItemLongClickListener OnItemLongClickListener { get; set; }
         public IOnItemSelectedListener OnItemSelectedListener { get; set; }
-        public void SetOnItemClickListener(IOnItemClickListener l) => OnItemClickListener = l;
-        public void SetOnItemSelectedListener(IOnItemSelectedListener l) => OnItemSelectedListener = l;
-        public void SetOnItemLongClickListener(IOnItemLongClickListener l) => OnItemLongClickListener = l;
 
         /// <summary>The row as shown: the adapter's view for that position.</summary>
         internal virtual View RowView(int position) => RawAdapter_.GetView(position, null, this);
@@ -297,9 +262,6 @@ namespace Android.Widget
         protected AbsListView(Context context, IAttributeSet attrs) : base(context) { }
         public ChoiceMode ChoiceMode { get; set; }
         readonly SortedSet<int> checkedItems = new SortedSet<int>();
-        public int CheckedItemPosition => ChoiceMode == ChoiceMode.Single && checkedItems.Count > 0 ? checkedItems.Min : -1;
-        public int CheckedItemCount => checkedItems.Count;
-        public SparseBooleanArray CheckedItemPositions { get { var a = new SparseBooleanArray(); foreach (var i in checkedItems) a.Put(i, true); return a; } }
         public bool IsItemChecked(int position) => checkedItems.Contains(position);
         public void SetItemChecked(int position, bool value)
         {
@@ -309,11 +271,6 @@ namespace Android.Widget
         public void ClearChoices() => checkedItems.Clear();
         public bool TextFilterEnabled { get; set; }
         public Android.Graphics.Color CacheColorHint { get; set; }
-        public bool FastScrollEnabled { get; set; }
-        public bool FastScrollAlwaysVisible { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; }
-        public bool ScrollingCacheEnabled { get; set; }
-        public bool StackFromBottom { get; set; }
         public string TextFilter { get; private set; }
         public void SetFilterText(string filterText)
         {
@@ -321,16 +278,9 @@ namespace Android.Widget
             (RawAdapter_ as IFilterable)?.Filter.InvokeFilter(filterText);
         }
         public void ClearTextFilter() { if (TextFilter != null) SetFilterText(""); TextFilter = null; }
-        public bool HasTextFilter => !string.IsNullOrEmpty(TextFilter);
         IOnScrollListener scrollListener;
         public void SetOnScrollListener(IOnScrollListener l) => scrollListener = l;
         public event EventHandler<ScrollEventArgs> Scroll;
-        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
-        public void SmoothScrollToPosition(int position) { }
-        public void SetSelectionFromTop(int position, int y) => SetSelection(position);
-        public void InvalidateViews() { }
-        public void SetMultiChoiceModeListener(IMultiChoiceModeListener l) { }
-        public bool ItemsCanFocus { get; set; }
         internal override void SetRawAdapter(IAdapter adapter)
         {
             base.SetRawAdapter(adapter);
@@ -366,17 +316,9 @@ namespace Android.Widget
         public ListView(Context context, IAttributeSet attrs) : base(context) { }
         public ListView(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
         public virtual IListAdapter Adapter { get => RawAdapter_ as IListAdapter; set => SetRawAdapter(value); }
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
         public int DividerHeight { get; set; }
         internal readonly List<View> Headers = new List<View>();
         internal readonly List<View> Footers = new List<View>();
-        public void AddHeaderView(View v) => Headers.Add(v);
-        public void AddHeaderView(View v, Java.Lang.Object data, bool isSelectable) => Headers.Add(v);
-        public void AddFooterView(View v) => Footers.Add(v);
-        public bool RemoveHeaderView(View v) => Headers.Remove(v);
-        public bool RemoveFooterView(View v) => Footers.Remove(v);
-        public int HeaderViewsCount => Headers.Count;
-        public int FooterViewsCount => Footers.Count;
         internal override View Find(Func<View, bool> match) => base.Find(match) ?? Headers.Concat(Footers).Select(h => h.Find(match)).FirstOrDefault(f => f != null);
     }
 
@@ -385,7 +327,6 @@ namespace Android.Widget
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context) { }
         public IListAdapter Adapter { get => RawAdapter_ as IListAdapter; set => SetRawAdapter(value); }
-        public int NumColumns { get; set; }
     }
 
     public class Spinner : AdapterView
@@ -395,8 +336,6 @@ namespace Android.Widget
         public Spinner(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
         public ISpinnerAdapter Adapter { get => RawAdapter_ as ISpinnerAdapter; set => SetRawAdapter(value); }
         public string Prompt { get; set; }
-        public int DropDownWidth { get; set; }
-        public void SetPopupBackgroundResource(int resId) { }
         int notified = -1;
         internal override void SetRawAdapter(IAdapter adapter)
         {
@@ -410,7 +349,6 @@ namespace Android.Widget
             SelectedItemPosition = position;
             NotifyLater();
         }
-        public void SetSelection(int position, bool animate) => SetSelection(position);
         /// <summary>The selection is told to listeners on the next layout pass, as on the phone: once per change.</summary>
         void NotifyLater() => Device.Post(() =>
         {
@@ -428,19 +366,13 @@ namespace Android.Widget
         string query = "";
         IOnQueryTextListener queryListener;
         IOnCloseListener closeListener;
-        public string Query => query;
         public string QueryHint { get; set; }
         public bool Iconified { get; set; } = true;
         public bool SubmitButtonEnabled { get; set; }
-        public int MaxWidth { get; set; }
-        public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
-        public Android.Text.InputTypes InputType { get; set; }
         public void SetQueryHint(string hint) => QueryHint = hint;
         public void SetIconifiedByDefault(bool iconified) => Iconified = iconified;
-        public void SetSubmitButtonEnabled(bool enabled) => SubmitButtonEnabled = enabled;
         public void SetOnQueryTextListener(IOnQueryTextListener l) => queryListener = l;
         public void SetOnCloseListener(IOnCloseListener l) => closeListener = l;
-        public void SetSearchableInfo(Java.Lang.Object info) { }
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
         public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
         public event EventHandler<CloseEventArgs> Close;
@@ -461,12 +393,6 @@ namespace Android.Widget
             QueryTextSubmit?.Invoke(this, a);
             if (a.Handled) return true;
             return queryListener != null && queryListener.OnQueryTextSubmit(query);
-        }
-        internal void DoClose()
-        {
-            var a = new CloseEventArgs(false);
-            Close?.Invoke(this, a);
-            if (!a.Handled && !(closeListener != null && closeListener.OnClose())) SetQuery("", false);
         }
         internal override string Describe() => TextView.Quote(query) + (query.Length == 0 && QueryHint != null ? " (hint " + TextView.Quote(QueryHint) + ")" : "");
 
@@ -499,18 +425,12 @@ namespace Android.Widget
     {
         int GroupCount { get; }
         int GetChildrenCount(int groupPosition);
-        Java.Lang.Object GetGroup(int groupPosition);
-        Java.Lang.Object GetChild(int groupPosition, int childPosition);
         long GetGroupId(int groupPosition);
         long GetChildId(int groupPosition, int childPosition);
-        bool HasStableIds { get; }
         View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
         View GetChildView(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
-        bool IsChildSelectable(int groupPosition, int childPosition);
         void OnGroupExpanded(int groupPosition);
         void OnGroupCollapsed(int groupPosition);
-        void RegisterDataSetObserver(DataSetObserver observer);
-        void UnregisterDataSetObserver(DataSetObserver observer);
     }
 
     public abstract class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
@@ -528,12 +448,7 @@ namespace Android.Widget
         public abstract bool IsChildSelectable(int groupPosition, int childPosition);
         public virtual void OnGroupExpanded(int groupPosition) { }
         public virtual void OnGroupCollapsed(int groupPosition) { }
-        public virtual bool IsEmpty => GroupCount == 0;
-        public virtual bool AreAllItemsEnabled() => true;
-        public void RegisterDataSetObserver(DataSetObserver observer) => observers.Add(observer);
-        public void UnregisterDataSetObserver(DataSetObserver observer) => observers.Remove(observer);
         public virtual void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in observers.ToList()) o.OnInvalidated(); }
     }
 
     /// <summary>Groups and children given as lists of maps; each row shows the values of its keys in its text views.</summary>
@@ -578,10 +493,6 @@ namespace Android.Widget
         readonly HashSet<int> expanded = new HashSet<int>();
         public IExpandableListAdapter ExpandableListAdapter => expandableAdapter;
         public void SetAdapter(IExpandableListAdapter adapter) { expandableAdapter = adapter; expanded.Clear(); }
-        public void SetGroupIndicator(Android.Graphics.Drawables.Drawable d) { }
-        public void SetChildIndicator(Android.Graphics.Drawables.Drawable d) { }
-        public void SetOnChildClickListener(IOnChildClickListener l) => childClickListener = l;
-        public void SetOnGroupClickListener(IOnGroupClickListener l) => groupClickListener = l;
         IOnChildClickListener childClickListener;
         IOnGroupClickListener groupClickListener;
         public event EventHandler<ChildClickEventArgs> ChildClick;
@@ -599,7 +510,6 @@ namespace Android.Widget
             ActivityGroupExpand?.Invoke(groupPosition);
             return true;
         }
-        public bool ExpandGroup(int groupPosition, bool animate) => ExpandGroup(groupPosition);
         public bool CollapseGroup(int groupPosition)
         {
             if (!expanded.Remove(groupPosition)) return false;
@@ -608,10 +518,6 @@ namespace Android.Widget
             ActivityGroupCollapse?.Invoke(groupPosition);
             return true;
         }
-        public static int GetPackedPositionGroup(long packedPosition) => (int)(packedPosition >> 32);
-        public static int GetPackedPositionChild(long packedPosition) => (int)(packedPosition & 0xffffffff);
-        public static long GetPackedPositionForGroup(int groupPosition) => (long)groupPosition << 32 | 0xffffffffL;
-        public static long GetPackedPositionForChild(int groupPosition, int childPosition) => (long)groupPosition << 32 | (uint)childPosition;
 
         /// <summary>A touch on a group row: its handlers, else it opens or closes.</summary>
         internal void TapGroup(int group)
@@ -675,12 +581,5 @@ namespace Android.Database
 
     public interface ICursor : Android.Runtime.IJavaObject
     {
-        int Count { get; }
-        bool MoveToFirst();
-        bool MoveToNext();
-        string GetString(int columnIndex);
-        int GetInt(int columnIndex);
-        int GetColumnIndex(string columnName);
-        void Close();
     }
 }

@@ -49,61 +49,28 @@ namespace Android.Widget
             }
         }
         List<ITextWatcher> Watchers() => watchers == null ? new List<ITextWatcher>() : watchers.ToList();
-        public Java.Lang.ICharSequence TextFormatted { get => new SpannedString(Text); set => Text = value?.ToString(); }
         public void SetText(string value, BufferType type) => Text = value;
-        public void SetText(Java.Lang.ICharSequence value, BufferType type) => Text = value?.ToString();
-        public void SetText(int resid) => Text = Context.GetString(resid);
-        public void SetText(char[] chars, int start, int len) => Text = new string(chars, start, len);
         public string Hint { get; set; }
-        public void SetHint(int resid) => Hint = Context.GetString(resid);
         public string Error { get; set; }
-        public void SetError(string error, Android.Graphics.Drawables.Drawable icon) => Error = error;
         public InputTypes InputType { get; set; } = InputTypes.ClassText;
         public GravityFlags Gravity { get; set; }
         public float TextSize { get; set; } = 14;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
         public Color CurrentTextColor { get; private set; } = Color.Black;
         public void SetTextColor(Color color) => CurrentTextColor = color;
-        public void SetTextColor(Android.Content.Res.ColorStateList colors) { }
-        public void SetHintTextColor(Color color) { }
         public void SetTextAppearance(Context context, int resId) { }
-        public void SetTextAppearance(int resId) { }
         public Typeface Typeface { get; set; }
-        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
-        public void SetTypeface(Typeface tf) => Typeface = tf;
-        public PaintFlags PaintFlags { get; set; }
-        public void SetSingleLine() { }
         public void SetSingleLine(bool singleLine) { }
-        public void SetLines(int lines) { }
-        public void SetMaxLines(int lines) { }
-        public void SetMinLines(int lines) { }
-        public void SetMaxWidth(int px) { }
         public void SetWidth(int px) { }
         public void SetHeight(int px) { }
-        public void SetEms(int ems) { }
-        public void SetAllCaps(bool allCaps) { }
-        public void SetTextIsSelectable(bool selectable) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(Android.Graphics.Drawables.Drawable left, Android.Graphics.Drawables.Drawable top, Android.Graphics.Drawables.Drawable right, Android.Graphics.Drawables.Drawable bottom) { }
         public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
-        public void SetImeActionLabel(string label, Android.Views.InputMethods.ImeAction actionId) { }
-        public Android.Text.Method.IKeyListener KeyListener { get; set; }
-        public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-        public TextUtils_TruncateAt Ellipsize { get; set; }
         public void SetFilters(IInputFilter[] filters) => this.filters = filters ?? new IInputFilter[0];
-        public IInputFilter[] GetFilters() => filters;
-        public void AddTextChangedListener(ITextWatcher watcher) => (watchers ??= new List<ITextWatcher>()).Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers?.Remove(watcher);
-        public void Append(string more) => Text = Text + more;
-        public int Length() => Text.Length;
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
         IOnEditorActionListener editorActionListener;
-        public void SetOnEditorActionListener(IOnEditorActionListener l) => editorActionListener = l;
 
         /// <summary>What a person types: the input filters have their say, then the text is set.</summary>
         internal void Type(string typed)
@@ -166,7 +133,6 @@ namespace Android.Widget
         public void SetSelection(int index) { SelectionStart = SelectionEnd = index; }
         public void SetSelection(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
         public void SelectAll() { SelectionStart = 0; SelectionEnd = Text.Length; }
-        public void ExtendSelection(int index) { SelectionEnd = index; }
     }
 
     /// <summary>A text field that filters its adapter as text is typed and shows the matches in a drop-down to pick from.</summary>
@@ -178,9 +144,6 @@ namespace Android.Widget
         public int Threshold { get; set; } = 2;
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
         internal bool DropDownShown;
-        public bool IsPopupShowing => DropDownShown;
-        public void ShowDropDown() => DropDownShown = Adapter != null;
-        public void DismissDropDown() => DropDownShown = false;
         void Filtering()
         {
             if (Adapter is IFilterable f && Text.Length >= Threshold) { f.Filter.InvokeFilter(Text); DropDownShown = true; }
@@ -227,7 +190,6 @@ namespace Android.Widget
         }
         public virtual void Toggle() => Checked = !Checked;
         public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) => checkedListener = l;
-        public void SetButtonDrawable(int resid) { }
         public override bool PerformClick() { Toggle(); base.PerformClick(); return true; }
         internal override string Describe() => (Checked ? "[x] " : "[ ] ") + base.Describe();
 
@@ -259,15 +221,12 @@ namespace Android.Widget
     {
         public ToggleButton(Context context) : base(context) { }
         public ToggleButton(Context context, IAttributeSet attrs) : base(context) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
     }
 
     public class CheckedTextView : TextView
     {
         public CheckedTextView(Context context) : base(context) { }
         public CheckedTextView(Context context, IAttributeSet attrs) : base(context) { }
-        public bool Checked { get; set; }
     }
 
     public class RadioButton : CompoundButton
@@ -290,13 +249,6 @@ namespace Android.Widget
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; }
         public void SetImageURI(Android.Net.Uri uri) { Drawable = new Android.Graphics.Drawables.Drawable(); }
         public void SetScaleType(ScaleType scaleType) { }
-        public void SetColorFilter(Color color) { }
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
-        public void SetColorFilter(ColorFilter filter) { }
-        public void ClearColorFilter() { }
-        public void SetAdjustViewBounds(bool adjust) { }
-        public void SetMaxHeight(int h) { }
-        public void SetMaxWidth(int w) { }
 
         public sealed class ScaleType : Java.Lang.Object
         {
@@ -318,7 +270,6 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
         public int Progress { get; set; }
         public int Max { get; set; } = 100;
-        public int SecondaryProgress { get; set; }
         public bool Indeterminate { get; set; }
         internal override string Describe() => Indeterminate ? "" : Progress + "/" + Max;
     }
@@ -333,7 +284,6 @@ namespace Android.Widget
     {
         public RatingBar(Context context) : base(context) { }
         public RatingBar(Context context, IAttributeSet attrs) : base(context) { }
-        public float Rating { get; set; }
     }
 
     public class LinearLayout : ViewGroup
@@ -343,8 +293,6 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
         public Orientation Orientation { get; set; }
         public GravityFlags Gravity { get; set; }
-        public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public float WeightSum { get; set; }
 
         public new class LayoutParams : MarginLayoutParams
         {
@@ -352,7 +300,6 @@ namespace Android.Widget
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public float Weight;
-            public GravityFlags Gravity;
         }
     }
 
@@ -362,8 +309,6 @@ namespace Android.Widget
         public RadioGroup(Context context, IAttributeSet attrs) : base(context) { }
         public int CheckedRadioButtonId { get; private set; } = -1;
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public void Check(int id) { if (FindViewById(id) is RadioButton b) b.Checked = true; else SetChecked(id); }
-        public void ClearCheck() { foreach (var b in Buttons()) b.Checked = false; SetChecked(-1); }
         IEnumerable<RadioButton> Buttons() => Children.OfType<RadioButton>().ToList();
         internal void ChildChecked(CompoundButton button)
         {
@@ -390,8 +335,6 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public void AddRule(LayoutRules verb) { }
-            public void AddRule(LayoutRules verb, int anchor) { }
         }
     }
 
@@ -413,9 +356,6 @@ namespace Android.Widget
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context) { }
-        public void ScrollTo(int x, int y) { }
-        public bool FullScroll(FocusSearchDirection direction) => true;
-        public void SmoothScrollTo(int x, int y) { }
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -429,8 +369,6 @@ namespace Android.Widget
     {
         public TableLayout(Context context) : base(context) { }
         public TableLayout(Context context, IAttributeSet attrs) : base(context) { }
-        public void SetColumnStretchable(int columnIndex, bool isStretchable) { }
-        public bool StretchAllColumns { get; set; }
         public new class LayoutParams : LinearLayout.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -445,8 +383,6 @@ namespace Android.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height, weight) { }
-            public int Span;
-            public int Column;
         }
     }
 
@@ -454,13 +390,9 @@ namespace Android.Widget
     {
         public ViewAnimator(Context context) : base(context) { }
         public ViewAnimator(Context context, IAttributeSet attrs) : base(context) { }
-        public void SetInAnimation(Context context, int resourceId) { }
-        public void SetOutAnimation(Context context, int resourceId) { }
         public Android.Views.Animations.Animation InAnimation { get; set; }
         public Android.Views.Animations.Animation OutAnimation { get; set; }
         public int DisplayedChild { get; set; }
-        public void ShowNext() { }
-        public void ShowPrevious() { }
     }
 
     public class ViewSwitcher : ViewAnimator
@@ -476,7 +408,6 @@ namespace Android.Widget
     {
         public ImageSwitcher(Context context) : base(context) { }
         public ImageSwitcher(Context context, IAttributeSet attrs) : base(context) { }
-        public void SetImageResource(int resid) { (NextView as ImageView)?.SetImageResource(resid); Flip(); }
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { (NextView as ImageView)?.SetImageDrawable(drawable); Flip(); }
         public void SetImageURI(Android.Net.Uri uri) { (NextView as ImageView)?.SetImageURI(uri); Flip(); }
         void Flip() { if (ChildCount == 2) DisplayedChild = 1 - DisplayedChild; }
@@ -492,11 +423,7 @@ namespace Android.Widget
         /// <summary>0-based, as on the phone.</summary>
         public int Month => date.Month - 1;
         public int DayOfMonth => date.Day;
-        public DateTime DateTime { get => date; set => UpdateDate(value.Year, value.Month - 1, value.Day); }
-        public long MinDate { get; set; }
-        public long MaxDate { get; set; }
         public bool CalendarViewShown { get; set; }
-        public bool SpinnersShown { get; set; }
         public event EventHandler<DateChangedEventArgs> DateChanged;
         public void Init(int year, int monthOfYear, int dayOfMonth, IOnDateChangedListener onDateChangedListener) { date = new DateTime(year, monthOfYear + 1, dayOfMonth); listener = onDateChangedListener; }
         public void UpdateDate(int year, int month, int dayOfMonth)
@@ -524,9 +451,6 @@ namespace Android.Widget
         public TimePicker(Context context, IAttributeSet attrs) : base(context) { }
         public int Hour { get; set; } = DateTime.Now.Hour;
         public int Minute { get; set; } = DateTime.Now.Minute;
-        public Java.Lang.Integer CurrentHour { get => new Java.Lang.Integer(Hour); set => Hour = (int)value; }
-        public Java.Lang.Integer CurrentMinute { get => new Java.Lang.Integer(Minute); set => Minute = (int)value; }
-        public void SetIs24HourView(Java.Lang.Boolean is24) { }
         internal override string Describe() => Hour.ToString("00") + ":" + Minute.ToString("00");
     }
 
@@ -537,8 +461,6 @@ namespace Android.Widget
         int value;
         public int MinValue { get; set; }
         public int MaxValue { get; set; }
-        public bool WrapSelectorWheel { get; set; }
-        public void SetDisplayedValues(string[] values) { }
         public event EventHandler<ValueChangeEventArgs> ValueChanged;
         public int Value
         {
@@ -562,12 +484,6 @@ namespace Android.Widget
         public ToastLength Duration { get; set; }
         public View View { get; set; }
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context) { Text = text, Duration = duration };
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => MakeText(context, context.GetString(resId), duration);
-        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => MakeText(context, text?.ToString(), duration);
-        public void SetText(string text) => Text = text;
-        public void SetText(int resId) => Text = context.GetString(resId);
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
         public void Show() => Device.ShowToast(Text ?? (View != null ? Device.TextOf(View) : ""));
-        public void Cancel() { }
     }
 }

@@ -11,7 +11,6 @@ namespace Java.Lang
     public interface ICharSequence : IEnumerable<char>
     {
         int Length();
-        char CharAt(int index);
     }
 
     /// <summary>The root of every Java object. Values boxed from .NET keep their value.</summary>
@@ -20,13 +19,11 @@ namespace Java.Lang
         internal object Boxed;
         public Object() { }
         internal Object(object boxed) { Boxed = boxed; }
-        public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { Dispose(true); }
         protected virtual void Dispose(bool disposing) { }
         public override string ToString() => Boxed != null ? Convert.ToString(Boxed, System.Globalization.CultureInfo.InvariantCulture) : base.ToString();
         public override bool Equals(object obj) => Boxed != null && obj is Object o ? Equals(Boxed, o.Boxed) : base.Equals(obj);
         public override int GetHashCode() => Boxed != null ? Boxed.GetHashCode() : base.GetHashCode();
-        public T ToObject<T>() => (T)Boxed;
 
         public static implicit operator Object(string value) => value == null ? null : new String(value);
         public static implicit operator Object(int value) => new Object(value);
@@ -44,7 +41,6 @@ namespace Java.Lang
     {
         public String(string value) : base(value) { }
         public int Length() => ((string)Boxed).Length;
-        public char CharAt(int index) => ((string)Boxed)[index];
         public IEnumerator<char> GetEnumerator() => ((string)Boxed).GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -74,10 +70,6 @@ namespace Java.Lang
         public Thread(IRunnable runnable) { action = runnable.Run; }
         public virtual void Run() => action?.Invoke();
         public void Start() { thread = new System.Threading.Thread(Run) { IsBackground = true }; thread.Start(); }
-        public void Join() => thread?.Join();
-        public void Interrupt() => thread?.Interrupt();
-        public bool IsAlive => thread != null && thread.IsAlive;
-        public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
     }
 
     public class IllegalStateException : Exception
@@ -95,21 +87,17 @@ namespace Java.Lang
     public sealed class Integer : Object
     {
         public Integer(int value) : base(value) { }
-        public int IntValue() => (int)Boxed;
         public static explicit operator int(Integer value) => (int)value.Boxed;
     }
 
     public sealed class Boolean : Object
     {
         public Boolean(bool value) : base(value) { }
-        public static readonly Boolean True = new Boolean(true), False = new Boolean(false);
-        public bool BooleanValue() => (bool)Boxed;
     }
 
     public sealed class Double : Object
     {
         public Double(double value) : base(value) { }
-        public double DoubleValue() => (double)Boxed;
     }
 }
 
@@ -130,25 +118,12 @@ namespace Java.IO
         public File(string parent, string child) { path = System.IO.Path.Combine(parent, child); }
         public string Path => path;
         public string AbsolutePath => System.IO.Path.GetFullPath(path);
-        public string CanonicalPath => AbsolutePath;
-        public File AbsoluteFile => new File(AbsolutePath);
         public string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
         public string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
-        public File ParentFile => new File(Parent);
         public bool IsDirectory => Directory.Exists(path);
         public bool IsFile => System.IO.File.Exists(path);
         public bool Exists() => IsFile || IsDirectory;
         public bool Mkdirs() { if (IsDirectory) return false; Directory.CreateDirectory(path); return true; }
-        public bool Mkdir() => Mkdirs();
-        public long Length() => IsFile ? new FileInfo(path).Length : 0;
-        public bool CanRead() => Exists();
-        public bool CanWrite() => Exists();
-        public bool Delete()
-        {
-            if (IsFile) { System.IO.File.Delete(path); return true; }
-            if (IsDirectory) { Directory.Delete(path); return true; }
-            return false;
-        }
         public File[] ListFiles()
         {
             if (!IsDirectory) return null;
@@ -156,7 +131,6 @@ namespace Java.IO
             foreach (var e in Directory.GetFileSystemEntries(path)) list.Add(new File(e));
             return list.ToArray();
         }
-        public string[] List() => IsDirectory ? Array.ConvertAll(Directory.GetFileSystemEntries(path), System.IO.Path.GetFileName) : null;
         public override string ToString() => path;
     }
 }
@@ -168,7 +142,6 @@ namespace Java.Util
         public Locale(string language, string country) { Language = language; Country = country; }
         public string Language { get; }
         public string Country { get; }
-        public static Locale Default => new Locale("it", "IT");
         public override string ToString() => Language + "_" + Country;
     }
 
@@ -177,7 +150,6 @@ namespace Java.Util
         readonly Guid id;
         UUID(Guid id) { this.id = id; }
         public static UUID FromString(string s) => new UUID(Guid.Parse(s));
-        public static UUID RandomUUID() => new UUID(Guid.NewGuid());
         public override string ToString() => id.ToString();
     }
 }
@@ -194,7 +166,6 @@ namespace Java.Util.Zip
     {
         public ZipEntry(string name) { Name = name; }
         public string Name { get; }
-        public bool IsDirectory => Name.EndsWith("/");
         public long Size { get; internal set; } = -1;
     }
 
@@ -204,15 +175,7 @@ namespace Java.Util.Zip
         readonly System.IO.Compression.ZipArchive archive;
         Stream current;
         public ZipOutputStream(Stream output) { archive = new System.IO.Compression.ZipArchive(output, System.IO.Compression.ZipArchiveMode.Create); }
-        public void PutNextEntry(ZipEntry entry) { CloseEntry(); current = archive.CreateEntry(entry.Name).Open(); }
-        public void Write(byte[] buffer, int offset, int count)
-        {
-            if (current == null) throw new ZipException("no current ZIP entry");
-            current.Write(buffer, offset, count);
-        }
         public void CloseEntry() { current?.Dispose(); current = null; }
-        public void Finish() => CloseEntry();
-        public void Close() { CloseEntry(); archive.Dispose(); }
     }
 
     /// <summary>Reads a zip archive entry by entry; Read gives -1 at the end of an entry, as in Java.</summary>
@@ -226,25 +189,6 @@ namespace Java.Util.Zip
             try { archive = new System.IO.Compression.ZipArchive(input, System.IO.Compression.ZipArchiveMode.Read); }
             catch (InvalidDataException e) { throw new ZipException(e.Message); }
         }
-        public ZipEntry NextEntry
-        {
-            get
-            {
-                current?.Dispose();
-                current = null;
-                if (next >= archive.Entries.Count) return null;
-                var e = archive.Entries[next++];
-                if (!e.FullName.EndsWith("/")) current = e.Open();
-                return new ZipEntry(e.FullName) { Size = e.Length };
-            }
-        }
-        public int Read(byte[] buffer, int offset, int count)
-        {
-            if (current == null) return -1;
-            int n = current.Read(buffer, offset, count);
-            return n == 0 && count > 0 ? -1 : n;
-        }
         public void CloseEntry() { current?.Dispose(); current = null; }
-        public void Close() { CloseEntry(); archive.Dispose(); }
     }
 }

@@ -27,6 +27,7 @@ namespace belvobex.Tests
         {
             string device = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
             Device.Start(typeof(Resource), ResourcesFolder(), device);
+            SOLLETIX.ApplicationStatic.NomeDittaLogon = null; // a new start: no company logged on yet (other tests leave one)
             Device.Launch(Device.MainLauncher(typeof(Resource).Assembly));
             Assert.True(Device.WaitFor(() => Device.Current is ac_Inizializza), Device.Screen());
 

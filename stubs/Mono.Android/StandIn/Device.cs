@@ -89,7 +89,6 @@ namespace StandIn
 
         /// <summary>A setting of the stand-in (DEVICE/settings.txt).</summary>
         public static string Setting(string key, string fallback) { lock (settings) return settings.TryGetValue(key, out var v) ? v : fallback; }
-        public static void SetSetting(string key, string value) { lock (settings) settings[key] = value; }
         internal static int SettingInt(string key, int fallback) => int.TryParse(Setting(key, null), out var v) ? v : fallback;
         internal static bool Connected => Setting("network", "wifi") != "none";
         internal static Android.Net.ConnectivityType NetworkType => Setting("network", "wifi") == "mobile" ? Android.Net.ConnectivityType.Mobile : Android.Net.ConnectivityType.Wifi;
@@ -195,8 +194,6 @@ namespace StandIn
 
         static volatile bool ended;
         static Exception crash;
-        /// <summary>True once the last screen is gone, the app killed itself or it crashed.</summary>
-        public static bool Ended => ended;
         /// <summary>The exception that crashed the app, if it did.</summary>
         public static Exception CrashException => crash;
 
