@@ -135,7 +135,6 @@ namespace Android.App
         public void RequestPermissions(string[] permissions, int requestCode) => Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Granted).ToArray()));
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
         public void SetProgressBarIndeterminateVisibility(bool visible) { }
-        readonly Dictionary<int, Dialog> dialogs = new Dictionary<int, Dialog>();
         public override Java.Lang.Object GetSystemService(string name) => Device.SystemService(name);
 
         internal sealed class ContextMenuListener : Java.Lang.Object, View.IOnCreateContextMenuListener
@@ -149,7 +148,6 @@ namespace Android.App
     public class ListActivity : Activity
     {
         ListView list;
-        public ListView ListView => list ??= FindList();
         ListView FindList()
         {
             var l = FindViewById<ListView>(Android.Resource.Id.List);
@@ -189,7 +187,6 @@ namespace Android.App
     {
         public string Title { get; set; }
         public string Subtitle { get; set; }
-        public bool IsShowing { get; private set; } = true;
         public ActionBarDisplayOptions DisplayOptions { get; set; } = ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.ShowTitle;
         public View CustomView { get; private set; }
         void Flag(ActionBarDisplayOptions o, bool on) => DisplayOptions = on ? DisplayOptions | o : DisplayOptions & ~o;
@@ -223,8 +220,6 @@ namespace Android.App
         public FragmentManager FragmentManager => Host?.FragmentManager;
         public LoaderManager LoaderManager { get; } = new LoaderManager();
         public Resources Resources => Host?.Resources ?? Resources.System;
-        public Fragment TargetFragment { get; private set; }
-        public int TargetRequestCode { get; private set; }
         public string GetString(int resId) => Resources.GetString(resId);
 
         public virtual void OnAttach(Activity activity) { }
@@ -249,7 +244,6 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
         public virtual bool OnContextItemSelected(IMenuItem item) => false;
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
         public void StartActivity(Intent intent) => Host.StartActivity(intent);
         public void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(Host, intent, requestCode, this);
@@ -295,7 +289,6 @@ namespace Android.App
         public Dialog Dialog { get; internal set; }
         public bool Cancelable { get; set; } = true;
         public bool ShowsDialog { get; set; } = true;
-        public int Theme { get; private set; }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public int Show(FragmentTransaction transaction, string tag) { transaction.Add(this, tag); return transaction.Commit(); }
         public void Dismiss() => Device.Post(() => { if (Dialog != null && Dialog.IsShowing) Dialog.Dismiss(); else FragmentManager?.Remove(this); });
@@ -320,7 +313,6 @@ namespace Android.App
         internal FragmentManager(Activity activity) { this.activity = activity; }
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.ContainerId == id && f.ContainerId != 0);
-        public Fragment FindFragmentByTag(string tag) => Fragments.LastOrDefault(f => f.Tag == tag);
         public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
         public bool PopBackStackImmediate()
         {
@@ -338,7 +330,6 @@ namespace Android.App
     {
         readonly FragmentManager manager;
         readonly List<(string op, int container, Fragment fragment, string tag)> ops = new List<(string, int, Fragment, string)>();
-        string backStackName;
         bool toBackStack, committed;
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
         public FragmentTransaction Add(Fragment fragment, string tag) { ops.Add(("add", 0, fragment, tag)); return this; }
@@ -369,7 +360,6 @@ namespace Android.App
         internal bool Cancelable = true;
         internal bool CreatedDialog;
         internal DialogFragment Fragment;
-        public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
 
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
@@ -378,8 +368,6 @@ namespace Android.App
         IDialogInterfaceOnDismissListener dismissListener;
         IDialogInterfaceOnCancelListener cancelListener;
         IDialogInterfaceOnKeyListener keyListener;
-        public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
-        public void SetOnCancelListener(IDialogInterfaceOnCancelListener l) => cancelListener = l;
         public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) => keyListener = l;
 
         public virtual void SetTitle(string title) => Title_ = title;
@@ -465,16 +453,6 @@ namespace Android.App
         public void SetButton(DialogButtonType whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonsDef[(int)whichButton] = (text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Positive, text, handler);
         public void SetButton2(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Negative, text, handler);
-        public Button GetButton(int whichButton)
-        {
-            if (!ButtonsDef.ContainsKey(whichButton)) return null;
-            if (!buttons.TryGetValue(whichButton, out var b))
-            {
-                buttons[whichButton] = b = new Button(Context) { Text = ButtonsDef[whichButton].text };
-                b.Click += (s, e) => Press(whichButton);
-            }
-            return b;
-        }
         public ListView ListView => Items == null && ItemsAdapter == null ? null : listView ??= new ListView(Context) { Adapter = ItemsAdapter ?? new ArrayAdapter<string>(Context, Android.Resource.Layout.SimpleListItem1, Items) };
 
         protected internal override void OnCreate(Bundle savedInstanceState)
@@ -552,7 +530,6 @@ namespace Android.App
             public Builder SetIconAttribute(int attrId) => this;
             public Builder SetCancelable(bool cancelable) { dialog.Cancelable = cancelable; return this; }
             public Builder SetView(View view) { dialog.CustomView = view; return this; }
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.ItemsHandler = handler; return this; }
             public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItem = checkedItem; dialog.ItemsHandler = handler; return this; }
             public Builder SetMultiChoiceItems(string[] items, bool[] checkedItems, EventHandler<DialogMultiChoiceClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItems = checkedItems ?? new bool[items.Length]; dialog.MultiHandler = handler; return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.ButtonsDef[-1] = (text, handler); return this; }

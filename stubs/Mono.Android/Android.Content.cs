@@ -41,9 +41,6 @@ namespace Android.Content
         public virtual Java.Lang.Object GetSystemService(string name) => Device.SystemService(name);
         public Android.Content.Res.TypedArray ObtainStyledAttributes(int[] attrs) => new Android.Content.Res.TypedArray();
 
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
-        public virtual Java.IO.File FilesDir => new Java.IO.File(Device.Folder("data/files"));
-
         public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent service) { Device.StartService(this, service); return service.Component; }
@@ -88,7 +85,6 @@ namespace Android.Content
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraStream = "android.intent.extra.STREAM";
-        public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
 
         internal readonly Bundle Extras_ = new Bundle();
@@ -104,7 +100,6 @@ namespace Android.Content
         public ComponentName Component { get; set; }
         public ActivityFlags Flags { get; set; }
         public Bundle Extras => Extras_.IsEmpty ? null : Extras_;
-        public ICollection<string> Categories { get; } = new List<string>();
         public string Package { get; set; }
 
         public Intent SetAction(string action) { Action = action; return this; }
@@ -383,9 +378,7 @@ namespace Android.Content.Res
         public Configuration Configuration { get; } = new Configuration();
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
         public string GetString(int id) => Device.Res.GetString(id);
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) => Device.Res.Format(GetString(id), formatArgs);
         public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-        public string[] GetStringArray(int id) => Device.Res.GetStringArray(id);
         public Android.Graphics.Color GetColor(int id) => Device.Res.GetColor(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable { ResourceId = id };
         public int GetIdentifier(string name, string defType, string defPackage) => Device.Res.Id(defType, name);

@@ -17,7 +17,6 @@ namespace Android.Net
         Uri(string text) { this.text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString);
         public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-        public string Path => text.StartsWith("file://") ? text.Substring(7) : System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
         public override string ToString() => text;
     }
 

@@ -149,7 +149,6 @@ namespace Android.Graphics
         }
         public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
         public static Bitmap DecodeFile(string pathName, Options opts) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length, opts) : null;
-        public static Bitmap DecodeStream(Stream stream) { var ms = new MemoryStream(); stream.CopyTo(ms); var b = ms.ToArray(); return DecodeByteArray(b, 0, b.Length); }
 
         /// <summary>Reads the width and height of a PNG, JPEG or GIF; (0, 0) if the bytes are none of these.</summary>
         static (int, int) Size(byte[] b)
@@ -233,9 +232,6 @@ namespace Android.Util
     public class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels = 1080;
-        public int HeightPixels = 1920;
-        public float Density = 2.625f;
-        public float ScaledDensity = 2.625f;
     }
 
     public static class TypedValue
@@ -253,7 +249,6 @@ namespace Android.Util
     public class SparseBooleanArray : Java.Lang.Object
     {
         readonly SortedDictionary<int, bool> values = new SortedDictionary<int, bool>();
-        public void Put(int key, bool value) => values[key] = value;
     }
 
     public static class Base64

@@ -11,7 +11,6 @@ namespace Android.OS
         internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
         public Bundle() { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.Values) Values[kv.Key] = kv.Value; }
-        public bool ContainsKey(string key) => Values.ContainsKey(key);
         public bool IsEmpty => Values.Count == 0;
         public object Get(string key) => Values.TryGetValue(key, out var v) ? v : null;
         T Read<T>(string key, T def) => Values.TryGetValue(key, out var v) && v is T t ? t : def;
@@ -38,7 +37,6 @@ namespace Android.OS
     public static class Environment
     {
         public const string DirectoryDownloads = "Download";
-        public const string MediaMounted = "mounted";
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Device.Folder("sdcard"));
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(Device.Folder(System.IO.Path.Combine("sdcard", type)));
     }
@@ -58,7 +56,6 @@ namespace Android.OS
 
     public class Looper : Java.Lang.Object
     {
-        public static Looper MainLooper { get; } = new Looper();
     }
 
     public class Message : Java.Lang.Object

@@ -23,7 +23,6 @@ namespace Android.Text
     {
         readonly string text;
         public SpannedString(string text) { this.text = text ?? ""; }
-        public int Length() => text.Length;
         public IEnumerator<char> GetEnumerator() => text.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public override string ToString() => text;

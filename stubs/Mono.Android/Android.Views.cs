@@ -55,7 +55,6 @@ namespace Android.Views
         public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
         public KeyEventActions Action { get; }
         public Keycode KeyCode { get; }
-        public char DisplayLabel => KeyCode >= Keycode.A && KeyCode <= Keycode.Z ? (char)('A' + (KeyCode - Keycode.A)) : KeyCode >= Keycode.Num0 && KeyCode <= Keycode.Num9 ? (char)('0' + (KeyCode - Keycode.Num0)) : '\0';
     }
 
     public class MotionEvent : Java.Lang.Object
@@ -88,8 +87,6 @@ namespace Android.Views
     public class Display : Java.Lang.Object
     {
         public SurfaceOrientation Rotation => (SurfaceOrientation)Device.SettingInt("rotation", 0);
-        public int Width => 1080;
-        public int Height => 1920;
     }
 
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
@@ -124,7 +121,6 @@ namespace Android.Views
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Focusable { get; set; } = true;
-        public bool LongClickable { get; set; }
         public int Width => 100;
         public int Height => 40;
         public int MeasuredHeight => Height;
@@ -287,7 +283,6 @@ namespace Android.Views
             child.ParentGroup = this;
             if (index < 0 || index > Children.Count) Children.Add(child); else Children.Insert(index, child);
         }
-        public void AddView(View child, LayoutParams lp) { child.LayoutParameters = lp; AddView(child); }
         public virtual void RemoveView(View child) { if (Children.Remove(child)) child.ParentGroup = null; }
         public virtual void RemoveAllViews() { foreach (var c in Children) c.ParentGroup = null; Children.Clear(); }
         public bool Contains(View v) { for (var p = v; p != null; p = p.ParentGroup) if (p == this) return true; return false; }

@@ -64,7 +64,6 @@ namespace Android.Widget
             string s => new Java.Lang.String(s),
             _ => new Java.Lang.Object(value),
         };
-        internal static object Unbox(Java.Lang.Object o) => o == null ? null : o is Java.Lang.String ? o.ToString() : o.Boxed ?? o;
     }
 
     /// <summary>Holds its items and shows each as the text of a row (the layout's text view, or Android's simple rows).</summary>
@@ -375,7 +374,6 @@ namespace Android.Widget
         public void SetOnCloseListener(IOnCloseListener l) => closeListener = l;
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
         public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
-        public event EventHandler<CloseEventArgs> Close;
         public void SetQuery(string text, bool submit)
         {
             text ??= "";

@@ -292,7 +292,6 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
         public Orientation Orientation { get; set; }
-        public GravityFlags Gravity { get; set; }
 
         public new class LayoutParams : MarginLayoutParams
         {

@@ -10,7 +10,6 @@ namespace Java.Lang
 {
     public interface ICharSequence : IEnumerable<char>
     {
-        int Length();
     }
 
     /// <summary>The root of every Java object. Values boxed from .NET keep their value.</summary>
@@ -40,7 +39,6 @@ namespace Java.Lang
     public sealed class String : Object, ICharSequence
     {
         public String(string value) : base(value) { }
-        public int Length() => ((string)Boxed).Length;
         public IEnumerator<char> GetEnumerator() => ((string)Boxed).GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -119,11 +117,8 @@ namespace Java.IO
         public string Path => path;
         public string AbsolutePath => System.IO.Path.GetFullPath(path);
         public string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
-        public string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
         public bool IsDirectory => Directory.Exists(path);
         public bool IsFile => System.IO.File.Exists(path);
-        public bool Exists() => IsFile || IsDirectory;
-        public bool Mkdirs() { if (IsDirectory) return false; Directory.CreateDirectory(path); return true; }
         public File[] ListFiles()
         {
             if (!IsDirectory) return null;
@@ -166,7 +161,6 @@ namespace Java.Util.Zip
     {
         public ZipEntry(string name) { Name = name; }
         public string Name { get; }
-        public long Size { get; internal set; } = -1;
     }
 
     /// <summary>Writes a zip archive (System.IO.Compression underneath).</summary>
@@ -175,20 +169,17 @@ namespace Java.Util.Zip
         readonly System.IO.Compression.ZipArchive archive;
         Stream current;
         public ZipOutputStream(Stream output) { archive = new System.IO.Compression.ZipArchive(output, System.IO.Compression.ZipArchiveMode.Create); }
-        public void CloseEntry() { current?.Dispose(); current = null; }
     }
 
     /// <summary>Reads a zip archive entry by entry; Read gives -1 at the end of an entry, as in Java.</summary>
     public class ZipInputStream : Java.Lang.Object
     {
         readonly System.IO.Compression.ZipArchive archive;
-        int next;
         Stream current;
         public ZipInputStream(Stream input)
         {
             try { archive = new System.IO.Compression.ZipArchive(input, System.IO.Compression.ZipArchiveMode.Read); }
             catch (InvalidDataException e) { throw new ZipException(e.Message); }
         }
-        public void CloseEntry() { current?.Dispose(); current = null; }
     }
 }

@@ -24,8 +24,6 @@ namespace Org.Json
         System.Text.Json.Nodes.JsonNode Need(string name) => Node.TryGetPropertyValue(name, out var v) && v != null ? v : throw new JSONException("No value for " + name);
         public bool IsNull(string name) => !Node.TryGetPropertyValue(name, out var v) || v == null;
         public string GetString(string name) { var v = Need(name); return v is System.Text.Json.Nodes.JsonValue jv && jv.TryGetValue<string>(out var s) ? s : v.ToJsonString(); }
-        public int GetInt(string name) { var v = Need(name); return v.GetValueKind() == System.Text.Json.JsonValueKind.String ? int.Parse(v.GetValue<string>()) : (int)v.GetValue<double>(); }
-        public string OptString(string name, string fallback) { try { return IsNull(name) ? fallback : GetString(name); } catch (Exception) { return fallback; } }
         public override string ToString() => Node.ToJsonString();
     }
 

@@ -133,12 +133,6 @@ namespace StandIn
             if (top) { a.OnResume(); a.OnPostResume(); a.Resumed = true; }
         });
 
-        internal static void FinishAll()
-        {
-            foreach (var a in Activities) a.IsFinishing = true;
-            Post(() => { foreach (var a in Activities.ToList()) Destroy(a, true); });
-        }
-
         /// <summary>Ends a screen: the one below comes back and gets the result it asked for.</summary>
         static void Destroy(Activity activity, bool deliver)
         {

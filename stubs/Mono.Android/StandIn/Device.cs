@@ -158,9 +158,6 @@ namespace StandIn
             return true;
         }
 
-        /// <summary>Runs the work that is due now, without waiting.</summary>
-        internal static void RunPending() { while (!ended && RunOne(0)) { } }
-
         /// <summary>
         /// Pumps the UI thread until it is idle: nothing has run for a short quiet time, no work is due soon and no
         /// progress dialog is up (a progress dialog is waited for up to a minute).

@@ -72,7 +72,6 @@ namespace StandIn
         public bool IsCheckable { get; private set; }
         public bool HasSubMenu => Sub != null;
         public View ActionView { get; private set; }
-        public Intent Intent { get; private set; }
         public IMenuItem SetTitle(string t) { title = t; return this; }
         public IMenuItem SetTitle(Java.Lang.ICharSequence t) { title = t?.ToString(); return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
