@@ -11,16 +11,29 @@ namespace MeldaVia
     /// </summary>
     public partial class Configurazioni
     {
+        static Dictionary<string, STDT_Config> _ConfigSistema;
+
+        /// <summary>
+        /// The getConfigSystem entry of a key (the first, when two groups share it), built once:
+        /// the getters run on every screen and list row.
+        /// </summary>
+        static STDT_Config ConfigSistema(string Chiave)
+        {
+            if (_ConfigSistema == null)
+                _ConfigSistema = getConfigSystem().GroupBy(fa => fa.CHIAVE).ToDictionary(g => g.Key, g => g.First());
+            return _ConfigSistema[Chiave];
+        }
+
         /// <summary>
         /// Value of the entry with key Chiave, in the group getConfigSystem gives it.
         /// </summary>
         static string ValoreConfig(ref List<STDT_Config> List_Config, string FileXmlConfig, string Chiave)
         {
-            STDT_Config sistema = getConfigSystem().First(fa => fa.CHIAVE == Chiave);
+            STDT_Config sistema = ConfigSistema(Chiave);
             int indice = List_Config.FindIndex(fa => fa.GRUPPO == sistema.GRUPPO && fa.CHIAVE == Chiave);
             if (indice == -1)
             {
-                List_Config.Add(sistema);
+                List_Config.Add(new STDT_Config { GRUPPO = sistema.GRUPPO, CHIAVE = sistema.CHIAVE, Descrizione = sistema.Descrizione, Vincolo = sistema.Vincolo, Valore = sistema.Valore, App = sistema.App, Ordine = sistema.Ordine });
                 if (FileXmlConfig != null && FileXmlConfig.Trim().Length > 0)
                 {
                     Func_Serializer.ListToXML<STDT_Config>(ref List_Config, FileXmlConfig);
@@ -50,7 +63,7 @@ namespace MeldaVia
             T res;
             if (Enum.TryParse<T>(valore.Replace(" + ", "_").Replace(" ", "_"), true, out res) && Enum.IsDefined(typeof(T), res))
                 return res;
-            string vincolo = getConfigSystem().First(fa => fa.CHIAVE == Chiave).Vincolo ?? "";
+            string vincolo = ConfigSistema(Chiave).Vincolo ?? "";
             int posizione = vincolo.Split('|').ToList().IndexOf(valore);
             return (T)Enum.ToObject(typeof(T), posizione < 0 ? 0 : posizione);
         }
