@@ -226,35 +226,8 @@ namespace MeldaVia
             this.CodIvaOo = Configurazioni.getCodIvaOo(ref List_Config, "");
             this.tipoLotto = getTipologiaVisualizzazioneLotto(Documento.TipoDocumento, Documento.CodiceDocumento, List_Docana, List_ModuliConfig);
 
-            decimal prezzo = 0, scontoImporto = 0;
-            string sconti = "";
-            bool modalita = false, trovato = false, generato = false, scontoListino = false;
-            LISTINI_BASE_A_VALIDITA listinoValidita = null;
-            GetPrezzoSconto(Documento.CodiceDocumento, articolo, cliente, List_Listini, List_ListConf, List_ListEvol, List_Sconti, ref prezzo, ref sconti, ref scontoImporto, ref modalita,
-                NumeroDecimaliPrezzi, NumeroDecimaliSconti, SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, ref trovato, ref generato, ref scontoListino,
-                Documento.DataConsegna, VerificaValidita, ref listinoValidita);
-            this.PrezzoUnitario = prezzo;
-            this.PrezzoListino = prezzo;
-            this.Sconti = sconti;
-            this.ScontoImporto = scontoImporto;
-            this.ScontoImportoModalita = modalita;
-            this.ListinoPersonalizzato = trovato;
-            this.ListinoPersonalizzatoGenerato = generato;
-            this.ListinoPersonalizzatoSconto = scontoListino;
-            this.PrezzoUnitarioSaveIniziale = prezzo;
-            this.ScontiSaveIniziale = sconti;
-
-            // Offer of the article valid today: its price is proposed.
-            STDT_Offerte offerta = (List_Offerte ?? new List<STDT_Offerte>()).FirstOrDefault(o => o.CodiceArticolo == articolo.CODICE &&
-                (string.IsNullOrEmpty(o.Variante1) || o.Variante1 == this.Variante1) && (string.IsNullOrEmpty(o.Variante2) || o.Variante2 == this.Variante2) &&
-                o.DataInizio.Date <= DateTime.Now.Date && o.DataFine.Date >= DateTime.Now.Date);
-            if (offerta != null)
-            {
-                this.ProdottoInOfferta = 1;
-                this.PrezzoOfferta = offerta.Prezzo;
-                this.PrezzoUnitario = offerta.Prezzo;
-                this.Sconti = "";
-            }
+            this.AssegnaPrezzo(Documento, articolo, cliente, List_Offerte, List_Listini, List_ListConf, List_ListEvol, List_Sconti, NumeroDecimaliPrezzi, NumeroDecimaliSconti,
+                SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, VerificaValidita);
 
             // Last sale to the customer.
             STDT_Frequenti frequente = (List_Frequenti ?? new List<STDT_Frequenti>()).FirstOrDefault(f => f.CODICE_ARTICOLO == articolo.CODICE && f.CODICE_CLIENTE == codiceCliente);
@@ -454,6 +427,19 @@ namespace MeldaVia
             Riga.Variante2 = Variante2 ?? "";
             Riga.Lotto = Lotto ?? "";
             ANAGRAFE cliente = Documento.STDT_Destinazione ?? Documento.STDT_Intestazione;
+            Riga.AssegnaPrezzo(Documento, articolo, cliente, List_Offerte, List_Listini, List_ListConf, List_ListEvol, List_Sconti, NumeroDecimaliPrezzi, NumeroDecimaliSconti,
+                SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, VerificaValidita);
+        }
+
+        /// <summary>
+        /// Price, discounts and personalised-list flags of the row from GetPrezzoSconto (kept too
+        /// as the initial ones to go back to), then the offer of the article valid today, whose
+        /// price is proposed without discounts.
+        /// </summary>
+        void AssegnaPrezzo(STDT_Doctes Documento, MAGART articolo, ANAGRAFE cliente, List<STDT_Offerte> List_Offerte, List<STDT_Listini> List_Listini, List<STDT_ListConf> List_ListConf,
+            List<STDT_ListEvol> List_ListEvol, List<STDT_Sconti> List_Sconti, int NumeroDecimaliPrezzi, int NumeroDecimaliSconti, Configurazioni.SommaScontiClientiArticoli SommaSconti,
+            bool ScontoListinoBase, bool ScontoAssegnaScontoListinoZeroOVuoto, int ListinoBasePrezzo0, Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO VerificaValidita)
+        {
             decimal prezzo = 0, scontoImporto = 0;
             string sconti = "";
             bool modalita = false, trovato = false, generato = false, scontoListino = false;
@@ -461,24 +447,25 @@ namespace MeldaVia
             GetPrezzoSconto(Documento.CodiceDocumento, articolo, cliente, List_Listini, List_ListConf, List_ListEvol, List_Sconti, ref prezzo, ref sconti, ref scontoImporto, ref modalita,
                 NumeroDecimaliPrezzi, NumeroDecimaliSconti, SommaSconti, ScontoListinoBase, ScontoAssegnaScontoListinoZeroOVuoto, ListinoBasePrezzo0, ref trovato, ref generato, ref scontoListino,
                 Documento.DataConsegna, VerificaValidita, ref listinoValidita);
-            Riga.PrezzoUnitario = prezzo;
-            Riga.PrezzoListino = prezzo;
-            Riga.Sconti = sconti;
-            Riga.ScontoImporto = scontoImporto;
-            Riga.ScontoImportoModalita = modalita;
-            Riga.ListinoPersonalizzato = trovato;
-            Riga.ListinoPersonalizzatoGenerato = generato;
-            Riga.ListinoPersonalizzatoSconto = scontoListino;
-            STDT_Docrig r = Riga;
-            STDT_Offerte offerta = (List_Offerte ?? new List<STDT_Offerte>()).FirstOrDefault(o => o.CodiceArticolo == r.CodiceArticolo &&
-                (string.IsNullOrEmpty(o.Variante1) || o.Variante1 == r.Variante1) && (string.IsNullOrEmpty(o.Variante2) || o.Variante2 == r.Variante2) &&
+            this.PrezzoUnitario = prezzo;
+            this.PrezzoListino = prezzo;
+            this.Sconti = sconti;
+            this.ScontoImporto = scontoImporto;
+            this.ScontoImportoModalita = modalita;
+            this.ListinoPersonalizzato = trovato;
+            this.ListinoPersonalizzatoGenerato = generato;
+            this.ListinoPersonalizzatoSconto = scontoListino;
+            this.PrezzoUnitarioSaveIniziale = prezzo;
+            this.ScontiSaveIniziale = sconti;
+            STDT_Offerte offerta = (List_Offerte ?? new List<STDT_Offerte>()).FirstOrDefault(o => o.CodiceArticolo == this.CodiceArticolo &&
+                (string.IsNullOrEmpty(o.Variante1) || o.Variante1 == this.Variante1) && (string.IsNullOrEmpty(o.Variante2) || o.Variante2 == this.Variante2) &&
                 o.DataInizio.Date <= DateTime.Now.Date && o.DataFine.Date >= DateTime.Now.Date);
-            Riga.ProdottoInOfferta = offerta != null ? 1 : 0;
-            Riga.PrezzoOfferta = offerta != null ? offerta.Prezzo : 0;
+            this.ProdottoInOfferta = offerta != null ? 1 : 0;
+            this.PrezzoOfferta = offerta != null ? offerta.Prezzo : 0;
             if (offerta != null)
             {
-                Riga.PrezzoUnitario = offerta.Prezzo;
-                Riga.Sconti = "";
+                this.PrezzoUnitario = offerta.Prezzo;
+                this.Sconti = "";
             }
         }
 
