@@ -75,8 +75,11 @@ namespace belvobex.Tests
             RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
         }
 
+        readonly System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+
         public void Dispose()
         {
+            System.Globalization.CultureInfo.CurrentCulture = cultura;
             System.IO.Directory.Delete(cartella, true);
         }
 
@@ -90,10 +93,7 @@ namespace belvobex.Tests
         [Fact]
         public void CustomerPickedForAFastDocumentBecomesTheDocumentsCustomer()
         {
-            string anagrafe = Android.App.Application.Context.GetString(Resource.String.FILE_ANAGRAFE_XML).Replace("/DATI/4DITTA/@ditta/", "");
-            System.IO.File.Copy(Dati("ANAGRAFE.XML"), System.IO.Path.Combine(SOLLETIX.ApplicationStatic.PathDitta, anagrafe), true);
-            SOLLETIX.ImportXMLToDataBase.ImportXml();
-            RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
+            ImportaClienti();
             belvobex.Core.PublicData.Documento = null;
             belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
 
@@ -101,6 +101,46 @@ namespace belvobex.Tests
 
             Assert.Equal("C0010200", belvobex.Core.PublicData.Documento.CodiceCliente);
             Assert.Equal("ALIMENTARI BIANCHI SNC", belvobex.Core.PublicData.Documento.STDT_Destinazione.Descrizione);
+        }
+
+        // An order line through the screens: the customer picked for a fast document, the
+        // document's article search (ac_ArticoliRicerca), a tap on an article and the line dialog
+        // (InputArticolo) confirmed with a quantity; the line takes the article's list price and
+        // the document its total. The device is Italian, as the app's number parsing expects.
+        [Fact]
+        public void OrderLineEnteredFromTheArticleSearchCountsInTheDocumentTotal()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A1", Carico = 10, Vendita = 4 });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+
+            var ricerca = new Android.Content.Intent();
+            ricerca.PutExtra("CHIAMANTE", "DOCUMENTO");
+            StandIn.Device.Launch(typeof(ac_ArticoliRicerca), ricerca);
+            StandIn.Device.RunUntilIdle();
+            StandIn.Device.Do("pick listviewarticoli 0");
+            StandIn.Device.Do("type inserimento_articolo_qta 4");
+            string schermo = StandIn.Device.Do("tap victoriabutton_inserimento_articolo_aggiungi");
+
+            Assert.Null(StandIn.Device.CrashException);
+            var riga = Assert.Single(belvobex.Core.PublicData.Documento.STDT_Docrig);
+            Assert.Equal("A1", riga.CodiceArticolo);
+            Assert.Equal(4m, riga.Quantita);
+            Assert.Equal(5.5m, riga.PrezzoUnitario);
+            Assert.Equal(22m, belvobex.Core.PublicData.Documento.TotaleImponibile);
+            Assert.Contains("A1 | VINO ROSSO 75CL | Giac. 6 | 4", schermo);
+        }
+
+        static void ImportaClienti()
+        {
+            string anagrafe = Android.App.Application.Context.GetString(Resource.String.FILE_ANAGRAFE_XML).Replace("/DATI/4DITTA/@ditta/", "");
+            System.IO.File.Copy(Dati("ANAGRAFE.XML"), System.IO.Path.Combine(SOLLETIX.ApplicationStatic.PathDitta, anagrafe), true);
+            SOLLETIX.ImportXMLToDataBase.ImportXml();
+            RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
         }
 
         static string Dati(string file, [System.Runtime.CompilerServices.CallerFilePath] string sorgente = "")
