@@ -88,21 +88,6 @@ namespace belvobex.Tests
             return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(sorgente), "..", "..", a, b, c);
         }
 
-        // The customer picked in the customer list for a fast document becomes the document's
-        // customer, with the head set up from its registry (ac_ClientiView.OpenActivity).
-        [Fact]
-        public void CustomerPickedForAFastDocumentBecomesTheDocumentsCustomer()
-        {
-            ImportaClienti();
-            belvobex.Core.PublicData.Documento = null;
-            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
-
-            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
-
-            Assert.Equal("C0010200", belvobex.Core.PublicData.Documento.CodiceCliente);
-            Assert.Equal("ALIMENTARI BIANCHI SNC", belvobex.Core.PublicData.Documento.STDT_Destinazione.Descrizione);
-        }
-
         // An order line through the screens: the customer picked for a fast document, the
         // document's article search (ac_ArticoliRicerca), a tap on an article and the line dialog
         // (InputArticolo) confirmed with a quantity; the line takes the article's list price and
@@ -127,6 +112,7 @@ namespace belvobex.Tests
             string schermo = StandIn.Device.Do("tap victoriabutton_inserimento_articolo_aggiungi");
 
             Assert.Null(StandIn.Device.CrashException);
+            Assert.Equal("ALIMENTARI BIANCHI SNC", belvobex.Core.PublicData.Documento.STDT_Destinazione.Descrizione);
             var riga = Assert.Single(belvobex.Core.PublicData.Documento.STDT_Docrig);
             Assert.Equal("A1", riga.CodiceArticolo);
             Assert.Equal(4m, riga.Quantita);
