@@ -6,6 +6,7 @@ using Xunit;
 
 namespace belvobex.Tests
 {
+    [Collection("Database")]
     public class ScreensTests
     {
         // The picking check (ac_DocumentoCheckPicking) rests on these rows: an expected line is
@@ -119,6 +120,30 @@ namespace belvobex.Tests
             Assert.Equal(5.5m, riga.PrezzoUnitario);
             Assert.Equal(22m, belvobex.Core.PublicData.Documento.TotaleImponibile);
             Assert.Contains("A1 | VINO ROSSO 75CL | Giac. 6 | 4", schermo);
+        }
+
+        // The options screen (ac_OpzioniConfigura): ticking a yes/no setting stores "1" in the
+        // configuration and writes the role's configuration file.
+        [Fact]
+        public void SettingTickedInTheOptionsScreenIsSavedForTheRole()
+        {
+            belvobex.Core.PublicData.FilePathXML = cartella + "/";
+            System.IO.Directory.CreateDirectory(cartella + "/DATI/4RUOLO");
+            belvobex.Core.PublicData.utente = new STDT_Utenti { LOGIN = "MARIO", CodiceRuolo = "AGENTI" };
+            belvobex.Core.PublicData.List_Config = new List<STDT_Config> {
+                new STDT_Config { GRUPPO = "DOCUMENTI", CHIAVE = "StampaAutomatica", Descrizione = "Stampa automatica", Vincolo = "0|1", Valore = "0", App = "ANDROID" },
+                new STDT_Config { GRUPPO = "DOCUMENTI", CHIAVE = "NumeroCopie", Descrizione = "Numero copie", Vincolo = "1|2|3", Valore = "1", App = "ALL" } };
+            var opzioni = new Android.Content.Intent();
+            opzioni.PutStringArrayListExtra("LISTA_CONFIGURAZIONI", new List<string> { "StampaAutomatica", "NumeroCopie" });
+            StandIn.Device.Launch(typeof(ac_OpzioniConfigura), opzioni);
+            StandIn.Device.RunUntilIdle();
+
+            var lista = StandIn.Device.Current.FindViewById<Android.Widget.ListView>(Resource.Id.lv_confimpostazioni_Elenco);
+            var riga = lista.Adapter.GetView(3, null, lista);
+            riga.FindViewById<Android.Widget.CheckBox>(Resource.Id.tbEstStatoLog).Checked = true;
+
+            Assert.Equal("1", belvobex.Core.PublicData.List_Config[0].Valore);
+            Assert.Contains("StampaAutomatica", System.IO.File.ReadAllText(cartella + "/DATI/4RUOLO/CONFIG_AGENTI.XML"));
         }
 
         static void ImportaClienti()
