@@ -7,8 +7,18 @@ using Xunit;
 namespace belvobex.Tests
 {
     [Collection("Database")]
-    public class ScreensTests
+    public class ScreensTests : IDisposable
     {
+        // The app's statics these tests change, put back for the tests that follow.
+        readonly STDT_Utenti utente = belvobex.Core.PublicData.utente;
+        readonly List<STDT_CONF_MENU> configurazioneMenu = belvobex.Core.PublicData.List_ConfigurazioneMenu;
+
+        public void Dispose()
+        {
+            belvobex.Core.PublicData.utente = utente;
+            belvobex.Core.PublicData.List_ConfigurazioneMenu = configurazioneMenu;
+        }
+
         // The picking check (ac_DocumentoCheckPicking) rests on these rows: an expected line is
         // OK only when the picked lines with its key add up exactly to its quantity, and a picked
         // line the pre-document did not expect is never OK.
@@ -76,11 +86,26 @@ namespace belvobex.Tests
             RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
         }
 
+        // The app's statics these tests change, put back for the tests that follow.
         readonly System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+        readonly string ditta = SOLLETIX.ApplicationStatic.NomeDittaLogon;
+        readonly string filePathXML = belvobex.Core.PublicData.FilePathXML;
+        readonly STDT_Utenti utente = belvobex.Core.PublicData.utente;
+        readonly STDT_Doctes documento = belvobex.Core.PublicData.Documento;
+        readonly List<STDT_Docana> docana = belvobex.Core.PublicData.List_Docana;
+        readonly List<STDT_Config> config = belvobex.Core.PublicData.List_Config;
+        readonly PELLEDEX.ZEDatabase database = RENRIRIA.BL.Managers.Maganer.DB;
 
         public void Dispose()
         {
             System.Globalization.CultureInfo.CurrentCulture = cultura;
+            SOLLETIX.ApplicationStatic.NomeDittaLogon = ditta;
+            belvobex.Core.PublicData.FilePathXML = filePathXML;
+            belvobex.Core.PublicData.utente = utente;
+            belvobex.Core.PublicData.Documento = documento;
+            belvobex.Core.PublicData.List_Docana = docana;
+            belvobex.Core.PublicData.List_Config = config;
+            RENRIRIA.BL.Managers.Maganer.DB = database;
             System.IO.Directory.Delete(cartella, true);
         }
 
