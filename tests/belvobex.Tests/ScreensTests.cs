@@ -95,6 +95,8 @@ namespace belvobex.Tests
         readonly List<STDT_Docana> docana = belvobex.Core.PublicData.List_Docana;
         readonly List<STDT_Config> config = belvobex.Core.PublicData.List_Config;
         readonly PELLEDEX.ZEDatabase database = RENRIRIA.BL.Managers.Maganer.DB;
+        readonly List<STDT_CONFIG_DISTINTA_VERSAMENTO> configDistinta = belvobex.Core.PublicData.List_ConfigDistintaVersamento;
+        readonly List<STDT_DISTINTA_VERSAMENTO> distinta = belvobex.Core.PublicData.List_DistintaVersamentoTagli;
 
         public void Dispose()
         {
@@ -106,6 +108,8 @@ namespace belvobex.Tests
             belvobex.Core.PublicData.List_Docana = docana;
             belvobex.Core.PublicData.List_Config = config;
             RENRIRIA.BL.Managers.Maganer.DB = database;
+            belvobex.Core.PublicData.List_ConfigDistintaVersamento = configDistinta;
+            belvobex.Core.PublicData.List_DistintaVersamentoTagli = distinta;
             System.IO.Directory.Delete(cartella, true);
         }
 
@@ -169,6 +173,30 @@ namespace belvobex.Tests
 
             Assert.Equal("1", belvobex.Core.PublicData.List_Config[0].Valore);
             Assert.Contains("StampaAutomatica", System.IO.File.ReadAllText(cartella + "/DATI/4RUOLO/CONFIG_AGENTI.XML"));
+        }
+
+        // The deposit slip (ac_DistintaVersamento): the notes counted for each denomination make
+        // the amount paid in, set against the cash collected.
+        [Fact]
+        public void DepositSlipBalancesWhenTheCountedNotesMatchTheCashCollected()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.INCASSI { ID = 1, IDCount = 1, ImportoIncasso = 30m, TipoPagamento = "C", CodiceCliente = "C0010200" });
+            db.Insert(new PELLEDEX.Models.INCASSI { ID = 2, IDCount = 2, ImportoIncasso = 20m, TipoPagamento = "A", CodiceCliente = "C0010200" });
+            belvobex.Core.PublicData.List_ConfigDistintaVersamento = new List<STDT_CONFIG_DISTINTA_VERSAMENTO> { new STDT_CONFIG_DISTINTA_VERSAMENTO { TAGLIO = 10m }, new STDT_CONFIG_DISTINTA_VERSAMENTO { TAGLIO = 5m } };
+            StandIn.Device.Launch(typeof(ac_DistintaVersamento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            StandIn.Device.Do("pick list_righe_distinta_versamento 0");
+            StandIn.Device.Do("type Ed_DialogQta 3");
+            string schermo = StandIn.Device.Do("enter Ed_DialogQta");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("0* 10 | banconota | 3 | 30", schermo);
+            Assert.Contains("txt_incassateContanti (EditText): \"30,00\"", schermo);
+            Assert.Contains("txt_versamento (EditText): \"30,00\"", schermo);
+            Assert.Contains("txt_differenza (EditText): \"0,00\"", schermo);
         }
 
         static void ImportaClienti()
