@@ -16,8 +16,19 @@ namespace belvobex.Tests
     /// test runs on the device and the app's statics, so these run alone.
     /// </summary>
     [Collection("Database")]
-    public class PdfTests
+    public class PdfTests : IDisposable
     {
+        readonly List<STDT_Config> config = PublicData.List_Config;
+        readonly List<STDT_StampanteDefault> stampanti = PublicData.List_StampanteDefault;
+        readonly List<STDT_Maggrp> gruppi = PublicData.List_Maggrp;
+
+        public void Dispose()
+        {
+            PublicData.List_Config = config;
+            PublicData.List_StampanteDefault = stampanti;
+            PublicData.List_Maggrp = gruppi;
+        }
+
         static string NewDir()
         {
             string d = Path.Combine(Path.GetTempPath(), "pdftests-" + Guid.NewGuid().ToString("N")) + "/";
