@@ -6,8 +6,19 @@ using Xunit;
 
 namespace belvobex.Tests
 {
-    public class ScreensTests
+    [Collection("Database")]
+    public class ScreensTests : IDisposable
     {
+        // The app's statics these tests change, put back for the tests that follow.
+        readonly STDT_Utenti utente = belvobex.Core.PublicData.utente;
+        readonly List<STDT_CONF_MENU> configurazioneMenu = belvobex.Core.PublicData.List_ConfigurazioneMenu;
+
+        public void Dispose()
+        {
+            belvobex.Core.PublicData.utente = utente;
+            belvobex.Core.PublicData.List_ConfigurazioneMenu = configurazioneMenu;
+        }
+
         // The picking check (ac_DocumentoCheckPicking) rests on these rows: an expected line is
         // OK only when the picked lines with its key add up exactly to its quantity, and a picked
         // line the pre-document did not expect is never OK.
@@ -75,11 +86,30 @@ namespace belvobex.Tests
             RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();
         }
 
+        // The app's statics these tests change, put back for the tests that follow.
         readonly System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+        readonly string ditta = SOLLETIX.ApplicationStatic.NomeDittaLogon;
+        readonly string filePathXML = belvobex.Core.PublicData.FilePathXML;
+        readonly STDT_Utenti utente = belvobex.Core.PublicData.utente;
+        readonly STDT_Doctes documento = belvobex.Core.PublicData.Documento;
+        readonly List<STDT_Docana> docana = belvobex.Core.PublicData.List_Docana;
+        readonly List<STDT_Config> config = belvobex.Core.PublicData.List_Config;
+        readonly PELLEDEX.ZEDatabase database = RENRIRIA.BL.Managers.Maganer.DB;
+        readonly List<STDT_CONFIG_DISTINTA_VERSAMENTO> configDistinta = belvobex.Core.PublicData.List_ConfigDistintaVersamento;
+        readonly List<STDT_DISTINTA_VERSAMENTO> distinta = belvobex.Core.PublicData.List_DistintaVersamentoTagli;
 
         public void Dispose()
         {
             System.Globalization.CultureInfo.CurrentCulture = cultura;
+            SOLLETIX.ApplicationStatic.NomeDittaLogon = ditta;
+            belvobex.Core.PublicData.FilePathXML = filePathXML;
+            belvobex.Core.PublicData.utente = utente;
+            belvobex.Core.PublicData.Documento = documento;
+            belvobex.Core.PublicData.List_Docana = docana;
+            belvobex.Core.PublicData.List_Config = config;
+            RENRIRIA.BL.Managers.Maganer.DB = database;
+            belvobex.Core.PublicData.List_ConfigDistintaVersamento = configDistinta;
+            belvobex.Core.PublicData.List_DistintaVersamentoTagli = distinta;
             System.IO.Directory.Delete(cartella, true);
         }
 
@@ -119,6 +149,54 @@ namespace belvobex.Tests
             Assert.Equal(5.5m, riga.PrezzoUnitario);
             Assert.Equal(22m, belvobex.Core.PublicData.Documento.TotaleImponibile);
             Assert.Contains("A1 | VINO ROSSO 75CL | Giac. 6 | 4", schermo);
+        }
+
+        // The options screen (ac_OpzioniConfigura): ticking a yes/no setting stores "1" in the
+        // configuration and writes the role's configuration file.
+        [Fact]
+        public void SettingTickedInTheOptionsScreenIsSavedForTheRole()
+        {
+            belvobex.Core.PublicData.FilePathXML = cartella + "/";
+            System.IO.Directory.CreateDirectory(cartella + "/DATI/4RUOLO");
+            belvobex.Core.PublicData.utente = new STDT_Utenti { LOGIN = "MARIO", CodiceRuolo = "AGENTI" };
+            belvobex.Core.PublicData.List_Config = new List<STDT_Config> {
+                new STDT_Config { GRUPPO = "DOCUMENTI", CHIAVE = "StampaAutomatica", Descrizione = "Stampa automatica", Vincolo = "0|1", Valore = "0", App = "ANDROID" },
+                new STDT_Config { GRUPPO = "DOCUMENTI", CHIAVE = "NumeroCopie", Descrizione = "Numero copie", Vincolo = "1|2|3", Valore = "1", App = "ALL" } };
+            var opzioni = new Android.Content.Intent();
+            opzioni.PutStringArrayListExtra("LISTA_CONFIGURAZIONI", new List<string> { "StampaAutomatica", "NumeroCopie" });
+            StandIn.Device.Launch(typeof(ac_OpzioniConfigura), opzioni);
+            StandIn.Device.RunUntilIdle();
+
+            var lista = StandIn.Device.Current.FindViewById<Android.Widget.ListView>(Resource.Id.lv_confimpostazioni_Elenco);
+            var riga = lista.Adapter.GetView(3, null, lista);
+            riga.FindViewById<Android.Widget.CheckBox>(Resource.Id.tbEstStatoLog).Checked = true;
+
+            Assert.Equal("1", belvobex.Core.PublicData.List_Config[0].Valore);
+            Assert.Contains("StampaAutomatica", System.IO.File.ReadAllText(cartella + "/DATI/4RUOLO/CONFIG_AGENTI.XML"));
+        }
+
+        // The deposit slip (ac_DistintaVersamento): the notes counted for each denomination make
+        // the amount paid in, set against the cash collected.
+        [Fact]
+        public void DepositSlipBalancesWhenTheCountedNotesMatchTheCashCollected()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.INCASSI { ID = 1, IDCount = 1, ImportoIncasso = 30m, TipoPagamento = "C", CodiceCliente = "C0010200" });
+            db.Insert(new PELLEDEX.Models.INCASSI { ID = 2, IDCount = 2, ImportoIncasso = 20m, TipoPagamento = "A", CodiceCliente = "C0010200" });
+            belvobex.Core.PublicData.List_ConfigDistintaVersamento = new List<STDT_CONFIG_DISTINTA_VERSAMENTO> { new STDT_CONFIG_DISTINTA_VERSAMENTO { TAGLIO = 10m }, new STDT_CONFIG_DISTINTA_VERSAMENTO { TAGLIO = 5m } };
+            StandIn.Device.Launch(typeof(ac_DistintaVersamento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            StandIn.Device.Do("pick list_righe_distinta_versamento 0");
+            StandIn.Device.Do("type Ed_DialogQta 3");
+            string schermo = StandIn.Device.Do("enter Ed_DialogQta");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("0* 10 | banconota | 3 | 30", schermo);
+            Assert.Contains("txt_incassateContanti (EditText): \"30,00\"", schermo);
+            Assert.Contains("txt_versamento (EditText): \"30,00\"", schermo);
+            Assert.Contains("txt_differenza (EditText): \"0,00\"", schermo);
         }
 
         static void ImportaClienti()
