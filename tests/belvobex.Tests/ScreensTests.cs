@@ -199,6 +199,30 @@ namespace belvobex.Tests
             Assert.Contains("txt_differenza (EditText): \"0,00\"", schermo);
         }
 
+        // The fast document (ac_EasyDocumento): a tap on an article and a quantity add the line,
+        // priced from the list, and the article's row shows the quantity in the document.
+        [Fact]
+        public void FastDocumentAddsTheLineOfTheQuantityTyped()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            RENRIRIA.BL.Managers.Maganer.DB.context.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            StandIn.Device.Launch(typeof(ac_EasyDocumento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            StandIn.Device.Do("pick lv_Source 0");
+            StandIn.Device.Do("type Ed_DialogQta 2");
+            string schermo = StandIn.Device.Do("enter Ed_DialogQta");
+
+            Assert.Null(StandIn.Device.CrashException);
+            var riga = Assert.Single(belvobex.Core.PublicData.Documento.STDT_Docrig);
+            Assert.Equal(2m, riga.Quantita);
+            Assert.Equal(5.5m, riga.PrezzoUnitario);
+            Assert.Contains("A1 | VINO ROSSO 75CL | € 5,50 | 2,00", schermo);
+        }
+
         static void ImportaClienti()
         {
             string anagrafe = Android.App.Application.Context.GetString(Resource.String.FILE_ANAGRAFE_XML).Replace("/DATI/4DITTA/@ditta/", "");
