@@ -40,12 +40,12 @@ namespace belvobex
             {
                 switch (txt.Id)
                 {
-                    case Resource.Id.qtaEdit:
-                    case Resource.Id.qtaUEdit:
-                    case Resource.Id.qta2Edit:
-                    case Resource.Id.qta3Edit:
-                    case Resource.Id.prezzoEdit:
-                    case Resource.Id.scontoEdit:
+                    case Resource.Id.inserimento_articolo_qta:
+                    case Resource.Id.inserimento_articolo_qta_u:
+                    case Resource.Id.inserimento_articolo_qta_2:
+                    case Resource.Id.inserimento_articolo_qta_3:
+                    case Resource.Id.inserimento_articolo_prezzo:
+                    case Resource.Id.inserimento_articolo_sconto:
                     case Resource.Id.lblPrezzoScontato:
                         if (DisableFormatInputNumber == false)
                         {
@@ -59,7 +59,7 @@ namespace belvobex
                     // row: "1" means applied, "0" means not. The two blocks below run in order, so
                     // a change from one reserved lot to another first restores the row and then
                     // applies the new lot.
-                    case Resource.Id.loteditText:
+                    case Resource.Id.inserimento_articolo_lotto:
                         // A reserved price was applied, but the typed lot is no longer in the
                         // row's reserved list. The row's initial price and discount are restored,
                         // and the Tag goes back to "0" so the next block can look up the new lot.
@@ -134,7 +134,7 @@ namespace belvobex
                 try
                 {
 
-                    if (txt.Id == Resource.Id.qtaEdit)
+                    if (txt.Id == Resource.Id.inserimento_articolo_qta)
                     {
                         inTextChange = true;
                         PublicData.ValidateDecimalNumber(ref txt);
@@ -175,7 +175,7 @@ namespace belvobex
                 try
                 {
 
-                    if (txt.Id == Resource.Id.qtaUEdit)
+                    if (txt.Id == Resource.Id.inserimento_articolo_qta_u)
                     {
                         inTextChange = true;
                         PublicData.ValidateDecimalNumber(ref txt);
@@ -207,7 +207,7 @@ namespace belvobex
                 try
                 {
 
-                    if (txt.Id == Resource.Id.qta2Edit)
+                    if (txt.Id == Resource.Id.inserimento_articolo_qta_2)
                     {
                         inTextChange = true;
                         PublicData.ValidateDecimalNumber(ref txt);
@@ -239,7 +239,7 @@ namespace belvobex
                 try
                 {
 
-                    if (txt.Id == Resource.Id.qta3Edit)
+                    if (txt.Id == Resource.Id.inserimento_articolo_qta_3)
                     {
                         inTextChange = true;
                         PublicData.ValidateDecimalNumber(ref txt);
@@ -271,7 +271,7 @@ namespace belvobex
                 try
                 {
 
-                    if (txt.Id == Resource.Id.prezzoEdit)
+                    if (txt.Id == Resource.Id.inserimento_articolo_prezzo)
                     {
                         inTextChange = true;
                         PublicData.ValidateDecimalNumber(ref txt);
@@ -311,7 +311,7 @@ namespace belvobex
 
             // Only a lot change can alter the detail information, so it is not recomputed for
             // other fields.
-            if (txt.Id == Resource.Id.loteditText)
+            if (txt.Id == Resource.Id.inserimento_articolo_lotto)
             {
                 AggiornaInformazioniDettaglio();
             }
@@ -326,7 +326,7 @@ namespace belvobex
                 // The edited field's unit is passed as the source of normalisation, and the other
                 // three quantity fields are then rewritten from the row. The guard stops those
                 // rewrites from starting a normalisation of their own.
-                if (txt.Id == Resource.Id.qtaEdit)
+                if (txt.Id == Resource.Id.inserimento_articolo_qta)
                 {
                     inTextChange = true;
                     // This reads the setting that controls fractional additional quantities on
@@ -339,7 +339,7 @@ namespace belvobex
                     inTextChange = false;
                 }
 
-                if (txt.Id == Resource.Id.qtaUEdit)
+                if (txt.Id == Resource.Id.inserimento_articolo_qta_u)
                 {
                     inTextChange = true;
                     PublicData.RigaDocumento.NormalizzaQTA(STDT_Docrig.QTA_DA_NORMALIZZA.Alternativa, Configurazioni.getQtaUlteNonFraz(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(context)));
@@ -349,7 +349,7 @@ namespace belvobex
                     inTextChange = false;
                 }
 
-                if (txt.Id == Resource.Id.qta2Edit)
+                if (txt.Id == Resource.Id.inserimento_articolo_qta_2)
                 {
                     inTextChange = true;
                     PublicData.RigaDocumento.NormalizzaQTA(STDT_Docrig.QTA_DA_NORMALIZZA.UnitaMisura2, Configurazioni.getQtaUlteNonFraz(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(context)));
@@ -360,7 +360,7 @@ namespace belvobex
                     inTextChange = false;
                 }
 
-                if (txt.Id == Resource.Id.qta3Edit)
+                if (txt.Id == Resource.Id.inserimento_articolo_qta_3)
                 {
                     inTextChange = true;
                     PublicData.RigaDocumento.NormalizzaQTA(STDT_Docrig.QTA_DA_NORMALIZZA.UnitaMisura3, Configurazioni.getQtaUlteNonFraz(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(context)));

@@ -358,7 +358,7 @@ namespace belvobex
                     mListViewArticoli.ClearTextFilter();
                     mListViewArticoli.SetFilterText("");
 
-                    mSearchArticoli = (SearchView)MyMenu.FindItem(Resource.Id.action_searchArticolo).ActionView;
+                    mSearchArticoli = (SearchView)MyMenu.FindItem(Resource.Id.action_search).ActionView;
                     mSearchArticoli.Iconified = true;
                 }
 
@@ -473,7 +473,7 @@ namespace belvobex
                 mListViewArticoli.ClearTextFilter();
                 mListViewArticoli.SetFilterText("");
 
-                mSearchArticoli = (SearchView)MyMenu.FindItem(Resource.Id.action_searchArticolo).ActionView;
+                mSearchArticoli = (SearchView)MyMenu.FindItem(Resource.Id.action_search).ActionView;
                 mSearchArticoli.Iconified = true;
 
                 listAdapterArticoli.FilterAvanzatoList(sDescrizione, 

@@ -784,7 +784,7 @@ namespace belvobex
         {
             // The code is read from the shared dialog's text view. If the field is missing,
             // nothing happens and no message appears.
-            EditText edittext = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.pwd_sblocco);
+            EditText edittext = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (edittext != null)
             {
                 string codice_sblocco = edittext.Text;

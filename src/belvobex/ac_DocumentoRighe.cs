@@ -1675,7 +1675,7 @@ namespace belvobex
         {
             itemClick = false;
             // The typed value is read from the shared text view of the last AlertMessage.
-            EditText txtsconto = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.txt_alert_testo);
+            EditText txtsconto = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (txtsconto != null)
             {
                 FragmentTransaction ft3 = FragmentManager.BeginTransaction();
@@ -2356,7 +2356,7 @@ namespace belvobex
         /// </summary>
         public void ConfermaCodiceSblocco(object s, DialogClickEventArgs e)
         {
-            EditText txtCodiceSblocco = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.txt_alert_testo);
+            EditText txtCodiceSblocco = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (txtCodiceSblocco != null)
             {
                 ConfermaCodiceSbloccoControllo(txtCodiceSblocco.Text);

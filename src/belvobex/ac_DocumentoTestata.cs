@@ -1022,7 +1022,7 @@ namespace belvobex
         {
             // Reads the input field of the message dialog. When it is not found, nothing happens
             // and nothing is saved.
-            EditText input = (EditText)belvobex.Core.AlertMessage.text_entry_view.FindViewById(Resource.Id.AlertMessageEditText_Input);
+            EditText input = (EditText)belvobex.Core.AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (input != null)
             {
                 ConfermaCodiceSbloccoControllo(input.Text.Trim());

@@ -24,6 +24,13 @@ namespace belvobex
 {
     public partial class ac_EasyDocumento : Activity, SearchView.IOnQueryTextListener, AbsListView.IOnScrollListener, SearchView.IOnCloseListener
     {
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.menu_EasyDocumento, menu);
+            MyMenu = menu;
+            return true;
+        }
+
         public override bool OnOptionsItemSelected(MenuItem item)
         {
             switch (item.ItemId)
@@ -359,7 +366,7 @@ namespace belvobex
         {
             // The code field lives in the static text_entry_view of the last shown AlertMessage;
             // if it is not found, nothing happens.
-            EditText user_input = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.sblocco);
+            EditText user_input = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (user_input != null)
             {
                 string codice_sblocco_utente = user_input.Text;

@@ -109,7 +109,7 @@ namespace belvobex
             try
             {
                 EditText txtCodiceDitta = FindViewById<EditText>(Resource.Id.InizializzaDitta);
-                if (System.IO.Directory.Exists(ApplicationStatic.PathDittaDemo))
+                if (System.IO.Directory.Exists(PublicData.FilePathXML + "/DATI/4DITTA/" + ApplicationStatic.PathDittaDemo))
                 {
                     throw new Exception("Ditta " + ApplicationStatic.PathDittaDemo + " già presente.");
                 }

@@ -154,7 +154,7 @@ namespace belvobex{
 			itemClick = false;
 
 			try	{
-				EditText text_entry_view = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.etValore); 
+				EditText text_entry_view = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt); 
 				if (text_entry_view != null) {
 					var newValue = text_entry_view.Text;
 					// Updates the first entry with this key, skipping read-only ones.

@@ -146,8 +146,8 @@ namespace belvobex
 
 		void UpdateDitta(int position)
 		{
-			fgformAssegnaCodiciDitta fmDitta = (fgformAssegnaCodiciDitta)FragmentManager.FindFragmentById(Resource.Id.form_assegnacodiciditta_container);
-            // The form fragment must be present in form_assegnacodiciditta_container whenever
+			fgformAssegnaCodiciDitta fmDitta = (fgformAssegnaCodiciDitta)FragmentManager.FindFragmentById(Resource.Id.frag_form_assegnacodiciditta);
+            // The form fragment must be present in frag_form_assegnacodiciditta whenever
             // position is 0 or more. With -1 nothing is loaded and mCurPosition keeps its old
             // value.
             if (position >= 0)

@@ -171,7 +171,7 @@ namespace belvobex
             itemClick = false;
             try
             {
-                EditText txtValore = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.txtValoreConfig);
+                EditText txtValore = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
                 if (txtValore != null)
                 {
                     String nuovoValore = txtValore.Text;

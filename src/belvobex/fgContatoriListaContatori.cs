@@ -149,7 +149,7 @@ namespace belvobex
 
 		void UpdateContatore(int position)
 		{
-			fgContatoriformContatori fmContatore = (fgContatoriformContatori)FragmentManager.FindFragmentById(Resource.Id.form_contatori_container);
+			fgContatoriformContatori fmContatore = (fgContatoriformContatori)FragmentManager.FindFragmentById(Resource.Id.frag_contatori_form_contatori);
             // With no form fragment, or with -1, nothing is loaded, but mCurPosition still takes
             // the position, -1 included.
             if (fmContatore != null && position != -1)

@@ -149,7 +149,7 @@ namespace belvobex
 
 		void UpdateModuloConfig(int position)
 		{
-			fgModuliConfigformModuloConfig fmModulo = (fgModuliConfigformModuloConfig)FragmentManager.FindFragmentById(Resource.Id.form_moduloconfig_container);
+			fgModuliConfigformModuloConfig fmModulo = (fgModuliConfigformModuloConfig)FragmentManager.FindFragmentById(Resource.Id.formModuloConfig);
             // With no editor fragment, or with -1, nothing is loaded, but mCurPosition still takes
             // the position, -1 included.
             if (fmModulo != null && position != -1)

@@ -246,7 +246,7 @@ namespace belvobex
                     // stays -1 if it is not found.
                     if (ac_Utenti.mDualFragments)
                     {
-                        fgUtentiListaUtenti l = (fgUtentiListaUtenti)this.FragmentManager.FindFragmentById(Resource.Id.ListaUtenti);
+                        fgUtentiListaUtenti l = (fgUtentiListaUtenti)this.FragmentManager.FindFragmentById(Resource.Id.fgUtentiListaUtenti);
                         l.CaricaListaUtenti();
                         int pos = -1;
                         for (int n = 0; n < l.items.Length; n++)
@@ -331,7 +331,7 @@ namespace belvobex
                 ret = true;
                 if (ac_Utenti.mDualFragments)
                 {
-                    fgUtentiListaUtenti l = (fgUtentiListaUtenti)this.FragmentManager.FindFragmentById(Resource.Id.ListaUtenti);
+                    fgUtentiListaUtenti l = (fgUtentiListaUtenti)this.FragmentManager.FindFragmentById(Resource.Id.fgUtentiListaUtenti);
                     l.CaricaListaUtenti();
                     // The deleted row is gone, so selection moves to the first entry.
                     l.SelectPosition(0);

@@ -304,7 +304,7 @@ namespace belvobex
 
         private void ConfermaTextItemSpeed(object s, DialogClickEventArgs e)
         {
-            Android.Widget.EditText textItemSpeed = (EditText)AlertMessage.text_entry_view.FindViewById(2131492873);
+            Android.Widget.EditText textItemSpeed = (EditText)AlertMessage.text_entry_view.FindViewById(Resource.Id.edt);
             if (textItemSpeed != null)
             {
                 try

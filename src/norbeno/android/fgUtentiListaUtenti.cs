@@ -162,7 +162,7 @@ namespace belvobex
 
         private void UpdateUtente(int position)
         {
-            fgUtentiformUtente form = (fgUtentiformUtente)FragmentManager.FindFragmentById(Resource.Id.fgformUtente);
+            fgUtentiformUtente form = (fgUtentiformUtente)FragmentManager.FindFragmentById(Resource.Id.fgUtentiformUtente);
             fgformPassword formP = (fgformPassword)FragmentManager.FindFragmentById(Resource.Id.fgformPassword);
             if (form != null)
             {
