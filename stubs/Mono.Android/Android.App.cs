@@ -31,8 +31,6 @@ namespace Android.App
     {
     }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
-
     /// <summary>The app's process-wide context.</summary>
     public class Application : ContextWrapper
     {
@@ -98,10 +96,7 @@ namespace Android.App
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
         public virtual bool OnContextItemSelected(IMenuItem item) => false;
-        public virtual void OnBackPressed()
-        {
-            if (!FragmentManager.PopBackStackImmediate()) Finish();
-        }
+        public virtual void OnBackPressed() => Finish();
         internal bool BackTracking;
         /// <summary>Back is tracked on key down and ends the screen (OnBackPressed) on key up, as on the phone.</summary>
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { BackTracking = true; return true; } return false; }
@@ -145,19 +140,6 @@ namespace Android.App
         }
     }
 
-    public class ListActivity : Activity
-    {
-        ListView list;
-        ListView FindList()
-        {
-            var l = FindViewById<ListView>(Android.Resource.Id.List);
-            if (l == null) { l = new ListView(this) { Id = Android.Resource.Id.List }; SetContentView(l); }
-            l.ItemClick += (s, e) => OnListItemClick(l, e.View, e.Position, e.Id);
-            return l;
-        }
-        protected internal virtual void OnListItemClick(ListView l, View v, int position, long id) { }
-    }
-
     public class ExpandableListActivity : Activity
     {
         ExpandableListView list;
@@ -177,8 +159,6 @@ namespace Android.App
         public virtual void OnGroupCollapse(int groupPosition) { }
         public override void OnContentChanged() { list = null; }
     }
-
-    public enum ActionBarNavigationMode { Standard = 0, List = 1, Tabs = 2 }
 
     [Flags]
     public enum ActionBarDisplayOptions { UseLogo = 1, ShowHome = 2, HomeAsUp = 4, ShowTitle = 8, ShowCustom = 16 }
@@ -281,8 +261,6 @@ namespace Android.App
         internal void ViewReplaced() { list = null; _ = ListView; }
     }
 
-    public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, Input = 3 }
-
     /// <summary>A fragment shown as a dialog: OnCreateDialog's dialog, holding OnCreateView's view if any.</summary>
     public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener
     {
@@ -302,44 +280,33 @@ namespace Android.App
         public void DestroyLoader(int id) { }
     }
 
-    public interface IFragmentOnBackStackChangedListener : Android.Runtime.IJavaObject { }
-
     /// <summary>Keeps an activity's fragments; transactions run on the UI thread after they are committed.</summary>
     public class FragmentManager : Java.Lang.Object
     {
         readonly Activity activity;
         internal readonly List<Fragment> Fragments = new List<Fragment>();
-        internal readonly Stack<List<Action>> BackStack = new Stack<List<Action>>();
         internal FragmentManager(Activity activity) { this.activity = activity; }
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.ContainerId == id && f.ContainerId != 0);
         public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
-        public bool PopBackStackImmediate()
-        {
-            if (BackStack.Count == 0) return false;
-            foreach (var undo in BackStack.Pop().AsEnumerable().Reverse()) undo();
-            return true;
-        }
         internal void Remove(Fragment f) => Device.RemoveFragment(activity, f);
         internal Activity Activity => activity;
     }
 
-    public enum FragmentTransit { None = 0, FragmentOpen = 4097, FragmentClose = 8194, FragmentFade = 4099 }
-
     public class FragmentTransaction : Java.Lang.Object
     {
         readonly FragmentManager manager;
-        readonly List<(string op, int container, Fragment fragment, string tag)> ops = new List<(string, int, Fragment, string)>();
-        bool toBackStack, committed;
+        readonly List<(Fragment fragment, string tag)> added = new List<(Fragment, string)>();
+        bool committed;
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
-        public FragmentTransaction Add(Fragment fragment, string tag) { ops.Add(("add", 0, fragment, tag)); return this; }
+        public FragmentTransaction Add(Fragment fragment, string tag) { added.Add((fragment, tag)); return this; }
         public int Commit()
         {
             if (committed) throw new Java.Lang.IllegalStateException("commit already called");
             committed = true;
-            var list = ops.ToList();
-            Device.Post(() => Device.RunTransaction(manager.Activity, list, toBackStack ? manager.BackStack : null));
-            return toBackStack ? manager.BackStack.Count : -1;
+            var list = added.ToList();
+            Device.Post(() => Device.AddFragments(manager.Activity, list));
+            return -1;
         }
     }
 

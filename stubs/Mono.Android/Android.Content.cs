@@ -8,7 +8,6 @@ using StandIn;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768, MultiProcess = 4 }
 
     [Flags]
     public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x04000000, SingleTop = 0x20000000, NoHistory = 0x40000000, ClearTask = 0x00008000, GrantReadUriPermission = 1, GrantWriteUriPermission = 2 }
@@ -145,10 +144,6 @@ namespace Android.Content
     {
     }
 
-    public interface IDialogInterfaceOnClickListener : Android.Runtime.IJavaObject
-    {
-    }
-
     public interface IDialogInterfaceOnCancelListener : Android.Runtime.IJavaObject
     {
         void OnCancel(IDialogInterface dialog);
@@ -162,10 +157,6 @@ namespace Android.Content
     public interface IDialogInterfaceOnKeyListener : Android.Runtime.IJavaObject
     {
         bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
-    }
-
-    public interface IDialogInterfaceOnMultiChoiceClickListener : Android.Runtime.IJavaObject
-    {
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -313,9 +304,6 @@ namespace Android.Content.PM
         public string ProcessName;
     }
 
-    [Flags]
-    public enum ApplicationInfoFlags { Debuggable = 2, System = 1 }
-
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName;
@@ -353,9 +341,6 @@ namespace Android.Content.Res
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
     }
-
-    [Flags]
-    public enum ScreenLayout { SizeMask = 15, SizeSmall = 1, SizeNormal = 2, SizeLarge = 3, SizeXlarge = 4 }
 
     public class TypedArray : Java.Lang.Object
     {

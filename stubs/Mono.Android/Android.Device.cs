@@ -26,11 +26,9 @@ namespace Android.Net
     {
         public bool IsConnected { get; internal set; }
         public ConnectivityType Type { get; internal set; }
-        public enum State { Connected, Connecting, Disconnected }
     }
 
     public enum TransportType { Cellular = 0, Wifi = 1, Bluetooth = 2, Ethernet = 3, Vpn = 4 }
-    public enum NetCapability { Internet = 12, Validated = 16 }
 
     public class NetworkCapabilities : Java.Lang.Object
     {
@@ -81,13 +79,6 @@ namespace Android.Provider
             public const string AndroidId = "android_id";
             public static string GetString(ContentResolver resolver, string name) => name == AndroidId ? Device.Setting("android_id", "5d1e0a3b2c4f6a7b") : null;
         }
-        public static class System
-        {
-        }
-    }
-
-    public static class MediaStore
-    {
     }
 }
 
@@ -181,7 +172,6 @@ namespace Android.Locations
 namespace Android.Bluetooth
 {
     public enum Bond { None = 10, Bonding = 11, Bonded = 12 }
-    public enum State { Off = 10, TurningOn = 11, On = 12, TurningOff = 13 }
 
     public class BluetoothClass : Java.Lang.Object
     {
@@ -265,10 +255,6 @@ namespace Android.Media
         public ToneGenerator(Stream streamType, int volume) { }
         public bool StartTone(Tone toneType, int durationMs) { Console.Error.WriteLine("[tone " + toneType + "]"); return true; }
     }
-
-    public class MediaScannerConnection : Java.Lang.Object
-    {
-    }
 }
 
 namespace Android.Support.V4.Content
@@ -277,20 +263,15 @@ namespace Android.Support.V4.Content
     {
         public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/" + file.AbsolutePath.TrimStart('/'));
     }
-
-    public static class ContextCompat
-    {
-    }
 }
 
+// The app's files import Android.Support.V4.App (and use nothing of it yet): the namespace holds ActivityCompat.
 namespace Android.Support.V4.App
 {
     public static class ActivityCompat
     {
     }
 }
-
-namespace Android.Support.V4.Widget { }
 
 namespace Android.Accounts
 {
@@ -315,6 +296,4 @@ namespace Android.Accounts
 
 namespace Xamarin.Android.Net
 {
-    /// <summary>Xamarin's HTTP handler over the phone's network stack: .NET's own handler here.</summary>
-    public class AndroidClientHandler : System.Net.Http.HttpClientHandler { }
 }

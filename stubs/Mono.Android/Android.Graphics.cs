@@ -49,8 +49,6 @@ namespace Android.Graphics
         public Rect(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
     }
 
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
-
     [Flags]
     public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
 
@@ -66,7 +64,6 @@ namespace Android.Graphics
         public PaintFlags Flags { get; set; }
         public ColorFilter ColorFilter { get; set; }
         public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
-        public enum PaintStyle { Fill = 0, Stroke = 1, FillAndStroke = 2 }
     }
 
     public class ColorFilter : Java.Lang.Object { }
@@ -85,16 +82,6 @@ namespace Android.Graphics
         public ColorMatrixColorFilter(ColorMatrix matrix) { Matrix = matrix; }
         public ColorMatrixColorFilter(float[] array) { Matrix = new ColorMatrix(array); }
         public ColorMatrix Matrix { get; }
-    }
-
-    public static class PorterDuff
-    {
-        public enum Mode { Clear = 0, Src = 1, Dst = 2, SrcOver = 3, SrcIn = 5, SrcAtop = 9, Multiply = 13, Screen = 14 }
-    }
-
-    public class PorterDuffColorFilter : ColorFilter
-    {
-        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { }
     }
 
     /// <summary>A picture: its size and, when read from bytes or a file, those bytes.</summary>
@@ -203,23 +190,14 @@ namespace Android.Graphics.Drawables
         public ColorDrawable(Color color) { Color = color; }
         public Color Color { get; set; }
     }
-
-    public class GradientDrawable : Drawable
-    {
-    }
 }
 
-namespace Android.Graphics.Drawables.Shapes { }
 
 namespace Android.Content.Res
 {
     public class AssetManager : Java.Lang.Object
     {
         public System.IO.Stream Open(string fileName) => System.IO.File.OpenRead(System.IO.Path.Combine(StandIn.Device.AssetsFolder, fileName));
-    }
-
-    public class ColorStateList : Java.Lang.Object
-    {
     }
 }
 
@@ -234,10 +212,6 @@ namespace Android.Util
         public int WidthPixels = 1080;
     }
 
-    public static class TypedValue
-    {
-    }
-
     /// <summary>The phone's log: lines on standard error.</summary>
     public static class Log
     {
@@ -245,16 +219,4 @@ namespace Android.Util
         public static int Info(string tag, string msg) => Write("I", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
     }
-
-    public class SparseBooleanArray : Java.Lang.Object
-    {
-        readonly SortedDictionary<int, bool> values = new SortedDictionary<int, bool>();
-    }
-
-    public static class Base64
-    {
-    }
-
-    [Flags]
-    public enum Base64Flags { Default = 0, NoPadding = 1, NoWrap = 2, Crlf = 4, UrlSafe = 8 }
 }

@@ -50,18 +50,6 @@ namespace Android
             public const int SlideInLeft = 17432578;
             public const int SlideOutRight = 17432579;
         }
-
-        public sealed class Attribute
-        {
-        }
-
-        public sealed class Drawable
-        {
-        }
-
-        public sealed class Style
-        {
-        }
     }
 
     public static class Manifest

@@ -17,12 +17,6 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name) { }
-    }
-
     public static class ResourceIdManager { public static void UpdateIdValues() { } }
 
     /// <summary>A list that Java code could read: a plain list here.</summary>

@@ -59,31 +59,12 @@ namespace Android.Text
     {
         public static bool IsEmpty(string text) => string.IsNullOrEmpty(text);
     }
-
-    public static class Html
-    {
-    }
 }
 
+// The app's files import Android.Text.Method (and use nothing of it yet): the namespace holds Android's key listener.
 namespace Android.Text.Method
 {
-    public interface IKeyListener : Android.Runtime.IJavaObject { }
-    public interface ITransformationMethod : Android.Runtime.IJavaObject { }
-    public interface IMovementMethod : Android.Runtime.IJavaObject { }
-
-    public class DigitsKeyListener : Java.Lang.Object, IKeyListener
-    {
-    }
-
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-    }
-
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-    }
-
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
+    public class DigitsKeyListener : Java.Lang.Object
     {
     }
 }

@@ -26,17 +26,9 @@ namespace Android.Views
 
     public enum WindowFeatures { NoTitle = 1, Progress = 2, IndeterminateProgress = 5, ActionBar = 8, CustomTitle = 7 }
 
-    [Flags]
-    public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
-
     public enum KeyEventActions { Down = 0, Up = 1, Multiple = 2 }
 
-    [Flags]
-    public enum MetaKeyStates { None = 0, ShiftOn = 1, AltOn = 2, CtrlOn = 4096 }
-
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4 }
-
-    public enum DragAction { Started = 1, Location = 2, Drop = 3, Ended = 4, Entered = 5, Exited = 6 }
 
     public enum Keycode
     {
@@ -66,14 +58,6 @@ namespace Android.Views
         public float GetY() => y_;
     }
 
-    public class DragEvent : Java.Lang.Object
-    {
-    }
-
-    public class ClipData : Java.Lang.Object
-    {
-    }
-
     public interface IViewParent : Android.Runtime.IJavaObject
     {
         IViewParent Parent { get; }
@@ -87,11 +71,6 @@ namespace Android.Views
     public class Display : Java.Lang.Object
     {
         public SurfaceOrientation Rotation => (SurfaceOrientation)Device.SettingInt("rotation", 0);
-    }
-
-    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
-    {
-        public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
     }
 
     /// <summary>An activity's or dialog's window: keeps its flags.</summary>
@@ -236,7 +215,6 @@ namespace Android.Views
         public interface IOnTouchListener : Android.Runtime.IJavaObject { bool OnTouch(View v, MotionEvent e); }
         public interface IOnFocusChangeListener : Android.Runtime.IJavaObject { void OnFocusChange(View v, bool hasFocus); }
         public interface IOnCreateContextMenuListener : Android.Runtime.IJavaObject { void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo); }
-        public interface IOnDragListener : Android.Runtime.IJavaObject { }
 
         public class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
         public class KeyEventArgs : EventArgs
@@ -254,7 +232,6 @@ namespace Android.Views
         }
         public class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
         public class LayoutChangeEventArgs : EventArgs { }
-        public class DragEventArgs : EventArgs { }
     }
 
     public class InflateException : Java.Lang.Exception
@@ -263,8 +240,6 @@ namespace Android.Views
     }
 
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
-
-    public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
     /// <summary>A view holding other views, in order.</summary>
     public class ViewGroup : View, IViewParent
@@ -380,13 +355,7 @@ namespace Android.Views.InputMethods
     [Flags]
     public enum ShowFlags { Implicit = 1, Forced = 2 }
 
-    [Flags]
-    public enum ShowSoftInputFlags { None = 0, Implicit = 1, Forced = 2 }
-
     public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7, ImeMaskAction = 255 }
-
-    [Flags]
-    public enum ImeFlags { NoExtractUi = 268435456, NoFullscreen = 33554432 }
 
     /// <summary>The on-screen keyboard: there is none; the person types whole texts.</summary>
     public class InputMethodManager : Java.Lang.Object

@@ -292,7 +292,6 @@ namespace Android.Widget
             void OnScroll(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
             void OnScrollStateChanged(AbsListView view, ScrollState scrollState);
         }
-        public interface IMultiChoiceModeListener : Android.Runtime.IJavaObject { }
         public class ScrollEventArgs : EventArgs
         {
             public ScrollEventArgs(AbsListView view, int first, int visible, int total) { View = view; FirstVisibleItem = first; VisibleItemCount = visible; TotalItemCount = total; }
@@ -575,9 +574,5 @@ namespace Android.Database
     {
         public virtual void OnChanged() { }
         public virtual void OnInvalidated() { }
-    }
-
-    public interface ICursor : Android.Runtime.IJavaObject
-    {
     }
 }

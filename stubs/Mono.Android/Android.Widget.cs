@@ -17,7 +17,6 @@ namespace Android.Widget
     public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
     public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
     public enum ToastLength { Short = 0, Long = 1 }
-    public enum FocusSearchDirection { Down = 130, Up = 33 }
 
     public class TextView : View
     {
@@ -120,8 +119,6 @@ namespace Android.Widget
             public KeyEvent Event { get; }
         }
     }
-
-    public enum TextUtils_TruncateAt { None, End, Marquee, Middle, Start }
 
     public class EditText : TextView
     {
@@ -336,8 +333,6 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
         }
     }
-
-    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15 }
 
     public class FrameLayout : ViewGroup
     {

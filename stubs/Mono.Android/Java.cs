@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-namespace Java.Interop { }
 
 namespace Java.Lang
 {
@@ -118,7 +117,6 @@ namespace Java.IO
         public string AbsolutePath => System.IO.Path.GetFullPath(path);
         public string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
         public bool IsDirectory => Directory.Exists(path);
-        public bool IsFile => System.IO.File.Exists(path);
         public File[] ListFiles()
         {
             if (!IsDirectory) return null;
@@ -167,7 +165,6 @@ namespace Java.Util.Zip
     public class ZipOutputStream : Java.Lang.Object
     {
         readonly System.IO.Compression.ZipArchive archive;
-        Stream current;
         public ZipOutputStream(Stream output) { archive = new System.IO.Compression.ZipArchive(output, System.IO.Compression.ZipArchiveMode.Create); }
     }
 
@@ -175,7 +172,6 @@ namespace Java.Util.Zip
     public class ZipInputStream : Java.Lang.Object
     {
         readonly System.IO.Compression.ZipArchive archive;
-        Stream current;
         public ZipInputStream(Stream input)
         {
             try { archive = new System.IO.Compression.ZipArchive(input, System.IO.Compression.ZipArchiveMode.Read); }

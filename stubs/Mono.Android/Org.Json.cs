@@ -21,9 +21,6 @@ namespace Org.Json
             catch (System.Text.Json.JsonException e) { throw new JSONException(e.Message); }
         }
         internal JSONObject(System.Text.Json.Nodes.JsonObject node) { Node = node; }
-        System.Text.Json.Nodes.JsonNode Need(string name) => Node.TryGetPropertyValue(name, out var v) && v != null ? v : throw new JSONException("No value for " + name);
-        public bool IsNull(string name) => !Node.TryGetPropertyValue(name, out var v) || v == null;
-        public string GetString(string name) { var v = Need(name); return v is System.Text.Json.Nodes.JsonValue jv && jv.TryGetValue<string>(out var s) ? s : v.ToJsonString(); }
         public override string ToString() => Node.ToJsonString();
     }
 

@@ -178,39 +178,9 @@ namespace StandIn
 
         // ---- fragments ----
 
-        internal static void RunTransaction(Activity activity, List<(string op, int container, Fragment fragment, string tag)> ops, Stack<List<Action>> backStack)
+        internal static void AddFragments(Activity activity, List<(Fragment fragment, string tag)> added)
         {
-            var undo = new List<Action>();
-            foreach (var (op, container, f, tag) in ops)
-            {
-                switch (op)
-                {
-                    case "add":
-                        AttachFragment(activity, f, container, tag, null);
-                        undo.Add(() => DetachFragment(activity, f));
-                        break;
-                    case "replace":
-                        var old = activity.FragmentManager.Fragments.Where(x => x.ContainerId == container).ToList();
-                        foreach (var o in old) DetachFragment(activity, o);
-                        AttachFragment(activity, f, container, tag, null);
-                        undo.Add(() => { DetachFragment(activity, f); foreach (var o in old) AttachFragment(activity, o, o.ContainerId, o.Tag, null); });
-                        break;
-                    case "remove":
-                        int c = f.ContainerId; string t = f.Tag;
-                        DetachFragment(activity, f);
-                        undo.Add(() => AttachFragment(activity, f, c, t, null));
-                        break;
-                    case "show":
-                    case "hide":
-                        bool hide = op == "hide";
-                        if (f.IsHidden == hide) break;
-                        f.IsHidden = hide;
-                        if (f.View != null) f.View.Visibility = hide ? ViewStates.Gone : ViewStates.Visible;
-                        f.OnHiddenChanged(hide);
-                        break;
-                }
-            }
-            if (backStack != null) backStack.Push(undo);
+            foreach (var (f, tag) in added) AttachFragment(activity, f, 0, tag, null);
             activity.MenuInvalid = true;
         }
 

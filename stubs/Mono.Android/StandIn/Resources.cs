@@ -117,13 +117,6 @@ namespace StandIn
             return name != null && values.TryGetValue(kind + "/" + name, out var v) ? Resolve(v) : null;
         }
 
-        public string[] GetStringArray(int id)
-        {
-            var name = KindOf(id) == "array" ? NameOf(id) : null;
-            if (name != null && arrays.TryGetValue(name, out var a)) return a.Select(Resolve).ToArray();
-            throw new Android.Content.Res.Resources.NotFoundException("Array resource ID #0x" + id.ToString("x") + (name != null ? " (" + name + ") has no value in Resources/values" : ""));
-        }
-
         public string[] Array(string reference) => reference != null && reference.StartsWith("@array/") && arrays.TryGetValue(reference.Substring(7), out var a) ? a.Select(Resolve).ToArray() : null;
 
         public Android.Graphics.Color GetColor(int id)
@@ -138,15 +131,6 @@ namespace StandIn
             var v = GetValue("color", id);
             if (v != null && v.StartsWith("#")) return Android.Graphics.Color.ParseColor(v);
             throw new Android.Content.Res.Resources.NotFoundException("Color resource ID #0x" + id.ToString("x") + (NameOf(id) != null ? " (" + NameOf(id) + ") has no value in Resources/values" : ""));
-        }
-
-        public string Format(string format, Java.Lang.Object[] args)
-        {
-            // Java's %s, %d, %1$s become .NET's {0}.
-            int auto = 0;
-            var net = System.Text.RegularExpressions.Regex.Replace(format.Replace("{", "{{").Replace("}", "}}"), @"%(?:(\d+)\$)?[-#+ 0,(]*\d*(?:\.\d+)?([sdfx%])", m =>
-                m.Groups[2].Value == "%" ? "%" : "{" + (m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : auto++) + "}");
-            return string.Format(net, args.Select(a => (object)a?.ToString()).ToArray());
         }
 
         // ---- layouts ----
