@@ -184,7 +184,7 @@ namespace Android.App
     {
         public Fragment() { }
         internal Activity Host;
-        internal bool Attached, Created, Started;
+        internal bool Attached;
         internal int ContainerId;
         public Activity Activity => Host;
         public Bundle Arguments { get; set; }
@@ -194,7 +194,6 @@ namespace Android.App
         public View View { get; internal set; }
         public string Tag { get; internal set; }
         public bool IsAdded => Host != null && Attached;
-        public bool IsHidden { get; internal set; }
         public bool IsResumed { get; internal set; }
         public bool IsRemoving { get; internal set; }
         public FragmentManager FragmentManager => Host?.FragmentManager;
@@ -217,7 +216,6 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual void OnPrepareOptionsMenu(IMenu menu) { }

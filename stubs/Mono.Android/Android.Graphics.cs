@@ -54,7 +54,7 @@ namespace Android.Graphics
 
     public class Typeface : Java.Lang.Object
     {
-        public static readonly Typeface Default = new Typeface(), DefaultBold = new Typeface(), Monospace = new Typeface(), SansSerif = new Typeface(), Serif = new Typeface();
+        public static readonly Typeface Monospace = new Typeface();
     }
 
     public class Paint : Java.Lang.Object
@@ -103,11 +103,11 @@ namespace Android.Graphics
         }
         public sealed class Config : Java.Lang.Object
         {
-            public static readonly Config Argb8888 = new Config(), Rgb565 = new Config(), Alpha8 = new Config();
+            public static readonly Config Rgb565 = new Config();
         }
         public sealed class CompressFormat : Java.Lang.Object
         {
-            public static readonly CompressFormat Jpeg = new CompressFormat(), Png = new CompressFormat(), Webp = new CompressFormat();
+            public static readonly CompressFormat Jpeg = new CompressFormat(), Png = new CompressFormat();
         }
     }
 

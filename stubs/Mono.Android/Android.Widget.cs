@@ -249,7 +249,7 @@ namespace Android.Widget
 
         public sealed class ScaleType : Java.Lang.Object
         {
-            public static readonly ScaleType Center = new ScaleType(), CenterCrop = new ScaleType(), CenterInside = new ScaleType(), FitCenter = new ScaleType(), FitXy = new ScaleType(), FitStart = new ScaleType(), FitEnd = new ScaleType(), Matrix = new ScaleType();
+            public static readonly ScaleType FitCenter = new ScaleType();
         }
     }
 

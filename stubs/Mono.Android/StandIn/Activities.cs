@@ -283,9 +283,9 @@ namespace StandIn
             a.MenuInvalid = false;
             var menu = new Menu(a);
             bool show = a.OnCreateOptionsMenu(menu);
-            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility && !f.IsHidden).ToList()) f.OnCreateOptionsMenu(menu, a.MenuInflater);
+            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility).ToList()) f.OnCreateOptionsMenu(menu, a.MenuInflater);
             show &= a.OnPrepareOptionsMenu(menu);
-            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility && !f.IsHidden).ToList()) f.OnPrepareOptionsMenu(menu);
+            foreach (var f in a.FragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.MenuVisibility).ToList()) f.OnPrepareOptionsMenu(menu);
             a.OptionsMenu = show ? menu : new Menu(a);
             return a.OptionsMenu;
         }
