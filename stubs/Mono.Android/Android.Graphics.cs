@@ -192,7 +192,6 @@ namespace Android.Graphics.Drawables
     }
 }
 
-
 namespace Android.Content.Res
 {
     public class AssetManager : Java.Lang.Object

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-
 namespace Java.Lang
 {
     public interface ICharSequence : IEnumerable<char>
