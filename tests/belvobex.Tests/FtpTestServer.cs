@@ -9,7 +9,7 @@ namespace belvobex.Tests
     /// <summary>
     /// A pyftpdlib server on a free loopback port with a fresh root folder; with tls it asks for
     /// AUTH TLS on control and data channels, using a certificate for 127.0.0.1 that is trusted
-    /// for the current user while the server runs; writeLimit throttles downloads (bytes/s).
+    /// for the current user while the tests run; writeLimit throttles downloads (bytes/s).
     /// </summary>
     sealed class FtpTestServer : IDisposable
     {
@@ -35,8 +35,8 @@ if int(limit):
 FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
 ";
 
+        static readonly Lazy<string> CertificateFile = new Lazy<string>(Trust);
         readonly Process process;
-        readonly X509Certificate2 certificate;
 
         public int Port { get; }
         public string Root { get; }
@@ -53,10 +53,8 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
             var start = new ProcessStartInfo(python) { RedirectStandardError = true, RedirectStandardOutput = true };
             if (tls || writeLimit > 0)
             {
-                if (tls)
-                    certificate = Trust(Root + ".pem");
                 foreach (var a in new[] { "-c", Server, Port.ToString(), User, Password, Root,
-                    tls ? Root + ".pem" : "", writeLimit.ToString() })
+                    tls ? CertificateFile.Value : "", writeLimit.ToString() })
                     start.ArgumentList.Add(a);
             }
             else
@@ -84,12 +82,29 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
             }
         }
 
+        static FileStream storeLock;
+
         /// <summary>
-        /// Writes a self-signed certificate and its key for 127.0.0.1 into pemFile and adds the
-        /// certificate to the current user's trusted roots.
+        /// Writes a self-signed certificate and its key for 127.0.0.1 into a PEM file and trusts
+        /// the certificate for the current user until the tests end. The system reads the user's
+        /// trusted roots again only every few seconds, so this waits until it trusts it; and as a
+        /// change to that store by another test run can leave it unread for a while, one test run
+        /// at a time on this machine holds it.
         /// </summary>
-        static X509Certificate2 Trust(string pemFile)
+        static string Trust()
         {
+            while (storeLock == null)
+            {
+                try
+                {
+                    storeLock = new FileStream(Path.Combine(Path.GetTempPath(), "belvobex-ftps-tests.lock"),
+                        FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                }
+                catch (IOException)
+                {
+                    Thread.Sleep(200);
+                }
+            }
             using var key = RSA.Create(2048);
             var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             var names = new SubjectAlternativeNameBuilder();
@@ -97,25 +112,32 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
             request.CertificateExtensions.Add(names.Build());
             request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
             var cert = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
+            string pemFile = Path.Combine(Path.GetTempPath(), "ftp-cert-" + Guid.NewGuid().ToString("N") + ".pem");
             File.WriteAllText(pemFile, cert.ExportCertificatePem() + "\n" + key.ExportPkcs8PrivateKeyPem() + "\n");
             var publicCert = X509CertificateLoader.LoadCertificate(cert.Export(X509ContentType.Cert));
-            using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.Add(publicCert);
-            return publicCert;
+            using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+            {
+                store.Open(OpenFlags.ReadWrite);
+                store.Add(publicCert);
+            }
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(publicCert);
+                File.Delete(pemFile);
+            };
+            using var chain = new X509Chain();
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            for (int i = 0; i < 100 && !chain.Build(publicCert); i++)
+                Thread.Sleep(200);
+            return pemFile;
         }
 
         public void Dispose()
         {
             process.Kill();
             process.WaitForExit();
-            if (certificate != null)
-            {
-                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(certificate);
-                File.Delete(Root + ".pem");
-            }
             Directory.Delete(Root, true);
         }
     }
