@@ -21,9 +21,15 @@ namespace belvobex.Tests
         readonly List<STDT_Config> config = PublicData.List_Config;
         readonly List<STDT_StampanteDefault> stampanti = PublicData.List_StampanteDefault;
         readonly List<STDT_Maggrp> gruppi = PublicData.List_Maggrp;
+        readonly string ditta = ApplicationStatic.NomeDittaLogon;
+        readonly string pathXml = PublicData.FilePathXML;
+        readonly STDT_Utenti utente = PublicData.utente;
 
         public void Dispose()
         {
+            ApplicationStatic.NomeDittaLogon = ditta;
+            PublicData.FilePathXML = pathXml;
+            PublicData.utente = utente;
             PublicData.List_Config = config;
             PublicData.List_StampanteDefault = stampanti;
             PublicData.List_Maggrp = gruppi;
@@ -273,6 +279,8 @@ namespace belvobex.Tests
             string stampante = Path.Combine(StandIn.Device.Folder("bluetooth"), "Stampante_BT.prn");
             Assert.True(StandIn.Device.WaitFor(() => File.Exists(stampante) && File.ReadAllText(stampante).EndsWith("Tot   30.00"), 5000));
             Assert.Equal("Elenco documenti agente\r\n41    30.00\r\nTot   30.00", File.ReadAllText(stampante));
+            // The progress dialog is closed on the UI thread once the printer has the file.
+            StandIn.Device.RunUntilIdle();
         }
     }
 }
