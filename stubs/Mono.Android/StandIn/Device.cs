@@ -38,6 +38,9 @@ namespace StandIn
             "bluetooth=Stampante BT@00:11:22:33:44:55",
             "# position as lat,lon (empty: no fix)",
             "location=",
+            "# the phone's Google account (a mail address; empty: none)",
+            "account=",
+            "# Android version (API level) and screen rotation (0-3)",
             "sdk=28",
             "rotation=0",
         };
