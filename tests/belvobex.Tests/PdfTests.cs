@@ -170,8 +170,8 @@ namespace belvobex.Tests
 
             Assert.Equal("", ret);
             // Two body rows a page: the third row goes to page 2, and the total only on the last page.
-            Assert.Equal(new[] { "DDT N.42  ", "ART1    3.00   30.00", "ART2    2.00   10.00", "Totale              ",
-                                 "DDT N.42  ", "ART3    1.00    4.00", "                    ", "Totale         44.00" },
+            Assert.Equal(new[] { "DDT N.42  ", "ART1    3,00   30,00", "ART2    2,00   10,00", "Totale              ",
+                                 "DDT N.42  ", "ART3    1,00    4,00", "                    ", "Totale         44,00" },
                          File.ReadAllText(file).Split("\r\n"));
         }
 
@@ -207,7 +207,7 @@ namespace belvobex.Tests
 
             Assert.True(Report.StampaFinish);
             Assert.False(Report.ErroreStampaReport, Report.MessaggioErroreStampaReport);
-            Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14.00", "41", "30.00", "44.00" }, TextOf(Report.FileStampaResult));
+            Assert.Equal(new[] { "5", "Elenco documenti agente", "42", "14,00", "41", "30,00", "44,00" }, TextOf(Report.FileStampaResult));
         }
 
         [Fact]
@@ -277,8 +277,8 @@ namespace belvobex.Tests
             // Callers wait on StampaFinish while the print runs in the background.
             Assert.True(StandIn.Device.WaitFor(() => Report.StampaFinish, 5000));
             string stampante = Path.Combine(StandIn.Device.Folder("bluetooth"), "Stampante_BT.prn");
-            Assert.True(StandIn.Device.WaitFor(() => File.Exists(stampante) && File.ReadAllText(stampante).EndsWith("Tot   30.00"), 5000));
-            Assert.Equal("Elenco documenti agente\r\n41    30.00\r\nTot   30.00", File.ReadAllText(stampante));
+            Assert.True(StandIn.Device.WaitFor(() => File.Exists(stampante) && File.ReadAllText(stampante).EndsWith("Tot   30,00"), 5000));
+            Assert.Equal("Elenco documenti agente\r\n41    30,00\r\nTot   30,00", File.ReadAllText(stampante));
             // The progress dialog is closed on the UI thread once the printer has the file.
             StandIn.Device.RunUntilIdle();
         }

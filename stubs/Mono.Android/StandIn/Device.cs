@@ -43,6 +43,8 @@ namespace StandIn
             "# Android version (API level) and screen rotation (0-3)",
             "sdk=28",
             "rotation=0",
+            "# the phone's language and region (numbers and dates are read and written in it)",
+            "locale=it-IT",
         };
 
         /// <summary>
@@ -57,6 +59,8 @@ namespace StandIn
             if (!File.Exists(settingsFile)) File.WriteAllLines(settingsFile, DefaultSettings);
             settings = File.ReadAllLines(settingsFile).Where(l => !l.TrimStart().StartsWith("#") && l.Contains('='))
                 .Select(l => l.Split('=', 2)).GroupBy(p => p[0].Trim()).ToDictionary(g => g.Key, g => g.Last()[1].Trim());
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CurrentCulture =
+                new System.Globalization.CultureInfo(settings.TryGetValue("locale", out var locale) && locale.Length > 0 ? locale : "it-IT");
             AppAssembly = resourceClass.Assembly;
             resourcesFolder = Path.GetFullPath(resourcesFolder);
             Res = new ResourceTable(resourceClass, resourcesFolder);
