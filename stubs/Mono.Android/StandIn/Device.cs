@@ -38,8 +38,13 @@ namespace StandIn
             "bluetooth=Stampante BT@00:11:22:33:44:55",
             "# position as lat,lon (empty: no fix)",
             "location=",
+            "# the phone's Google account (a mail address; empty: none)",
+            "account=",
+            "# Android version (API level) and screen rotation (0-3)",
             "sdk=28",
             "rotation=0",
+            "# the phone's language and region (numbers and dates are read and written in it)",
+            "locale=it-IT",
         };
 
         /// <summary>
@@ -54,6 +59,8 @@ namespace StandIn
             if (!File.Exists(settingsFile)) File.WriteAllLines(settingsFile, DefaultSettings);
             settings = File.ReadAllLines(settingsFile).Where(l => !l.TrimStart().StartsWith("#") && l.Contains('='))
                 .Select(l => l.Split('=', 2)).GroupBy(p => p[0].Trim()).ToDictionary(g => g.Key, g => g.Last()[1].Trim());
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CurrentCulture =
+                new System.Globalization.CultureInfo(settings.TryGetValue("locale", out var locale) && locale.Length > 0 ? locale : "it-IT");
             AppAssembly = resourceClass.Assembly;
             resourcesFolder = Path.GetFullPath(resourcesFolder);
             Res = new ResourceTable(resourceClass, resourcesFolder);
