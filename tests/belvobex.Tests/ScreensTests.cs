@@ -94,6 +94,7 @@ namespace belvobex.Tests
         readonly STDT_Doctes documento = belvobex.Core.PublicData.Documento;
         readonly List<STDT_Docana> docana = belvobex.Core.PublicData.List_Docana;
         readonly List<STDT_Config> config = belvobex.Core.PublicData.List_Config;
+        readonly List<STDT_Utenti> utenti = belvobex.Core.PublicData.List_Utenti;
         readonly PELLEDEX.ZEDatabase database = RENRIRIA.BL.Managers.Maganer.DB;
         readonly List<STDT_CONFIG_DISTINTA_VERSAMENTO> configDistinta = belvobex.Core.PublicData.List_ConfigDistintaVersamento;
         readonly List<STDT_DISTINTA_VERSAMENTO> distinta = belvobex.Core.PublicData.List_DistintaVersamentoTagli;
@@ -107,6 +108,7 @@ namespace belvobex.Tests
             belvobex.Core.PublicData.Documento = documento;
             belvobex.Core.PublicData.List_Docana = docana;
             belvobex.Core.PublicData.List_Config = config;
+            belvobex.Core.PublicData.List_Utenti = utenti;
             RENRIRIA.BL.Managers.Maganer.DB = database;
             belvobex.Core.PublicData.List_ConfigDistintaVersamento = configDistinta;
             belvobex.Core.PublicData.List_DistintaVersamentoTagli = distinta;
@@ -221,6 +223,67 @@ namespace belvobex.Tests
             Assert.Equal(2m, riga.Quantita);
             Assert.Equal(5.5m, riga.PrezzoUnitario);
             Assert.Contains("A1 | VINO ROSSO 75CL | € 5,50 | 2,00", schermo);
+        }
+
+        // The line dialog (InputArticolo) checks each quantity typed: above 999999 it is refused
+        // with a message and the row's quantity comes back.
+        [Fact]
+        public void LineQuantityAboveTheLimitIsRefusedAndTheRowQuantityComesBack()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            RENRIRIA.BL.Managers.Maganer.DB.context.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            var ricerca = new Android.Content.Intent();
+            ricerca.PutExtra("CHIAMANTE", "DOCUMENTO");
+            StandIn.Device.Launch(typeof(ac_ArticoliRicerca), ricerca);
+            StandIn.Device.RunUntilIdle();
+            StandIn.Device.Do("pick listviewarticoli 0");
+
+            string schermo = StandIn.Device.Do("type inserimento_articolo_qta 1000000");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("Non è possibile imputare questo valore", schermo);
+            Assert.Contains("inserimento_articolo_qta (EditText): \"1\"", schermo);
+            StandIn.Device.Do("button positive");
+            StandIn.Device.Do("tap victoriabutton_inserimento_articolo_annulla");
+        }
+
+        // The users screen (ac_Utenti): a user tapped in the list shows in the form beside it.
+        [Fact]
+        public void UserTappedInTheListShowsInTheFormBeside()
+        {
+            belvobex.Core.PublicData.List_Utenti = new List<STDT_Utenti> { new STDT_Utenti { LOGIN = "MARIO", Nome = "Mario" }, new STDT_Utenti { LOGIN = "LUIGI", Nome = "Luigi" } };
+            StandIn.Device.Launch(typeof(ac_Utenti), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            string schermo = StandIn.Device.Do("pick list 1");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("EdtUtenteLogin (EditText) (off): \"LUIGI\"", schermo);
+            Assert.Contains("EdtUtenteNome (EditText): \"Luigi\"", schermo);
+        }
+
+        // The role's settings (ac_ConfigurazioniContent): a value typed in the text dialog of a
+        // setting is written to the role's configuration file.
+        [Fact]
+        public void SettingTypedInTheTextDialogIsSavedForTheRole()
+        {
+            belvobex.Core.PublicData.FilePathXML = cartella + "/";
+            System.IO.Directory.CreateDirectory(cartella + "/DATI/4RUOLO");
+            var configurazioni = new Android.Content.Intent();
+            configurazioni.PutExtra("ruolo", "AGENTI");
+            StandIn.Device.Launch(typeof(ac_ConfigurazioniContent), configurazioni);
+            StandIn.Device.RunUntilIdle();
+
+            StandIn.Device.Do("pick lstConfigurazioniGruppi 1");
+            Assert.Contains("5: Utente FTP | user", StandIn.Device.Do("pick lstConfigurazioniImpostazioni 5"));
+            StandIn.Device.Do("type edt mario");
+            StandIn.Device.Do("button positive");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("<Descrizione>Utente FTP</Descrizione>\n    <Valore>mario</Valore>", System.IO.File.ReadAllText(cartella + "/DATI/4RUOLO/CONFIG_AGENTI.XML").Replace("\r", ""));
         }
 
         static void ImportaClienti()
