@@ -407,10 +407,10 @@ namespace MeldaVia
             return Convert.ToBoolean(Convert.ToInt32(valore));
         }
 
-        public static string getEstensioneImmagineArticolo(ref List<STDT_Config> List_Config, string FileXmlConfig)
+        public static EstensioniImmagini getEstensioneImmagineArticolo(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
             string valore = ValoreConfig(ref List_Config, FileXmlConfig, kEstensioneImmagineArticolo);
-            return valore;
+            return EnumConfig<EstensioniImmagini>(valore, kEstensioneImmagineArticolo);
         }
 
         public static string getEtichettaRicaricoMargine(ref List<STDT_Config> List_Config, string FileXmlConfig)

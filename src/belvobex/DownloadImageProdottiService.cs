@@ -38,7 +38,7 @@ namespace belvobex
             string PathImmagini = PublicData.getPathImmagini();
             string UrlImmagini = Configurazioni.getUrlImmaggini(ref PublicData.List_Config, "");
             Configurazioni.FormatoImmagineArticolo formato = Configurazioni.getFormatoImmagineArticolo(ref PublicData.List_Config, "");
-            string estensione = Enum.GetName(typeof(Configurazioni.EstensioniImmagini), Enum.Parse(typeof(Configurazioni.EstensioniImmagini), Configurazioni.getEstensioneImmagineArticolo(ref PublicData.List_Config, "")));
+            string estensione = Enum.GetName(typeof(Configurazioni.EstensioniImmagini), Configurazioni.getEstensioneImmagineArticolo(ref PublicData.List_Config, ""));
 
             foreach (MAGART articolo in new RENRIRIA.BL.Managers.MagartManager().GetMagartDeferredColumns("CODICE,Variante1,Variante2", "", "CODICE"))
             {

@@ -90,7 +90,7 @@ namespace belvobex {
 			}
 			// The extension is the enum name of the configured image type; the local path is the
 			// image folder + name + "." + that name.
-			String Estensione = Enum.GetName (typeof(Configurazioni.EstensioniImmagini), Enum.Parse (typeof(Configurazioni.EstensioniImmagini), Configurazioni.getEstensioneImmagineArticolo (ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this))));
+			String Estensione = Enum.GetName (typeof(Configurazioni.EstensioniImmagini), Configurazioni.getEstensioneImmagineArticolo (ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this)));
 			string percorso = PathImmagini + NomeFileImmagine + "." + Estensione;
 			Boolean IsDownload = Configurazioni.getDownloadImageFromUrl (ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
 			Title = Note + "(" + NomeFileImmagine + ")";

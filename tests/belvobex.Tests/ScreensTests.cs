@@ -81,6 +81,7 @@ namespace belvobex.Tests
         {
             StandIn.Device.Start(typeof(Resource), Sorgenti("src", "belvobex", "Resources"), cartella);
             SOLLETIX.ApplicationStatic.NomeDittaLogon = "DITTA";
+            belvobex.Core.PublicData.FilePathXML = SOLLETIX.ApplicationStatic.ApplicationPath;
             System.IO.Directory.CreateDirectory(SOLLETIX.ApplicationStatic.PathDitta);
             SOLLETIX.Inizialize.CreaDataBase();
             RENRIRIA.BL.Managers.Maganer.DB = new PELLEDEX.ZEDatabase();

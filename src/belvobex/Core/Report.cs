@@ -783,7 +783,7 @@ namespace belvobex.Core
 		/// </summary>
 		public static void ConfermaParametroGenerico(object s, Android.Content.DialogClickEventArgs e)
 		{
-			EditText text_entry_view  = AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.text_entry_view);
+			EditText text_entry_view  = AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt);
 			if(text_entry_view!=null)
 			{
 				string Piva = text_entry_view.Text;
