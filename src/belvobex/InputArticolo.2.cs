@@ -16,7 +16,6 @@ using Android.Content.PM;
 using Newtonsoft.Json;
 using Microsoft.Win32.SafeHandles;
 using static Android.Views.View;
-using Android.Text.Method;
 using Android.Views.InputMethods;
 using static belvobex.InputArticolo;
 using Android.Runtime;

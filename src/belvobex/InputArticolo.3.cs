@@ -5,7 +5,6 @@ using Android.App;
 using Android.OS;
 using Android.Widget;
 using Android.Views;
-using Android.Support.V4.App;
 using Android.Graphics;
 using Android.Views.InputMethods;
 

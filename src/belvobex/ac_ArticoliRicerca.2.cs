@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Android.Support.V4.App;
 using Android.Locations;
 using Android.Provider;
 using Android.Media;

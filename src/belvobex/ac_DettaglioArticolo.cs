@@ -7,7 +7,6 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Text;
-using Android.Text.Method;
 using Android.Util;
 using Android.Views;
 using Android.Views.Animations;

@@ -13,7 +13,6 @@ using Android.Content;
 using System.Text;
 using SOLLETIX;
 using System.Threading;
-using Android.Support.V4.App;
 using FragmentTransaction = Android.App.FragmentTransaction;
 using Android.Content.Res;
 using Android.Support.V4.Content;

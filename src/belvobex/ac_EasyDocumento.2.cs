@@ -14,7 +14,6 @@ using System.Net;
 using System.Threading;
 using MenuItem = Android.Views.IMenuItem;
 using System.Threading.Tasks;
-using Android.Support.V4.App;
 using Android.Content.PM;
 using belvobex.Core;
 using Android.Net;

@@ -22,7 +22,6 @@ using PELLEDEX;
 using PELLEDEX.Models;
 using Android.Text;
 
-using Android.Support.V4.App;
 
 namespace belvobex
 {

@@ -15,7 +15,6 @@ using Android.Widget;
 
 using androids = Android.Support.V4;
 using androidc = Android.Support;
-using Android.Text.Method;
 using System.Text.RegularExpressions;
 using PELLEDEX.Models;
 using RENRIRIA.BL.Managers;

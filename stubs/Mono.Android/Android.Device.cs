@@ -265,14 +265,6 @@ namespace Android.Support.V4.Content
     }
 }
 
-// The app's files import Android.Support.V4.App (and use nothing of it yet): the namespace holds ActivityCompat.
-namespace Android.Support.V4.App
-{
-    public static class ActivityCompat
-    {
-    }
-}
-
 namespace Android.Accounts
 {
     public class Account : Java.Lang.Object
@@ -292,8 +284,4 @@ namespace Android.Accounts
             return name == "" ? new Account[0] : new[] { new Account(name, type) };
         }
     }
-}
-
-namespace Xamarin.Android.Net
-{
 }

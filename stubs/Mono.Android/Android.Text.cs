@@ -60,11 +60,3 @@ namespace Android.Text
         public static bool IsEmpty(string text) => string.IsNullOrEmpty(text);
     }
 }
-
-// The app's files import Android.Text.Method (and use nothing of it yet): the namespace holds Android's key listener.
-namespace Android.Text.Method
-{
-    public class DigitsKeyListener : Java.Lang.Object
-    {
-    }
-}

@@ -16,7 +16,6 @@ using Android.App;
 using Android.Bluetooth;
 using Android.Widget;
 using System.Net.NetworkInformation;
-using Android.Support.V4.App;
 
 namespace belvobex.Core
 {

@@ -8,7 +8,6 @@ using Android.Widget;
 using Android.Views;
 using Android.Media;
 using Android.Graphics;
-using Android.Text.Method;
 
 namespace belvobex.Core
 {

@@ -23,7 +23,6 @@ using static MeldaVia.Func_Generiche;
 using Android.Content.PM;
 
 using Android.Support.V4.Content;
-using Android.Support.V4.App;
 using Java.IO;
 
 
