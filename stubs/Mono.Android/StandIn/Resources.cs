@@ -82,7 +82,7 @@ namespace StandIn
         }
 
         public string NameOf(int id) => names.TryGetValue(id, out var n) ? n.name : null;
-        string KindOf(int id) => names.TryGetValue(id, out var n) ? n.kind : null;
+        internal string KindOf(int id) => names.TryGetValue(id, out var n) ? n.kind : null;
 
         /// <summary>A reference like @string/x, @android:string/ok or a plain value.</summary>
         public string Resolve(string value)

@@ -115,7 +115,7 @@ namespace StandIn
 
         static string MenuLine(MenuItem i) => (NameOf(i.ItemId) ?? "#" + i.ItemId) + " \"" + i.Title + "\"" + (i.IsCheckable ? (i.IsChecked ? " [x]" : " [ ]") : "") + (i.IsEnabled ? "" : " (off)") + (i.HasSubMenu ? " >" : "");
 
-        static string NameOf(int id) => id > 0 ? Res.NameOf(id) : null;
+        static string NameOf(int id) => id > 0 && Res.KindOf(id) == "id" ? Res.NameOf(id) : null;
 
         static void Describe(View v, StringBuilder sb, string indent, string nameOverride = null)
         {
