@@ -12,31 +12,17 @@ namespace belvobex
     /// fragment saves with its own button, so the screen only closes.
     /// </summary>
     [Activity(Label = "Configurazioni", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
-    public class ac_ConfigurazioniContent : Activity
+    public class ac_ConfigurazioniContent : FragmentHostActivity
     {
+        protected override int LayoutId => Resource.Layout.ConfigurazioniContent;
+
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
 
-            if (bundle != null)
-                PublicData.SetTheme(bundle, this);
-            SetTheme(PublicData.mThemeId);
-
-            SetContentView(Resource.Layout.ConfigurazioniContent);
-
-            ActionBar.SetDisplayShowHomeEnabled(true);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-
             fgConfigurazioni form = (fgConfigurazioni)FragmentManager.FindFragmentById(Resource.Id.fm_Configurazioni);
             if (form != null)
                 form.CaricaConfigurazioniGruppi(Intent.GetStringExtra("ruolo") ?? "");
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item.ItemId == Android.Resource.Id.Home)
-                Finish();
-            return true;
         }
     }
 }

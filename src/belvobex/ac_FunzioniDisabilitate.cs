@@ -11,26 +11,20 @@ namespace belvobex
     /// The functions disabled for each role: the list of roles and, on a large screen, the functions of the selected role beside it (fgFunzioniDisabilitate); on a small screen a tap opens ac_FunzioniDisabilitateContent.
     /// </summary>
     [Activity(Label = "Funzioni disabilitate", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
-    public class ac_FunzioniDisabilitate : Activity
+    public class ac_FunzioniDisabilitate : ListHostActivity<fgFunzioniDisabilitate>
     {
         public static bool mDualFragments = false;
         public static IMenu MyMenu = null;
+
+        protected override int LayoutId => Resource.Layout.FunzioniDisabilitate;
+        protected override int FormId => Resource.Id.fm_FunzioniDisabilitate;
 
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
 
-            if (bundle != null)
-                PublicData.SetTheme(bundle, this);
-            SetTheme(PublicData.mThemeId);
-
-            SetContentView(Resource.Layout.FunzioniDisabilitate);
-
-            ActionBar.SetDisplayShowHomeEnabled(true);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-
             // The form beside the list is there only on a large screen.
-            mDualFragments = FragmentManager.FindFragmentById(Resource.Id.fm_FunzioniDisabilitate) != null;
+            mDualFragments = FragmentManager.FindFragmentById(FormId) != null;
 
             fgRuoliListaRuoli lista = (fgRuoliListaRuoli)FragmentManager.FindFragmentById(Resource.Id.fm_ListaRuoli);
             if (lista != null)
@@ -45,19 +39,14 @@ namespace belvobex
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            menu.Add(0, 1, 0, "Salva");
+            base.OnCreateOptionsMenu(menu);
             MyMenu = menu;
             return true;
         }
 
-        public override bool OnOptionsItemSelected(IMenuItem item)
+        protected override bool Salva(fgFunzioniDisabilitate form)
         {
-            fgFunzioniDisabilitate form = (fgFunzioniDisabilitate)FragmentManager.FindFragmentById(Resource.Id.fm_FunzioniDisabilitate);
-            if (item.ItemId == 1 && form != null)
-                form.SalvaFunzioniRuolo();
-            if (item.ItemId == Android.Resource.Id.Home)
-                Finish();
-            return true;
+            return form.SalvaFunzioniRuolo();
         }
     }
 }

@@ -12,49 +12,20 @@ namespace belvobex
     /// in "utente". Saving returns Ok, so the list reloads.
     /// </summary>
     [Activity(Label = "@string/ac_password_label", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
-    public class ac_PasswordContent : Activity
+    public class ac_PasswordContent : FormHostActivity<fgformPassword>
     {
-        protected override void OnCreate(Bundle bundle)
+        protected override int LayoutId => Resource.Layout.PasswordContent;
+        protected override int FormId => Resource.Id.fgformPassword;
+        protected override string ExtraName => "utente";
+
+        protected override void Carica(fgformPassword form, string valore)
         {
-            base.OnCreate(bundle);
-
-            if (bundle != null)
-                PublicData.SetTheme(bundle, this);
-            SetTheme(PublicData.mThemeId);
-
-            SetContentView(Resource.Layout.PasswordContent);
-
-            ActionBar.SetDisplayShowHomeEnabled(true);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-
-            fgformPassword form = (fgformPassword)FragmentManager.FindFragmentById(Resource.Id.fgformPassword);
-            if (form != null)
-                form.CaricaPassword(Intent.GetStringExtra("utente") ?? "");
+            form.CaricaPassword(valore);
         }
 
-        public override bool OnCreateOptionsMenu(IMenu menu)
+        protected override bool Salva(fgformPassword form)
         {
-            MenuInflater.Inflate(Resource.Menu.menu_salva_esci, menu);
-            return true;
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            fgformPassword form = (fgformPassword)FragmentManager.FindFragmentById(Resource.Id.fgformPassword);
-            switch (item.ItemId)
-            {
-                case Resource.Id.menu_salva:
-                    if (form != null && form.SalvaPassword())
-                    {
-                        SetResult(Result.Ok);
-                        Finish();
-                    }
-                    break;
-                case Android.Resource.Id.Home:
-                    Finish();
-                    break;
-            }
-            return true;
+            return form.SalvaPassword();
         }
     }
 }

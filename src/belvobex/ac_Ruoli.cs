@@ -11,26 +11,20 @@ namespace belvobex
     /// The roles of the users: the list of roles and, on a large screen, the role form beside it (fgRuoliformRuolo); on a small screen a tap opens ac_Ruolo. New, save and delete act on the form.
     /// </summary>
     [Activity(Label = "Ruoli", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
-    public class ac_Ruoli : Activity
+    public class ac_Ruoli : ListHostActivity<fgRuoliformRuolo>
     {
         public static bool mDualFragments = false;
         public static IMenu MyMenu = null;
+
+        protected override int LayoutId => Resource.Layout.Ruoli;
+        protected override int FormId => Resource.Id.fm_RuoliRecord;
 
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
 
-            if (bundle != null)
-                PublicData.SetTheme(bundle, this);
-            SetTheme(PublicData.mThemeId);
-
-            SetContentView(Resource.Layout.Ruoli);
-
-            ActionBar.SetDisplayShowHomeEnabled(true);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-
             // The form beside the list is there only on a large screen.
-            mDualFragments = FragmentManager.FindFragmentById(Resource.Id.fm_RuoliRecord) != null;
+            mDualFragments = FragmentManager.FindFragmentById(FormId) != null;
 
             fgRuoliListaRuoli lista = (fgRuoliListaRuoli)FragmentManager.FindFragmentById(Resource.Id.fm_ListaRuoli);
             if (lista != null)
@@ -55,7 +49,8 @@ namespace belvobex
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            fgRuoliformRuolo form = (fgRuoliformRuolo)FragmentManager.FindFragmentById(Resource.Id.fm_RuoliRecord);
+            // Salva (item 1) and Up are handled by ListHostActivity.
+            fgRuoliformRuolo form = (fgRuoliformRuolo)FragmentManager.FindFragmentById(FormId);
             fgRuoliListaRuoli lista = (fgRuoliListaRuoli)FragmentManager.FindFragmentById(Resource.Id.fm_ListaRuoli);
             switch (item.ItemId)
             {
@@ -65,18 +60,17 @@ namespace belvobex
                     else if (lista != null)
                         lista.SelectPosition(-1);
                     break;
-                case 1:
-                    if (form != null)
-                        form.SalvaRuolo();
-                    break;
                 case 2:
                     if (form != null)
                         form.EliminaRuolo();
                     break;
             }
-            if (item.ItemId == Android.Resource.Id.Home)
-                Finish();
-            return true;
+            return base.OnOptionsItemSelected(item);
+        }
+
+        protected override bool Salva(fgRuoliformRuolo form)
+        {
+            return form.SalvaRuolo();
         }
     }
 }

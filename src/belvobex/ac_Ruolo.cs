@@ -11,50 +11,20 @@ namespace belvobex
     /// Single-pane host of the role form: fgRuoliListaRuoli opens it with the role in "ruolo" (empty for a new role). Saving returns Ok, so the list reloads.
     /// </summary>
     [Activity(Label = "Ruolo", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
-    public class ac_Ruolo : Activity
+    public class ac_Ruolo : FormHostActivity<fgRuoliformRuolo>
     {
-        protected override void OnCreate(Bundle bundle)
+        protected override int LayoutId => Resource.Layout.RuoliContent;
+        protected override int FormId => Resource.Id.fm_RuoliRecord;
+        protected override string ExtraName => "ruolo";
+
+        protected override void Carica(fgRuoliformRuolo form, string valore)
         {
-            base.OnCreate(bundle);
-
-            if (bundle != null)
-                PublicData.SetTheme(bundle, this);
-            SetTheme(PublicData.mThemeId);
-
-            SetContentView(Resource.Layout.RuoliContent);
-
-            ActionBar.SetDisplayShowHomeEnabled(true);
-            ActionBar.SetDisplayHomeAsUpEnabled(true);
-
-            string valore = Intent.GetStringExtra("ruolo") ?? "";
-            fgRuoliformRuolo form = (fgRuoliformRuolo)FragmentManager.FindFragmentById(Resource.Id.fm_RuoliRecord);
-            if (form != null)
-                if (valore.Length == 0) form.NuovoRuolo(); else form.CaricaRuolo(valore);
+            if (valore.Length == 0) form.NuovoRuolo(); else form.CaricaRuolo(valore);
         }
 
-        public override bool OnCreateOptionsMenu(IMenu menu)
+        protected override bool Salva(fgRuoliformRuolo form)
         {
-            MenuInflater.Inflate(Resource.Menu.menu_salva_esci, menu);
-            return true;
-        }
-
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            fgRuoliformRuolo form = (fgRuoliformRuolo)FragmentManager.FindFragmentById(Resource.Id.fm_RuoliRecord);
-            switch (item.ItemId)
-            {
-                case Resource.Id.menu_salva:
-                    if (form != null && form.SalvaRuolo())
-                    {
-                        SetResult(Result.Ok);
-                        Finish();
-                    }
-                    break;
-                case Android.Resource.Id.Home:
-                    Finish();
-                    break;
-            }
-            return true;
+            return form.SalvaRuolo();
         }
     }
 }
