@@ -330,7 +330,6 @@ namespace StandIn
             if (item.IsCheckable) item.SetChecked(!item.IsChecked);
             SelectOption(a, item);
             if (item.HasSubMenu) OpenSub = item.Sub;
-            a.MenuInvalid = true;
             return null;
         }
 
