@@ -32,6 +32,8 @@ namespace belvobex
         private void ScaricaDatiDemo()
         {
             string errore = "";
+            string dittaLogon = ApplicationStatic.NomeDittaLogon;
+            string url = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(this).GetString("UrlDatiDemo", UrlDatiDemo);
             try
             {
                 ApplicationStatic.NomeDittaLogon = ApplicationStatic.NomeDittaDemo;
@@ -39,7 +41,7 @@ namespace belvobex
                 using (HttpClient client = new HttpClient())
                 {
                     client.Timeout = TimeSpan.FromSeconds(60);
-                    byte[] dati = client.GetByteArrayAsync(UrlDatiDemo + nomeFile).Result;
+                    byte[] dati = client.GetByteArrayAsync(url + nomeFile).Result;
                     System.IO.File.WriteAllBytes(PublicData.getPathDownload() + nomeFile, dati);
                 }
                 PublicData.InizializzaArchiviFromDownload();
@@ -47,6 +49,7 @@ namespace belvobex
             catch (Exception ex)
             {
                 errore = (ex.InnerException ?? ex).Message;
+                ApplicationStatic.NomeDittaLogon = dittaLogon;
             }
 
             RunOnUiThread(() =>

@@ -157,7 +157,9 @@ namespace belvobex
 
 				UserNameFTP = "<FTP_USER>";
 				passwordFTP = "<FTP_PASSWORD>";
-				string portaFTP = "21";
+				// Address and port of the prints server come from the settings, with the maker's server as default.
+				Android.Content.ISharedPreferences impostazioni = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(this);
+				string portaFTP = impostazioni.GetString("PortaFtpStampe", "21");
 				// A non-numeric port ends the run here without setting errori, so no retry
 				// question follows.
 				try
@@ -168,7 +170,7 @@ namespace belvobex
 					InElaborazione = false;
 					return;
 				}
-				Host = "ftp.example";
+				Host = impostazioni.GetString("HostFtpStampe", "ftp.example");
 				FtpPassivo = true;
 				TipoFTP = global::MeldaVia.Configurazioni.TipoFtp.FTPS;
 				FTPTimeout = 20;

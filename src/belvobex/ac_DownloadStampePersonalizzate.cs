@@ -113,7 +113,9 @@ namespace belvobex
                 RunOnUiThread(() => { tvTrasmissioni.Text = "I N I Z I O   D O W N L O A D   S T A M P E   P E R S O N A L I Z Z A T E\r\n" + tvTrasmissioni.Text; });
                 UserNameFTP = "ftpuser01";
                 passwordFTP = "<FTP_PASSWORD>";
-                string t = "21";
+                // Address and port of the custom prints server come from the settings, with the maker's server as default.
+                ISharedPreferences impostazioni = PreferenceManager.GetDefaultSharedPreferences(this);
+                string t = impostazioni.GetString("PortaFtpStampePersonalizzate", "21");
                 try
                 {
                     PortaFTP = Convert.ToInt32(t);
@@ -125,7 +127,7 @@ namespace belvobex
                     return;
                 }
 
-                Host = "files.vendor.example";
+                Host = impostazioni.GetString("HostFtpStampePersonalizzate", "files.vendor.example");
                 FtpPassivo = true;
                 TipoFTP = MeldaVia.Configurazioni.TipoFtp.FTPS;
                 FTPTimeout = 20;

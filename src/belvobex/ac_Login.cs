@@ -544,9 +544,11 @@ namespace belvobex
             Context context_save = this.ApplicationContext;
 
             string FileApkLocal = System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).Path, "belvobex-Signed.apk");
-            string HttpFile = "http://downloads.example/belvobex-Signed.apk";
+            // The update's address comes from the settings, with the maker's server as default.
+            string UrlAggiornamento = PreferenceManager.GetDefaultSharedPreferences(this).GetString("UrlAggiornamento", "http://downloads.example/");
+            string HttpFile = UrlAggiornamento + "belvobex-Signed.apk";
 
-            string HttpFile_Name_version = "http://downloads.example/belvobex-Signed.txt";
+            string HttpFile_Name_version = UrlAggiornamento + "belvobex-Signed.txt";
             string File_Name_version = System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).Path, "belvobex-Signed.txt");
 
             System.Net.HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(HttpFile);
