@@ -86,7 +86,8 @@ namespace belvobex
 				errori_download=false;
 				// The download and the waiter run as separate pool work items; the waiter polls
 				// InElaborazione and shows the retry question only after the download has cleared
-				// the flag.
+				// the flag, so the flag is set before either starts.
+				InElaborazione = true;
 				ThreadPool.QueueUserWorkItem(new WaitCallback((o) => this.TrasmettiFiles(ref errori_download))); 
 				ThreadPool.QueueUserWorkItem(new WaitCallback((o) => this.AttesaTermineDownload())); 
 			}
@@ -123,6 +124,7 @@ namespace belvobex
 		public void RifaiDownload(object s, DialogClickEventArgs e)
 		{
 			errori_download = false;
+			InElaborazione = true;
 			ThreadPool.QueueUserWorkItem(new WaitCallback((o) => this.TrasmettiFiles(ref errori_download)));
 			ThreadPool.QueueUserWorkItem(new WaitCallback((o) => this.AttesaTermineDownload()));
 		}
@@ -214,8 +216,10 @@ namespace belvobex
 			}
 
 			// The local print list and stampe.xml are rewritten only after a fully successful
-			// transfer, so a failed download leaves the previous list in place.
-			if (!errori)
+			// transfer, so a failed download leaves the previous list in place; as in
+			// VerificaAggiornaStampeFile, a server list that was not received (empty) does not
+			// overwrite the stored one.
+			if (!errori && Core.PublicData.List_StampeServer.Count > 0)
 			{
 				RunOnUiThread(() => { tvTrasmissioni.Text = "Aggiornamento file stampe.xml...\r\n" + tvTrasmissioni.Text; });
 				try

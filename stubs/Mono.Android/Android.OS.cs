@@ -33,11 +33,11 @@ namespace Android.OS
         public static string GetSerial() => Serial;
     }
 
-    /// <summary>The phone's storage: folders under the device folder on this machine.</summary>
+    /// <summary>The phone's storage: folders under the device folder on this machine; like a phone's, it holds its Download folder.</summary>
     public static class Environment
     {
         public const string DirectoryDownloads = "Download";
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Device.Folder("sdcard"));
+        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(System.IO.Path.GetDirectoryName(Device.Folder("sdcard/" + DirectoryDownloads)));
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(Device.Folder(System.IO.Path.Combine("sdcard", type)));
     }
 
