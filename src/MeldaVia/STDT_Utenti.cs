@@ -10,7 +10,7 @@ namespace MeldaVia
     public class STDT_Utenti
     {
         public string LOGIN { get; set; } = "";
-        public string Password { get; set; } = "";
+        public string Password { get; set; }
         public string Nome { get; set; } = "";
         public string Cognome { get; set; } = "";
         public string Email { get; set; } = "";

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -10,7 +11,8 @@ using belvobex.Core;
 namespace belvobex
 {
     /// <summary>
-    /// The main menu, opened after login. Two grids show the entries of MenuItemListAdapter: the
+    /// The main menu, opened after login. It loads the company's archives (CaricaArchiviDialog),
+    /// and again after a receive in Trasmissioni. Two grids show the entries of MenuItemListAdapter: the
     /// work functions (vociMenu) and the admin functions (vociFunzioni). A tap opens the screen
     /// of the entry; the options menu reaches the other screens of the app. With "RESET" (a
     /// document was left open when the app stopped) the document screen opens again at once to
@@ -27,19 +29,26 @@ namespace belvobex
             "Clienti", "Nuovo cliente", "Articoli", "Magazzino", "Stampa magazzino", "Archivi",
             "Distinta versamento", "Configura distinta", "Report fine giornata", "Trasmissioni",
             "Stampe", "Stampe personalizzate", "Immagini articoli", "Stampante bluetooth",
-            "Utenti", "Password", "Moduli documenti", "Opzioni", "Configura schede clienti", "Ripristini" };
+            "Utenti", "Password", "Moduli documenti", "Opzioni", "Configura schede clienti", "Ripristini",
+            "Ruoli", "Funzioni disabilitate", "Contatori", "Codici ditta", "Crea ditta" };
         static readonly string[] SchermateOpzioni = {
             "ac_ClientiView", "ac_ClientiNuovo", "ac_ArticoliRicerca", "ac_Magazzino", "ac_StampaMagazzino", "ac_ArchiviExpandable",
             "ac_DistintaVersamento", "ac_ConfigDistintaVersamento", "ac_ReportFineGiornata", "ac_Trasmissioni",
             "ac_DownloadStampe", "ac_DownloadStampePersonalizzate", "ac_DownloadImage", "ac_AssociaStampanteBluetooth",
-            "ac_Utenti", "ac_Password", "ac_ModuliConfig", "ac_OpzioniConfigura", "ac_ClientiViewConfigurazioneSchede", "ac_Ripristini" };
+            "ac_Utenti", "ac_Password", "ac_ModuliConfig", "ac_OpzioniConfigura", "ac_ClientiViewConfigurazioneSchede", "ac_Ripristini",
+            "ac_Ruoli", "ac_FunzioniDisabilitate", "ac_Contatori", "ac_AssegnaCodiciDitta", "ac_CreaDitta" };
+        // The settings that Opzioni shows, as the article search passes them to ac_OpzioniConfigura.
+        static readonly string[] ConfigurazioniOpzioni = {
+            "RicercaColaraRigheDiverse", "RicercaFrequentiNumberWeeks", "ClearFilterArticoli", "RicercaArticoliNCharStartQuery",
+            "RicercaArticoliSubmitStartQuery", "RicercaArticoliSoloCodice", "ListeImmagini" };
         const int ESCI = 1000;
+        const int TRASMISSIONI = 1;
 
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
 
-            Memory.LoadData(PreferenceManager.GetDefaultSharedPreferences(this), this);
+            bool ripristino = Memory.LoadData(PreferenceManager.GetDefaultSharedPreferences(this), this);
 
             if (bundle != null)
                 PublicData.SetTheme(bundle, this);
@@ -73,6 +82,27 @@ namespace belvobex
                     StartActivity(recupero);
                 }
             }
+            else if (!ripristino)
+                CaricaArchivi();
+        }
+
+        /// <summary>
+        /// Loads the company's archives into PublicData; at the end Memory's handler starts the
+        /// location listener and recovers a pending temporary document.
+        /// </summary>
+        void CaricaArchivi()
+        {
+            PublicData.OnLoadDati = true;
+            CaricaArchiviDialog archivi_dialog = new CaricaArchiviDialog();
+            archivi_dialog.CaricaArchiviDialogEnd += Memory.archivi_dialog_CaricaArchiviDialogEnd;
+            archivi_dialog.ShowDialog(this);
+        }
+
+        protected override void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == TRASMISSIONI && resultCode == Result.Ok)
+                CaricaArchivi();
         }
 
         /// <summary>
@@ -96,8 +126,13 @@ namespace belvobex
                 nome = "ac_ClientiView";
             else if (v == GetString(Resource.String.MainActivityStampaReport))
                 nome = "ac_ReportFineGiornata";
-            else if (v == GetString(Resource.String.MainActivityVersamentoIncassi))
+            else if (v == GetString(Resource.String.MainActivityVersamentoIncassi) || v == GetString(Resource.String.MainActivityVersamenti))
                 nome = "ac_DistintaVersamento";
+            else if (v == GetString(Resource.String.MainActivityApriChiudiGiornata))
+            {
+                InputKmIniziali.ShowDialogInput(this, FragmentManager.BeginTransaction(), (s, e) => { });
+                return;
+            }
             else if (v == GetString(Resource.String.MainActivityStampeDeposito))
                 nome = "ac_StampaMagazzino";
             else if (v == GetString(Resource.String.MainActivityVeicoliInMagazzino))
@@ -143,12 +178,52 @@ namespace belvobex
                 Toast.MakeText(this, titolo + ": funzione non disponibile", ToastLength.Short).Show();
                 return;
             }
+            if (nome == "ac_Magazzino")
+            {
+                ScegliDocumentoMagazzino(schermata);
+                return;
+            }
             Intent intent = new Intent(this, schermata);
             if (nome == "ac_ClientiView")
                 intent.PutExtra("CHIAMANTE", "CLIENTI");
             if (nome == "ac_ArticoliRicerca")
-                intent.PutExtra("CHIAMANTE", "DAMENU");
-            StartActivity(intent);
+                intent.PutExtra("CHIAMANTE", "ALTRO");
+            if (nome == "ac_OpzioniConfigura")
+                intent.PutStringArrayListExtra("LISTA_CONFIGURAZIONI", ConfigurazioniOpzioni);
+            if (nome == "ac_Trasmissioni")
+                StartActivityForResult(intent, TRASMISSIONI);
+            else
+                StartActivity(intent);
+        }
+
+        /// <summary>
+        /// The warehouse screen works on a new warehouse document (load, unload, transfer, stock
+        /// take: the document types that the order header leaves out), made by
+        /// PublicData.CreaNuovoDocumentoMagazzino on the type picked.
+        /// </summary>
+        void ScegliDocumentoMagazzino(Type schermata)
+        {
+            var tipi = PublicData.List_Docana.Where(d => "CXYSI".Contains(d.TipoDocumento) && d.TipoDocumento != "").ToList();
+            if (tipi.Count == 0)
+            {
+                Toast.MakeText(this, "Nessun documento di magazzino", ToastLength.Short).Show();
+                return;
+            }
+            string[] voci = tipi.Select(d => d.CODICE_DOCUMENTO + " " + d.Descrizione).ToArray();
+            AlertMessage.ShowDialog("Documento di magazzino", FragmentManager.BeginTransaction(), AlertMessage.TipoAlert.Option, (s, e) =>
+            {
+                if (AlertMessage.OptionSelect < 0)
+                    return;
+                try
+                {
+                    PublicData.CreaNuovoDocumentoMagazzino(tipi[AlertMessage.OptionSelect].CODICE_DOCUMENTO, new System.Collections.Generic.List<string>());
+                    StartActivity(new Intent(this, schermata));
+                }
+                catch (Exception ex)
+                {
+                    AlertMessage.ShowDialog(ex.Message, FragmentManager.BeginTransaction(), AlertMessage.TipoAlert.Errore);
+                }
+            }, null, voci);
         }
 
         protected override void OnResume()

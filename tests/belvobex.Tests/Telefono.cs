@@ -29,6 +29,9 @@ namespace belvobex.Tests
 
         static void Avvia(string device)
         {
+            // A new start of the app: the statics that other tests leave set are as a new process has them.
+            SOLLETIX.ApplicationStatic.NomeDittaLogon = null;
+            PublicData.utente = new MeldaVia.STDT_Utenti();
             Device.Start(typeof(belvobex.Resource), Resources(), device);
             Device.Launch(Device.MainLauncher(typeof(belvobex.Resource).Assembly));
             Device.RunUntilIdle();
@@ -43,7 +46,8 @@ namespace belvobex.Tests
             Device.Do("type InizializzaDitta " + Ditta);
             Device.Do("type InizializzaUtenteAmm admin");
             Device.Do("type InizializzaPasswordUtenteAmm segreta");
-            Device.Do("menu mnInizializzaDitta");
+            string esito = Device.Do("menu mnInizializzaDitta");
+            Assert.True(esito.Contains("Inizializzazione ditta avvenuta con successo"), esito);
             Device.Do("button positive");
             Assert.True(Device.WaitFor(() => Device.Current is ac_Login), Device.Screen());
             return device;
@@ -54,6 +58,14 @@ namespace belvobex.Tests
 
         /// <summary>Starts the app on the device and logs in behind the licence check; returns on the main screen.</summary>
         public static void Entra(string device, string login = "admin", string password = "segreta")
+        {
+            Accedi(device, login, password);
+            Assert.True(Device.WaitFor(() => Device.Current is ac_Menu), Device.Screen());
+            Device.RunUntilIdle();
+        }
+
+        /// <summary>Starts the app on the device and presses Entra behind the licence check with the login and password typed.</summary>
+        public static void Accedi(string device, string login, string password)
         {
             Avvia(device);
             Assert.True(Device.WaitFor(() => Device.Current is ac_Login), Device.Screen());
@@ -69,11 +81,9 @@ namespace belvobex.Tests
                 txt.TextChanged += (s, e) => handler.Invoke(l, new object[] { s, e });
             });
             Device.RunUntilIdle();
-            Device.Do("type txtLogin " + login);
-            Device.Do("type txtPassword " + password);
+            if (login != "") Device.Do("type txtLogin " + login);
+            if (password != "") Device.Do("type txtPassword " + password);
             Device.Do("menu action_settings");
-            Assert.True(Device.WaitFor(() => Device.Current is ac_Menu), Device.Screen());
-            Device.RunUntilIdle();
         }
 
         public static void Elimina(string device)

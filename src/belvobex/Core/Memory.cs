@@ -171,7 +171,7 @@ namespace belvobex.Core
         /// Runs when loading ends. It starts geolocation, ignoring any error, and goes back to the
         /// menu when a temporary document is pending.
         /// </summary>
-        static void archivi_dialog_CaricaArchiviDialogEnd(object sender, EventArgs e)
+        internal static void archivi_dialog_CaricaArchiviDialogEnd(object sender, EventArgs e)
         {
             try
             {
