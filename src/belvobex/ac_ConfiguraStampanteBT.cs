@@ -20,6 +20,7 @@ namespace belvobex
     {
         static readonly string[] Campi = { "VELOCITA_TRASMISSIONE", "SHIFT_CARATTERI", "RIGHE_VUOTE_TESTA", "RIGHE_VUOTE_PIEDE", "PAUSA_COPIA" };
         static readonly int[] IdCampi = { Resource.Id.velocita_trasmissione, Resource.Id.shift_caratteri, Resource.Id.righe_vuote_testa, Resource.Id.righe_vuote_piede, Resource.Id.pausa_copia };
+        const int SALVA = 1;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -47,7 +48,7 @@ namespace belvobex
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.menu_salva_esci, menu);
+            menu.Add(0, SALVA, 0, "Salva");
             return true;
         }
 
@@ -55,7 +56,7 @@ namespace belvobex
         {
             switch (item.ItemId)
             {
-                case Resource.Id.menu_salva:
+                case SALVA:
                     Intent data = new Intent();
                     Spinner tipo = FindViewById<Spinner>(Resource.Id.ddlTipoStampante);
                     data.PutExtra("TIPO_STAMPANTE", tipo.SelectedItem == null ? "" : tipo.SelectedItem.ToString());
