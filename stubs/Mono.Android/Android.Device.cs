@@ -180,15 +180,15 @@ namespace Android.Bluetooth
 
     public enum MajorDeviceClass { Misc = 0, Computer = 256, Phone = 512, Networking = 768, AudioVideo = 1024, Peripheral = 1280, Imaging = 1536, Wearable = 1792, Toy = 2048, Health = 2304, Uncategorized = 7936 }
 
-    /// <summary>A paired device of the stand-in. A printer: the bytes sent to it go to device/bluetooth/NAME.prn.</summary>
+    /// <summary>A device of the stand-in, paired or in range. A printer: the bytes sent to it go to device/bluetooth/NAME.prn.</summary>
     public class BluetoothDevice : Java.Lang.Object, IParcelable
     {
         public const string ActionFound = "android.bluetooth.device.action.FOUND";
         public const string ExtraDevice = "android.bluetooth.device.extra.DEVICE";
-        internal BluetoothDevice(string name, string address) { Name = name; Address = address; }
+        internal BluetoothDevice(string name, string address, Bond bond = Bond.Bonded) { Name = name; Address = address; BondState = bond; }
         public string Name { get; }
         public string Address { get; }
-        public Bond BondState => Bond.Bonded;
+        public Bond BondState { get; }
         public BluetoothClass BluetoothClass { get; } = new BluetoothClass();
         public BluetoothSocket CreateRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this);
         public override string ToString() => Address;
@@ -208,7 +208,10 @@ namespace Android.Bluetooth
         public void Close() { output?.Dispose(); output = null; }
     }
 
-    /// <summary>The paired devices are the stand-in's setting "bluetooth" ("NAME@ADDRESS;..."), by default one printer.</summary>
+    /// <summary>
+    /// The paired devices are the stand-in's setting "bluetooth" ("NAME@ADDRESS;..."), by default one printer; the devices
+    /// in range that are not paired are the setting "bluetooth_in_range" (same form). Discovery finds both.
+    /// </summary>
     public class BluetoothAdapter : Java.Lang.Object
     {
         public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
@@ -217,9 +220,9 @@ namespace Android.Bluetooth
         public static BluetoothAdapter DefaultAdapter => adapter;
         public bool IsEnabled => true;
         public bool IsDiscovering { get; private set; }
-        public ICollection<BluetoothDevice> BondedDevices => Devices();
+        public ICollection<BluetoothDevice> BondedDevices => Devices().Where(d => d.BondState == Bond.Bonded).ToList();
         public bool CancelDiscovery() { IsDiscovering = false; return true; }
-        /// <summary>Discovery finds the paired devices again, then ends.</summary>
+        /// <summary>Discovery finds the devices in range, paired or not, then ends.</summary>
         public bool StartDiscovery()
         {
             IsDiscovering = true;
@@ -237,9 +240,10 @@ namespace Android.Bluetooth
             return true;
         }
         public BluetoothDevice GetRemoteDevice(string address) => Devices().FirstOrDefault(d => d.Address.Equals(address, StringComparison.OrdinalIgnoreCase)) ?? new BluetoothDevice(address, address);
-        static List<BluetoothDevice> Devices() => Device.Setting("bluetooth", "Stampante BT@00:11:22:33:44:55")
+        static List<BluetoothDevice> Devices() => Devices("bluetooth", "Stampante BT@00:11:22:33:44:55", Bond.Bonded).Concat(Devices("bluetooth_in_range", "", Bond.None)).ToList();
+        static IEnumerable<BluetoothDevice> Devices(string key, string fallback, Bond bond) => Device.Setting(key, fallback)
             .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split('@')).Where(p => p.Length == 2)
-            .Select(p => new BluetoothDevice(p[0].Trim(), p[1].Trim())).ToList();
+            .Select(p => new BluetoothDevice(p[0].Trim(), p[1].Trim(), bond));
     }
 }
 

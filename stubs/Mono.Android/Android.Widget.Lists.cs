@@ -181,6 +181,8 @@ namespace Android.Widget
         public IOnItemLongClickListener OnItemLongClickListener { get; set; }
         public IOnItemSelectedListener OnItemSelectedListener { get; set; }
 
+        /// <summary>The rows' views as the screen last showed them, by position (G or G.C in an expandable list).</summary>
+        internal readonly Dictionary<string, View> Shown = new Dictionary<string, View>();
         /// <summary>The row as shown: the adapter's view for that position.</summary>
         internal virtual View RowView(int position) => RawAdapter_.GetView(position, null, this);
 
@@ -276,7 +278,7 @@ namespace Android.Widget
             TextFilter = filterText;
             (RawAdapter_ as IFilterable)?.Filter.InvokeFilter(filterText);
         }
-        public void ClearTextFilter() { if (TextFilter != null) SetFilterText(""); TextFilter = null; }
+        public void ClearTextFilter() { if (TextFilter != null) SetFilterText(""); }
         IOnScrollListener scrollListener;
         public void SetOnScrollListener(IOnScrollListener l) => scrollListener = l;
         public event EventHandler<ScrollEventArgs> Scroll;

@@ -23,7 +23,7 @@ namespace Java.Lang
         public override int GetHashCode() => Boxed != null ? Boxed.GetHashCode() : base.GetHashCode();
 
         public static implicit operator Object(string value) => value == null ? null : new String(value);
-        public static implicit operator Object(int value) => new Object(value);
+        public static implicit operator Object(int value) => new Integer(value);
         public static implicit operator Object(long value) => new Object(value);
         public static implicit operator Object(double value) => new Object(value);
         public static implicit operator Object(bool value) => new Object(value);
@@ -80,10 +80,29 @@ namespace Java.Lang
         public IllegalArgumentException(string message) : base(message) { }
     }
 
-    public sealed class Integer : Object
+    /// <summary>An int as a Java object; like Xamarin's it converts back (Convert.ToInt32 and the like).</summary>
+    public sealed class Integer : Object, IConvertible
     {
         public Integer(int value) : base(value) { }
         public static explicit operator int(Integer value) => (int)value.Boxed;
+        IConvertible Value => (int)Boxed;
+        public TypeCode GetTypeCode() => TypeCode.Int32;
+        public bool ToBoolean(IFormatProvider provider) => Value.ToBoolean(provider);
+        public byte ToByte(IFormatProvider provider) => Value.ToByte(provider);
+        public char ToChar(IFormatProvider provider) => Value.ToChar(provider);
+        public DateTime ToDateTime(IFormatProvider provider) => Value.ToDateTime(provider);
+        public decimal ToDecimal(IFormatProvider provider) => Value.ToDecimal(provider);
+        public double ToDouble(IFormatProvider provider) => Value.ToDouble(provider);
+        public short ToInt16(IFormatProvider provider) => Value.ToInt16(provider);
+        public int ToInt32(IFormatProvider provider) => Value.ToInt32(provider);
+        public long ToInt64(IFormatProvider provider) => Value.ToInt64(provider);
+        public sbyte ToSByte(IFormatProvider provider) => Value.ToSByte(provider);
+        public float ToSingle(IFormatProvider provider) => Value.ToSingle(provider);
+        public string ToString(IFormatProvider provider) => Value.ToString(provider);
+        public object ToType(Type conversionType, IFormatProvider provider) => Value.ToType(conversionType, provider);
+        public ushort ToUInt16(IFormatProvider provider) => Value.ToUInt16(provider);
+        public uint ToUInt32(IFormatProvider provider) => Value.ToUInt32(provider);
+        public ulong ToUInt64(IFormatProvider provider) => Value.ToUInt64(provider);
     }
 
     public sealed class Boolean : Object

@@ -91,7 +91,7 @@ namespace StandIn
             activity.OnResume();
             activity.OnPostResume();
             activity.Resumed = true;
-            activity.MenuInvalid = true;
+            OptionsMenu(activity);
             if (previous != null && Activities.Contains(previous))
             {
                 previous.OnStop();
@@ -131,6 +131,7 @@ namespace StandIn
             a.OnRestoreInstanceState(state);
             a.OnPostCreate(state);
             if (top) { a.OnResume(); a.OnPostResume(); a.Resumed = true; }
+            OptionsMenu(a);
         });
 
         /// <summary>Ends a screen: the one below comes back and gets the result it asked for.</summary>
@@ -181,7 +182,6 @@ namespace StandIn
         internal static void AddFragments(Activity activity, List<(Fragment fragment, string tag)> added)
         {
             foreach (var (f, tag) in added) AttachFragment(activity, f, 0, tag, null);
-            activity.MenuInvalid = true;
         }
 
         /// <summary>Attaches a fragment: its lifecycle runs and its view goes into its container (a dialog fragment shows its dialog).</summary>
@@ -241,7 +241,7 @@ namespace StandIn
             f.OnStart();
             f.OnResume();
             f.IsResumed = true;
-            activity.MenuInvalid = true;
+            activity.MenuInvalid |= f.HasOptionsMenu;
         }
 
         internal static void DetachFragment(Activity activity, Fragment f)
@@ -262,7 +262,7 @@ namespace StandIn
             f.OnDetach();
             f.Attached = false;
             activity.FragmentManager.Fragments.Remove(f);
-            activity.MenuInvalid = true;
+            activity.MenuInvalid |= f.HasOptionsMenu;
         }
 
         internal static void RemoveFragment(Activity activity, Fragment f) => RunOnUi(() => DetachFragment(activity, f));

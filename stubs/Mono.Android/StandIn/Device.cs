@@ -36,6 +36,8 @@ namespace StandIn
             "network=wifi",
             "# paired Bluetooth devices, NAME@ADDRESS;... (bytes sent to one go to bluetooth/NAME.prn)",
             "bluetooth=Stampante BT@00:11:22:33:44:55",
+            "# Bluetooth devices in range that are not paired, NAME@ADDRESS;... (discovery finds them)",
+            "bluetooth_in_range=",
             "# position as lat,lon (empty: no fix)",
             "location=",
             "# the phone's Google account (a mail address; empty: none)",

@@ -1,6 +1,8 @@
 // Stand-in for Android (the phone and its OS): the screen as text, and a person's touches as lines.
 // Touches: type ID TEXT | enter ID | tap ID | longtap ID [ROW] | pick ID N (list row, spinner entry; G or G.C in an
-// expandable list) | menu ID | button positive|negative|neutral | item N | back | wait SECONDS | screen
+// expandable list) | menu ID | button positive|negative|neutral | item N | back | wait SECONDS | screen.
+// A touch on ID, N, ID2 (tap LIST N ID2, type LIST N ID2 TEXT, ...) reaches the view ID2 of row N of a list (G or G.C of
+// an expandable list) or of child N of another view group. While a dialog is up, only the dialog takes touches and Back.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,21 +139,30 @@ namespace StandIn
                     var ad = el.ExpandableListAdapter;
                     int groups = ad?.GroupCount ?? 0;
                     sb.Append(indent).Append(name ?? "-").Append(" (ExpandableListView): ").Append(groups).AppendLine(" groups");
+                    el.Shown.Clear();
                     for (int g = 0; g < groups && g < 100; g++)
                     {
-                        sb.Append(indent).Append("  ").Append(g).Append(el.IsGroupExpanded(g) ? " v " : " > ").AppendLine(TextOf(ad.GetGroupView(g, el.IsGroupExpanded(g), null, el)));
+                        sb.Append(indent).Append("  ").Append(g).Append(el.IsGroupExpanded(g) ? " v " : " > ").AppendLine(TextOf(el.Shown[g + ""] = ad.GetGroupView(g, el.IsGroupExpanded(g), null, el)));
+                        RowViews(el, g + "", sb, indent + "      ");
                         if (!el.IsGroupExpanded(g)) continue;
                         int cc = ad.GetChildrenCount(g);
                         for (int c = 0; c < cc && c < 100; c++)
-                            sb.Append(indent).Append("    ").Append(g).Append('.').Append(c).Append(": ").AppendLine(TextOf(ad.GetChildView(g, c, c == cc - 1, null, el)));
+                        {
+                            sb.Append(indent).Append("    ").Append(g).Append('.').Append(c).Append(": ").AppendLine(TextOf(el.Shown[g + "." + c] = ad.GetChildView(g, c, c == cc - 1, null, el)));
+                            RowViews(el, g + "." + c, sb, indent + "        ");
+                        }
                     }
                     return;
                 case AbsListView lv:
                     int rows = lv.Count;
                     sb.Append(indent).Append(name ?? "-").Append(" (").Append(type).Append("): ").Append(rows).AppendLine(rows == 1 ? " row" : " rows");
                     if (lv is ListView hv) foreach (var h in hv.Headers) Describe(h, sb, indent + "  ");
+                    lv.Shown.Clear();
                     for (int i = 0; i < rows && i < 100; i++)
+                    {
                         sb.Append(indent).Append("  ").Append(i).Append(lv.IsItemChecked(i) ? "* " : ": ").AppendLine(Row(lv, i));
+                        RowViews(lv, i + "", sb, indent + "     ");
+                    }
                     if (rows > 100) sb.Append(indent).AppendLine("  ... " + (rows - 100) + " more");
                     if (rows == 0 && lv.EmptyView != null) Describe(lv.EmptyView, sb, indent + "  ");
                     return;
@@ -176,8 +187,20 @@ namespace StandIn
 
         static string Row(AdapterView list, int i)
         {
-            try { return TextOf(list is Spinner s && s.Adapter != null ? s.Adapter.GetDropDownView(i, null, s) : list.RawAdapter.GetView(i, null, list)); }
+            try { return TextOf(list is Spinner s && s.Adapter != null ? s.Adapter.GetDropDownView(i, null, s) : list.Shown[i + ""] = list.RawAdapter.GetView(i, null, list)); }
             catch (Exception e) { return "(row fails: " + e.Message + ")"; }
+        }
+
+        /// <summary>The views of a shown row that a touch can reach (tap LIST N ID): check boxes, fields, views with a Click.</summary>
+        static void RowViews(AdapterView list, string row, StringBuilder sb, string indent)
+        {
+            void Walk(View v)
+            {
+                if (v.Visibility != ViewStates.Visible) return;
+                if (NameOf(v.Id) != null && (v is CompoundButton || v is EditText || v.HasClickHandler)) Describe(v, sb, indent);
+                else if (v is ViewGroup g) foreach (var c in g.Children) Walk(c);
+            }
+            if (list.Shown.TryGetValue(row, out var view)) Walk(view);
         }
 
         /// <summary>What a row or view shows: the texts of its shown text views (with check marks), joined.</summary>
@@ -240,11 +263,19 @@ namespace StandIn
                     if (top == null) return "no dialog";
                     return top.PickItem(index) ? null : "the dialog has no item " + index;
                 case "menu":
-                    return Menu(a, arg);
+                    return top != null && OpenContextMenu == null ? "a dialog is open" : Menu(a, arg);
             }
             if (arg == null) return "unknown touch: " + line;
             var view = FindView(a, top, arg);
-            if (view == null) return "no view " + arg + " on the screen";
+            if (view == null) return "no view " + arg + (top != null ? " in the dialog" : " on the screen");
+            var r = rest.Split(' ', 3);
+            if (view is ViewGroup && !(view is SearchView) && view.IsShown && r.Length > 1 && Res.Id("id", r[1]) != 0)
+            {
+                view = (view is AdapterView list ? list.Shown.GetValueOrDefault(r[0]) : int.TryParse(r[0], out int child) ? ((ViewGroup)view).GetChildAt(child) : null)?.FindViewById(Res.Id("id", r[1]));
+                if (view == null) return "no view " + r[1] + " in row " + r[0] + " of " + arg;
+                arg = r[1];
+                rest = r.Length > 2 ? r[2] : "";
+            }
             if (!view.IsShown) return arg + " is not shown";
             if (!view.Enabled) return arg + " is off";
             switch (cmd)
@@ -312,7 +343,7 @@ namespace StandIn
             if (name == null) return "menu takes an id";
             if (OpenContextMenu != null)
             {
-                var ci = OpenContextMenu.Items.FirstOrDefault(i => i.IsVisible && NameOf(i.ItemId) == name);
+                var ci = OpenContextMenu.Items.FirstOrDefault(i => i.IsVisible && (NameOf(i.ItemId) == name || "#" + i.ItemId == name));
                 if (ci != null) { SelectContextItem(OpenContextMenu, ci); return null; }
             }
             if (name == "home")
@@ -333,7 +364,7 @@ namespace StandIn
             return null;
         }
 
-        /// <summary>A view by its id name: in the top dialog first, then the action bar, the menu's views and the screen.</summary>
+        /// <summary>A view by its id name: in the open dialog alone, else in the action bar, the menu's views and the screen.</summary>
         static View FindView(Activity a, Dialog top, string name)
         {
             if (name.Contains('/'))
@@ -346,7 +377,7 @@ namespace StandIn
             int id = Res.Id("id", name);
             if (id == 0) id = Res.Id("id", "android:" + name);
             if (id == 0) return null;
-            if (top != null) { var v = top.Content.FindViewById(id); if (v != null) return v; }
+            if (top != null) return top.Content.FindViewById(id);
             var found = a.ActionBar.CustomView?.FindViewById(id);
             if (found != null) return found;
             var item = OptionsMenu(a).FindItem(id);
