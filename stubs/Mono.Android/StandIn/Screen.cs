@@ -171,13 +171,20 @@ namespace StandIn
             {
                 if (name != null && !(v is SearchView) && vg.HasClickHandler) sb.Append(indent).Append(name).Append(" (").Append(type).Append(")").Append(state).AppendLine();
                 if (v is SearchView) sb.Append(indent).Append(name ?? "-").Append(" (SearchView): ").AppendLine(own);
-                foreach (var c in vg.Children.ToList()) Describe(c, sb, indent);
+                // Rows that the code adds to a named group (views without ids of their own) show their number: tap GROUP N ID.
+                var children = vg.Children.ToList();
+                bool rows = name != null && children.Count > 1 && children.All(c => c is ViewGroup && NameOf(c.Id) == null);
+                for (int i = 0; i < children.Count; i++)
+                {
+                    if (rows && children[i].Visibility == ViewStates.Visible) sb.Append(indent).Append(name).Append(' ').Append(i).AppendLine(":");
+                    Describe(children[i], sb, rows ? indent + "  " : indent);
+                }
                 return;
             }
             if (name == null && string.IsNullOrEmpty(own)) return;
             if (name == null && v is TextView tv && string.IsNullOrEmpty(tv.Text) && !(v is EditText)) return;
             sb.Append(indent).Append(name ?? "-").Append(" (").Append(type).Append(")").Append(state);
-            if (v is ImageView iv && iv.ImageResource != 0 && NameOf(iv.ImageResource) is string img) own = img;
+            if (v is ImageView iv && iv.ImageResource != 0 && Res.NameOf(iv.ImageResource) is string img) own = img;
             if (!string.IsNullOrEmpty(own)) sb.Append(": ").Append(own);
             sb.AppendLine();
             if (v is AutoCompleteTextView ac && ac.DropDownShown && ac.Adapter != null)
