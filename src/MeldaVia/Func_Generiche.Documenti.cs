@@ -108,14 +108,21 @@ namespace MeldaVia
         }
 
         /// <summary>
-        /// The enabled fields of the detail list of Struttura (the class name of T when empty), in
-        /// Posizione order, as label and value; numbers take the decimals named by the field's
-        /// Decimali (NumeroDecimali, NumeroDecimaliQta, NumeroDecimaliPrezzi, NumeroDecimaliSconti).
-        /// Fields that T lacks are left out.
+        /// The enabled fields of the detail list of Struttura, in Posizione order, as label and
+        /// value; numbers take the decimals named by the field's Decimali (NumeroDecimali,
+        /// NumeroDecimaliQta, NumeroDecimaliPrezzi, NumeroDecimaliSconti). Fields that T lacks are
+        /// left out. With an empty Struttura every property is listed by name, as
+        /// Func_GenericList does.
         /// </summary>
         public static IEnumerable<STDO_Lista4Struttura> FromStrutturaToList<T>(T Oggetto, List<STDT_ListeDettaglio> List_ListeDettaglio, string Struttura, int NumeroDecimali, int NumeroDecimaliQta, int NumeroDecimaliPrezzi, int NumeroDecimaliSconti)
         {
-            string nome = Struttura != null && Struttura.Trim() != "" ? Struttura.Trim() : typeof(T).Name;
+            if (Struttura == null || Struttura.Trim() == "")
+            {
+                foreach (STDO_Lista4Struttura riga in new Func_GenericList<T>().FromStrutturaToList(Oggetto, List_ListeDettaglio, ""))
+                    yield return riga;
+                yield break;
+            }
+            string nome = Struttura.Trim();
             foreach (STDT_ListeDettaglio campo in List_ListeDettaglio.Where(l => l.Struttura.Trim() == nome && l.Abilitato).OrderBy(l => l.Posizione))
             {
                 System.Reflection.PropertyInfo prop = typeof(T).GetProperty(campo.CodiceCampo.Trim());

@@ -26,6 +26,7 @@ namespace belvobex
                 public TextView txt_descrizione { get; set; }
                 public TextView txt_giacenza { get; set; }
                 public TextView txt_qtaTotDoc { get; set; }
+                public ImageView immagine_articolo { get; set; }
             }
 
             /// <summary>
@@ -102,7 +103,8 @@ namespace belvobex
             }
 
             /// <summary>
-            /// Keeps the articles where every typed word is found in the code or (unless the
+            /// Keeps the article whose barcode or alias is the typed text (as FindArticolo finds
+            /// it), and the articles where every typed word is found in the code or (unless the
             /// search is by code only) the description; a quoted phrase counts as one word. The
             /// characteristics filter then applies on top.
             /// </summary>
@@ -111,8 +113,9 @@ namespace belvobex
                 filter = text ?? "";
                 string[] parole = Regex.Matches(filter, @"(?<match>[^\s""]+)|(?<match>""[^""]*"")").Cast<Match>()
                                        .Select(m => m.Groups["match"].Value.Replace("\"", "").ToUpper()).ToArray();
+                MAGART perCodice = filter.Trim().Length > 0 ? Func_Generiche.FindArticolo(filter, PublicData.List_DocArt, PublicData.Documento == null ? "" : PublicData.Documento.CodiceDocumento) : null;
 
-                articoliFilter = articoliFilterBase.Where(a => parole.All(p => a.CODICE.ToUpper().Contains(p) ||
+                articoliFilter = articoliFilterBase.Where(a => (perCodice != null && a.CODICE == perCodice.CODICE) || parole.All(p => a.CODICE.ToUpper().Contains(p) ||
                     (!RicercaArticoliSoloCodice && (a.Descrizione ?? "").ToUpper().Contains(p)))).ToList();
 
                 SetFilterCaratteristiche(false);
@@ -193,7 +196,8 @@ namespace belvobex
             }
 
             /// <summary>
-            /// A row: code, description, stock, and the quantity the current document holds.
+            /// A row: code, description, stock, the quantity the current document holds, and the
+            /// article's image when the ListeImmagini setting asks for it.
             /// </summary>
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
@@ -207,6 +211,7 @@ namespace belvobex
                     holder.txt_descrizione = convertView.FindViewById<TextView>(Resource.Id.txt_descrizione);
                     holder.txt_giacenza = convertView.FindViewById<TextView>(Resource.Id.txt_giacenza);
                     holder.txt_qtaTotDoc = convertView.FindViewById<TextView>(Resource.Id.txt_qtaTotDoc);
+                    holder.immagine_articolo = convertView.FindViewById<ImageView>(Resource.Id.immagine_articolo);
                     convertView.SetTag(Resource.Layout.RowGenericEasyMagart2, holder);
                 }
                 else
@@ -229,6 +234,15 @@ namespace belvobex
                     if (PublicData.Documento != null && PublicData.Documento.STDT_Docrig != null)
                         qta = PublicData.Documento.STDT_Docrig.Where(r => r.CodiceArticolo == item.CODICE && (!ListaArticoliEstesaVarianti || (r.Variante1 == item.Variante1 && r.Variante2 == item.Variante2))).Sum(r => r.Quantita);
                     holder.txt_qtaTotDoc.Text = qta != 0 ? qta.ToString("0.##") : "";
+                }
+
+                // The thumbnail shows when the ListeImmagini setting asks for it, and is not loaded
+                // while the list scrolls.
+                holder.immagine_articolo.Visibility = ListeImmagini ? ViewStates.Visible : ViewStates.Gone;
+                if (ListeImmagini && !mBusy)
+                {
+                    holder.immagine_articolo.Tag = "";
+                    try { PublicData.VisualizzazioneImmaginiProdotti(context, holder.immagine_articolo, item.CODICE, item.Variante1 ?? "", item.Variante2 ?? ""); } catch { }
                 }
 
                 if (ColoraRigheDiverse)

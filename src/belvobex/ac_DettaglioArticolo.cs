@@ -133,7 +133,9 @@ namespace belvobex
                 // With no item code nothing is loaded, and the empty list gives an empty screen.
                 if (codiceArticolo.Trim().Length > 0)
                 {
-                    MAGART itemMag = manager_magart.GetMagart(codiceArticolo, Variante1, Variante2);
+                    // Without variants (the collapsed list) the article is found by its code alone,
+                    // so an article held only as variants is found too.
+                    MAGART itemMag = Variante1 == "" && Variante2 == "" ? manager_magart.GetMagart(codiceArticolo) : manager_magart.GetMagart(codiceArticolo, Variante1, Variante2);
                     // itemMag is used below without a null check, so a code with no matching item
                     // ends in the error dialog.
                     this.listDettaglio = Func_Generiche.FromStrutturaToList<MAGART>(itemMag, Core.PublicData.List_ListeDettaglio, "",
