@@ -31,8 +31,8 @@ namespace belvobex
 
             /// <summary>
             /// The articles of the current type. Without expanded variants each article is one
-            /// row, with the variant suffix cut from its description. The totals count every
-            /// article loaded, before the type narrows them.
+            /// row, with the variant suffix cut from its description. The total (TOT) counts the
+            /// articles of the type.
             /// </summary>
             private List<MAGART> getFilterListInit()
             {
@@ -51,8 +51,6 @@ namespace belvobex
                         return x;
                     }).ToList();
                 }
-                mTotalCountInit = tutti.Count;
-
                 STDT_Doctes documento = PublicData.Documento;
                 List<string> codici = null;
                 switch (mTipoArticoli)
@@ -99,6 +97,7 @@ namespace belvobex
                 List<MAGART> lista = codici == null && mTipoArticoli == TipoArticoli.TUTTI ? tutti : tutti.Where(a => codici != null && codici.Contains(a.CODICE)).ToList();
                 if (documento != null)
                     lista = Func_Generiche.getArticoliPerDocumento(lista, PublicData.List_DocArt, documento.CodiceDocumento);
+                mTotalCountInit = lista.Count;
                 return lista;
             }
 
