@@ -344,6 +344,9 @@ namespace belvobex
         /// </summary>
         public override void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo)
         {
+            // A long-press names its row in the menu info; a tap has set mCurPosition already.
+            if (menuInfo is AdapterView.AdapterContextMenuInfo info)
+                mCurPosition = info.Position;
             if (mCurPosition >= 0 && mChiamante == CHIAMANTE.DOCUMENTO)
             {
                 CreateContextMenuForDocumento(menu);
