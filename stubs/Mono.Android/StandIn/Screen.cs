@@ -171,14 +171,7 @@ namespace StandIn
             {
                 if (name != null && !(v is SearchView) && vg.HasClickHandler) sb.Append(indent).Append(name).Append(" (").Append(type).Append(")").Append(state).AppendLine();
                 if (v is SearchView) sb.Append(indent).Append(name ?? "-").Append(" (SearchView): ").AppendLine(own);
-                // Rows that the code adds to a named group (views without ids of their own) show their number: tap GROUP N ID.
-                var children = vg.Children.ToList();
-                bool rows = name != null && children.Count > 1 && children.All(c => c is ViewGroup && NameOf(c.Id) == null);
-                for (int i = 0; i < children.Count; i++)
-                {
-                    if (rows && children[i].Visibility == ViewStates.Visible) sb.Append(indent).Append(name).Append(' ').Append(i).AppendLine(":");
-                    Describe(children[i], sb, rows ? indent + "  " : indent);
-                }
+                foreach (var c in vg.Children.ToList()) Describe(c, sb, indent);
                 return;
             }
             if (name == null && string.IsNullOrEmpty(own)) return;
