@@ -201,6 +201,8 @@ namespace Android.Bluetooth
         internal BluetoothSocket(BluetoothDevice device) { this.device = device; }
         public void Connect()
         {
+            // Connecting to a device in range that is not paired pairs it, as the phone does once the user accepts.
+            if (device.BondState != Bond.Bonded) BluetoothAdapter.Pair(device);
             string file = Path.Combine(Device.Folder("bluetooth"), string.Concat(device.Name.Select(c => char.IsLetterOrDigit(c) ? c : '_')) + ".prn");
             output = new FileStream(file, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
         }
@@ -240,7 +242,13 @@ namespace Android.Bluetooth
             return true;
         }
         public BluetoothDevice GetRemoteDevice(string address) => Devices().FirstOrDefault(d => d.Address.Equals(address, StringComparison.OrdinalIgnoreCase)) ?? new BluetoothDevice(address, address);
-        static List<BluetoothDevice> Devices() => Devices("bluetooth", "Stampante BT@00:11:22:33:44:55", Bond.Bonded).Concat(Devices("bluetooth_in_range", "", Bond.None)).ToList();
+        static List<BluetoothDevice> Devices()
+        {
+            var paired = Devices("bluetooth", "Stampante BT@00:11:22:33:44:55", Bond.Bonded).ToList();
+            return paired.Concat(Devices("bluetooth_in_range", "", Bond.None).Where(d => !paired.Any(p => p.Address == d.Address))).ToList();
+        }
+        /// <summary>Adds the device to the paired ones (until the host starts again).</summary>
+        internal static void Pair(BluetoothDevice d) => Device.SetSetting("bluetooth", Device.Setting("bluetooth", "Stampante BT@00:11:22:33:44:55") + ";" + d.Name + "@" + d.Address);
         static IEnumerable<BluetoothDevice> Devices(string key, string fallback, Bond bond) => Device.Setting(key, fallback)
             .Split(';', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split('@')).Where(p => p.Length == 2)
             .Select(p => new BluetoothDevice(p[0].Trim(), p[1].Trim(), bond));

@@ -98,6 +98,7 @@ namespace StandIn
 
         /// <summary>A setting of the stand-in (DEVICE/settings.txt).</summary>
         public static string Setting(string key, string fallback) { lock (settings) return settings.TryGetValue(key, out var v) ? v : fallback; }
+        internal static void SetSetting(string key, string value) { lock (settings) settings[key] = value; }
         internal static int SettingInt(string key, int fallback) => int.TryParse(Setting(key, null), out var v) ? v : fallback;
         internal static bool Connected => Setting("network", "wifi") != "none";
         internal static Android.Net.ConnectivityType NetworkType => Setting("network", "wifi") == "mobile" ? Android.Net.ConnectivityType.Mobile : Android.Net.ConnectivityType.Wifi;
