@@ -9,7 +9,8 @@ namespace belvobex.Tests
     /// <summary>
     /// A pyftpdlib server on a free loopback port with a fresh root folder; with tls it asks for
     /// AUTH TLS on control and data channels, using a certificate for 127.0.0.1 that is trusted
-    /// for the current user while the tests run; writeLimit throttles downloads (bytes/s).
+    /// for the current user while the tests run; writeLimit throttles downloads (bytes/s); user and
+    /// password are the account it takes.
     /// </summary>
     sealed class FtpTestServer : IDisposable
     {
@@ -41,7 +42,7 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
         public int Port { get; }
         public string Root { get; }
 
-        public FtpTestServer(bool tls, int writeLimit = 0)
+        public FtpTestServer(bool tls, int writeLimit = 0, string user = User, string password = Password)
         {
             Root = Directory.CreateTempSubdirectory("ftp-root-").FullName;
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -53,14 +54,14 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
             var start = new ProcessStartInfo(python) { RedirectStandardError = true, RedirectStandardOutput = true };
             if (tls || writeLimit > 0)
             {
-                foreach (var a in new[] { "-c", Server, Port.ToString(), User, Password, Root,
+                foreach (var a in new[] { "-c", Server, Port.ToString(), user, password, Root,
                     tls ? CertificateFile.Value : "", writeLimit.ToString() })
                     start.ArgumentList.Add(a);
             }
             else
             {
                 foreach (var a in new[] { "-m", "pyftpdlib", "-i", "127.0.0.1", "-p", Port.ToString(),
-                    "-u", User, "-P", Password, "-d", Root, "-w" })
+                    "-u", user, "-P", password, "-d", Root, "-w" })
                     start.ArgumentList.Add(a);
             }
             process = Process.Start(start);
