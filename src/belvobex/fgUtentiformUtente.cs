@@ -164,7 +164,7 @@ namespace belvobex
                 if (mMode == Mode.INSERT)
                 {
                     // A new login must not match an existing one.
-                    if (PublicData.List_Utenti.FindIndex(fi => fi.LOGIN == UtenteLoginEdit.Text.Trim()) != -1)
+                    if (PublicData.List_Utenti.FindIndex(fi => fi.LOGIN == UtenteLoginEdit.Text.Trim().Replace(" ", "")) != -1)
                         throw new Exception("Utente già esistente in archivio");
 
                     if (UtenteLoginEdit.Text.Trim().Length == 0)
@@ -251,7 +251,7 @@ namespace belvobex
                         int pos = -1;
                         for (int n = 0; n < l.items.Length; n++)
                         {
-                            if (l.items[n] == UtenteLoginEdit.Text.Trim())
+                            if (l.items[n] == UtenteLoginEdit.Text.Trim().Replace(" ", ""))
                             {
                                 pos = n;
                                 break;
@@ -261,7 +261,7 @@ namespace belvobex
                     }
                     else
                     {
-                        this.nuovoutente = UtenteLoginEdit.Text.Trim();
+                        this.nuovoutente = UtenteLoginEdit.Text.Trim().Replace(" ", "");
                     }
                 }
 

@@ -92,7 +92,7 @@ namespace belvobex
                 iListaFlussoForm.PutExtra("utente", cod_cliente);
                 StartActivityForResult(iListaFlussoForm, 0);
             }
-            if (this.formGestione == FormGestione.PASSWORD)
+            else if (this.formGestione == FormGestione.PASSWORD)
             {
                 // Launch a new activity with the form
                 Intent iListaFlussoForm = new Intent(this._context, typeof(ac_PasswordContent));

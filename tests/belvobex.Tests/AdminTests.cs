@@ -1,0 +1,63 @@
+using System.IO;
+using StandIn;
+using Xunit;
+
+namespace belvobex.Tests
+{
+    /// <summary>
+    /// The admin's screens from the main menu of a new company (admin/segreta): users, roles, role settings, options,
+    /// document counters, a new company.
+    /// </summary>
+    [Collection("Database")]
+    public class AdminTests
+    {
+        static string Comuni(string device, string file) => Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "COMUNI", file);
+        static string Ruolo(string device, string ruolo) => Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_" + ruolo + ".XML");
+
+        // A login typed with an inner space is saved without it, the form shows the user saved, and the same login
+        // typed again with a space elsewhere is refused.
+        [Fact]
+        public void NewUserIsSavedWithoutSpacesAndTheSameLoginAgainIsRefused()
+        {
+            string device = Telefono.NuovaDitta("utenti");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Do("menu #14");
+                Device.Do("menu menu_nuovo");
+                Device.Do("type EdtUtenteLogin luca bianchi");
+                Assert.Contains("EdtUtenteLogin (EditText) (off): \"lucabianchi\"", Device.Do("menu menu_salva"));
+                Device.Do("button positive");
+                Device.Do("menu menu_nuovo");
+                Device.Do("type EdtUtenteLogin lu cabianchi");
+
+                Assert.Contains("Utente già esistente in archivio", Device.Do("menu menu_salva"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Comuni(device, "UTENTI.XML")), "<LOGIN>lucabianchi</LOGIN>"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        // In the two-pane password screen a user picked in the list loads in the form beside it; no second form opens.
+        [Fact]
+        public void PasswordScreenLoadsThePickedUserBesideTheList()
+        {
+            string device = Telefono.NuovaDitta("password");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Do("menu #15");
+                Device.Do("pick list 0");
+                Device.Do("type txtNewPassword nuova");
+                Device.Do("type txtConPassword nuova");
+                Device.Do("menu menu_salva");
+                Device.Do("button positive");
+
+                Assert.IsType<ac_Password>(Device.Current);
+                Assert.Contains("<Password>nuova</Password>", File.ReadAllText(Comuni(device, "UTENTI.XML")));
+                Device.Do("back");
+                Assert.IsType<ac_Menu>(Device.Current);
+            }
+            finally { Telefono.Elimina(device); }
+        }
+    }
+}
