@@ -59,5 +59,35 @@ namespace belvobex.Tests
             }
             finally { Telefono.Elimina(device); }
         }
+
+        // A new role (no Cancella while it is new) needs a description; saved, it gets its own settings file. A role
+        // picked in the list takes a new description.
+        [Fact]
+        public void RoleIsAddedWithItsSettingsFileAndChanged()
+        {
+            string device = Telefono.NuovaDitta("ruoli");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Launch(typeof(ac_Ruoli));
+                Device.RunUntilIdle();
+                Assert.DoesNotContain("#2 \"Cancella\"", Device.Do("menu #0"));
+                Device.Do("type txt_codice VEN");
+                Assert.Contains("Descrizione ruolo obbligatoria", Device.Do("menu #1"));
+                Device.Do("button positive");
+                Device.Do("type txt_descrizione Venditori");
+                Assert.Contains("4* VEN", Device.Do("menu #1"));
+                Device.Do("button positive");
+                Device.Do("pick list 1");
+                Device.Do("type txt_descrizione Agente di zona");
+                Device.Do("menu #1");
+
+                string ruoli = File.ReadAllText(Comuni(device, "UTENTI_RUOLI.XML"));
+                Assert.Contains("<Descrizione>Venditori</Descrizione>", ruoli);
+                Assert.Contains("<Descrizione>Agente di zona</Descrizione>", ruoli);
+                Assert.True(File.Exists(Ruolo(device, "VEN")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
     }
 }

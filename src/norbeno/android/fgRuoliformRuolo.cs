@@ -268,7 +268,7 @@ namespace belvobex
 			// Menu item 2 is delete. It is hidden while inserting and for AMM.
 			if (ac_Ruoli.MyMenu == null) return;
 
-			if (ac_Utenti.mDualFragments)
+			if (ac_Ruoli.mDualFragments)
 			{
 				if (mMode == Mode.INSERT)
 				{
