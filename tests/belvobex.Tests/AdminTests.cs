@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using belvobex.Core;
+using MeldaVia;
 using StandIn;
 using Xunit;
 
@@ -86,6 +89,40 @@ namespace belvobex.Tests
                 Assert.Contains("<Descrizione>Venditori</Descrizione>", ruoli);
                 Assert.Contains("<Descrizione>Agente di zona</Descrizione>", ruoli);
                 Assert.True(File.Exists(Ruolo(device, "VEN")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        // The admin sets the FTP server of role AGE (a typed user, a client type picked); leaving, the admin's own
+        // settings are back, and the next login of an AGE user reads the role's.
+        [Fact]
+        public void RoleSettingsSetByTheAdminAreReadAtTheLoginOfAUserOfThatRole()
+        {
+            string device = Telefono.NuovaDitta("configurazioni");
+            try
+            {
+                var utenti = new List<STDT_Utenti>();
+                Func_Serializer.ListFromXML(ref utenti, Comuni(device, "UTENTI.XML"));
+                utenti.Add(new STDT_Utenti { LOGIN = "mario", Password = "m1", CodiceRuolo = "AGE" });
+                Func_Serializer.ListToXML(ref utenti, Comuni(device, "UTENTI.XML"));
+                Telefono.Entra(device);
+                Device.Launch(typeof(ac_Configurazioni));
+                Device.RunUntilIdle();
+                Device.Do("pick list 1");
+                Device.Do("pick lstConfigurazioniGruppi 1");
+                Device.Do("pick lstConfigurazioniImpostazioni 5");
+                Device.Do("type edt agente");
+                Device.Do("button positive");
+                Device.Do("pick lstConfigurazioniImpostazioni 11");
+                Device.Do("item 1");
+                Assert.Contains("11: Tipo ftp da utilizzare | Socket", Device.Do("button positive"));
+                Device.Do("back");
+                Device.Do("back");
+                Assert.Equal(Configurazioni.TipoFtp.FTPS, Configurazioni.getTIPOFTP(ref PublicData.List_Config, ""));
+
+                Telefono.Entra(device, "mario", "m1");
+                Assert.Equal("agente", Configurazioni.getFTPUserName(ref PublicData.List_Config, ""));
+                Assert.Equal(Configurazioni.TipoFtp.Socket, Configurazioni.getTIPOFTP(ref PublicData.List_Config, ""));
             }
             finally { Telefono.Elimina(device); }
         }
