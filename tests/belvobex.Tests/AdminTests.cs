@@ -126,5 +126,33 @@ namespace belvobex.Tests
             }
             finally { Telefono.Elimina(device); }
         }
+
+        // A company created by the admin (a name is needed) shows in the login's company list and opens.
+        [Fact]
+        public void NewCompanyShowsAtTheLoginAndOpens()
+        {
+            string device = Telefono.NuovaDitta("ditta");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Launch(typeof(ac_CreaDitta));
+                Device.RunUntilIdle();
+                Assert.Contains("Ditta obbligatoria", Device.Do("menu creadittamenu_crea"));
+                Device.Do("button positive");
+                Device.Do("type listini_nome BETA");
+                Device.Do("menu creadittamenu_crea");
+                Device.Do("button positive");
+                Device.Do("back");
+
+                Assert.Contains("spinnDitta (Spinner): 1 \"BETA\"  [0 ACME | 1 BETA]", Device.Do("pick spinnDitta 1"));
+                Device.Do("type txtLogin admin");
+                Device.Do("type txtPassword segreta");
+                Device.Do("menu action_settings");
+                Assert.True(Device.WaitFor(() => Device.Current is ac_Menu), Device.Screen());
+                Assert.Equal("BETA", SOLLETIX.ApplicationStatic.NomeDittaLogon);
+                Assert.True(File.Exists(Path.Combine(Telefono.CartellaDitta(device), "..", "BETA", "ZEDatabase.db3")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
     }
 }
