@@ -72,8 +72,7 @@ namespace belvobex.Tests
             try
             {
                 Telefono.Entra(device);
-                Device.Launch(typeof(ac_Ruoli));
-                Device.RunUntilIdle();
+                Device.Do("menu #20");
                 Assert.DoesNotContain("#2 \"Cancella\"", Device.Do("menu #0"));
                 Device.Do("type txt_codice VEN");
                 Assert.Contains("Descrizione ruolo obbligatoria", Device.Do("menu #1"));
@@ -135,8 +134,7 @@ namespace belvobex.Tests
             try
             {
                 Telefono.Entra(device);
-                Device.Launch(typeof(ac_CreaDitta));
-                Device.RunUntilIdle();
+                Device.Do("menu #24");
                 Assert.Contains("Ditta obbligatoria", Device.Do("menu creadittamenu_crea"));
                 Device.Do("button positive");
                 Device.Do("type listini_nome BETA");
