@@ -126,6 +126,42 @@ namespace belvobex.Tests
             finally { Telefono.Elimina(device); }
         }
 
+        // The counters list the company's document types: a counter that is no number is refused, a number is saved
+        // and a new document takes the next one. A module setting changed is saved for the company.
+        [Fact]
+        public void CounterSavedIsTakenByTheNextDocumentAndAModuleSettingIsSaved()
+        {
+            string device = Telefono.NuovaDitta("contatori");
+            try
+            {
+                File.WriteAllText(Path.Combine(Telefono.CartellaDitta(device), "DOCANA.XML"),
+                    "<ArrayOfSTDT_Docana><STDT_Docana><CODICE_DOCUMENTO>CM</CODICE_DOCUMENTO><Descrizione>Carico magazzino</Descrizione><TipoDocumento>C</TipoDocumento><Contatore>2</Contatore></STDT_Docana>" +
+                    "<STDT_Docana><CODICE_DOCUMENTO>OC</CODICE_DOCUMENTO><Descrizione>Ordine</Descrizione><TipoDocumento>O</TipoDocumento><Contatore>7</Contatore></STDT_Docana></ArrayOfSTDT_Docana>");
+                Telefono.Entra(device);
+                Assert.True(Device.WaitFor(() => !PublicData.OnLoadDati), Device.Screen());
+                Assert.Contains("1: OC", Device.Do("menu #22"));
+                Device.Do("type docanacontatore 12a");
+                Assert.Contains("Il contatore deve essere numerico", Device.Do("menu #1"));
+                Device.Do("button positive");
+                Device.Do("type docanacontatore 40");
+                Device.Do("menu #1");
+                Device.Do("button positive");
+                Device.Do("back");
+                Device.Do("menu #3");
+                Device.Do("item 0");
+                Device.Do("button positive");
+                Assert.Equal("41", PublicData.Documento.NumeroDocumento);
+
+                Device.Do("back");
+                Device.Do("menu #16");
+                Device.Do("pick list 4");
+                Device.Do("type txtFormatNomeFileStampa FATT_@numero");
+                Device.Do("menu SalvaFormModuloConfig");
+                Assert.Contains("<FormatNomeFileStampaEmail>FATT_@numero</FormatNomeFileStampaEmail>", File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "MODULI_CONFIG.XML")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
         // A company created by the admin (a name is needed) shows in the login's company list and opens.
         [Fact]
         public void NewCompanyShowsAtTheLoginAndOpens()
