@@ -92,8 +92,8 @@ namespace belvobex.Tests
             finally { Telefono.Elimina(device); }
         }
 
-        // The admin sets the FTP server of role AGE (a typed user, a client type picked); leaving, the admin's own
-        // settings are back, and the next login of an AGE user reads the role's.
+        // The admin sets the FTP server of role AGE (a typed user, a client type picked) and disables a function for
+        // it; leaving, the admin's own settings are back, and the next login of an AGE user reads the role's.
         [Fact]
         public void RoleSettingsSetByTheAdminAreReadAtTheLoginOfAUserOfThatRole()
         {
@@ -116,12 +116,38 @@ namespace belvobex.Tests
                 Device.Do("item 1");
                 Assert.Contains("11: Tipo ftp da utilizzare | Socket", Device.Do("button positive"));
                 Device.Do("back");
+                Device.Do("pick list 1");
+                Device.Do("pick lstConfigurazioniGruppi 21");
+                Assert.Contains("3: [x]  | Disabilita modifica contatori", Device.Do("tap lstConfigurazioniImpostazioni 3 chkItem"));
+                Device.Do("back");
                 Device.Do("back");
                 Assert.Equal(Configurazioni.TipoFtp.FTPS, Configurazioni.getTIPOFTP(ref PublicData.List_Config, ""));
 
                 Telefono.Entra(device, "mario", "m1");
                 Assert.Equal("agente", Configurazioni.getFTPUserName(ref PublicData.List_Config, ""));
                 Assert.Equal(Configurazioni.TipoFtp.Socket, Configurazioni.getTIPOFTP(ref PublicData.List_Config, ""));
+                Assert.True(PublicData.getFunzioneDisabilitata(Configurazioni.FUNZIONI_DISABILITATE.FDModificaContatori));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        // The options of the main menu: a tick and a value picked are saved for the role and read at the next login.
+        [Fact]
+        public void OptionsTickedAndPickedAreReadAtTheNextLogin()
+        {
+            string device = Telefono.NuovaDitta("opzioni");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Do("menu #17");
+                Device.Do("tap lv_confimpostazioni_Elenco 3 tbEstStatoLog");
+                Device.Do("pick lv_confimpostazioni_Elenco 1");
+                Device.Do("item 2");
+                Assert.Contains("1: In ricerca articoli numero minimo di caratteri per far partire la ricerca | 3", Device.Do("button positive"));
+
+                Telefono.Entra(device);
+                Assert.Equal("1", PublicData.List_Config.Find(c => c.CHIAVE == "RicercaColaraRigheDiverse").Valore);
+                Assert.Equal("3", PublicData.List_Config.Find(c => c.CHIAVE == "RicercaArticoliNCharStartQuery").Valore);
             }
             finally { Telefono.Elimina(device); }
         }
