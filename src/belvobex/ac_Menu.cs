@@ -30,13 +30,13 @@ namespace belvobex
             "Distinta versamento", "Configura distinta", "Report fine giornata", "Trasmissioni",
             "Stampe", "Stampe personalizzate", "Immagini articoli", "Stampante bluetooth",
             "Utenti", "Password", "Moduli documenti", "Opzioni", "Configura schede clienti", "Ripristini",
-            "Ruoli", "Funzioni disabilitate", "Contatori", "Codici ditta", "Crea ditta" };
+            "Ruoli", "Funzioni disabilitate", "Contatori", "Codici ditta", "Crea ditta", "Configurazioni" };
         static readonly string[] SchermateOpzioni = {
             "ac_ClientiView", "ac_ClientiNuovo", "ac_ArticoliRicerca", "ac_Magazzino", "ac_StampaMagazzino", "ac_ArchiviExpandable",
             "ac_DistintaVersamento", "ac_ConfigDistintaVersamento", "ac_ReportFineGiornata", "ac_Trasmissioni",
             "ac_DownloadStampe", "ac_DownloadStampePersonalizzate", "ac_DownloadImage", "ac_AssociaStampanteBluetooth",
             "ac_Utenti", "ac_Password", "ac_ModuliConfig", "ac_OpzioniConfigura", "ac_ClientiViewConfigurazioneSchede", "ac_Ripristini",
-            "ac_Ruoli", "ac_FunzioniDisabilitate", "ac_Contatori", "ac_AssegnaCodiciDitta", "ac_CreaDitta" };
+            "ac_Ruoli", "ac_FunzioniDisabilitate", "ac_Contatori", "ac_AssegnaCodiciDitta", "ac_CreaDitta", "ac_Configurazioni" };
         // The settings that Opzioni shows, as the article search passes them to ac_OpzioniConfigura.
         static readonly string[] ConfigurazioniOpzioni = {
             "RicercaColaraRigheDiverse", "RicercaFrequentiNumberWeeks", "ClearFilterArticoli", "RicercaArticoliNCharStartQuery",

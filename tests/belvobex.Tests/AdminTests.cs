@@ -105,8 +105,7 @@ namespace belvobex.Tests
                 utenti.Add(new STDT_Utenti { LOGIN = "mario", Password = "m1", CodiceRuolo = "AGE" });
                 Func_Serializer.ListToXML(ref utenti, Comuni(device, "UTENTI.XML"));
                 Telefono.Entra(device);
-                Device.Launch(typeof(ac_Configurazioni));
-                Device.RunUntilIdle();
+                Device.Do("menu #25");
                 Device.Do("pick list 1");
                 Device.Do("pick lstConfigurazioniGruppi 1");
                 Device.Do("pick lstConfigurazioniImpostazioni 5");
