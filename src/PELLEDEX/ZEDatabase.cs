@@ -157,9 +157,9 @@ namespace PELLEDEX
         {
           context.Execute(string.Format("delete from \"{0}\"", typeof(T).Name));
           // Removing the sqlite_sequence row makes AUTOINCREMENT keys of this table restart from
-          // 1.
+          // 1. The name goes as a value: an SQLite built without double-quoted strings reads "NAME" as a column.
           if (reset_autoincrement == true)
-            context.Execute(string.Format("delete from sqlite_sequence where name=\"{0}\"", typeof(T).Name));
+            context.Execute("delete from sqlite_sequence where name=?", typeof(T).Name);
         }
         catch (SQLiteException ex)
         {

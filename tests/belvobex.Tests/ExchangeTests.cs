@@ -36,9 +36,12 @@ namespace belvobex.Tests
             {
                 string import = Directory.CreateDirectory(Path.Combine(Telefono.CartellaDitta(device), "IMPORT")).FullName;
                 File.WriteAllText(Path.Combine(import, "LISTINI.TXT"), "1,\"ART1\",\"C001\",\"\",\"\",9.5,\"10;5\",20240101,20991231,1,\"\"\r\n");
+                File.WriteAllText(Path.Combine(import, "MAGAZZINO.TXT"), "\"A1\",20,2,0,0,0,0,0,\"\"\r\n\"A2\",7,0,0,0,0,0,0,\"\"\r\n");
                 Telefono.Entra(device);
 
+                // The price list goes to its list, the van stock to the database.
                 Assert.True(Device.WaitFor(() => !PublicData.OnLoadDati && PublicData.List_Listini.Count == 1), Device.Screen());
+                Assert.Equal(2, new RENRIRIA.BL.Managers.MagazzinoManager().GetMovimentiMagazzino().Count);
                 Assert.True(File.Exists(Path.Combine(import, "BACKUP", "LISTINI.TXT")));
             }
             finally { Telefono.Elimina(device); }
