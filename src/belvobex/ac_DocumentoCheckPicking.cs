@@ -66,16 +66,25 @@ namespace belvobex
             return true;
         }
 
+        /// <summary>
+        /// Saves as the document screens do: the save's own dialogs (success, print, mail) run,
+        /// then the screen closes with the result its caller waits for: FirstUser for the lines
+        /// screen ("CHIAMANTE" RIGHE), Ok for the document hub.
+        /// </summary>
         void Salva(object s, DialogClickEventArgs e)
         {
             string errori = PublicData.SalvaNuovoDocumento(false, this, false);
-            if (errori.Trim().Length > 0)
+            System.Threading.ThreadPool.QueueUserWorkItem(o =>
             {
-                AlertMessage.ShowDialog(errori, FragmentManager.BeginTransaction(), AlertMessage.TipoAlert.Errore);
-                return;
-            }
-            SetResult(Result.Ok);
-            Finish();
+                do { } while (!PublicData.SalvaDocumentoFinish);
+                if (errori.Trim().Length > 0)
+                {
+                    PublicData.SalvataggioAvvenutoErrori(this, errori);
+                    return;
+                }
+                SetResult(Intent.GetStringExtra("CHIAMANTE") == "RIGHE" ? Result.FirstUser : Result.Ok);
+                Finish();
+            });
         }
     }
 }

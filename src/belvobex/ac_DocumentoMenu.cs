@@ -456,15 +456,16 @@ namespace belvobex
 
         /// <summary>
         /// Whenever an article picker returns, the lines screen opens next, whatever the result.
-        /// When the lines screen or the picking check returns Ok, the hub closes through
-        /// ConfermaUscita. RichiestaAnnulla is then normally false, so no rollback happens.
+        /// When the lines screen returns FirstUser (the document was saved there) or the picking
+        /// check returns Ok, the hub closes through ConfermaUscita. RichiestaAnnulla is then
+        /// normally false, so no rollback happens.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             switch (requestCode)
             {
                 case RIGHE_DOCUMENTO:
-                    if (resultCode == Result.Ok)
+                    if (resultCode == Result.FirstUser)
                     {
                         ConfermaUscita(null, null);
                     }

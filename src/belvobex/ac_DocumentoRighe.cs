@@ -2143,6 +2143,7 @@ namespace belvobex
             if (belvobex.Core.PublicData.Documento.predocumento_picking == true)
             {
                 Intent intent = new Intent(this, typeof(ac_DocumentoCheckPicking));
+                intent.PutExtra("CHIAMANTE", "RIGHE");
                 StartActivityForResult(intent, CHECK_PICKING);
                 return;
             }

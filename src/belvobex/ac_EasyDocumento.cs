@@ -424,13 +424,10 @@ namespace belvobex
 
             #region CONFIGURAZIONE DI RICERCA
 
-            // The 10-inch tablet layout sets up no search view here, so mSearchArticoli stays null
-            // on those devices.
-            if (belvobex.Core.PublicData.tipoDispositivo != Core.PublicData.TipoDispositivo.TABLET10)
-            {
-                this.mSearchArticoli = FindViewById<SearchView>(Resource.Id.search_articoli);
+            // The search view is the layout's, on every device (mnu_cerca opens it).
+            this.mSearchArticoli = FindViewById<SearchView>(Resource.Id.search_articoli);
+            if (this.mSearchArticoli != null)
                 this.SetupSearchView();
-            }
 
             #endregion CONFIGURAZIONE DI RICERCA
 
