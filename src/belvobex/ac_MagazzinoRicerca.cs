@@ -51,6 +51,40 @@ namespace belvobex
             SetSubTitle();
         }
 
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.menu_magazzino, menu);
+            MyMenu = menu;
+            return true;
+        }
+
+        /// <summary>
+        /// "Salva" saves the warehouse document as the document screens do
+        /// (PublicData.SalvaNuovoDocumento as a warehouse document, in the company's DOCUMENTI);
+        /// the screen closes once the save's dialogs are done. Up closes it.
+        /// </summary>
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            switch (item.ItemId)
+            {
+                case Resource.Id.action_save:
+                    string errori = PublicData.SalvaNuovoDocumento(false, this, true);
+                    System.Threading.ThreadPool.QueueUserWorkItem(o =>
+                    {
+                        do { } while (!PublicData.SalvaDocumentoFinish);
+                        if (errori.Trim().Length > 0)
+                            PublicData.SalvataggioAvvenutoErrori(this, errori);
+                        else
+                            Finish();
+                    });
+                    return true;
+                case Android.Resource.Id.Home:
+                    Finish();
+                    return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
         /// <summary>
         /// A tap on an article opens the full line input for it; not in a return document.
         /// </summary>
