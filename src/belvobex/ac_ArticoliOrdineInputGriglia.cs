@@ -14,8 +14,8 @@ namespace belvobex
 {
     /// <summary>
     /// The variants of the article in "ARTICOLO" ("DESCRIZIONE_ARTICOLO" is its title), each with
-    /// the quantity the current document holds for it. A tap on a variant already in the
-    /// document opens InputGriglia on its row, and the quantity typed replaces the row's.
+    /// the quantity the current document holds for it. A tap on a variant opens InputGriglia, and
+    /// the quantity typed becomes its row's (a new row for a variant not yet in the document).
     /// </summary>
     [Activity(Label = "Griglia varianti", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
     public class ac_ArticoliOrdineInputGriglia : Activity
@@ -46,14 +46,9 @@ namespace belvobex
             lista = FindViewById<ListView>(Resource.Id.list_base);
             lista.ItemClick += (s, e) =>
             {
-                MAGART variante = varianti[e.Position];
+                MAGART variante = new RENRIRIA.BL.Managers.MagartManager().GetMagart(varianti[e.Position].CODICE, varianti[e.Position].Variante1, varianti[e.Position].Variante2);
                 STDT_Docrig riga = RigaVariante(variante);
-                if (riga == null)
-                {
-                    Toast.MakeText(this, "Variante non presente nel documento", ToastLength.Short).Show();
-                    return;
-                }
-                InputGriglia.ShowDialogInput(this, FragmentManager.BeginTransaction(), ChiudiInput, null, 6, NumeroDecimaliQta, riga.Quantita, variante, riga);
+                InputGriglia.ShowDialogInput(this, FragmentManager.BeginTransaction(), ChiudiInput, null, 6, NumeroDecimaliQta, riga == null ? 0 : riga.Quantita, variante, riga);
             };
             Carica();
         }
@@ -75,9 +70,33 @@ namespace belvobex
             lista.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, righe);
         }
 
+        /// <summary>
+        /// The quantity typed for a variant: its row in the document takes it (a zero removes the
+        /// row); a variant not yet in the document gets a new row of it.
+        /// </summary>
         void ChiudiInput(object sender, EventArgs e)
         {
-            ((STDT_Docrig)sender).Quantita = InputGriglia.frag.Valore;
+            STDT_Docrig riga = sender as STDT_Docrig;
+            decimal quantita = InputGriglia.frag.Valore;
+            if (riga == null && quantita != 0)
+            {
+                MAGART variante = InputGriglia.frag.articolo;
+                string fileConfig = PublicData.getFileXmlConfigUtente(this);
+                // InizializzaRiga adds the new row to the document.
+                new STDT_Docrig().InizializzaRiga(ref PublicData.Documento, PublicData.List_Frequenti, PublicData.List_Disponibile, PublicData.List_BlackList, PublicData.List_Referenze, PublicData.List_Offerte, PublicData.List_Listini, PublicData.List_Config, PublicData.List_ListConf,
+                    PublicData.List_ListEvol, PublicData.List_Sconti, PublicData.List_Prodalt, PublicData.List_PagXArt, PublicData.List_Docana, PublicData.List_ModuliConfig, PublicData.List_IvaSc, PublicData.List_IvaRidotta, new List<STDT_SchedaArticolo>(), new List<STDT_PagSpese>(), variante.CODICE,
+                    Configurazioni.getNumeroDecimaliPrezzi(ref PublicData.List_Config, fileConfig), Configurazioni.getNumeroDecimaliSconti(ref PublicData.List_Config, fileConfig), NumeroDecimaliQta, variante.Variante1, variante.Variante2,
+                    Configurazioni.getSommaScontiCliente(ref PublicData.List_Config, fileConfig), Configurazioni.getScontoListinoBase(ref PublicData.List_Config, fileConfig), Configurazioni.getScontoAssegnaScontoListinoZeroOVuoto(ref PublicData.List_Config, fileConfig),
+                    Configurazioni.getListinoBasePrezzo0(ref PublicData.List_Config, fileConfig), Configurazioni.getVerificaValiditaListiniPersonalizzati(ref PublicData.List_Config, fileConfig), Configurazioni.getInizializzaRigaZero(ref PublicData.List_Config, fileConfig), false);
+                riga = PublicData.Documento.STDT_Docrig.Last();
+            }
+            if (riga != null && quantita == 0)
+                PublicData.Documento.STDT_Docrig.Remove(riga);
+            else if (riga != null)
+            {
+                riga.Quantita = quantita;
+                riga.NormalizzaQTA(STDT_Docrig.QTA_DA_NORMALIZZA.Principale, false);
+            }
             Carica();
         }
 
