@@ -58,7 +58,7 @@ namespace belvobex.Tests
 
         // The order: a discounted line, a line of zero quantity, a variant from the grid, a
         // payment; saved with its rows, VAT totals and the next number, printed on the Bluetooth
-        // printer with the company's module.
+        // printer with the company's module and mailed to the client, as the document type asks.
         [Fact]
         public void OrderIsSavedWithItsRowsAndTotalsAndPrinted()
         {
@@ -104,6 +104,7 @@ namespace belvobex.Tests
                 Assert.True(Device.WaitFor(() => File.Exists(stampa)), Device.Screen());
                 Assert.Equal(new[] { "ORDINE OC N.7   BAR CENTRALE DI ROSSI MARIO", "ART001           6,00", "ART002           0,00", "ART010  ROSSO    2,00" },
                              File.ReadAllLines(stampa).Select(l => l.TrimEnd()).Where(l => l != ""));
+                Assert.Contains("EMAIL=[bar@example.com]", File.ReadAllText(Path.Combine(device, "intents.log")));
                 Assert.Null(Device.CrashException);
             }
             finally { Telefono.Elimina(device); }

@@ -167,9 +167,12 @@ namespace belvobex.Core
                 Dictionary<string, int> files = GeneraFiles(docana.ModuloMail, docana.TipoMail == TipoGenerazioneStampa.PDF, 1);
                 FlagMail = true;
                 string destinatari = "";
-                if (PublicData.Documento != null && docana.MandaMailAnagrafica)
+                if (docana.MandaMailAnagrafica)
                 {
-                    PELLEDEX.Models.ANAGRAFE anagrafica = new RENRIRIA.BL.Managers.AnagrafeManager().GetAnagrafica(PublicData.Documento.CodiceCliente);
+                    // The client is the saved document's: the save has already cleared PublicData.Documento.
+                    STDT_Doctes salvato = new STDT_Doctes();
+                    Func_Serializer.StructFromXML(ref salvato, _Documenti[0]);
+                    PELLEDEX.Models.ANAGRAFE anagrafica = new RENRIRIA.BL.Managers.AnagrafeManager().GetAnagrafica(salvato.CodiceCliente);
                     if (anagrafica != null)
                         destinatari = anagrafica.Email ?? "";
                 }
