@@ -110,8 +110,9 @@ namespace belvobex.Tests
             finally { Telefono.Elimina(device); }
         }
 
-        // The quick document: its search narrows the articles, a quantity adds the line, and the
-        // save writes the document; a client whose head client is missing gets no document.
+        // The quick document: its search narrows the articles, a quantity adds the line at the
+        // client's price list, and the save writes the document; a client whose head client is
+        // missing gets no document.
         [Fact]
         public void QuickDocumentFromTheSearchIsSaved()
         {
@@ -131,7 +132,7 @@ namespace belvobex.Tests
 
                 STDT_Doctes doc = Salvato(device, "DO1_OC_" + DateTime.Today.ToString("ddMMyy") + ".XML");
                 Assert.Equal("C0010200", doc.CodiceCliente);
-                Assert.Equal(new[] { "ART002 3 6,00" }, doc.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita + " " + r.PrezzoUnitario.ToString("0.00")));
+                Assert.Equal(new[] { "ART002 3 5,80 5" }, doc.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita + " " + r.PrezzoUnitario.ToString("0.00") + " " + r.Sconti));
                 Assert.Null(Device.CrashException);
             }
             finally { Telefono.Elimina(device); }
