@@ -1373,7 +1373,7 @@ namespace belvobex
                     // configuration. A failure during the lookup is ignored and saving continues.
                     if (MeldaVia.Configurazioni.getClienteNuovoCheckPartitaIvaExist(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this)))
                     {
-                        PELLEDEX.Models.ANAGRAFE existingAnagra = manager_anagrafe.GetAnagrafeDeferredColumns("CODICE,Descrizione", "PartitaIVA='" + intestazione_03.Text.Trim().Replace("'", "''") + " or CodiceFiscale ='" + intestazione_04.Text.Trim().Replace("'", "''") + "'","").FirstOrDefault();
+                        PELLEDEX.Models.ANAGRAFE existingAnagra = manager_anagrafe.GetAnagrafeDeferredColumns("CODICE,Descrizione", "PartitaIVA='" + intestazione_03.Text.Trim().Replace("'", "''") + "' or CodiceFiscale ='" + intestazione_04.Text.Trim().Replace("'", "''") + "'","").FirstOrDefault();
                         if (existingAnagra != null)
                         {
                             MsgErr = "Esiste un altro cliente con la stessa partita iva e/o codice fiscale:" + "\r\n";
