@@ -165,7 +165,7 @@ namespace belvobex
 			global::Android.App.FragmentTransaction fm = this.FragmentManager.BeginTransaction();
 			
 			global::System.Collections.Generic.List<belvobex.Core.ConfigurazioneNuovoCliente.LayoutView> list_controlli = new global::System.Collections.Generic.List<belvobex.Core.ConfigurazioneNuovoCliente.LayoutView>();
-			global::Android.Widget.LinearLayout linear = this.FindViewById<global::Android.Widget.LinearLayout>(global::belvobex.Resource.Id.ll_main_container);
+			global::Android.Widget.LinearLayout linear = this.FindViewById<global::Android.Widget.LinearLayout>(global::belvobex.Resource.Id.layout_definizione_cliente);
 			
 			try
 			{
@@ -650,7 +650,7 @@ namespace belvobex
 				
 			// RECUPERO LA LISTA DEI CONTROLLI
 			global::System.Collections.Generic.List<belvobex.Core.ConfigurazioneNuovoCliente.LayoutView> list_controlli = new global::System.Collections.Generic.List<belvobex.Core.ConfigurazioneNuovoCliente.LayoutView>();
-			global::Android.Widget.LinearLayout linear = this.FindViewById<global::Android.Widget.LinearLayout>(global::belvobex.Resource.Id.ll_main_container);
+			global::Android.Widget.LinearLayout linear = this.FindViewById<global::Android.Widget.LinearLayout>(global::belvobex.Resource.Id.layout_definizione_cliente);
 			
 			try
 			{

@@ -4410,8 +4410,6 @@ namespace belvobex {
             
             public const int ll_gruppi = 2131494356;
             
-            public const int ll_main_container = 2131494357;
-            
             public const int ll_ordineheader = 2131494358;
             
             public const int ll_ordinelist = 2131494359;
