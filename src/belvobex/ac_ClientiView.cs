@@ -57,6 +57,7 @@ namespace belvobex
             SearchView searchView = new SearchView(this);
             searchView.SetOnQueryTextListener(this);
             cerca.SetActionView(searchView);
+            menu.Add(0, Resource.Id.nuovo_cliente, 1, "Nuovo cliente");
             return true;
         }
 
@@ -64,7 +65,23 @@ namespace belvobex
         {
             if (item.ItemId == Android.Resource.Id.Home)
                 Finish();
+            else if (item.ItemId == Resource.Id.nuovo_cliente)
+                StartActivity(new Intent(this, typeof(ac_ClientiNuovoConf)));
             return true;
+        }
+
+        /// <summary>
+        /// Back from a new or changed customer, the list is searched again.
+        /// </summary>
+        protected override void OnRestart()
+        {
+            base.OnRestart();
+            fgClientiLista lista = (fgClientiLista)FragmentManager.FindFragmentById(Resource.Id.frag_clienti_lista);
+            if (lista != null && lista.AdapterClienti != null)
+            {
+                lista.AdapterClienti.SearchList();
+                lista.AdapterClienti.NotifyDataSetChanged();
+            }
         }
 
         public bool OnQueryTextChange(string newText)
