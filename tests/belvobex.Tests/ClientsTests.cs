@@ -1,0 +1,158 @@
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using Android.Widget;
+using belvobex.Core;
+using StandIn;
+using Xunit;
+
+namespace belvobex.Tests
+{
+    /// <summary>
+    /// The customer screens on company ACME with the files of Data/Clienti in its folder: customers,
+    /// destination and archive rows, collections (imported into the database on login), open items,
+    /// payments, document types, the new-customer lists and CONF_ANAGRAFE (loaded by the main screen).
+    /// </summary>
+    [Collection("Database")]
+    public class ClientsTests
+    {
+        /// <summary>A new phone with the company files, logged in: the login imports the XML archives (and shows its log), the main screen loads the lists.</summary>
+        static string Entra(string nome, string impostazione = null, [CallerFilePath] string sorgente = "")
+        {
+            string device = Telefono.NuovaDitta(nome);
+            foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(sorgente), "Data", "Clienti")))
+                File.Copy(file, Path.Combine(Telefono.CartellaDitta(device), Path.GetFileName(file)));
+            if (impostazione != null)
+            {
+                string config = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_AMM.XML");
+                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(<CHIAVE>" + impostazione + "</CHIAVE>.*?<Valore>)0", "${1}1", RegexOptions.Singleline));
+            }
+            Telefono.Accedi(device, "admin", "segreta");
+            Assert.Contains("importazione dei file XML", Device.Screen());
+            Device.Do("button positive");
+            Device.Do("button positive");
+            Assert.Contains("IMPORTAZIONE ANAGRAFE", Device.Screen());
+            Device.Do("back");
+            Assert.True(Device.WaitFor(() => Device.Current is ac_Menu && !PublicData.OnLoadDati), Device.Screen());
+            Device.RunUntilIdle();
+            return device;
+        }
+
+        [Fact]
+        public void StatementShowsTheOpenItemsLessTheCollections()
+        {
+            string device = Entra("estratto");
+            try
+            {
+                Device.Do("menu #0");
+                Device.Do("pick list 2");
+                Assert.Contains("C0010100", Device.Do("item 4"));
+                var estratto = Assert.IsType<ac_EstrattoContoNew>(Device.Current);
+                Assert.Equal(new[] { 500m, 300m }, estratto.listEstrattoConto.Select(s => s.ResiduoScadenza));
+                Assert.Equal("800,00", estratto.FindViewById<TextView>(Resource.Id.SaldoCliente).Text);
+                Assert.Null(Device.CrashException);
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void NewCustomerWithDestinationIsSavedAndExported_ADuplicateVatIsRefused()
+        {
+            string device = Entra("nuovo", "ClienteNuovoCheckPartitaIvaExist");
+            try
+            {
+                Device.Do("menu #1");
+                foreach (string touch in new[] { "pick tipofigura 1", "type intestazione_01 TRATTORIA DA GINO SRL", "type intestazione_03 01234567897", "type intestazione_04 11223344554",
+                    "type intestazione_05 VIA GARIBALDI 10", "type intestazione_06 40121", "type intestazione_07 BOLOGNA", "type intestazione_08 BO",
+                    "type intestazione_09 051 223344", "pick deperibili 1", "pick nondeperibili 2", "type fatturato 1500", "type intestazione_23 BANCA DI BOLOGNA",
+                    "type destinazione_01 TRATTORIA DA GINO", "type destinazione_04 VIA GARIBALDI 10", "type destinazione_06 40121", "type destinazione_07 BOLOGNA",
+                    "type destinazione_08 BO", "type destinazione_19 LUN-VEN", "type destinazione_09 8-12", "type destinazione_10 14-18",
+                    "type destinazione_26 DOMENICA", "type destinazione_05 PIAZZA MAGGIORE", "type destinazione_27 40",
+                    "pick tipologiagen1 2", "pick cucinagen1 1", "pick fasciagen1 2" })
+                    Device.Do(touch);
+                Assert.Contains("C0010100 - BAR CENTRALE DI ROSSI MARIO", Device.Do("menu bcf"));
+                Device.Do("button positive");
+                Device.Do("type intestazione_03 11223344554");
+                Assert.Contains("Salvataggio nuovo cliente avvenuto con successo", Device.Do("menu bcf"));
+                Device.Do("button positive");
+
+                var anagrafe = new RENRIRIA.BL.Managers.AnagrafeManager();
+                Assert.Equal("RB30", anagrafe.GetAnagrafica("NEW00100").CondizioniPagamentoNonDeperibili);
+                Assert.Equal("RIS", anagrafe.GetAnagrafica("NEW00101").TipoLocale);
+                string export = Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE");
+                Assert.Equal(new[] { "NEW00100", "NEW00101" }, Directory.GetFiles(export).Select(f => Path.GetFileName(f).Substring(0, 8)).OrderBy(c => c));
+                Assert.Contains("NEW00101 | TRATTORIA DA GINO", Device.Do("menu #0"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void ChangeAClientDrawsCONF_ANAGRAFEAndSavesTheForm()
+        {
+            string device = Entra("modifica");
+            try
+            {
+                Device.Do("menu #0");
+                Device.Do("pick list 2");
+                Assert.Contains("Ragione sociale (*)", Device.Do("item 5"));
+                Device.Do("type txt_col_tipostringa");
+                Assert.Contains("Ragione sociale è obbligatorio", Device.Do("menu saveMenu"));
+                Device.Do("button positive");
+                Device.Do("type txt_col_tipostringa BAR CENTRALE ROSSI MARIO SAS");
+                Assert.Contains("Salvataggio cliente avvenuto con successo", Device.Do("menu saveMenu"));
+                Assert.Contains("C0010100 | BAR CENTRALE ROSSI MARIO SAS", Device.Do("button positive"));
+                Assert.Equal("BAR CENTRALE ROSSI MARIO SAS", new RENRIRIA.BL.Managers.AnagrafeManager().GetAnagrafica("C0010100").Descrizione);
+                Assert.Contains("BAR CENTRALE ROSSI MARIO SAS", File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE", "C0010100.XML")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void CardShowsTheColumnsSavedByTheTabConfiguration()
+        {
+            string device = Entra("scheda");
+            try
+            {
+                Device.Do("menu #18");
+                Device.Do("tap btn_gruppo_expand_collapse_columns");
+                var colonne = Device.Current.FindViewById<Spinner>(Resource.Id.sp_column_as_add);
+                int descrizione = Enumerable.Range(0, colonne.Count).First(i => colonne.GetItemAtPosition(i).ToString() == "Descrizione");
+                Device.Do("pick sp_column_as_add " + descrizione);
+                Device.Do("type editTxt_column_as Ragione sociale");
+                Device.Do("tap button_column_add");
+                Device.Do("menu action_save");
+                Device.Do("back");
+
+                Device.Do("menu #0");
+                Device.Do("pick list 2");
+                string scheda = Device.Do("item 0");
+                Assert.Contains("0: Informazioni Cliente", scheda);
+                Assert.Contains("Ragione sociale: BAR CENTRALE DI ROSSI MARIO", scheda);
+                Assert.Contains("Descrizione pagamento: RI.BA. 30 GG F.M.", scheda);
+                Assert.Contains("Data Scadenza: 31/03/2024 | Importo Fattura: 1.000,00 | Importo Scadenza: 500,00 | Residuo: 300,00", scheda);
+                Assert.Contains("Estratto conto C0010100", Device.Do("menu estratto_conto"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void ArchivesListTheDatabaseArchivesAndOpenARecord()
+        {
+            string device = Entra("archivi");
+            try
+            {
+                string archivi = Device.Do("menu #5");
+                Assert.Contains("Clienti (3)", archivi);
+                Assert.Contains("Incassi (1)", archivi);
+                int gruppo = PublicData.List_StructArchivi.FindIndex(a => a.Nome == "ANAGRAFE_ARCHIVIO");
+                Assert.Contains("ATTREZZATURE", Device.Do("pick list " + gruppo));
+                Device.Do("pick list " + gruppo + ".1");
+                Assert.IsType<ac_DettaglioArchivio>(Device.Current);
+                Assert.Contains(ac_DettaglioArchivio.listDettaglio, d => d.Descrizione == "campo1" && d.Valore == "FRIGO VETRINA");
+                Assert.Null(Device.CrashException);
+            }
+            finally { Telefono.Elimina(device); }
+        }
+    }
+}
