@@ -170,7 +170,9 @@ namespace belvobex
                             activity.StartActivity(modifica);
                             break;
                         case ACTIVITY_LINK.SEGNALAZIONE_CLIENTE:
-                            AlertMessage.ShowDialog("Segnalazione cliente non disponibile", ft, AlertMessage.TipoAlert.Avviso);
+                            Intent segnalazione = new Intent(context, typeof(ac_SegnalazioneCliente));
+                            segnalazione.PutExtra("codice_cliente", codiceCliente);
+                            activity.StartActivity(segnalazione);
                             break;
                     }
                 }
