@@ -109,7 +109,7 @@ namespace belvobex.Tests
         }
 
         [Fact]
-        public void CardShowsTheColumnsSavedByTheTabConfiguration()
+        public void CardShowsTheGroupsAndColumnsSavedByTheTabConfiguration()
         {
             string device = Entra("scheda");
             try
@@ -121,13 +121,19 @@ namespace belvobex.Tests
                 Device.Do("pick sp_column_as_add " + descrizione);
                 Device.Do("type editTxt_column_as Ragione sociale");
                 Device.Do("tap button_column_add");
+                Device.Do("type ll_gruppi 1 editTxt_Gruppo_Header_Name");
+                Assert.Contains("Inserire una descrizione per i gruppo", Device.Do("menu action_save"));
+                Device.Do("button positive");
+                Device.Do("type ll_gruppi 1 editTxt_Gruppo_Header_Name Contabilità");
+                Device.Do("tap ll_gruppi 1 btn_ordine_up");
                 Device.Do("menu action_save");
                 Device.Do("back");
 
                 Device.Do("menu #0");
                 Device.Do("pick list 2");
                 string scheda = Device.Do("item 0");
-                Assert.Contains("0: Informazioni Cliente", scheda);
+                Assert.Contains("0: Contabilità", scheda);
+                Assert.Contains(": Informazioni Cliente", scheda);
                 Assert.Contains("Ragione sociale: BAR CENTRALE DI ROSSI MARIO", scheda);
                 Assert.Contains("Descrizione pagamento: RI.BA. 30 GG F.M.", scheda);
                 Assert.Contains("Data Scadenza: 31/03/2024 | Importo Fattura: 1.000,00 | Importo Scadenza: 500,00 | Residuo: 300,00", scheda);
