@@ -119,6 +119,8 @@ FTPServer(('127.0.0.1', int(port)), handler).serve_forever()
             using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
             {
                 store.Open(OpenFlags.ReadWrite);
+                // A certificate of the same name left by a run that was killed would be taken as the issuer.
+                store.RemoveRange(store.Certificates.Find(X509FindType.FindBySubjectDistinguishedName, "CN=127.0.0.1", false));
                 store.Add(publicCert);
             }
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
