@@ -25,14 +25,8 @@ namespace belvobex.Tests
             string device = Telefono.NuovaDitta(nome);
             foreach (string file in Directory.GetFiles(Dati("Articoli")))
                 File.Copy(file, Path.Combine(Telefono.CartellaDitta(device), Path.GetFileName(file)));
-            string ruolo = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_AMM.XML");
             foreach (var (chiave, valore) in impostazioni)
-            {
-                var xml = System.Xml.Linq.XDocument.Load(ruolo);
-                foreach (var c in xml.Root.Elements("STDT_Config"))
-                    if ((string)c.Element("CHIAVE") == chiave) c.Element("Valore").Value = valore;
-                xml.Save(ruolo);
-            }
+                Telefono.Configura(device, chiave, valore);
             Telefono.Accedi(device, "admin", "segreta");
             Device.Do("button positive");
             Assert.True(Device.WaitFor(() => Device.Screen().Contains("importazione dati è completata")), Device.Screen());

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
 using Android.Widget;
 using belvobex.Core;
 using StandIn;
@@ -24,10 +23,7 @@ namespace belvobex.Tests
             foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(sorgente), "Data", "Clienti")))
                 File.Copy(file, Path.Combine(Telefono.CartellaDitta(device), Path.GetFileName(file)));
             if (impostazione != null)
-            {
-                string config = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_AMM.XML");
-                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(<CHIAVE>" + impostazione + "</CHIAVE>.*?<Valore>)0", "${1}1", RegexOptions.Singleline));
-            }
+                Telefono.Configura(device, impostazione, "1");
             Telefono.Accedi(device, "admin", "segreta");
             Assert.Contains("importazione dei file XML", Device.Screen());
             Device.Do("button positive");

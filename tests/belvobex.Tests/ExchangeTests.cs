@@ -1,6 +1,5 @@
 using System.IO;
 using System.IO.Compression;
-using System.Text.RegularExpressions;
 using belvobex.Core;
 using StandIn;
 using Xunit;
@@ -19,14 +18,6 @@ namespace belvobex.Tests
             "<TIPO>R</TIPO><EST>T</EST><PARAMETRI></PARAMETRI><ARCHIVIO>STDR_DistintaVersamentoTagli</ARCHIVIO><RAGGRUPPAMENTO>Incassi</RAGGRUPPAMENTO></STDT_Stampe></ArrayOfSTDT_Stampe>";
 
         static string Comuni(string device) => Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "COMUNI");
-
-        // A setting of the role AMM, in its configuration file as the app writes it.
-        static void Configura(string device, string chiave, string valore)
-        {
-            string file = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_AMM.XML");
-            File.WriteAllText(file, new Regex("(<CHIAVE>" + chiave + "</CHIAVE>.*?)(<Valore>[^<]*</Valore>|<Valore />)", RegexOptions.Singleline)
-                .Replace(File.ReadAllText(file), "$1<Valore>" + valore + "</Valore>", 1));
-        }
 
         [Fact]
         public void TextArchiveReceivedIsLoadedWithTheArchives()
@@ -91,7 +82,7 @@ namespace belvobex.Tests
                 File.WriteAllText(Path.Combine(Telefono.CartellaDitta(device), "FUNZIONI_MODULI_STAMPE.XML"),
                     "<ArrayOfSTDT_FunzioniModuliStampe><STDT_FunzioniModuliStampe><FUNZIONE>DistintaVersamentoTagli</FUNZIONE><Modulo>DV</Modulo>" +
                     "<TipoModulo>TXT</TipoModulo><NumeroCopie>1</NumeroCopie></STDT_FunzioniModuliStampe></ArrayOfSTDT_FunzioniModuliStampe>");
-                Configura(device, "ReportTxtApriStampa", "Stampa sempre");
+                Telefono.Configura(device, "ReportTxtApriStampa", "Stampa sempre");
                 Telefono.Entra(device);
                 Assert.True(Device.WaitFor(() => !PublicData.OnLoadDati), Device.Screen());
 
@@ -154,7 +145,7 @@ namespace belvobex.Tests
             string device = Telefono.NuovaDitta("km");
             try
             {
-                Configura(device, "ModificaTargaAutomezzo", "1");
+                Telefono.Configura(device, "ModificaTargaAutomezzo", "1");
                 Telefono.Entra(device);
                 Device.Do("pick vociMenu 27");
                 Device.Do("type txtKmInizioGiornata ");

@@ -56,6 +56,16 @@ namespace belvobex.Tests
         /// <summary>The folder of company ACME on the device, where its data files go.</summary>
         public static string CartellaDitta(string device) => Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4DITTA", Ditta);
 
+        /// <summary>Sets a setting of the role AMM (admin) in its configuration file, as the role settings screen saves it.</summary>
+        public static void Configura(string device, string chiave, string valore)
+        {
+            string ruolo = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "4RUOLO", "CONFIG_AMM.XML");
+            var xml = System.Xml.Linq.XDocument.Load(ruolo);
+            foreach (var c in xml.Root.Elements("STDT_Config"))
+                if ((string)c.Element("CHIAVE") == chiave) c.Element("Valore").Value = valore;
+            xml.Save(ruolo);
+        }
+
         /// <summary>Starts the app on the device and logs in behind the licence check; returns on the main screen.</summary>
         public static void Entra(string device, string login = "admin", string password = "segreta")
         {
