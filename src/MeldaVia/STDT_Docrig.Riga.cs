@@ -219,7 +219,7 @@ namespace MeldaVia
             string codiceDocumento = Documento.CodiceDocumento;
             STDT_Docana docana = (List_Docana ?? new List<STDT_Docana>()).FirstOrDefault(d => d.CODICE_DOCUMENTO == codiceDocumento);
             if (!Reso && docana != null && !string.IsNullOrEmpty(docana.CausaleDefault)) this.Causale = docana.CausaleDefault;
-            this.SegnoRiga = Documento.IsDocumentoCaricoMagazzino || this.Causale == "R" ? -1 : 1;
+            this.SegnoRiga = this.Causale == "R" ? -1 : 1;
             this.Quantita = InizializzaRigaZero ? 0 : 1;
             this.ConfigLottoObbligatorio = Enum.GetName(typeof(Configurazioni.ControlliEnum), Configurazioni.getConfigLottoObbligatorio(ref List_Config, ""));
             this.ConfigBloccoGiacenze = Enum.GetName(typeof(Configurazioni.ControlliEnum), Configurazioni.getConfigBloccoGiacenze(ref List_Config, ""));

@@ -15,7 +15,8 @@ namespace belvobex
     /// <summary>
     /// The saved documents of the company, the ones still to send and the sent ones, newest
     /// first. With "CHIAMANTE" SELEZIONA a tap returns Ok with the full path of the document file
-    /// in "DocumentoPath", from which the caller copies the lines.
+    /// in "DocumentoPath", from which the caller copies the lines; Back and Up return Canceled
+    /// with an empty Intent, since the callers read the data whatever the result.
     /// </summary>
     [Activity(Label = "Documenti", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
     public class ac_DocumentoGestione : Activity
@@ -34,6 +35,7 @@ namespace belvobex
 
             ActionBar.SetDisplayShowHomeEnabled(true);
             ActionBar.SetDisplayHomeAsUpEnabled(true);
+            SetResult(Result.Canceled, new Intent());
 
             string cartella = PublicData.FilePathXML + "/DATI/4DITTA/" + ApplicationStatic.NomeDittaLogon + "/DOCUMENTI/";
             foreach (string dir in new[] { cartella, cartella + "INVIATI/" })

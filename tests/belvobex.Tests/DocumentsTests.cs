@@ -311,7 +311,7 @@ namespace belvobex.Tests
         }
 
         // The warehouse document: "Magazzino" on a new load document, lines entered on the
-        // articles, saved in the company's documents as a load document.
+        // articles, saved in the company's documents as a load document that raises the stock.
         [Fact]
         public void WarehouseDocumentIsSavedWithItsLines()
         {
@@ -334,6 +334,8 @@ namespace belvobex.Tests
                 STDT_Doctes doc = Salvato(device, "DC1_CM_" + DateTime.Today.ToString("ddMMyy") + ".XML");
                 Assert.Equal("C", doc.TipoDocumento);
                 Assert.Equal(new[] { "ART001 20", "ART003 5" }, doc.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita));
+                Assert.Equal(new[] { "ART001 120", "ART003 55" }, new RENRIRIA.BL.Managers.MagazzinoManager().GetMovimentiMagazzino()
+                    .Where(m => m.CODICE_ARTICOLO != "ART002").Select(m => m.CODICE_ARTICOLO + " " + m.Giacenza));
             }
             finally { Telefono.Elimina(device); }
         }
