@@ -1370,10 +1370,11 @@ namespace belvobex
                 try
                 {
                     // The duplicate VAT number / tax code lookup runs only when enabled in
-                    // configuration. A failure during the lookup is ignored and saving continues.
+                    // configuration; only a field that was typed is compared, an empty one matches
+                    // no client. A failure during the lookup is ignored and saving continues.
                     if (MeldaVia.Configurazioni.getClienteNuovoCheckPartitaIvaExist(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this)))
                     {
-                        PELLEDEX.Models.ANAGRAFE existingAnagra = manager_anagrafe.GetAnagrafeDeferredColumns("CODICE,Descrizione", "PartitaIVA='" + intestazione_03.Text.Trim().Replace("'", "''") + "' or CodiceFiscale ='" + intestazione_04.Text.Trim().Replace("'", "''") + "'","").FirstOrDefault();
+                        PELLEDEX.Models.ANAGRAFE existingAnagra = manager_anagrafe.GetAnagrafeDeferredColumns("CODICE,Descrizione", "(PartitaIVA<>'' and PartitaIVA='" + intestazione_03.Text.Trim().Replace("'", "''") + "') or (CodiceFiscale<>'' and CodiceFiscale ='" + intestazione_04.Text.Trim().Replace("'", "''") + "')","").FirstOrDefault();
                         if (existingAnagra != null)
                         {
                             MsgErr = "Esiste un altro cliente con la stessa partita iva e/o codice fiscale:" + "\r\n";

@@ -13,8 +13,8 @@ namespace belvobex
 {
     /// <summary>
     /// A logistics or product report on the customer in "codice_cliente" (Segnalazione Cliente of
-    /// the customer list). Salva writes it as SEGN_*.XML in the company's EXPORT folder, which
-    /// Trasmissioni sends, and prints it with the "SegnalazioneCliente" module when one is set.
+    /// the customer list). Salva writes it as SEGN_*.XML in the company's EXPORT/ANAGRAFE folder, whose
+    /// XML files Trasmissioni sends, and prints it with the "SegnalazioneCliente" module when one is set.
     /// </summary>
     [Activity(Label = "@string/ac_segnalazionecliente_label", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
     public class ac_SegnalazioneCliente : Activity
@@ -111,7 +111,7 @@ namespace belvobex
 
             try
             {
-                Func_Generiche.GeneraSegnalazioneCliente(segnalazione, PublicData.getDocumentiPathExport(this));
+                Func_Generiche.GeneraSegnalazioneCliente(segnalazione, PublicData.getDocumentiPathExportAnagrafe());
 
                 STDT_FunzioniModuliStampe stampa = UtentiFunzioniModuli.getFunzioneModuloStampa(PublicData.List_FunzioniModuliStampe, UtentiFunzioniModuli.CLIENTE_SEGNALAZIONE);
                 if (stampa != null && stampa.Modulo != null && stampa.Modulo.Trim().Length > 0)

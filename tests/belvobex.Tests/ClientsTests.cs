@@ -17,13 +17,17 @@ namespace belvobex.Tests
     public class ClientsTests
     {
         /// <summary>A new phone with the company files, logged in: the login imports the XML archives (and shows its log), the main screen loads the lists.</summary>
-        static string Entra(string nome, string impostazione = null, [CallerFilePath] string sorgente = "")
+        static string Entra(string nome, string impostazione = null, FtpTestServer ftp = null, [CallerFilePath] string sorgente = "")
         {
             string device = Telefono.NuovaDitta(nome);
             foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(sorgente), "Data", "Clienti")))
                 File.Copy(file, Path.Combine(Telefono.CartellaDitta(device), Path.GetFileName(file)));
             if (impostazione != null)
                 Telefono.Configura(device, impostazione, "1");
+            if (ftp != null)
+                foreach (var (chiave, valore) in new[] { ("HostNamePubblico", "127.0.0.1"), ("Port", ftp.Port.ToString()), ("UserName", FtpTestServer.User),
+                    ("Password", FtpTestServer.Password), ("TIPOFTP", "Socket") })
+                    Telefono.Configura(device, chiave, valore);
             Telefono.Accedi(device, "admin", "segreta");
             Assert.Contains("importazione dei file XML", Device.Screen());
             Device.Do("button positive");
@@ -79,6 +83,57 @@ namespace belvobex.Tests
                 string export = Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE");
                 Assert.Equal(new[] { "NEW00100", "NEW00101" }, Directory.GetFiles(export).Select(f => Path.GetFileName(f).Substring(0, 8)).OrderBy(c => c));
                 Assert.Contains("NEW00101 | TRATTORIA DA GINO", Device.Do("menu #0"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void NewCustomerWithoutTaxCodeIsSaved_AnExistingVatIsRefused()
+        {
+            string device = Entra("senzacf", "ClienteNuovoCheckPartitaIvaExist");
+            try
+            {
+                Device.Do("menu #1");
+                foreach (string touch in new[] { "pick tipofigura 1", "type intestazione_01 PIZZERIA NAPOLI SRL", "type intestazione_03 01234567897",
+                    "type intestazione_05 VIA GARIBALDI 12", "type intestazione_06 40121", "type intestazione_07 BOLOGNA", "type intestazione_08 BO",
+                    "type intestazione_09 051 223345", "pick deperibili 1", "pick nondeperibili 2", "type fatturato 1500", "type intestazione_23 BANCA DI BOLOGNA" })
+                    Device.Do(touch);
+                Assert.Contains("C0010100 - BAR CENTRALE DI ROSSI MARIO", Device.Do("menu bcf"));
+                Device.Do("button positive");
+                Device.Do("type intestazione_03 11111111115");
+                Assert.Contains("Salvataggio nuovo cliente avvenuto con successo", Device.Do("menu bcf"));
+                Assert.Equal("11111111115", new RENRIRIA.BL.Managers.AnagrafeManager().GetAnagrafica("NEW00100").PartitaIVA);
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void CustomerReportIsSentByTheNextSendAndMovedToTheSentFiles()
+        {
+            using var server = new FtpTestServer(tls: false);
+            Directory.CreateDirectory(Path.Combine(server.Root, "EXPORT"));
+            string device = Entra("segnalazione", ftp: server);
+            try
+            {
+                Device.Do("menu #0");
+                Device.Do("pick list 2");
+                Device.Do("item 6");
+                Device.Do("type dataConsegna 2024-05-10");
+                Device.Do("tap segnalazioneLogistica");
+                Assert.Contains("Salvataggio segnalazione avvenuto con successo", Device.Do("menu salva"));
+                Device.Do("button positive");
+                Device.Do("back");
+
+                Device.Do("menu #9");
+                Device.Do("button positive");
+                Assert.Contains("SEGN_", Device.Do("pick spInvio 1"));
+                Device.Do("menu mnuTrasmisisonEsegui");
+                Assert.True(Device.WaitFor(() => Device.Screen().Contains("Vuoi aprire il dettaglio della trasmissione")), Device.Screen());
+                string inviato = Assert.Single(Directory.GetFiles(Path.Combine(server.Root, "EXPORT"), "SEGN_*.XML"));
+                Assert.Contains("<CodCliente>C0010100</CodCliente>", File.ReadAllText(inviato));
+                string anagrafe = Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE");
+                Assert.Empty(Directory.GetFiles(anagrafe));
+                Assert.True(File.Exists(Path.Combine(anagrafe, "INVIATI", Path.GetFileName(inviato))));
             }
             finally { Telefono.Elimina(device); }
         }
