@@ -203,7 +203,7 @@ namespace belvobex
         /// </summary>
         void ScegliDocumentoMagazzino(Type schermata)
         {
-            var tipi = PublicData.List_Docana.Where(d => "CXYSI".Contains(d.TipoDocumento) && d.TipoDocumento != "").ToList();
+            var tipi = PublicData.List_Docana.Where(d => d.TipoDocumento == "C" || d.TipoDocumento == "X" || d.TipoDocumento == "Y" || d.TipoDocumento == "S" || d.TipoDocumento == "I").ToList();
             if (tipi.Count == 0)
             {
                 Toast.MakeText(this, "Nessun documento di magazzino", ToastLength.Short).Show();
