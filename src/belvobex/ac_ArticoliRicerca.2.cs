@@ -257,7 +257,7 @@ namespace belvobex
 
         void close_ricercaavanzata_Click(object sender, EventArgs e)
         {
-            var RicercaAvanzataLayout = (ScrollView)FindViewById(Resource.Id.RicercaAvanzataLayout);
+            var RicercaAvanzataLayout = (ScrollView)FindViewById(Resource.Id.RicercaAvanzataPanel);
 
             RicercaAvanzataLayout.Visibility = ViewStates.Gone;
 

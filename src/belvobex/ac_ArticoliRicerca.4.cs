@@ -614,7 +614,7 @@ namespace belvobex
         /// </summary>
         private void ApriRicercaAvanzata(IMenuItem item)
         {
-            ScrollView RicercaAvanzata = (ScrollView)FindViewById(Resource.Id.scroll_ricercaavanzata);
+            ScrollView RicercaAvanzata = (ScrollView)FindViewById(Resource.Id.RicercaAvanzataPanel);
             RicercaAvanzata.Visibility = ViewStates.Visible;
             item.SetVisible(false);
             RicercaAvanzataVisibile = true;
@@ -634,7 +634,7 @@ namespace belvobex
         /// </summary>
         private void ApriRicercaAvanzataImposta(IMenuItem item)
         {
-            ScrollView RicercaAvanzata = (ScrollView)FindViewById(Resource.Id.scroll_ricercaavanzata);
+            ScrollView RicercaAvanzata = (ScrollView)FindViewById(Resource.Id.RicercaAvanzataPanel);
             RicercaAvanzata.Visibility = ViewStates.Visible;
             item.SetVisible(false);
             RicercaAvanzataImpostaVisibile = true;
