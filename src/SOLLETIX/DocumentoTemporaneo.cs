@@ -8,7 +8,7 @@ namespace SOLLETIX
     /// <summary>
     /// The document being written (PublicData.Documento) kept in a file of the logged-on company
     /// while it is open, so that after the app is stopped Memory can tell a document is pending
-    /// and send the agent back to it.
+    /// and send the agent back to it, the main screen reading it back into PublicData.Documento.
     /// </summary>
     public static class DocumentoTemporaneo
     {
@@ -25,6 +25,15 @@ namespace SOLLETIX
             using (StreamWriter file = new StreamWriter(FileDocumentoTemp, false))
             {
                 writer.Serialize(file, belvobex.Core.PublicData.Documento);
+            }
+        }
+
+        public static void LoadDocumentoTemp()
+        {
+            XmlSerializer reader = new XmlSerializer(typeof(STDT_Doctes));
+            using (StreamReader file = new StreamReader(FileDocumentoTemp))
+            {
+                belvobex.Core.PublicData.Documento = (STDT_Doctes)reader.Deserialize(file);
             }
         }
 

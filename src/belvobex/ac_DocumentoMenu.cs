@@ -982,8 +982,8 @@ namespace belvobex
 
         /// <summary>
         /// Also used as the close path after a successful lines or picking return. A rollback
-        /// happens only for MODIFICA after an explicit exit request. The temporary document is kept
-        /// when the screen was opened with RESET.
+        /// happens only for MODIFICA after an explicit exit request. The temporary document goes,
+        /// a recovered one (opened with RESET) as well, so it does not come back at the next login.
         /// </summary>
         private void ConfermaUscita(object s, DialogClickEventArgs e)
         {
@@ -1000,10 +1000,7 @@ namespace belvobex
                     return;
                 }
             }
-            if (!reset)
-            {
-                DocumentoTemporaneo.DeleteDocumentoTemp();
-            }
+            DocumentoTemporaneo.DeleteDocumentoTemp();
             Finish();
         }
 

@@ -267,6 +267,8 @@ namespace belvobex
             mListViewArticoli.CacheColorHint= Color.Transparent;
             mListViewArticoli.ItemClick += listView_ItemClick;
             SetSubTitle();
+            if (RecuperoDocumento)
+                ImpostaDatiTestataMaschera();
 
 
             RegisterForContextMenu(mListViewArticoli);

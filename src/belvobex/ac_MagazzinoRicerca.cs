@@ -61,7 +61,8 @@ namespace belvobex
         /// <summary>
         /// "Salva" saves the warehouse document as the document screens do
         /// (PublicData.SalvaNuovoDocumento as a warehouse document, in the company's DOCUMENTI);
-        /// the screen closes once the save's dialogs are done. Up closes it.
+        /// the screen closes once the save's dialogs are done. Up closes it, as Back does, dropping
+        /// the document and its temporary file.
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
@@ -79,10 +80,16 @@ namespace belvobex
                     });
                     return true;
                 case Android.Resource.Id.Home:
-                    Finish();
+                    OnBackPressed();
                     return true;
             }
             return base.OnOptionsItemSelected(item);
+        }
+
+        public override void OnBackPressed()
+        {
+            SOLLETIX.DocumentoTemporaneo.DeleteDocumentoTemp();
+            base.OnBackPressed();
         }
 
         /// <summary>

@@ -15,8 +15,8 @@ namespace belvobex
     /// and again after a receive in Trasmissioni. Two grids show the entries of MenuItemListAdapter: the
     /// work functions (vociMenu) and the admin functions (vociFunzioni). A tap opens the screen
     /// of the entry; the options menu reaches the other screens of the app. With "RESET" (a
-    /// document was left open when the app stopped) the document screen opens again at once to
-    /// recover it.
+    /// document was left open when the app stopped) the document is read back from its temporary
+    /// file and the screen of its kind (warehouse or order) opens again at once to recover it.
     /// </summary>
     [Activity(Label = "Menu", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)]
     public class ac_Menu : Activity
@@ -73,7 +73,8 @@ namespace belvobex
 
             if (Intent.GetStringExtra("RESET") != null)
             {
-                Type documento = Schermata("ac_DocumentoMenu");
+                SOLLETIX.DocumentoTemporaneo.LoadDocumentoTemp();
+                Type documento = Schermata(PublicData.Documento.IsDocumentoVendita ? "ac_DocumentoMenu" : "ac_Magazzino");
                 if (documento != null)
                 {
                     Intent recupero = new Intent(this, documento);
