@@ -44,6 +44,8 @@ namespace belvobex
                     byte[] dati = client.GetByteArrayAsync(url + nomeFile).Result;
                     System.IO.File.WriteAllBytes(PublicData.getPathDownload() + nomeFile, dati);
                 }
+                // The demo company's folder, as "Crea ditta demo" makes it, when it is not there yet.
+                System.IO.Directory.CreateDirectory(PublicData.getPathArchivi());
                 PublicData.InizializzaArchiviFromDownload();
             }
             catch (Exception ex)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.CompilerServices;
 using belvobex.Core;
 using StandIn;
 using Xunit;
@@ -9,7 +10,7 @@ namespace belvobex.Tests
     /// <summary>
     /// Prints, Bluetooth printer and the working day, from the main screen as a person reaches them: the prints
     /// downloaded from a local FTPS server, the deposit slip printed on a printer paired from a discovery, the
-    /// end-of-day reports chosen and asked for by Trasmissioni, the km and plate of the day.
+    /// end-of-day reports chosen, asked for by Trasmissioni and printed once, the km and plate of the day.
     /// </summary>
     [Collection("Database")]
     public class ExchangeTests
@@ -18,6 +19,7 @@ namespace belvobex.Tests
             "<TIPO>R</TIPO><EST>T</EST><PARAMETRI></PARAMETRI><ARCHIVIO>STDR_DistintaVersamentoTagli</ARCHIVIO><RAGGRUPPAMENTO>Incassi</RAGGRUPPAMENTO></STDT_Stampe></ArrayOfSTDT_Stampe>";
 
         static string Comuni(string device) => Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "COMUNI");
+        static string Clienti([CallerFilePath] string sorgente = "") => Path.Combine(Path.GetDirectoryName(sorgente), "Data", "Clienti");
 
         [Fact]
         public void TextArchiveReceivedIsLoadedWithTheArchives()
@@ -135,6 +137,44 @@ namespace belvobex.Tests
                 Device.Do("menu #9");
                 Device.Do("button positive");
                 Assert.Contains("Vuoi generare le stampe obbligatorie di fine giornata?", Device.Do("pick spInvio 1"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void EndOfDayReportsReachThePrinterOnceEach()
+        {
+            string device = Telefono.NuovaDitta("stampefinegiornata");
+            try
+            {
+                File.Copy(Path.Combine(Clienti(), "SCADENZE.XML"), Path.Combine(Telefono.CartellaDitta(device), "SCADENZE.XML"));
+                File.WriteAllText(Path.Combine(Comuni(device), "LIST_STAMPE.XML"), "<ArrayOfSTDT_Stampe>" +
+                    "<STDT_Stampe><CODICE>SA</CODICE><DESCRIZIONE>Scadenze aperte</DESCRIZIONE><TIPO>R</TIPO><EST>T</EST><PARAMETRI></PARAMETRI><ARCHIVIO>STDR_ScadenzeSoloAperte</ARCHIVIO><RAGGRUPPAMENTO>Incassi</RAGGRUPPAMENTO></STDT_Stampe>" +
+                    "<STDT_Stampe><CODICE>ST</CODICE><DESCRIZIONE>Scadenze</DESCRIZIONE><TIPO>R</TIPO><EST>T</EST><PARAMETRI></PARAMETRI><ARCHIVIO>STDR_ScadenzeTutte</ARCHIVIO><RAGGRUPPAMENTO>Incassi</RAGGRUPPAMENTO></STDT_Stampe></ArrayOfSTDT_Stampe>");
+                string report = Directory.CreateDirectory(Path.Combine(Comuni(device), "STAMPE", "REPORT")).FullName;
+                File.WriteAllLines(Path.Combine(report, "SAMaster.TXT"), new[] { "5", "APERTE<@Report.Titolo,19,S@>" });
+                File.WriteAllLines(Path.Combine(report, "STMaster.TXT"), new[] { "5", "TUTTE<@Report.Titolo,19,S@>" });
+                Telefono.Configura(device, "ReportTxtApriStampa", "Stampa sempre");
+                Telefono.Entra(device);
+                Device.Do("menu #13");
+                Device.Do("pick devices_associati 0");
+                Device.Do("menu #1");
+                Device.Do("back");
+                Device.Do("menu #8");
+                Device.Do("pick list 0");
+                Device.Do("tap list 0.0 cuoricino");
+                Device.Do("tap list 0.1 cuoricino");
+                Device.Do("back");
+
+                // Trasmissioni makes the files of the two reports and prints them joined, once.
+                Device.Do("menu #9");
+                Device.Do("button positive");
+                Device.Do("pick spInvio 1");
+                Device.Do("button positive");
+                string stampante = Path.Combine(device, "bluetooth", "Stampante_BT.prn");
+                Assert.True(Device.WaitFor(() => File.Exists(stampante) && !Device.Screen().Contains("Generazione files delle stampe")), Device.Screen());
+                Device.RunUntilIdle();
+                Assert.Equal(new[] { "TUTTEElenco Scadenze    ", "APERTEElenco Scadenze    " }, File.ReadAllLines(stampante));
             }
             finally { Telefono.Elimina(device); }
         }

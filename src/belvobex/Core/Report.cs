@@ -1471,7 +1471,8 @@ namespace belvobex.Core
 				else
 				{
 					// When queuing, the part stays on disk for AccodaFilesGeneratiTXT and nothing
-					// is opened.
+					// is opened. When only the file is made, it is left to the caller, as on the
+					// PDF path.
 					if(!_AccodaStampa)
 					{
 						if(!System.IO.File.Exists(FileStampaResult))
@@ -1484,9 +1485,14 @@ namespace belvobex.Core
 								AlertMessage.TipoAlert.Avviso
 							);
 						}
-						else
+						else if(!_SoloGenerazioneFile)
 						{
 							StampaApriStampaTxt();
+						}
+						else
+						{
+							dialog.Dismiss();
+							StampaFinish=true;
 						}
 					}
 				}
