@@ -272,7 +272,7 @@ namespace belvobex.Tests
             Configurazioni.getReportTxtApriStampa(ref PublicData.List_Config, "");
             PublicData.List_Config[0].Valore = "Stampa sempre";
 
-            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R02", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", TXT = true }, false, false, true);
+            Report.EseguiStampa(new Android.App.Activity(), new Report.STDO_Report() { CODICE = "R02", ARCHIVIO = "STDR_ElencoDocumenti", PARAMETRI = "", TXT = true }, false, false, false);
 
             // Callers wait on StampaFinish while the print runs in the background.
             Assert.True(StandIn.Device.WaitFor(() => Report.StampaFinish, 5000));
