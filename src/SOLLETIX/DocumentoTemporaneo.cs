@@ -30,11 +30,7 @@ namespace SOLLETIX
 
         public static void LoadDocumentoTemp()
         {
-            XmlSerializer reader = new XmlSerializer(typeof(STDT_Doctes));
-            using (StreamReader file = new StreamReader(FileDocumentoTemp))
-            {
-                belvobex.Core.PublicData.Documento = (STDT_Doctes)reader.Deserialize(file);
-            }
+            Func_Serializer.StructFromXML(ref belvobex.Core.PublicData.Documento, FileDocumentoTemp);
         }
 
         public static void DeleteDocumentoTemp()
