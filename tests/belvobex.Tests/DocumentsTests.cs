@@ -49,6 +49,20 @@ namespace belvobex.Tests
             return Device.Do("item " + voce);
         }
 
+        /// <summary>"Magazzino" on a new load document (CM), with the lines ART001 20 and ART003 5 entered on the articles.</summary>
+        static void CaricoMagazzino()
+        {
+            Device.Do("menu #3");
+            Device.Do("item 0");
+            Device.Do("button positive");
+            Device.Do("pick myListArticoli 0");
+            Device.Do("type edit_qta_um 20");
+            Device.Do("tap btnConferma");
+            Device.Do("pick myListArticoli 1");
+            Device.Do("type edit_qta_um 5");
+            Assert.Contains("Magazzino CM N. 1 (righe 2)", Device.Do("tap btnConferma"));
+        }
+
         static STDT_Doctes Salvato(string device, string nome)
         {
             STDT_Doctes doc = new STDT_Doctes();
@@ -318,15 +332,7 @@ namespace belvobex.Tests
             string device = Ditta("magazzino");
             try
             {
-                Device.Do("menu #3");
-                Device.Do("item 0");
-                Device.Do("button positive");
-                Device.Do("pick myListArticoli 0");
-                Device.Do("type edit_qta_um 20");
-                Device.Do("tap btnConferma");
-                Device.Do("pick myListArticoli 1");
-                Device.Do("type edit_qta_um 5");
-                Assert.Contains("Magazzino CM N. 1 (righe 2)", Device.Do("tap btnConferma"));
+                CaricoMagazzino();
                 Device.Do("menu action_save");
                 Device.Do("button positive");
 
@@ -336,6 +342,33 @@ namespace belvobex.Tests
                 Assert.Equal(new[] { "ART001 20", "ART003 5" }, doc.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita));
                 Assert.Equal(new[] { "ART001 120", "ART003 55" }, new RENRIRIA.BL.Managers.MagazzinoManager().GetMovimentiMagazzino()
                     .Where(m => m.CODICE_ARTICOLO != "ART002").Select(m => m.CODICE_ARTICOLO + " " + m.Giacenza));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        // A warehouse document left open when the app stopped: the next login reads it back from its
+        // temporary file onto the warehouse screen, with its lines; dropped, it comes back no more.
+        [Fact]
+        public void DocumentLeftOpenComesBackAtTheNextLogin()
+        {
+            string device = Ditta("recupero");
+            try
+            {
+                CaricoMagazzino();
+
+                PublicData.Documento = null;  // the app stopped: a new start holds no document
+                Telefono.Accedi(device, "admin", "segreta");
+                Assert.True(Device.WaitFor(() => Device.Current is ac_Magazzino), Device.Screen());
+                Assert.Contains("Magazzino CM N. 1 (righe 2)", Device.Screen());
+                Assert.Equal(new[] { "ART001 20", "ART003 5" }, PublicData.Documento.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita));
+
+                Device.Do("back");
+                PublicData.Documento = null;
+                Telefono.Entra(device);
+                Assert.True(Device.WaitFor(() => !PublicData.OnLoadDati), Device.Screen());
+                Device.RunUntilIdle();
+                Assert.IsType<ac_Menu>(Device.Current);
+                Assert.Null(Device.CrashException);
             }
             finally { Telefono.Elimina(device); }
         }

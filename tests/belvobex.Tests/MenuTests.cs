@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using belvobex.Core;
 using StandIn;
 using Xunit;
@@ -8,14 +7,12 @@ using Xunit;
 namespace belvobex.Tests
 {
     /// <summary>
-    /// The main screen after login: it loads the company's archives, a login that finds no user
-    /// does not reach it, and a document left open comes back.
+    /// The main screen after login: it loads the company's archives, and a login that finds no
+    /// user does not reach it.
     /// </summary>
     [Collection("Database")]
     public class MenuTests
     {
-        static string Dati([CallerFilePath] string sorgente = "") => Path.Combine(Path.GetDirectoryName(sorgente), "Data", "Documenti");
-
         [Fact]
         public void MainScreenLoadsTheCompanyArchivesOnOpen()
         {
@@ -33,48 +30,6 @@ namespace belvobex.Tests
                 Device.Do("button positive");
                 Assert.True(Device.WaitFor(() => Device.Current is ac_Magazzino), Device.Screen());
                 Assert.Equal("CM", PublicData.Documento.CodiceDocumento);
-                Assert.Null(Device.CrashException);
-            }
-            finally { Telefono.Elimina(device); }
-        }
-
-        // A warehouse document left open when the app stopped: the next login reads it back from its
-        // temporary file onto the warehouse screen, with its lines; dropped, it comes back no more.
-        [Fact]
-        public void DocumentLeftOpenComesBackAtTheNextLogin()
-        {
-            string device = Telefono.NuovaDitta("menu-recupero");
-            try
-            {
-                foreach (string file in new[] { "DOCANA.XML", "MAGART.XML", "MAGAZZINO.XML" })
-                    File.Copy(Path.Combine(Dati(), file), Path.Combine(Telefono.CartellaDitta(device), file));
-                Telefono.Accedi(device, "admin", "segreta");
-                Device.Do("button positive");  // the XML archives go into the database
-                Device.Do("button positive");
-                Device.Do("back");
-                Assert.True(Device.WaitFor(() => Device.Current is ac_Menu && !PublicData.OnLoadDati), Device.Screen());
-                Device.Do("menu #3");
-                Device.Do("item 0");
-                Device.Do("button positive");
-                Device.Do("pick myListArticoli 0");
-                Device.Do("type edit_qta_um 20");
-                Device.Do("tap btnConferma");
-                Device.Do("pick myListArticoli 1");
-                Device.Do("type edit_qta_um 5");
-                Assert.Contains("Magazzino CM N. 1 (righe 2)", Device.Do("tap btnConferma"));
-
-                PublicData.Documento = null;  // the app stopped: a new start holds no document
-                Telefono.Accedi(device, "admin", "segreta");
-                Assert.True(Device.WaitFor(() => Device.Current is ac_Magazzino), Device.Screen());
-                Assert.Contains("Magazzino CM N. 1 (righe 2)", Device.Screen());
-                Assert.Equal(new[] { "ART001 20", "ART003 5" }, PublicData.Documento.STDT_Docrig.Select(r => r.CodiceArticolo + " " + r.Quantita));
-
-                Device.Do("back");
-                PublicData.Documento = null;
-                Telefono.Entra(device);
-                Assert.True(Device.WaitFor(() => !PublicData.OnLoadDati), Device.Screen());
-                Device.RunUntilIdle();
-                Assert.IsType<ac_Menu>(Device.Current);
                 Assert.Null(Device.CrashException);
             }
             finally { Telefono.Elimina(device); }
