@@ -7,7 +7,7 @@ namespace ElnoVio.Net
     {
         #region Private Static Properties
 
-        private static readonly Regex completeLineRegex = new Regex(@"\d{3}\s.+\r\n$",
+        private static readonly Regex completeLineRegex = new Regex(@"^(?<code>\d{3})(-.*\r\n\k<code>)?\s[^\r\n]*\r\n$",
             RegexOptions.Singleline | RegexOptions.ExplicitCapture);
 
         #endregion
