@@ -227,6 +227,7 @@ namespace ElnoVio.Net
         {
             var s = new SocketEx(timeout) { sock = sock.Accept() };
             s.AuthenticateAsServer(serverCertificate);
+            s.secure = true;
             return s;
         }
 
@@ -264,11 +265,13 @@ namespace ElnoVio.Net
                 }
                 else if (this.timeout != -1)
                 {
-                    if (!sock.BeginConnect(endpoint, null, null).AsyncWaitHandle.WaitOne(this.timeout, true))
+                    var connectResult = sock.BeginConnect(endpoint, null, null);
+                    if (!connectResult.AsyncWaitHandle.WaitOne(this.timeout, true))
                     {
                         this.sock.Close();
                         throw new SocketException(CONNECTION_TIMEOUT_ERROR);
                     }
+                    sock.EndConnect(connectResult);
                 }
                 else
                 {
@@ -280,6 +283,7 @@ namespace ElnoVio.Net
 			{
 				if(e.ErrorCode != CONNECTION_TIMEOUT_ERROR) throw new
 					Exception("The host failed to connect");
+				throw;
 			}
 			if(!secure) return;
 			this.secure = secure;
@@ -320,7 +324,7 @@ namespace ElnoVio.Net
 		{
 			if(!disposed)
 			{
-				if(sock != null && sock.Connected)
+				if(sock != null)
 				{
 					sock.Close();
 				}
@@ -350,7 +354,7 @@ namespace ElnoVio.Net
 			SocketFlags flags)
 		{
 			if(buffer == null) throw new ArgumentNullException(nameof(buffer));
-			if(start > length)
+			if(start > buffer.Length - length)
 				throw new ArgumentException("start and length conflicting");
 			if(length < 0)
 				throw new ArgumentException("length must be greater than 0");
@@ -394,7 +398,7 @@ namespace ElnoVio.Net
 		public void Send(byte[] buffer, int start, int length, SocketFlags flags)
 		{
 			if(buffer == null) throw new ArgumentNullException(nameof(buffer));
-			if(start > length)
+			if(start > buffer.Length - length)
 				throw new ArgumentException("start and length conflicting");
 			if(length < 0)
 				throw new ArgumentException("length must be greater than 0");
@@ -427,6 +431,7 @@ namespace ElnoVio.Net
 						{
 						    var currentUsersCertStore = new X509Store(
 						        StoreName.My, StoreLocation.CurrentUser);
+						    currentUsersCertStore.Open(OpenFlags.ReadOnly);
 						    var certificates = currentUsersCertStore.Certificates;
 						    foreach (var x509Certificate2 in certificates)
 						        //return the first one available
