@@ -42,7 +42,7 @@ namespace MeldaVia
             try
             {
                 // The defaults are built once and shared by all five files. Entries added to a
-                // file are the same objects as in this list, so do not change ConfigSystem between
+                // file are copies of the objects in this list, so do not change ConfigSystem between
                 // the regions.
                 List<STDT_Config> ConfigSystem = getConfigSystem();
 
@@ -195,7 +195,15 @@ namespace MeldaVia
                         // The default entry is added with its default Valore, and it is appended
                         // at the end, so the file order follows the order in which keys first
                         // appeared.
-                        List_Config.Add(configSys);
+                        STDT_Config nuovo = new STDT_Config();
+                        nuovo.GRUPPO = configSys.GRUPPO;
+                        nuovo.CHIAVE = configSys.CHIAVE;
+                        nuovo.Vincolo = configSys.Vincolo;
+                        nuovo.Descrizione = configSys.Descrizione;
+                        nuovo.Valore = configSys.Valore;
+                        nuovo.App = configSys.App;
+                        nuovo.Ordine = configSys.Ordine;
+                        List_Config.Add(nuovo);
                         ret = true;
                     }
                     else
