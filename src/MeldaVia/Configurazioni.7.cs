@@ -1030,8 +1030,8 @@ namespace MeldaVia
 
             /// <summary>
             /// Margin calculation that excludes custom price lists and offers. The entry is created
-            /// with Valore "1", but the value returned on that first call is returnValue's initial
-            /// false. Only later reads return the stored value.
+            /// with Valore "1", and that first call returns true to match it. Later reads return
+            /// the stored value.
             /// </summary>
             public static bool getCalcMarginalitaEsclusoListiniPersOfferte(ref List<STDT_Config> List_Config, String FileXmlConfig)
             {
@@ -1054,6 +1054,7 @@ namespace MeldaVia
                     CurrentConfig.App = "ALL";
 
                     List_Config.Add(CurrentConfig);
+                    returnValue = true;
 
                     // An empty or whitespace-only path skips the save, so the new entry exists
                     // only in the in-memory list until a later save. A null path throws
