@@ -95,7 +95,7 @@ namespace MeldaVia{
             //se il documento ha gia' generato scadenze, ripristiniamo le scadenze dal file
             //Carico la lista delle scadenze recuperate in precedenza
 
-            if (TipoDoc.GeneraScadenze == 1 || ModuliConfig.GeneraScadenze == 1) {
+            if (TipoDoc.GeneraScadenze == 1 || (ModuliConfig != null && ModuliConfig.GeneraScadenze == 1)) {
                 // Runs when either the document type or its module configuration generates
                 // deadlines.
                 Documento.InserisciScadenza(ref List_Scadenze, List_Docana, List_TipiPagamento, FilePathScadenzeXML, raggruppamentoIDIncasso, ref GeneraIdRaggruppamentoIncasso,"", true, EstrattoContoPerDestinazione);
