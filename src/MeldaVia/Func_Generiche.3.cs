@@ -90,10 +90,10 @@ namespace MeldaVia
 					{
 						prezzo = decimal.One;
 					}
-					// Looks up the first sold line of this package on every pass, so each pass
-					// writes the same line. The list price lookup above is used only as a weight
+					// Looks up the position of the current sold line, so each pass writes its own
+					// line. The list price lookup above is used only as a weight
 					// for the price split that follows.
-					int indice = DocTes.STDT_Docrig.FindIndex((STDT_Docrig fi) => (fi.LegameCanvas != riga.LegameCanvas || fi.CodiceCanvas != riga.CodiceCanvas ? false : fi.Causale == "V"));
+					int indice = DocTes.STDT_Docrig.IndexOf(riga);
 					STDT_Docrig rigaPrezzo = DocTes.STDT_Docrig[indice];
 					rigaPrezzo.PrezzoUnitario = prezzo;
 					DocTes.STDT_Docrig[indice] = rigaPrezzo;
@@ -134,15 +134,14 @@ namespace MeldaVia
 				decimal totaleRighe = DocTes.STDT_Docrig.Where<STDT_Docrig>((STDT_Docrig item) => item.LegameCanvas == LegameCanvas && item.Causale == "V").Select<STDT_Docrig, decimal>((STDT_Docrig item) => item.PrezzoUnitario * item.Quantita).Sum<decimal>((decimal su) => su);
 				if (canvas.Prezzo != totaleRighe)
 				{
-					// The gap is divided by the quantity of the last line with this link, whatever
-					// its type, but the result is added to the last sold line. The two are the
-					// same line only when the last linked line is a sold one.
-					decimal differenza = (canvas.Prezzo - totaleRighe) / DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas).LastOrDefault<STDT_Docrig>().Quantita;
+					// The gap is divided by the quantity of the last sold line with this link,
+					// and the result is added to that same line.
+					decimal differenza = canvas.Prezzo - totaleRighe;
 					if (DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").Count > 0)
 					{
 						// Only the last sold line absorbs the rounding gap, so its unit price can
 						// differ slightly from its proportional share.
-						DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>().PrezzoUnitario += differenza;
+						DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>().PrezzoUnitario += differenza / DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>().Quantita;
 					}
 				}
 			}
