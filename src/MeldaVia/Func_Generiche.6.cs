@@ -243,6 +243,7 @@ namespace MeldaVia
             foreach (string expr in Func_Generiche.GetListBarcodeMaskDescription(StringaFormatoBarcode, BarcodeMaskDecodeFisso))
             {
                 string StringaMask = expr;
+                CustomBarcodeScambioCostoPrezzo = false;
 
                 if (StringaMask.StartsWith("#"))
                 {
