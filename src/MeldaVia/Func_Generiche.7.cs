@@ -226,7 +226,8 @@ namespace MeldaVia
 
         /// <summary>
         /// Saves the new client and up to three destinations, then writes one XML file per record.
-        /// The files are named from the record CODICE plus the main record's date and time.
+        /// The files are named from the record CODICE plus the date and time of the main record,
+        /// or of the first destination when there is no main record.
         /// </summary>
         public static void GeneraNuovoCliente(STDO_ANAGRAFE_NEW anagrafica_nuovo_cliente, string path_export_anagrafe)
         {
@@ -268,9 +269,10 @@ namespace MeldaVia
                     throw new Exception("Errore durante il salvataggio delle anagrafiche: " + ex.Message);
                 }
 
-                // The timestamp comes from the main record, so every file in a batch shares the
-                // same suffix.
-                String data = anagrafica_nuovo_cliente.anagrafe_principale.Data.ToString("ddMMyyyy") + "_" + anagrafica_nuovo_cliente.anagrafe_principale.Data.ToString("HHmmss");
+                // The timestamp comes from the main record, or from the first destination when
+                // there is no main record, so every file in a batch shares the same suffix.
+                ANAGRAFE anagrafe_data = anagrafica_nuovo_cliente.anagrafe_principale ?? List_Anagrafe.FirstOrDefault();
+                String data = anagrafe_data == null ? "" : anagrafe_data.Data.ToString("ddMMyyyy") + "_" + anagrafe_data.Data.ToString("HHmmss");
                 if (anagrafica_nuovo_cliente.anagrafe_principale != null)
                 {
                     LIST_Anagrafe anagrafica_principali = new LIST_Anagrafe();
@@ -483,9 +485,9 @@ namespace MeldaVia
                     boExtraFido = true;
                 }
 
-                if (isNumeric)
+                if (isNumeric && double.TryParse(cifra_check, out n))
                 {
-                    dblCifraCheckSingola = Math.Round(Convert.ToDouble(cifra_check), 0);
+                    dblCifraCheckSingola = Math.Round(n, 0);
                 }
 
                 if (ExtraFido * codice_sblocco.Length != dblCifraCheckSingola)
