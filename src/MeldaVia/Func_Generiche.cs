@@ -119,7 +119,7 @@ namespace MeldaVia
                 SDO.campo3 = Documento.DataDocumento.ToString("yyyy-MM-dd");
                 SDO.campo4 = Documento.ID.ToString();
 
-                if (Documento.STDT_Intestazione != null)
+                if (Documento.STDT_Destinazione != null)
                 {
                     SDO.Descrizione += " " + Documento.STDT_Destinazione.CODICE + " " + Documento.STDT_Destinazione.Descrizione;
                 }
