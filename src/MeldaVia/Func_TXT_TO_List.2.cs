@@ -108,6 +108,7 @@ namespace MeldaVia
                                     // <exception text>", one per failing field, each ending in
                                     // CRLF.
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
