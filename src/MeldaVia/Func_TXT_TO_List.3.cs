@@ -362,6 +362,7 @@ namespace MeldaVia
                                 // Field errors carry the logical column number and do not stop the
                                 // row, so a row can be added with some properties unset.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -1047,6 +1048,7 @@ namespace MeldaVia
                             {
                                 // Logs the logical column, which matches the case numbers above.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -1240,6 +1242,7 @@ namespace MeldaVia
                             {
                                 // A failing column is logged and the others still fill.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -1399,6 +1402,7 @@ namespace MeldaVia
                                 // Per-field error with row and logical column. The row is still
                                 // added.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -1537,6 +1541,7 @@ namespace MeldaVia
                             {
                                 // Logs the logical column and goes on with the row.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
