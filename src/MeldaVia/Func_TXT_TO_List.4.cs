@@ -241,8 +241,8 @@ namespace MeldaVia {
                                             break;
 
                                     }
-                                    // Campo is reset only after a successful conversion, so each
-                                    // logical field starts from an empty buffer.
+                                    // Campo is reset after each conversion, successful or not, so
+                                    // each logical field starts from an empty buffer.
                                     Campo = "";
                                     continue;
                                 }
@@ -251,6 +251,7 @@ namespace MeldaVia {
                                     // field position, and the rest of the line keeps being parsed.
                                     // The record is still added with whatever fields did succeed.
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
 
                             }
@@ -391,6 +392,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             // Lot and variants are normalised to empty strings after the loop, so
