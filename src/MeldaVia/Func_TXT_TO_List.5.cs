@@ -298,6 +298,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     // Example: "[PREDOC.TXT |  Riga 5 | Campo 3 ] <exception
                                     // text>" for a quantity that could not be converted.
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
@@ -783,6 +784,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1596,6 +1598,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
