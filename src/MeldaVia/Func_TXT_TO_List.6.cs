@@ -992,10 +992,14 @@ namespace MeldaVia
                         // second price lookup for the same article.
                         if (CodiceArticolo.Trim() != RigaCanvas.Trim())
                         {
-                            // AL is not null-checked before the lookup, unlike ART above; an
-                            // exception from this row falls to the outer handlers and stops
-                            // processing the remaining rows.
+                            // As for ART above, a gift article missing from the registry is
+                            // reported and the row is skipped.
                             MAGART AL = Man_Magart.GetMagart(RigaCanvas);
+                            if (AL == null)
+                            {
+                                error_string = error_string + "[" + error_file + " ] " + "CAMPAGNA " + "Riga " + Nr_Riga.ToString() + " non è stato trovato l'articolo " + RigaCanvas + " in anagrafica.Canvas non generato." + "\r\n";
+                                continue;
+                            }
 
                             // The out values are reset before the second lookup so nothing from
                             // the first article's pricing can leak into the gift item.
