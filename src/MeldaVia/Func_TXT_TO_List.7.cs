@@ -83,8 +83,7 @@ namespace MeldaVia
                                 }
 
                                 // The index names the field just completed; if a conversion
-                                // throws, the buffer is not cleared and the next fragment is
-                                // appended to it.
+                                // throws, the buffer is cleared in the catch.
                                 switch (IndiceCampi)
                                 {
                                     case 1:
@@ -110,6 +109,7 @@ namespace MeldaVia
                                 // A bad field is logged with its row and field number, and the row
                                 // is still applied using the values read so far.
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
@@ -195,7 +195,14 @@ namespace MeldaVia
             {
                 // If loading the variant groups fails, the list stays empty, so every row that has
                 // both variants will be skipped.
-                ListaGruppiVarianti = gVariantiMng.GetGruppiVarianti();
+                try
+                {
+                    ListaGruppiVarianti = gVariantiMng.GetGruppiVarianti();
+                }
+                catch (Exception ex)
+                {
+                    ERRORI = ERRORI + "[FILE INTEGRAZIONETOMAGART ] " + ex.Message + "\r\n";
+                }
                 FileInfo fi1 = new FileInfo(FilePath);
                 NomeFile = fi1?.Name ?? "FILE INTEGRAZIONETOMAGART";
             }
