@@ -76,8 +76,8 @@ namespace MeldaVia
                         {
                             try
                             {
-                                // a holds the field built so far; it is cleared only after a field
-                                // is consumed, so a field whose conversion throws is carried into
+                                // a holds the field built so far; it is cleared after a field is
+                                // consumed or fails conversion, so no failed text is carried into
                                 // the next piece.
                                 a = a + row;
                                 if (Func_Generiche.ConcatenaSeVirgola(ref a))
@@ -109,6 +109,7 @@ namespace MeldaVia
                                 // A failing field is logged with file, row and field number and
                                 // the row is still stored, using the default value for that field.
                                 ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                a = "";
                             }
                         }
 
@@ -251,6 +252,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                a = "";
                             }
                         }
 
@@ -356,6 +358,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                a = "";
                             }
                         }
                         foreach (MAGART Art in L.FindAll(x => x.CODICE == CodiceArticolo))
@@ -519,6 +522,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                    a = "";
                                 }
                             }
 
@@ -643,6 +647,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                    a = "";
                                 }
                             }
 
@@ -733,6 +738,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret = ret + "[" + nomefile + " |  Riga " + numrow.ToString() + " | Campo " + numfield.ToString() + " ] " + ex.Message + "\r\n";
+                                    a = "";
                                 }
                             }
 
