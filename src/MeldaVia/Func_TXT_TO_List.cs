@@ -96,12 +96,13 @@ namespace MeldaVia
                                             N.CODICE_ARTICOLO = Func_Generiche.ConvertiAStringa(Campo);
                                             break;
                                     }
-                                    // This reset is skipped when a conversion throws, so the text
-                                    // of a failed field is carried into the next piece.
+                                    // This reset is skipped when a conversion throws, so the catch
+                                    // below resets the field text instead.
                                     Campo = "";
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     // Per-field errors do not stop the row. The rest of the line
                                     // is still parsed and the record is still added. Example
                                     // entry: "[NAME.TXT |  Riga 3 | Campo 2 ] message" followed by
@@ -218,6 +219,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -312,6 +314,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -415,6 +418,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -670,6 +674,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -842,6 +847,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -938,6 +944,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -1036,6 +1043,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -1142,6 +1150,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
@@ -1240,6 +1249,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception ex)
                                 {
+                                    Campo = "";
                                     StringaErr += "[" + NomeFile + " |  Riga " + NumeroRiga.ToString() + " | Campo " + NumeroCampo.ToString() + " ] " + ex.Message + "\r\n";
                                 }//Fine CATCH
                             }//Fine FOREACH CAMPI
