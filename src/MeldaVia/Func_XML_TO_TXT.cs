@@ -391,10 +391,10 @@ namespace MeldaVia
                 SW.Close();
 
                 // This runs only after the file is written and closed, so a failure while writing
-                // leaves the pending list untouched. When any row came from a pre-order, every
-                // device pre-order for the same customer is dropped, not only the rows that were
-                // exported.
-                if (Documento.STDT_Docrig.Exists(delegate(STDT_Docrig exi) { return exi.PREDOCUMENTO; }))
+                // leaves the pending list untouched. When DocumentoEvasoEliminaPredocumento is set
+                // and any row came from a pre-order, every device pre-order for the same customer
+                // is dropped, not only the rows that were exported.
+                if (DocumentoEvasoEliminaPredocumento && Documento.STDT_Docrig.Exists(delegate(STDT_Docrig exi) { return exi.PREDOCUMENTO; }))
                 {
                     List_Predocumento.RemoveAll(delegate(STDT_Predocumento re) { return re.CodiceCliente == Documento.CodiceCliente && re.dispositivo == true; });
                 }
