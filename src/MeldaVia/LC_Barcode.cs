@@ -92,7 +92,7 @@ namespace MeldaVia
                                                                  new TCode128('}',')',"09", 41,97),
                                                                  new TCode128('*','*',"10", 42,97),
                                                                  new TCode128('+','+',"11", 43,97),
-                                                                 new TCode128('´','´',"12", 44,101),
+                                                                 new TCode128(',',',',"12", 44,101),
                                                                  new TCode128('-','-',"13", 45,101),
                                                                  new TCode128('.','.',"14", 46,101),
                                                                  new TCode128('/','/',"15", 47,101),
@@ -400,6 +400,7 @@ namespace MeldaVia
                     if (stBarcode[idx] == 29)
                     {
                         idx++;
+                        ai_cont = "";
                     }
                     else
                     {
@@ -748,6 +749,9 @@ namespace MeldaVia
 
             font = "";
             prfz = 0;
+            // In set C each bracket pair becomes "¦¦", so the data after the last ')' keeps its
+            // position.
+            int inizioDati = stText.LastIndexOf(')') + 1;
             stText = InsertFNC1(stText, FTyp);
             switch (FTyp)
             {
@@ -767,10 +771,10 @@ namespace MeldaVia
 
             stBarcode = font;
             gewicht = 1;
-            // Reads stText[1], so text shorter than 2 characters throws. Unless the text already
-            // starts with a doubled FNC1, a FNC1 symbol with value 102 is placed after start and
+            // Reads stText[0], so empty text throws. Unless the text already
+            // starts with FNC1, a FNC1 symbol with value 102 is placed after start and
             // weighted 1.
-            if (FTyp >= 5 & FTyp <= 7 & stText[1] != '¦')   // ¦¦=FNC1
+            if (FTyp >= 5 & FTyp <= 7 & stText[0] != '¦')   // ¦¦=FNC1
                 {
                 stBarcode = stBarcode + ((char)tabelle_128[102].ascii).ToString();
                 prfz = prfz + 102 * gewicht;
@@ -782,9 +786,10 @@ namespace MeldaVia
             {
                 if (stText.Length % 2 != 0)
                 {
-                    // Set C encodes digit pairs; an odd length gets a leading zero, so "123" is
-                    // sent as "0123".
-                    stText = "0" + stText;
+                    // Set C encodes digit pairs; an odd length gets a zero before the data of
+                    // the last bracketed identifier, or a leading zero, so "123" is sent as
+                    // "0123" and "(10)123" as "(10)0123".
+                    stText = stText.Insert(inizioDati, "0");
                 }
                 for (l = 0; l < (stText.Length / 2); l++)
                 {
