@@ -39,7 +39,7 @@ namespace MeldaVia {
             // then grouped back by ID.
             List<STDO_EstrattoConto> rList4EC = (from s in ListScadenze.Where(a => (a.CodiceCliente == CodiceCliente))
                                                  join i in _incassi.Where(a => (a.ProgressivoIncasso == 0)) on s.ID equals i.ID into si
-                                                 from q in si.DefaultIfEmpty()
+                                                 from q in si.Take(1).DefaultIfEmpty()
                                                  join i in _incassi.Where(a => (a.ProgressivoIncasso != 0)) on s.ID equals i.ID into sp
                                                  from p in sp.DefaultIfEmpty()
                                                  select new {
@@ -56,9 +56,9 @@ namespace MeldaVia {
                                                  } into ec
                                                  group ec by ec.ID into gec
                                                  select new STDO_EstrattoConto {
-                                                     // Incasso takes only the first match. With two
-                                                     // zero-progressive entries, each payment appears
-                                                     // once per such entry and is summed that many times.
+                                                     // Incasso takes only the first match. Only that
+                                                     // zero-progressive entry is joined, so each payment
+                                                     // appears once and is summed once.
                                                      Incasso = gec.First().Incasso,
                                                      ResiduoScadenza = gec.First().ImportoScadenza - gec.Sum(x => x.ImportoIncasso), // Aggiunta del calcolo con operazione Sum anzichè su query precedente
                                                      CodiceDocumento = gec.First().CodiceDocumento,
