@@ -22,8 +22,8 @@ namespace MeldaVia
         public List<ANAGRAFE_CONF> Dettaglio { get; set; }
 
         /// <summary>
-        /// CodiceClienteIntestazione is trimmed for the header lookup but passed untrimmed to the
-        /// delivery point lookup, so surrounding spaces can change which delivery points are found.
+        /// CodiceClienteIntestazione is trimmed for both the header lookup and the
+        /// delivery point lookup.
         /// </summary>
         public void Popola(string Titolo, string CodiceClienteIntestazione, STDT_Utenti Utente)
         {
@@ -47,7 +47,7 @@ namespace MeldaVia
             this.Dettaglio.Add(TestataANAGRAFE_CAMPI_PERSONALIZZATI);
 
             // An empty list leaves Dettaglio with just the header row, so Righe is then 1.
-            List<ANAGRAFE> LstDestinazioni = AM.GetAnagrafeAllDestinazioni(CodiceClienteIntestazione);
+            List<ANAGRAFE> LstDestinazioni = AM.GetAnagrafeAllDestinazioni(CodiceClienteIntestazione.Trim());
             foreach (var item in LstDestinazioni)
             {
                 ANAGRAFE_CONF DestinazioneANAGRAFE_CAMPI_PERSONALIZZATI = new ANAGRAFE_CONF();
