@@ -89,7 +89,7 @@ namespace MeldaVia
 
             this.Piede = new STDR_EstrattoContoP();
             AnagrafeManager BLAN = new AnagrafeManager();
-            // Any failure in the lookup leaves the footer partly filled with no error.
+            // Any failure in the lookup is passed on to the caller.
             // ResiduoScadenzaSomma is set last, so it stays 0 if GetAnagrafica or any field copy
             // throws.
             try
@@ -105,6 +105,7 @@ namespace MeldaVia
             }
             catch
             {
+                throw;
             }
 
 
@@ -188,6 +189,7 @@ namespace MeldaVia
             }
             catch
             {
+                throw;
             }
 
 
