@@ -179,7 +179,7 @@ namespace MeldaVia {
                 _Record.SumAssegni = _TotaleAssegni;
                 _Record.SumContanti = _TotaleContanti;
                 _Record.SumAltroPagamento = _TotaleAltroPagamento;
-                _Record.ImportoAltroPagamento = _TotaleIncassi - _Record.ImportoAssegno;
+                _Record.ImportoAltroPagamento = _Record.ImportoIncasso - _Record.ImportoAssegno;
 
                 _Record.Legenda = _Legenda;
 
@@ -325,7 +325,7 @@ namespace MeldaVia {
                 _Record.SumAssegni = _TotaleAssegni;
                 _Record.SumContanti = _TotaleContanti;
                 _Record.SumAltroPagamento = _TotaleAltroPagamento;
-                _Record.ImportoAltroPagamento = _TotaleIncassi - _Record.ImportoAssegno;
+                _Record.ImportoAltroPagamento = _Record.ImportoIncasso - _Record.ImportoAssegno;
 
                 _Record.Legenda = _Legenda;
 
