@@ -919,7 +919,7 @@ namespace MeldaVia {
                         }
                         if (!presente) {
                             if (this.GruppiObbligatoriDocumento.Count == this.GruppiObbligatoriDocumento.FindAll(f => f.CODICE_DOCUMENTO.Trim().Length > 0).Count &&
-                                this.GruppiObbligatoriDocumento.Exists(e => e.CODICE_DOCUMENTO.Trim().ToUpper() == this.CodiceDocumento.Trim().ToUpper())) {
+                                !this.GruppiObbligatoriDocumento.Exists(e => e.CODICE_DOCUMENTO.Trim().ToUpper() == this.CodiceDocumento.Trim().ToUpper())) {
                                 presente = true;
                             }
                         }
@@ -2794,7 +2794,7 @@ namespace MeldaVia {
                     this.Acconto = this.NettoAPagare;
                     // Payment type "C" is filled in only when open items are generated and no type
                     // was chosen, so a type set by the user is kept.
-                    if (Docana.GeneraScadenze == 1 || temp_moduli.GeneraScadenze == 1) {
+                    if (Docana.GeneraScadenze == 1 || (temp_moduli != null && temp_moduli.GeneraScadenze == 1)) {
                         if (this.TipoPagamento == "") {
                             this.TipoPagamento = "C";
                         }
@@ -2804,7 +2804,7 @@ namespace MeldaVia {
                     this.DocumentiIncassoAutomatico.Exists(exi => exi == this.CodiceDocumento)) {
                     this.Acconto = 0;
                     this.Acconto = this.NettoAPagare;
-                    if (Docana.GeneraScadenze == 1 || temp_moduli.GeneraScadenze == 1) {
+                    if (Docana.GeneraScadenze == 1 || (temp_moduli != null && temp_moduli.GeneraScadenze == 1)) {
                         if (this.TipoPagamento == "") {
                             this.TipoPagamento = "C";
                         }
@@ -2812,7 +2812,7 @@ namespace MeldaVia {
                 }
 
                 // Verifica se esiste una serie di pagamenti da inserire dovuto ad un acconto
-                if (Docana.GeneraScadenze == 1 || temp_moduli.GeneraScadenze == 1) {
+                if (Docana.GeneraScadenze == 1 || (temp_moduli != null && temp_moduli.GeneraScadenze == 1)) {
                     this.InserisciScadenza(ref List_Scadenze, List_Docana, List_TipiPagamento, FilePathScadenzeXML, raggruppamentoIDIncasso, ref GeneraIdRaggruppamentoIncasso, "", false, this.DataDocumento, EstrattoContoPerDestinazione);
                 }
             }
