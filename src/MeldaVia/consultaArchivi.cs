@@ -224,6 +224,9 @@ namespace MeldaVia {
                     case "STDT_RepBC":
                         List_Dati1Archivio = STDL_Archivi.PopolaLivello1(List_RepBC, List_structArchivio);
                         break;
+                    case "STDT_RiassegnaSconti":
+                        List_Dati1Archivio = STDL_Archivi.PopolaLivello1(List_RiassegnaSconti, List_structArchivio);
+                        break;
 
                 }
             } catch (Exception ex) {
