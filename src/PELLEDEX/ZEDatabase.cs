@@ -211,6 +211,7 @@ namespace PELLEDEX
         catch (System.Exception ex)
         {
           Errore += "Errore in eliminazione dati " + ex.Message;
+          context.Rollback();
           return Errore;
         }
       }
