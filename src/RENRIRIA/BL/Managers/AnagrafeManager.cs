@@ -696,8 +696,9 @@ namespace RENRIRIA.BL.Managers
             }
             catch (SQLiteException ex)
             {
-                // A failed update throws here without a rollback, unlike the field loop below, so
-                // the transaction begun above is left open.
+                // A failed update rolls back the transaction begun above before throwing, like
+                // the field loop below.
+                Maganer.DB.context.Rollback();
                 if (ex.Result == SQLite3.Result.Constraint)
                 {
                     throw new Exception("[AggiornaAnagraficheConCampiPersonalizzati] errore di chiave duplicata per cliente " + anagrafica.CODICE);
