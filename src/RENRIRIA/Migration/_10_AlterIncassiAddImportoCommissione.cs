@@ -58,15 +58,21 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // Columns are matched by position, not by name. This only works if the new
-                    // table has the old columns in the same order, with ImportoCommissione last.
-                    cmd_sql = "INSERT INTO INCASSI SELECT *,0 as ImportoCommissione FROM INCASSI_TEMP_IMPORTOCOMMISSIONI";
+                    // Columns are matched by name, so the columns that later versions add to the
+                    // model do not matter; existing rows get ImportoCommissione 0.
+                    string columns = "";
+                    foreach (var column in db.context.GetTableInfo("INCASSI_TEMP_IMPORTOCOMMISSIONI"))
+                    {
+                        if (columns != "") columns += ",";
+                        columns += column.Name;
+                    }
+                    cmd_sql = "INSERT INTO INCASSI (" + columns + ",ImportoCommissione) SELECT " + columns + ",0 as ImportoCommissione FROM INCASSI_TEMP_IMPORTOCOMMISSIONI";
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop runs even if the positional insert failed silently.
+                // The drop runs only after the insert succeeded.
                 cmd_sql = "DROP TABLE INCASSI_TEMP_IMPORTOCOMMISSIONI";
                 db.context.Execute(cmd_sql);
             }
