@@ -62,13 +62,19 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // SELECT * relies on the temp table's column order matching the new table,
-                    // with ImportoCommissione last; existing rows get 0. A failed copy is ignored,
-                    // and the temp table is still dropped below.
-                    query = "INSERT INTO INCASSI_HISTORY SELECT *,0 as ImportoCommissione FROM INCASSI_HISTORY_TEMP_IMPORTOCOMMISSIONI";
+                    // The old columns are copied by name, so the columns that later versions add
+                    // to the model do not matter; existing rows get ImportoCommissione 0. A failed
+                    // copy is reported, and the temp table is kept so a later run can retry the copy.
+                    string columnsList = "";
+                    foreach (var column in db.context.GetTableInfo("INCASSI_HISTORY_TEMP_IMPORTOCOMMISSIONI"))
+                    {
+                        if (columnsList != "") columnsList += ",";
+                        columnsList += column.Name;
+                    }
+                    query = $"INSERT INTO INCASSI_HISTORY ({columnsList},ImportoCommissione) SELECT {columnsList},0 as ImportoCommissione FROM INCASSI_HISTORY_TEMP_IMPORTOCOMMISSIONI";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE INCASSI_HISTORY_TEMP_IMPORTOCOMMISSIONI";
                 db.context.Execute(query);
