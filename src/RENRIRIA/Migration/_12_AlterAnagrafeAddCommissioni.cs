@@ -62,12 +62,21 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // Positional copy appending both columns as 0, in this order after all old
-                    // columns. Errors are ignored.
-                    query = "INSERT INTO ANAGRAFE SELECT *,0 as PercentualeCommissioniPOS,0 as ImportoFissoCommissioniPOS FROM ANAGRAFE_COMMISSIONI";
+                    // The old columns are copied by name, with both new columns as 0, so the
+                    // columns that later versions add to the model do not matter. Errors are
+                    // raised and the old table is kept.
+                    string columnsList = "";
+                    foreach (var column in db.context.GetTableInfo("ANAGRAFE_COMMISSIONI"))
+                    {
+                        if (columnsList != "") columnsList += ",";
+                        columnsList += column.Name;
+                    }
+                    // The old table lacks ModificaScontoImportoAbilitata, NOT NULL in the model:
+                    // existing rows get 'S', as the step that adds that column gives them.
+                    query = $"INSERT INTO ANAGRAFE ({columnsList},PercentualeCommissioniPOS,ImportoFissoCommissioniPOS,ModificaScontoImportoAbilitata) SELECT {columnsList},0 as PercentualeCommissioniPOS,0 as ImportoFissoCommissioniPOS,'S' as ModificaScontoImportoAbilitata FROM ANAGRAFE_COMMISSIONI";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE ANAGRAFE_COMMISSIONI";
                 db.context.Execute(query);
