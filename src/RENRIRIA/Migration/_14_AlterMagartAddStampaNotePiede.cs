@@ -61,12 +61,19 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // Positional copy with StampaNotePiede appended as 0. It relies on that column
-                    // being last in the model. Copy errors are swallowed.
-                    query = "INSERT INTO MAGART SELECT *,0 as StampaNotePiede FROM MAGART_TEMP_STAMPANOTEPIEDE";
+                    // The old columns are copied by name, with StampaNotePiede as 0, so the columns
+                    // that later versions add to the model do not matter. Copy errors propagate so
+                    // the temp table is kept.
+                    string columnsList = "";
+                    foreach (var column in db.context.GetTableInfo("MAGART_TEMP_STAMPANOTEPIEDE"))
+                    {
+                        if (columnsList != "") columnsList += ",";
+                        columnsList += column.Name;
+                    }
+                    query = $"INSERT INTO MAGART ({columnsList},StampaNotePiede) SELECT {columnsList},0 as StampaNotePiede FROM MAGART_TEMP_STAMPANOTEPIEDE";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE MAGART_TEMP_STAMPANOTEPIEDE";
                 db.context.Execute(query);
