@@ -71,12 +71,14 @@ namespace RENRIRIA.Migration
                         columnsList += column.Name;
                     }
 
-                    // Existing rows get -1. Any error is swallowed before the temp table is
+                    // Existing rows get -1. Any error stops the step before the temp table is
                     // dropped.
-                    query = $"INSERT INTO ANAGRAFE ({columnsList},NumeroMassimoGSNonIncasso) SELECT {columnsList},-1 as NumeroMassimoGSNonIncasso FROM ANAGRAFE_TEMP_NMS";
+                    // The old table lacks ModificaScontoImportoAbilitata, NOT NULL in the model:
+                    // existing rows get 'S', as the step that adds that column gives them.
+                    query = $"INSERT INTO ANAGRAFE ({columnsList},NumeroMassimoGSNonIncasso,ModificaScontoImportoAbilitata) SELECT {columnsList},-1 as NumeroMassimoGSNonIncasso,'S' as ModificaScontoImportoAbilitata FROM ANAGRAFE_TEMP_NMS";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE ANAGRAFE_TEMP_NMS";
                 db.context.Execute(query);
