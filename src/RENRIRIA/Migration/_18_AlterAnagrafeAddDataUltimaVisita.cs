@@ -72,11 +72,13 @@ namespace RENRIRIA.Migration
                     }
 
                     // Existing rows get DateTime.MinValue as text, "0001-01-01 00:00:00". Copy
-                    // errors are swallowed.
-                    query = $"INSERT INTO ANAGRAFE ({columnsList},DataUltimaVisita) SELECT {columnsList},'{DateTime.MinValue.ToString("yyyy-MM-dd HH:mm:ss")}' as DataUltimaVisita FROM ANAGRAFE_TEMP_DUV";
+                    // errors propagate and keep ANAGRAFE_TEMP_DUV for a later run.
+                    // The old table lacks ModificaScontoImportoAbilitata, NOT NULL in the model:
+                    // existing rows get 'S', as the step that adds that column gives them.
+                    query = $"INSERT INTO ANAGRAFE ({columnsList},DataUltimaVisita,ModificaScontoImportoAbilitata) SELECT {columnsList},'{DateTime.MinValue.ToString("yyyy-MM-dd HH:mm:ss")}' as DataUltimaVisita,'S' as ModificaScontoImportoAbilitata FROM ANAGRAFE_TEMP_DUV";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE ANAGRAFE_TEMP_DUV";
                 db.context.Execute(query);
