@@ -71,12 +71,14 @@ namespace RENRIRIA.Migration
                         columnsList += column.Name;
                     }
 
-                    // Existing rows get SplitPayment 0. A failed copy is ignored and the temp
-                    // table is dropped anyway.
-                    query = $"INSERT INTO ANAGRAFE ({columnsList},SplitPayment) SELECT {columnsList},0 as SplitPayment FROM ANAGRAFE_TEMP_SP";
+                    // Existing rows get SplitPayment 0. A failed copy is rethrown and the temp
+                    // table is kept for a later run.
+                    // The old table lacks ModificaScontoImportoAbilitata, NOT NULL in the model:
+                    // existing rows get 'S', as the step that adds that column gives them.
+                    query = $"INSERT INTO ANAGRAFE ({columnsList},SplitPayment,ModificaScontoImportoAbilitata) SELECT {columnsList},0 as SplitPayment,'S' as ModificaScontoImportoAbilitata FROM ANAGRAFE_TEMP_SP";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE ANAGRAFE_TEMP_SP";
                 db.context.Execute(query);
