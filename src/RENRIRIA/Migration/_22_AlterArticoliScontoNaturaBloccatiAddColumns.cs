@@ -74,9 +74,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop runs even if the copy failed silently.
+                // The drop runs only after the copy succeeded.
                 cmd_sql = "DROP TABLE ARTICOLI_SCONTONATURA_BLOCCATI_TEMP";
                 db.context.Execute(cmd_sql);
             }
