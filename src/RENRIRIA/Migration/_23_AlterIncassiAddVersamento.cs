@@ -75,9 +75,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop runs even after a failed insert.
+                // The drop runs only after a successful insert.
                 cmd_sql = "DROP TABLE INCASSI_TEMP";
                 db.context.Execute(cmd_sql);
             }
