@@ -74,9 +74,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop runs even if the copy above failed silently.
+                // The drop runs only after the copy above has succeeded.
                 cmd_sql = "DROP TABLE INCASSI_HISTORY_TEMP";
                 db.context.Execute(cmd_sql);
             }
