@@ -78,9 +78,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop happens even after a failed insert, which is swallowed.
+                // The drop happens only after the insert has succeeded.
                 cmd_sql = "DROP TABLE MAGART_TEMP";
                 db.context.Execute(cmd_sql);
             }
