@@ -71,16 +71,18 @@ namespace RENRIRIA.Migration
                     }
 
                     // Existing customers get empty strings, not nulls, in both new fields.
-                    cmd_sql = @"INSERT INTO ANAGRAFE (" + columns + ",CodiceDestinatarioSDI,PecSDI) " +
-                                "SELECT " + columns + ",'' as CodiceDestinatarioSDI,'' as PecSDI " +
+                    // The old table lacks ModificaScontoImportoAbilitata, NOT NULL in the model:
+                    // existing rows get 'S', as the step that adds that column gives them.
+                    cmd_sql = @"INSERT INTO ANAGRAFE (" + columns + ",CodiceDestinatarioSDI,PecSDI,ModificaScontoImportoAbilitata) " +
+                                "SELECT " + columns + ",'' as CodiceDestinatarioSDI,'' as PecSDI,'S' as ModificaScontoImportoAbilitata " +
                                 "FROM ANAGRAFE_TEMP_SDI";
 
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The drop happens even if the copy failed, because that error is swallowed.
+                // The drop happens only after the copy has succeeded.
                 cmd_sql = "DROP TABLE ANAGRAFE_TEMP_SDI";
                 db.context.Execute(cmd_sql);
             }
