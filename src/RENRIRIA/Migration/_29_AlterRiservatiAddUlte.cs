@@ -78,9 +78,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The temp table is dropped even if the insert above failed silently.
+                // The temp table is dropped only after the insert above has succeeded.
                 cmd_sql = "DROP TABLE RISERVATI_TEMP";
                 db.context.Execute(cmd_sql);
             }
