@@ -79,9 +79,9 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // This runs even after a failed insert, because the catch above is empty.
+                // This runs only after a successful insert, because the catch above rethrows.
                 cmd_sql = "DROP TABLE MAGART_SL_TEMP";
                 db.context.Execute(cmd_sql);
             }
