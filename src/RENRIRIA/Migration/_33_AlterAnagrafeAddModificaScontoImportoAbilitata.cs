@@ -81,10 +81,10 @@ namespace RENRIRIA.Migration
                     db.context.Execute(cmd_sql);
 
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
 
-                // The copy is dropped even if the insert failed, because that error is swallowed,
-                // so rows that were not copied are lost.
+                // The copy is dropped only after the insert succeeded. If it failed, the error is
+                // passed on and the copy is kept, so the next run resumes from the copy step.
                 cmd_sql = "DROP TABLE ANAGRAFE_MSIA_TEMP";
                 db.context.Execute(cmd_sql);
             }
