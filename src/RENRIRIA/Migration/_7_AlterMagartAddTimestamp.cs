@@ -62,12 +62,19 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // Positional copy with the new column last. Each copied row gets the local
-                    // time at which the copy runs. A copy error is swallowed.
-                    query = "INSERT INTO MAGART SELECT *,(select datetime('now','localtime') as timestamp) FROM MAGART_TEMP";
+                    // The old columns are copied by name, so the columns that later versions add
+                    // to the model do not matter. Each copied row gets the local time at which the
+                    // copy runs. A copy error is rethrown and MAGART_TEMP is kept.
+                    string columnsList = "";
+                    foreach (var column in db.context.GetTableInfo("MAGART_TEMP"))
+                    {
+                        if (columnsList != "") columnsList += ",";
+                        columnsList += column.Name;
+                    }
+                    query = $"INSERT INTO MAGART ({columnsList},timestamp) SELECT {columnsList},(select datetime('now','localtime') as timestamp) FROM MAGART_TEMP";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE MAGART_TEMP";
                 db.context.Execute(query);
