@@ -61,13 +61,17 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // No value is supplied for IDCOUNT, so this succeeds only if the column counts
-                    // match. On error the exception is swallowed and the temp table is still
-                    // dropped.
-                    query = "INSERT INTO ANAGRAFE_ARCHIVIO SELECT * FROM ANAGRAFE_ARCHIVIO_TEMP";
+                    // Only the columns present in both tables are copied, so IDCOUNT takes its
+                    // default. On error the temp table is kept so the step can resume.
+                    var newColumns = db.context.GetTableInfo("ANAGRAFE_ARCHIVIO").Select(c => c.Name).ToList();
+                    string columns = string.Join(", ", db.context.GetTableInfo("ANAGRAFE_ARCHIVIO_TEMP")
+                        .Select(c => c.Name)
+                        .Where(n => newColumns.Contains(n))
+                        .Select(n => "\"" + n + "\""));
+                    query = $"INSERT INTO ANAGRAFE_ARCHIVIO ({columns}) SELECT {columns} FROM ANAGRAFE_ARCHIVIO_TEMP";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE ANAGRAFE_ARCHIVIO_TEMP";
                 db.context.Execute(query);
