@@ -61,12 +61,18 @@ namespace RENRIRIA.Migration
 
                 try
                 {
-                    // Positional copy with Peso appended last as 0; it depends on the model
-                    // listing Peso after every older column. Errors are swallowed.
-                    query = "INSERT INTO MAGART SELECT *,0 as Peso FROM MAGART_TEMP_PESO";
+                    // The old columns are copied by name, with Peso as 0, so the columns that later
+                    // versions add to the model do not matter. Errors are rethrown so the temp table is kept.
+                    string columnsList = "";
+                    foreach (var column in db.context.GetTableInfo("MAGART_TEMP_PESO"))
+                    {
+                        if (columnsList != "") columnsList += ",";
+                        columnsList += column.Name;
+                    }
+                    query = $"INSERT INTO MAGART ({columnsList},Peso) SELECT {columnsList},0 as Peso FROM MAGART_TEMP_PESO";
                     db.context.Execute(query);
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { throw; }
 
                 query = "DROP TABLE MAGART_TEMP_PESO";
                 db.context.Execute(query);
