@@ -158,8 +158,9 @@ namespace belvobex.Core
             view = inflater.Inflate(Resource.Layout.AlertCustomLayout, null);
 
             var linearL = (LinearLayout)view.FindViewById(Resource.Id.linearLayout1);
-            // The content view is attached here, so it must not already have a parent when the
-            // dialog is built.
+            // The content view is attached here, after leaving any parent from an earlier build.
+            var oldParent = _contentLayout.Parent as ViewGroup;
+            if (oldParent != null) oldParent.RemoveView(_contentLayout);
             linearL.AddView(_contentLayout);
 
             // The cancel button exists only when a negative handler is given. Otherwise the dialog
