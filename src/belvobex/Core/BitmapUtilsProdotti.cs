@@ -430,13 +430,13 @@ namespace belvobex.Core
 
 
         /// <summary>
-        /// Compares exact runtime type names, so a subclass of ImageView falls into the
-        /// ImageSwitcher cast and throws InvalidCastException. Setting Tag from a worker thread
+        /// Treats any ImageView, subclasses included, as an ImageView and any other view as an
+        /// ImageSwitcher. Setting Tag from a worker thread
         /// touches the view off the UI thread.
         /// </summary>
         static void SetTagObject(object iMview, string nome_file_immagine)
         {
-            if (((Object)iMview).GetType().ToString() == "Android.Widget.ImageView")
+            if (iMview is ImageView)
             {
                 ImageView view_immagine = (ImageView)iMview;
                 view_immagine.Tag = nome_file_immagine;
@@ -660,7 +660,7 @@ namespace belvobex.Core
                     BitmapFactory.Options options = new BitmapFactory.Options();
                     options.InSampleSize = 2;
 
-                    if (((Object)iMview).GetType().ToString() == "Android.Widget.ImageView")
+                    if (iMview is ImageView)
                     {
                         try
                         {
