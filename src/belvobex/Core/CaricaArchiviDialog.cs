@@ -33,6 +33,7 @@ namespace belvobex.Core
         public bool MergeListEsegui;
         public bool CaricaConfigurazioniXML = true;
         public bool EseguiCaricaConfigurazioniXML;
+        private bool caricamentoAvviato;
 
         public event EventHandler CaricaArchiviDialogEnd;
 
@@ -99,11 +100,19 @@ namespace belvobex.Core
             // Max is the last index, so a list of 5 archives gives Max 4, which the bar reaches
             // after the 5th increment.
             progress_dialog.Max = PublicData.List_Archvi.Count-1;
-            progress = 0;
-            progress_dialog.Progress = 0;
-            // Starts the state machine. Every later step re-posts message 0, so each call to
-            // HandleMessage does one step and lets the UI redraw in between.
-            progress_handler.SendEmptyMessage(0);
+            if (!caricamentoAvviato)
+            {
+                caricamentoAvviato = true;
+                progress = 0;
+                progress_dialog.Progress = 0;
+                // Starts the state machine. Every later step re-posts message 0, so each call to
+                // HandleMessage does one step and lets the UI redraw in between.
+                progress_handler.SendEmptyMessage(0);
+            }
+            else
+            {
+                progress_dialog.Progress = progress;
+            }
             return this.progress_dialog;
         }
 
