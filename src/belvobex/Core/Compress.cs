@@ -170,8 +170,15 @@ namespace belvobex.Core
                             throw new System.Exception("Voce dell'archivio non valida: " + zipEntry.Name);
                         }
 
-                        // Directory entries and entries in sub-folders are not created here. The
-                        // parent folder has to exist already, or the write fails.
+                        // Directory entries create their folder, and the parent folder of each
+                        // file is created before the write.
+                        if (zipEntry.IsDirectory)
+                        {
+                            System.IO.Directory.CreateDirectory(destinazione);
+                            zipEntry = zipInStream.GetNextEntry();
+                            continue;
+                        }
+                        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destinazione));
                         using (System.IO.FileStream fileWriter = new System.IO.FileStream(destinazione, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None))
                         {
                             // Reads until the current entry is finished. ZipInputStream returns 0
