@@ -73,8 +73,8 @@ namespace belvobex.Core
                 XmlSerializer serializer = new XmlSerializer(objExpor.GetType(), xRoot);
 
                 // FileMode.Create overwrites the file. The writer uses the platform default
-                // encoding, while GeListaAnagraficheXML reads as ISO-8859-1, so non-ASCII text
-                // survives the round trip only where the two match.
+                // encoding, which the XML declaration records and GeListaAnagraficheXML follows
+                // when reading.
                 StreamWriter wr = new StreamWriter(new FileStream(FilePathToAnagrafica, FileMode.Create), System.Text.Encoding.Default);
                 serializer.Serialize(wr, objExpor);
                 wr.Close();
@@ -143,7 +143,7 @@ namespace belvobex.Core
 
 
                 XmlSerializer serializer = new XmlSerializer(typeof(LIST_Anagrafe), xRoot);
-                TextReader reader = new StreamReader(FilePath, Encoding.GetEncoding("ISO-8859-1"));
+                Stream reader = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
                 anagrafiche = (LIST_Anagrafe)(serializer.Deserialize(reader));
                 reader.Close();
             }
@@ -243,9 +243,8 @@ namespace belvobex.Core
 
             foreach(STD_CONFIG_ANAGRAFE_DEFINIZIONE_CAMPO campo in struttura.DEFINIZIONE.CAMPO)
             {
-                // This compares the text of the list itself, not the current field's code, so it
-                // does not skip a field named "CODICE".
-                if (struttura.DEFINIZIONE.CAMPO.ToString().Trim().ToUpper() == "CODICE") continue;
+                // The record code is shown in the header, so a field named "CODICE" is not drawn.
+                if (campo.CODICE.Trim().ToUpper() == "CODICE") continue;
                 
                 LinearLayout layout_campo = ((LinearLayout)activity.LayoutInflater.Inflate(Resource.Layout.row_anagrafica_campi, layout_definizione_cliente, false));
                 // The inflated row is replaced by its inner layout_campo, and that inner layout is
@@ -439,9 +438,9 @@ namespace belvobex.Core
 
             foreach(STD_CONFIG_ANAGRAFE_DEFINIZIONE_CAMPO campo in struttura.DEFINIZIONE.CAMPO)
             {
-                // This is the same check as in DisegnaBlocco: it tests the list's text, not the
-                // field, so every configured field is still processed.
-                if (struttura.DEFINIZIONE.CAMPO.ToString().Trim().ToUpper() == "CODICE") continue;
+                // This is the same check as in DisegnaBlocco: a field named "CODICE" is skipped,
+                // so the record code is never overwritten here.
+                if (campo.CODICE.Trim().ToUpper() == "CODICE") continue;
 
                 View view_crontroller = null;
                 string valore_campo = this.GetValueCampo(ListaOggetti, campo, intestazione, numero_destinazione, out view_crontroller);
@@ -574,14 +573,14 @@ namespace belvobex.Core
                     {
                         switch (prop.PropertyType.Name)
                         {
-                            case "DateTime": prop.SetValue(record, Convert.ToDateTime(valore_campo)); break;
+                            case "DateTime": prop.SetValue(record, valore_campo.Trim().Length > 0 ? Convert.ToDateTime(valore_campo) : new DateTime()); break;
                             case "Int32": prop.SetValue(record, Convert.ToInt32(valore_campo)); break;
                             case "Int16": prop.SetValue(record, Convert.ToInt16(valore_campo)); break;
                             // Booleans arrive as "0" or "1" (see GetValueCampo for checkboxes), so
                             // they are converted through Int32.
                             case "Boolean": prop.SetValue(record, Convert.ToBoolean(Convert.ToInt32(valore_campo))); break;
-                            case "Decimal": prop.SetValue(record, Convert.ToDecimal(valore_campo)); break;
-                            case "Double": prop.SetValue(record, Convert.ToDouble(valore_campo)); break;
+                            case "Decimal": prop.SetValue(record, Convert.ToDecimal(valore_campo.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)); break;
+                            case "Double": prop.SetValue(record, Convert.ToDouble(valore_campo.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)); break;
                             default: prop.SetValue(record, valore_campo); break;
                         }
                     }
