@@ -53,6 +53,15 @@ namespace belvobex.Core
             }
             // Decoding runs on the callback thread. Only saving and showing move to the UI thread.
             Bitmap bm = BitmapFactory.DecodeByteArray(e.Result, 0, e.Result.Length);
+            if (bm == null)
+            {
+                if (ConToastMessErr)
+                {
+                    activity.RunOnUiThread(() => Android.Widget.Toast.MakeText(activity, "Immagine non disponibile " + imagePath, Android.Widget.ToastLength.Short).Show());
+                }
+
+                return;
+            }
             activity.RunOnUiThread(() =>
             {
                 //SAVE IMAGE TO DISK
