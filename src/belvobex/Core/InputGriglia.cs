@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Android.App;
 using Android.OS;
 using Android.Views;
@@ -196,9 +197,9 @@ namespace belvobex.Core
 
             EditText EdValore = (EditText)view.FindViewById(Resource.Id.EdValore);
 
-            // Shows a dot as the decimal separator whatever the culture. The reverse Replace on
-            // Enter turns it back into a comma.
-            EdValore.Text = Valore.ToString().Replace(",", ".");
+            // Shows a dot as the decimal separator whatever the culture. On Enter the text is
+            // read back with the same invariant format.
+            EdValore.Text = Valore.ToString(CultureInfo.InvariantCulture);
 
 
 
@@ -210,11 +211,11 @@ namespace belvobex.Core
                     {
                         try
                         {
-                            // Converts with the current culture after turning dots into commas, so
-                            // it parses correctly only where the comma is the decimal separator.
+                            // Converts with the invariant culture after turning commas into dots,
+                            // so both separators are read as decimal separators.
                             // On a parse failure Valore keeps its previous value, and the dialog
                             // still closes and reports it.
-                            Valore = Convert.ToDecimal(EdValore.Text.Replace(".", ","));
+                            Valore = Convert.ToDecimal(EdValore.Text.Replace(",", "."), CultureInfo.InvariantCulture);
                         }
                         catch 
                         {
