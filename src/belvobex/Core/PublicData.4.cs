@@ -3818,13 +3818,12 @@ namespace belvobex.Core
                                     {
                                         if (line.Split(',')[0] == "'MONTEOMAGGI'" && Func_Generiche.IsDecimal(line.Split(',')[1].Replace("'", "")))
                                         {
-                                            // The value is unquoted and its '.' is replaced with
-                                            // ',' before Convert.ToDecimal. For example, "'12.50'"
-                                            // becomes "12,50", which is read as 12.50 under a
-                                            // culture that uses the comma as its decimal
-                                            // separator.
-                                            Configurazioni.setImportoMonteOmaggioAgente(ref List_Config, getFileXmlConfigUtente(_context), Convert.ToDecimal(line.Split(',')[1].Replace('.', ',').Replace("'", "")), true);
-                                            Configurazioni.setImportoMonteOmaggioAgenteConfigurazione(ref List_Config, getFileXmlConfigUtente(_context), Convert.ToDecimal(line.Split(',')[1].Replace('.', ',').Replace("'", "")));
+                                            // The value is unquoted and read with the invariant
+                                            // culture before Convert.ToDecimal. For example,
+                                            // "'12.50'" is read as 12.50 whatever the device
+                                            // culture.
+                                            Configurazioni.setImportoMonteOmaggioAgente(ref List_Config, getFileXmlConfigUtente(_context), Convert.ToDecimal(line.Split(',')[1].Replace("'", ""), System.Globalization.CultureInfo.InvariantCulture), true);
+                                            Configurazioni.setImportoMonteOmaggioAgenteConfigurazione(ref List_Config, getFileXmlConfigUtente(_context), Convert.ToDecimal(line.Split(',')[1].Replace("'", ""), System.Globalization.CultureInfo.InvariantCulture));
                                             trovaLinea = true;
                                         }
                                         if (line.Split(',')[0] == "'MAGARTPIEDE'")
