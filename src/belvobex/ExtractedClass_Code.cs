@@ -149,12 +149,8 @@ namespace belvobex
 		public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
 		{
 			// Because ConfigurationChanges includes Orientation, the activity is not recreated on
-			// rotation. The base handler runs only when the new orientation differs from the one
-			// stored in ApplicationStatic.
-			if(newConfig.Orientation != global::SOLLETIX.ApplicationStatic.Orientazione)
-			{
-				base.OnConfigurationChanged(newConfig);
-			}
+			// rotation. The base handler always runs, as Android requires.
+			base.OnConfigurationChanged(newConfig);
 		}
 		
 		private void SalvaNuovoCliente()
@@ -379,9 +375,9 @@ namespace belvobex
 					if(funzione_modulo_stampa.FlagMail != false)
 					{
 						rp.FlagEmail = funzione_modulo_stampa.FlagMail;
-						rp.OggettoEmail = funzione_modulo_stampa.oggetto_mail ?? funzione_modulo_stampa.oggetto_mail;
-						rp.CorpoEmail = funzione_modulo_stampa.corpo_mail ?? funzione_modulo_stampa.corpo_mail;
-						rp.Destinatari = funzione_modulo_stampa.destinatari ?? funzione_modulo_stampa.destinatari;
+						rp.OggettoEmail = funzione_modulo_stampa.oggetto_mail ?? "";
+						rp.CorpoEmail = funzione_modulo_stampa.corpo_mail ?? "";
+						rp.Destinatari = funzione_modulo_stampa.destinatari ?? "";
 						
 						// The placeholders @cliente and @agente are replaced with the header
 						// customer code and the login of the current user. This runs only when
@@ -424,8 +420,6 @@ namespace belvobex
 					global::System.Threading.Tasks.Task taskAttesa = global::System.Threading.Tasks.Task.Factory.StartNew(() => {
 						this.AttesaTermineStampa();
 					});
-					
-					taskAttesa.RunSynchronously();
 				}
 				
 				
@@ -451,24 +445,26 @@ namespace belvobex
 			{
 			} while(global::belvobex.Core.Report.StampaFinish != true);
 			
-			if(global::belvobex.Core.Report.StampaAnnullata == true)
-			{
-				// The cancel flag is cleared here because it is static and would otherwise carry
-				// over into the next print.
-				global::belvobex.Core.Report.StampaAnnullata = false;
-				this.Finish();
-				return;
-			}
-			
-			if(global::belvobex.Core.Report.ErroreStampaReport == false)
-			{
-				this.Finish();
-			}
-			else
-			{
-				FragmentTransaction fm = this.FragmentManager.BeginTransaction();
-				belvobex.Core.AlertMessage.ShowDialog("Errore durante la stampa (attesa termine stampa else):" + belvobex.Core.Report.MessaggioErroreStampaReport, fm, belvobex.Core.AlertMessage.TipoAlert.Errore, null, null, null, null);
-			}
+			this.RunOnUiThread(() => {
+				if(global::belvobex.Core.Report.StampaAnnullata == true)
+				{
+					// The cancel flag is cleared here because it is static and would otherwise carry
+					// over into the next print.
+					global::belvobex.Core.Report.StampaAnnullata = false;
+					this.Finish();
+					return;
+				}
+				
+				if(global::belvobex.Core.Report.ErroreStampaReport == false)
+				{
+					this.Finish();
+				}
+				else
+				{
+					FragmentTransaction fm = this.FragmentManager.BeginTransaction();
+					belvobex.Core.AlertMessage.ShowDialog("Errore durante la stampa (attesa termine stampa else):" + belvobex.Core.Report.MessaggioErroreStampaReport, fm, belvobex.Core.AlertMessage.TipoAlert.Errore, null, null, null, null);
+				}
+			});
 		}
 		
 		
@@ -638,10 +634,7 @@ namespace belvobex
 		
 		public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
 		{
-			if(newConfig.Orientation != global::SOLLETIX.ApplicationStatic.Orientazione)
-			{
-				base.OnConfigurationChanged(newConfig);
-			}
+			base.OnConfigurationChanged(newConfig);
 		}
 		
 		private void SalvaModificheCliente()
