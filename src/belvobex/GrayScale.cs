@@ -39,11 +39,13 @@ namespace belvobex
             imageView_Gray2 = FindViewById<ImageView>(Resource.Id.img_gray2);
             imageView_Gray3 = FindViewById<ImageView>(Resource.Id.img_gray3);
 
-            // DecodeFile returns null if the file is missing or cannot be decoded, and the
-            // grayscale helpers would then throw on src.Height.
+            // DecodeFile returns null if the file is missing or cannot be decoded; in that
+            // case nothing further is drawn.
             string inpath = Android.OS.Environment.ExternalStorageDirectory + "/Prova.jpg";
             //Set source ImageViewe
             bitmap_Source = BitmapFactory.DecodeFile(inpath);
+            if (bitmap_Source == null)
+                return;
             imageView_Source.SetImageBitmap(bitmap_Source);
 
             //Use ColorMatrixColorFilter
