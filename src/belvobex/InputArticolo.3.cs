@@ -60,15 +60,17 @@ namespace belvobex
                 ImageButton BtnListiniView = holder.btn_apri_lista_listino;
                 ImageButton BtnScontiView = holder.btn_apri_lista_sconti;
 
-                if (lotto_selezionato.lotto_riservato == true)
-                {
-                    // A reserved batch's price and discount come from the entry in the line's
-                    // reserved list that matches batch, customer and agent. If no entry matches,
-                    // riservato is null and the next line throws.
-                    RISERVATI riservato = PublicData.RigaDocumento.ListRiservati.FirstOrDefault(f => f.LOTTO == lotto_selezionato.lotto &&
+                // A reserved batch's price and discount come from the entry in the line's
+                // reserved list that matches batch, customer and agent. If no entry matches,
+                // riservato is null and the batch gets the same defaults as an unreserved one.
+                RISERVATI riservato = lotto_selezionato.lotto_riservato == true
+                    ? PublicData.RigaDocumento.ListRiservati.FirstOrDefault(f => f.LOTTO == lotto_selezionato.lotto &&
                                                                                                      f.CodiceCliente == lotto_selezionato.lotto_riservato_codice_cliente &&
-                                                                                                     f.CodiceAgente == lotto_selezionato.lotto_riservato_codice_agente);
+                                                                                                     f.CodiceAgente == lotto_selezionato.lotto_riservato_codice_agente)
+                    : null;
 
+                if (riservato != null)
+                {
                     EditSconto.Text = riservato.Sconto;
                     // The price is shown with the configured number of price decimals, so a
                     // reserved price of 3.5 with two decimals reads as "3.50" under the current
