@@ -119,6 +119,7 @@ namespace belvobex
         /// </summary>
         void ApplicaScontoNatura(object s, DialogClickEventArgs e)
         {
+            disable_causale_index_change = false;
             PublicData.RigaDocumento.CodIvaOo = Configurazioni.getCodIvaOo(ref PublicData.List_Config, "");
             AggiornaRigaDocumento();
             ImpostaSegnalazioni();
@@ -130,6 +131,7 @@ namespace belvobex
         /// </summary>
         void NonApplicaScontoNatura(object s, DialogClickEventArgs e)
         {
+            disable_causale_index_change = false;
             try
             {
                 PublicData.RigaDocumento.CodIvaOo = "";
@@ -155,6 +157,8 @@ namespace belvobex
             int index = List_Causali.FindIndex(fi => fi.Codice == "Oo");
             if (index >= 0)
             {
+                if (ddlCausaleLocal.SelectedItemPosition == index)
+                    disable_causale_index_change = false;
                 ddlCausaleLocal.SetSelection(index);
             }
             else
@@ -512,15 +516,17 @@ namespace belvobex
         {
             TextView tvQta = (TextView)holder.qta;
             // The dot is replaced with a comma before parsing, so the parse expects a comma
-            // decimal separator in the current culture. Text that doesn't parse will throw here.
-            double value = Convert.ToDouble(tvQta.Text.Replace(".", ","));
+            // decimal separator in the current culture. Text that doesn't parse counts as zero.
+            double value;
+            double.TryParse(tvQta.Text.Replace(".", ","), out value);
             value = value + 1;
             tvQta.Text = String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), value);
         }
         void btnTogliQta_Click(object sender, EventArgs e)
         {
             EditText tvQta = holder.qta;
-            double value = Convert.ToDouble(tvQta.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQta.Text.Replace(".", ","), out value);
             // Decrementing stops at 1. A value of 1 or lower, including a fraction like 1.5, is
             // left unchanged, so the step never takes the quantity below 1.
             if (value > 1)
