@@ -44,7 +44,10 @@ namespace belvobex
 		{
 			var TextView = holder.qta3;
 			// The dot is swapped for a comma before parsing, matching the comma decimal separator
-			// used for quantities; text that is not a number throws.
+			// used for quantities; an empty field is left as it is, other text that is not a
+			// number throws.
+			if (TextView.Text.Trim().Length == 0)
+				return;
 			var qta = Convert.ToDouble(TextView.Text.Replace(".", ","));
 			// The quantity is never lowered below 1; a value of 1 or less is left as it is.
 			if (qta > 1)
