@@ -77,6 +77,12 @@ namespace belvobex
 
                             editPrezzo.Text = String.Format(Func_Generiche.GetFormatoDecimali(this.NumeroDecimaliPrezzi), PublicData.RigaDocumento.PrezzoUnitario);
                             editSconto.Text = PublicData.RigaDocumento.Sconti;
+                            editSconto.Enabled = this.EditScontoIsEnabled;
+                            editPrezzo.Enabled = this.EditPrezzoIsEnabled;
+                            if (BtnListiniIsVisible)
+                                this.holder.btn_apri_lista_listino.Visibility = ViewStates.Visible;
+                            if (BtnScontiIsVisible)
+                                this.holder.btn_apri_lista_sconti.Visibility = ViewStates.Visible;
                             inTextChange = false;
                         }
                         // This also runs right after the restore above, so the row is never left
