@@ -59,7 +59,7 @@ namespace belvobex
             criteria.PowerRequirement = Power.Medium;
             // ottengo miglior provider
             string provider = locationManager.GetBestProvider(criteria, true);
-            if (locationManager.IsProviderEnabled(provider))
+            if (provider != null && locationManager.IsProviderEnabled(provider))
             {
                 // interrogo provider
                 locationManager.RequestLocationUpdates(provider, 2000, 1, this);
@@ -80,7 +80,7 @@ namespace belvobex
             // ottengo miglior provider
             string provider = locationManager.GetBestProvider(criteria, true);
 
-            if (locationManager.IsProviderEnabled(provider))
+            if (provider != null && locationManager.IsProviderEnabled(provider))
             {
                 // interrogo provider
                 locationManager.RequestLocationUpdates(provider, 2000, 1, this);
