@@ -44,7 +44,7 @@ namespace belvobex
             // ottengo miglior provider
             string provider = locationManager.GetBestProvider(criteria, true);
 
-            if (locationManager.IsProviderEnabled(provider))
+            if (provider != null && locationManager.IsProviderEnabled(provider))
             {
                 // interrogo provider
                 locationManager.RequestLocationUpdates(provider, 120000, 100, this);
@@ -53,6 +53,10 @@ namespace belvobex
                 {
                     locationManager.GetLastKnownLocation(provider);
                 }
+            }
+            else
+            {
+                tcs.TrySetResult(null);
             }
 
             return tcs.Task;
