@@ -316,10 +316,10 @@ namespace belvobex
 
                 // A frequent-article price replaces the list price when found. With the header
                 // setting on, the match also takes any customer whose first six code characters
-                // are the same, so codes shorter than six characters make Substring throw.
+                // are the same, when both codes have at least six characters.
                 if (VisualizzaFrequentiIntestazione == true)
                 {
-                    STDT_Frequenti frequente = PublicData.List_Frequenti.FirstOrDefault(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)));
+                    STDT_Frequenti frequente = PublicData.List_Frequenti.FirstOrDefault(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || (exi.CODICE_CLIENTE.Length >= 6 && PublicData.Documento.CodiceCliente.Length >= 6 && exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6))));
                     if (frequente != null && frequente.CODICE_ARTICOLO != null)
                     {
                         prezzo_listino = frequente.Prezzo;
@@ -335,7 +335,7 @@ namespace belvobex
                 }
 
                 // Reads as bundle quantity times unit and element quantity, e.g. "2 x PZ 6".
-                string pDettaglio = String.Format(Func_Generiche.GetFormatoDecimali(NumeroDecimaliQta), item.Quantita) + " x " + articolo_magart.UnitaMisura + " " + String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), item.QuantitaElemento);
+                string pDettaglio = String.Format(Func_Generiche.GetFormatoDecimali(NumeroDecimaliQta), item.Quantita) + " x " + (articolo_magart != null ? articolo_magart.UnitaMisura : "") + " " + String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), item.QuantitaElemento);
                 // Cause "O" or "Oo" is a free-gift line, so no price or discount is shown.
                 if (item.Causale == "O" || item.Causale == "Oo")
                 {
