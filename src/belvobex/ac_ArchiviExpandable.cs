@@ -77,14 +77,11 @@ namespace belvobex
         }
 
         /// <summary>
-        /// The base handler runs only when the new orientation differs from the stored one.
+        /// The base handler always runs, as Android requires.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
 
@@ -94,6 +91,10 @@ namespace belvobex
         /// </summary>
         private void CaricaLista()
         {
+            if (dialog != null && dialog.IsShowing)
+            {
+                dialog.Dismiss();
+            }
             dialog = ProgressDialog.Show(this, "", "Caricamento in corso...", true);
             dialog.Window.AddFlags(Android.Views.WindowManagerFlags.KeepScreenOn);
             ThreadPool.QueueUserWorkItem(o => _CaricaLista());
