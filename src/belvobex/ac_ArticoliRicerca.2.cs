@@ -237,10 +237,10 @@ namespace belvobex
 
                 List<string> List_SpinnerSottoGruppi = new List<string>();
 
-                // Subgroup rows show only Descrizione, so Union collapses subgroups that share a
-                // description. The rows after a duplicate then point at the wrong ListSottoGruppi
-                // entry when the position minus one is used.
-                List_SpinnerSottoGruppi = (from ob in List_SpinnerSottoGruppi_y.Select(item => item).Union(ListSottoGruppi.Select(item => item.Descrizione)) select ob).ToList();
+                // Subgroup rows show only Descrizione, and Concat keeps one row per subgroup even
+                // when descriptions repeat, so position minus one matches the ListSottoGruppi
+                // entry.
+                List_SpinnerSottoGruppi = (from ob in List_SpinnerSottoGruppi_y.Select(item => item).Concat(ListSottoGruppi.Select(item => item.Descrizione)) select ob).ToList();
 
                 ArrayAdapter list_adapter_gruppi = new ArrayAdapter(this, Android.Resource.Layout.SimpleSpinnerItem, List_SpinnerSottoGruppi);
                 list_adapter_gruppi.SetDropDownViewResource(Resource.Layout.Spinner_Item);
@@ -372,10 +372,10 @@ namespace belvobex
                 listAdapterArticoli.NotifyDataSetChanged();
 
                 InputMethodManager imm = (InputMethodManager)this.GetSystemService(Context.InputMethodService);
-                if (imm != null)
+                if (imm != null && this.CurrentFocus != null)
                 {
-                    // CurrentFocus can be null when no view holds focus; that case throws and goes
-                    // to the catch.
+                    // CurrentFocus can be null when no view holds focus; the keyboard is then
+                    // left as it is.
                     imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, 0);
                 }
 
