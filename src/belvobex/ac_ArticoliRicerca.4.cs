@@ -334,7 +334,7 @@ namespace belvobex
                 }
                 else
                 {
-                    menu.GetItem(7).SetVisible(true);
+                    menu.GetItem(5).SetVisible(true);
                 }
             }
             // The select item sits at index 7 on phones and 8 on the 10-inch tablet, and is shown
