@@ -404,7 +404,7 @@ namespace belvobex
                     IsDisabled = true;
                 }
             }
-            if (PublicData.Documento != null && PublicData.Documento.PagamentiIncassoAutomatico != null && PublicData.Documento.DocumentiIncassoAutomatico.Count > 0)
+            if (PublicData.Documento != null && PublicData.Documento.DocumentiIncassoAutomatico != null && PublicData.Documento.DocumentiIncassoAutomatico.Count > 0)
             {
                 if (PublicData.Documento.DocumentiIncassoAutomatico.Exists(exi => exi == PublicData.Documento.CodiceDocumento))
                 {
