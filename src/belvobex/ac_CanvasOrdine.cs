@@ -148,10 +148,8 @@ namespace belvobex
         public override void OnConfigurationChanged(Configuration newConfig)
         {
             // Orientation and keyboard changes are declared in the Activity attribute, so the
-            // activity is not recreated. Only a change away from the recorded orientation is
-            // passed to the base class.
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            // activity is not recreated. Every change is passed to the base class.
+            base.OnConfigurationChanged(newConfig);
         }
 
         public void Refresh()
@@ -327,7 +325,7 @@ namespace belvobex
                     // Each frequent-item record matches on the article and on either the full
                     // customer code or the first six characters of both customer codes. The first
                     // match wins and its price replaces the list price shown in brackets.
-                    STDT_Frequenti item_frequente = PublicData.List_Frequenti.Where(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6))).FirstOrDefault();
+                    STDT_Frequenti item_frequente = PublicData.List_Frequenti.Where(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || (exi.CODICE_CLIENTE.Length >= 6 && PublicData.Documento.CodiceCliente.Length >= 6 && exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)))).FirstOrDefault();
                     if (item_frequente != null && item_frequente.CODICE_ARTICOLO != null)
                         PrezzoU = item_frequente.Prezzo;
                 }
@@ -486,8 +484,8 @@ namespace belvobex
             private void RichiestaConfermaEliminaCanvas()
             {
                 FragmentTransaction trans = context.FragmentManager.BeginTransaction();
-                // Only the confirm button is wired, to EliminaCanvas.
-                AlertMessage.ShowDialog("Sei sicuro di voler eliminare dall'ordine il canvas selezionato?", trans, AlertMessage.TipoAlert.Conferma, EliminaCanvas, null);
+                // The confirm button is wired to EliminaCanvas, the cancel button to NonEliminaCanvas.
+                AlertMessage.ShowDialog("Sei sicuro di voler eliminare dall'ordine il canvas selezionato?", trans, AlertMessage.TipoAlert.Conferma, EliminaCanvas, NonEliminaCanvas);
             }
 
             private void EliminaCanvas(Object s, DialogClickEventArgs e)
