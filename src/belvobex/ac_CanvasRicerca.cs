@@ -318,8 +318,8 @@ namespace belvobex
                 string[] filterArray = filter.Split(' ');
 
                 // The search starts again from the full bundle list rather than the current
-                // filtered list, so it drops the order-date validity and the article-code filter
-                // applied in the constructor. The first word must match code or description,
+                // filtered list, and applies again the order-date validity and the article-code
+                // filter used in the constructor. The first word must match code or description,
                 // case-insensitively.
                 canvasFilter = PublicData.List_Canvas
                                 .Where(item =>
@@ -327,6 +327,9 @@ namespace belvobex
                                        (item.GruppoClienteCanvas.Trim().Length == 0
                                         || (item.GruppoClienteCanvas.Trim().Length > 0 && item.GruppoClienteCanvas == PublicData.Documento.STDT_Intestazione.GruppoClienteCanvas)
                                        ) &&
+                                       (item.DataInizio.Date <= PublicData.Documento.DataDocumento.Date && item.DataFine.Date >= PublicData.Documento.DataDocumento.Date) &&
+                                       (activity.FiltroPerCodiceArticolo.Trim().Length == 0
+                                        || PublicData.List_CanvasElemento.Any(elemento => elemento.CodiceCanvas == item.CODICE && elemento.CodiceArticolo == activity.FiltroPerCodiceArticolo)) &&
                                        (
                                        item.CODICE.ToUpper().Contains(filterArray[0].ToUpper())
                                         || item.Descrizione.ToUpper().Contains(filterArray[0].ToUpper())
@@ -633,16 +636,13 @@ namespace belvobex
 
         
         /// <summary>
-        /// The base class is told about a configuration change only when the orientation differs
-        /// from the locked one. Keyboard changes are handled here without recreating, as declared
+        /// The base class is told about every configuration change. Keyboard changes are handled
+        /// here without recreating, as declared
         /// in the Activity attribute.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         void btnRicalcolaSconti_Click(object sender, EventArgs e)
@@ -1295,10 +1295,9 @@ namespace belvobex
             {
                 CaricaListiniEvoluti();
 
-                // Looks up listview_itembase_search, not the listview_itembase_search_canvas used
-                // in OnCreate. If that id isn't in this layout, the lookup returns null and the
-                // list isn't rebuilt.
-                mListViewCanvas = FindViewById<ListView>(Resource.Id.listview_itembase_search);
+                // Looks up the same listview_itembase_search_canvas used in OnCreate. If that id
+                // isn't in this layout, the lookup returns null and the list isn't rebuilt.
+                mListViewCanvas = FindViewById<ListView>(Resource.Id.listview_itembase_search_canvas);
                 if (mListViewCanvas != null)
                 {
                     listAdapterCanvas = new CanvasBaseItemListAdapter(this, this, ListeImmagini, mChiamante);
