@@ -78,10 +78,8 @@ namespace belvobex
         public override void OnConfigurationChanged(Configuration newConfig)
         {
             // The activity handles orientation changes itself (ConfigChanges), so it is not
-            // recreated. The base call is made only when the new orientation differs from the
-            // stored one.
-            if (newConfig.Orientation != SOLLETIX.ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            // recreated. The base call is always made, as the platform requires.
+            base.OnConfigurationChanged(newConfig);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)
@@ -182,11 +180,11 @@ namespace belvobex
                         btn_ordine_up.Visibility = ViewStates.Gone;
                         btn_ordine_down.Visibility = ViewStates.Visible;
                     }
-                    // This check runs after the first-group check. When both match, the down
-                    // button ends up hidden and the up button visible.
+                    // This check runs after the first-group check. When both match, both
+                    // buttons end up hidden.
                     if (gruppo.view_gruppo.ordine == this.struct_gruppi.Last().view_gruppo.ordine)
                     {
-                        btn_ordine_up.Visibility = ViewStates.Visible;
+                        btn_ordine_up.Visibility = (gruppo.view_gruppo.ordine == this.struct_gruppi.First().view_gruppo.ordine) ? ViewStates.Gone : ViewStates.Visible;
                         btn_ordine_down.Visibility = ViewStates.Gone;
                     }
                     CheckBox cb_Gruppo_Header_view_ismappa = row_group_header.FindViewById<CheckBox>(Resource.Id.cb_Gruppo_Header_view_ismappa);
