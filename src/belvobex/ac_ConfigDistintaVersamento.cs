@@ -79,13 +79,10 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // Only a change to an orientation other than the stored one reaches the base handler.
+            // Every configuration change reaches the base handler.
             // Because orientation is among the declared ConfigChanges, the activity is not
             // recreated when it rotates.
-            if (newConfig.Orientation != SOLLETIX.ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         private void CaricaDati(bool inizializza)
@@ -197,10 +194,10 @@ namespace belvobex
                     throw new Exception("Inserire l'importo del taglio");
                 }
 
-                // Dots are turned into commas before conversion, so the parse depends on a culture
-                // that uses the comma as the decimal separator. For example, "12.50" becomes
-                // "12,50", which parses to 12.50 under such a culture.
-                decimal TAGLIO = Convert.ToDecimal(Core.PublicData.ValidateDecimalNumber(taglio.Text).Replace(".", ","));
+                // Dots are turned into commas before conversion, and the parse uses a format
+                // that has the comma as the decimal separator. For example, "12.50" becomes
+                // "12,50", which parses to 12.50.
+                decimal TAGLIO = Convert.ToDecimal(Core.PublicData.ValidateDecimalNumber(taglio.Text).Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
                 // Zero passes this check; only negative amounts are rejected.
                 if (TAGLIO < 0)
                 {
