@@ -105,12 +105,9 @@ namespace belvobex
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // The base handler runs only when the new orientation differs from the stored one. The
-            // same orientation reported again is ignored.
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            // The base handler runs for every change, including the same orientation reported
+            // again, as Android requires.
+            base.OnConfigurationChanged(newConfig);
         }
 
         /// <summary>
@@ -438,7 +435,7 @@ namespace belvobex
                 // method returns.
                 RunOnUiThread(() =>
                 {
-                    CaricaDati(false); // Itera sulla lista e aggiorna ListView
+                    CaricaDati(listAdapterDistintaVersamento == null); // Itera sulla lista e aggiorna ListView
                 });
                 // Cleared so that later resumes do not queue another refresh.
                 AppLoadMemory = false;
