@@ -1097,6 +1097,7 @@ namespace belvobex
             private class SuggestionsFilter : Filter
             {
                 private AutoCompleteCustomAdapter customAdapter;
+                private volatile string[] risultatiFiltro;
                 public SuggestionsFilter(AutoCompleteCustomAdapter adapter)
                 {
                     this.customAdapter = adapter;
@@ -1107,8 +1108,8 @@ namespace belvobex
                     try
                     {
                         List<String> results = new List<String>();
-                        // MatchItems is emptied first, so a null constraint leaves no suggestions.
-                        customAdapter.MatchItems = results.ToArray();
+                        // The pending list is emptied first, so a null constraint leaves no suggestions.
+                        risultatiFiltro = results.ToArray();
                         FilterResults result = new FilterResults();
                         if (constraint != null)
                         {
@@ -1127,7 +1128,7 @@ namespace belvobex
                                 }
                             }
                             results = matchItemsList.ToList();
-                            customAdapter.MatchItems = results.ToArray();
+                            risultatiFiltro = results.ToArray();
                             Console.WriteLine("resultCount:" + results.Count);
                             Java.Lang.Object[] resultObjects = new Java.Lang.Object[results.Count];
                             for (int i = 0; i < results.Count; i++)
@@ -1149,9 +1150,14 @@ namespace belvobex
                 {
                     try
                     {
+                        customAdapter.MatchItems = risultatiFiltro;
                         if (results != null && results.Count > 0)
                         {
                             customAdapter.NotifyDataSetChanged();
+                        }
+                        else
+                        {
+                            customAdapter.NotifyDataSetInvalidated();
                         }
                     }
                     catch (Exception ex)
@@ -2309,7 +2315,7 @@ namespace belvobex
                 {
                     AttesaSalvaDocumento();
 
-                }).RunSynchronously();
+                });
             }
             catch (Exception ef)
             {
@@ -2328,7 +2334,7 @@ namespace belvobex
                 {
                     AttesaSalvaDocumento();
 
-                }).RunSynchronously();
+                });
             }
             catch (Exception ef)
             {
@@ -2342,14 +2348,17 @@ namespace belvobex
             while (belvobex.Core.PublicData.SalvaDocumentoFinish != true);
             // An empty error text closes the screen with FirstUser. Otherwise the errors are
             // reported and the screen stays open.
-            if (errori.Trim().Length == 0)
+            RunOnUiThread(() =>
             {
-                ConfermaUscita(null, null);
-            }
-            else
-            {
-                belvobex.Core.PublicData.SalvataggioAvvenutoErrori(this, errori);
-            }
+                if (errori.Trim().Length == 0)
+                {
+                    ConfermaUscita(null, null);
+                }
+                else
+                {
+                    belvobex.Core.PublicData.SalvataggioAvvenutoErrori(this, errori);
+                }
+            });
         }
 
         /// <summary>
