@@ -213,6 +213,7 @@ namespace belvobex
 
                 ////DATA CONSEGNA
                 editDataConsegna = FindViewById<EditText>(Resource.Id.efData);
+                editDataConsegna.Click -= editDataConsegna_Click;
 
                 // The delivery date can only be changed through the Click handler. It is not
                 // attached in read-only mode, or when the setting forbids changes once the
@@ -309,6 +310,7 @@ namespace belvobex
                 bool ModificaEsenzioneIvaCliente = MeldaVia.Configurazioni.getModificaEsenzioneIvaCliente(ref belvobex.Core.PublicData.List_Config, belvobex.Core.PublicData.getFileXmlConfigUtente(this));
 
                 //CARICO LISTA CODICI IVA
+                ListAliquoteEsenzione.Clear();
                 ListAliquoteEsenzione.Add(new PELLEDEX.Models.ALIQUOTE() { CODICE = "", Descrizione = "" });
 
                 RENRIRIA.BL.Managers.AliquoteManager mAliquote = new RENRIRIA.BL.Managers.AliquoteManager();
@@ -339,6 +341,7 @@ namespace belvobex
                 var temp_list_cessionari = belvobex.Core.PublicData.List_Cessionari.ToList();
                 // A placeholder with an empty KEY sits at index 0. Choosing it saves an empty
                 // assignee code. CaricaDati checks Count > 1 for this reason.
+                listCessionari.Clear();
                 listCessionari.Add(new MeldaVia.STDO_Lista4Elenco() { Descrizione = "-- SELEZIONA --", KEY = "" });
                 // The customer's assignees are appended after the placeholder, sorted by code. The
                 // code is used both as the text and as the key.
@@ -525,6 +528,7 @@ namespace belvobex
                 ListaCodiciPagamentoSbloccoBloccoCambioPagamento = MeldaVia.Configurazioni.getCodiciPagamentoSbloccoBloccoCambioPagamento(ref belvobex.Core.PublicData.List_Config, belvobex.Core.PublicData.getFileXmlConfigUtente(this));
                 // The warning handler is attached only in unlock-code mode. Android also raises
                 // ItemSelected for the initial selection, so it can run once without user action.
+                spPagamenti.ItemSelected -= spPagamenti_ItemSelected;
                 if (BloccoCambioPagamentoCodiceSblocco)
                     spPagamenti.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs>(spPagamenti_ItemSelected);
 
@@ -814,7 +818,8 @@ namespace belvobex
             else
                 editor.PutString("codice_documento", ""); // value to store
 
-            editor.PutString("data_consegna", editDataConsegna.Text); // value to store
+            if (editDataConsegna != null)
+                editor.PutString("data_consegna", editDataConsegna.Text); // value to store
 
             Spinner spPagamenti = FindViewById<Spinner>(Resource.Id.spPagamenti);
             if (spPagamenti.SelectedItemPosition >= 0)
