@@ -83,10 +83,7 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         public override bool OnKeyDown([GeneratedEnum] Android.Views.Keycode keyCode, KeyEvent e)
@@ -157,7 +154,15 @@ namespace belvobex
                 return;
             }
 
-            TrasmissioneRicezioneDati();
+            try
+            {
+                TrasmissioneRicezioneDati();
+            }
+            catch (Exception e)
+            {
+                Exception exRicezione = e;
+                RunOnUiThread(() => { tvTrasmissioni.Text = ("Errore durante la ricezione " + exRicezione.Message + "\r\n") + tvTrasmissioni.Text; });
+            }
 
             this.RunOnUiThread(() => { tvTrasmissioni.Text = "F I N E  D O W N L O A D\r\n" + tvTrasmissioni.Text; });
             if (FTP.IsConnect()) { FTP.Close(); }
@@ -210,8 +215,8 @@ namespace belvobex
                 {
                     try
                     {
-                        RunOnUiThread(() => { tvTrasmissioni.Text = "Ricezione file " + List_FilesModuliDownload[i] + "\r\n" + tvTrasmissioni.Text; });
                         string NomeFileDOWN = (List_FilesModuliDownload[i]).ToString();
+                        RunOnUiThread(() => { tvTrasmissioni.Text = "Ricezione file " + NomeFileDOWN + "\r\n" + tvTrasmissioni.Text; });
                         string filelocaledaxml = PercorsoLocale(localpathdittamoduli, NomeFileDOWN);
                         FTP.Download(NomeFileDOWN, filelocaledaxml);
                     }
@@ -284,8 +289,8 @@ namespace belvobex
                 {
                     try
                     {
-                        RunOnUiThread(() => { tvTrasmissioni.Text = "Ricezione file " + List_FilesReportDownload[i] + "\r\n" + tvTrasmissioni.Text; });
                         string NomeFileDOWN = (List_FilesReportDownload[i]).ToString();
+                        RunOnUiThread(() => { tvTrasmissioni.Text = "Ricezione file " + NomeFileDOWN + "\r\n" + tvTrasmissioni.Text; });
                         string filelocaledaxml = PercorsoLocale(localpathditttareport, NomeFileDOWN);
                         FTP.Download(NomeFileDOWN, filelocaledaxml);
                     }
