@@ -416,9 +416,9 @@ namespace belvobex
             try
             {
                 // The document is saved synchronously before this runs; the wait loop below runs
-                // on the calling thread because RunSynchronously executes the task inline, so the
-                // screen stays busy until PublicData.SalvaDocumentoFinish is set true elsewhere.
-                Task.Factory.StartNew(() => AttesaSalvaDocumento()).RunSynchronously();
+                // on a pool thread until PublicData.SalvaDocumentoFinish is set true elsewhere,
+                // and the outcome is then handled on the UI thread.
+                Task.Factory.StartNew(() => AttesaSalvaDocumento());
             }
             catch (Exception)
             {
@@ -437,13 +437,16 @@ namespace belvobex
             // An empty or whitespace-only error text counts as success: the temporary copy is
             // deleted and the screen closes; any other text is shown through
             // SalvataggioAvvenutoErrori and the screen stays open.
-            if (errori.Trim().Length == 0)
+            RunOnUiThread(() =>
             {
-                this.ConfermaUscita(null, null);
-                
-            }
-            else
-                PublicData.SalvataggioAvvenutoErrori(this, errori);
+                if (errori.Trim().Length == 0)
+                {
+                    this.ConfermaUscita(null, null);
+
+                }
+                else
+                    PublicData.SalvataggioAvvenutoErrori(this, errori);
+            });
         }
         public void DocumentoCreaCessionari(object s, DialogClickEventArgs e)
         {
