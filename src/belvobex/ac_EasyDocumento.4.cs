@@ -109,8 +109,7 @@ namespace belvobex
                         {
                             // With VisualizzaFrequentiIntestazione set, frequent items also come
                             // from any customer whose code shares the first six characters with
-                            // the document's customer. Substring(0, 6) throws if either code is
-                            // shorter than six characters.
+                            // the document's customer.
                             if(VisualizzaFrequentiIntestazione)
                             {
                                 if(!ListaArticoliEstasaVarianti)
@@ -119,7 +118,7 @@ namespace belvobex
                                     // article bought by two matching customers gives two join rows
                                     // and appears twice in the result.
                                     FilterList = (from item in FilteredList
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || fa.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
                                                     on item.CODICE equals sub.CODICE_ARTICOLO
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -130,7 +129,7 @@ namespace belvobex
                                     // names and types agree on both sides, which is why each side
                                     // renames its fields to Codice, Variante1 and Variante2.
                                     FilterList = (from item in FilteredList
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || fa.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1=se.VARIANTE1,VARIANTE2=se.VARIANTE2 }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1=se.VARIANTE1,VARIANTE2=se.VARIANTE2 }).Distinct()
                                                     on new { Codice = item.CODICE,Variante1=item.Variante1,Variante2=item.Variante2 } equals new { Codice = sub.CODICE_ARTICOLO, Variante1 = sub.VARIANTE1, Variante2 = sub.VARIANTE2 }
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -169,7 +168,7 @@ namespace belvobex
                                 if(!ListaArticoliEstasaVarianti)
                                 {
                                     FilterList = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || fa.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
                                                     on item.CODICE equals sub.CODICE_ARTICOLO
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -178,7 +177,7 @@ namespace belvobex
 
                                 {
                                     FilterList = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || fa.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1 = se.VARIANTE1, VARIANTE2 = se.VARIANTE2 }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1 = se.VARIANTE1, VARIANTE2 = se.VARIANTE2 }).Distinct()
                                                     on new { Codice = item.CODICE, Variante1 = item.Variante1, Variante2 = item.Variante2 } equals new { Codice = sub.CODICE_ARTICOLO, Variante1 = sub.VARIANTE1, Variante2 = sub.VARIANTE2 }
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -301,9 +300,9 @@ namespace belvobex
                             FilterList.AddRange(filterArtPerGruppoMagz);
                         }
                         // Merging the code matches and the group matches can repeat an article.
-                        // This keeps one row per CODICE, ordered by description, since the merged
-                        // list is not otherwise sorted.
-                        FilterList = FilterList.GroupBy(item => item.CODICE).OrderBy(g => g.First().Descrizione).Select(g => g.First()).ToList();
+                        // This keeps one row per CODICE and variant pair, ordered by description,
+                        // since the merged list is not otherwise sorted.
+                        FilterList = FilterList.GroupBy(item => new { item.CODICE, item.Variante1, item.Variante2 }).OrderBy(g => g.First().Descrizione).Select(g => g.First()).ToList();
                         break;
                     case TipoArticoli.INDOCUMENTO:
                         if (mGruppo == "")
