@@ -39,7 +39,7 @@ namespace belvobex
             }
             else
             {
-                if (ApplicationStatic.OrientazioneRotazione == SurfaceOrientation.Rotation90)
+                if (ApplicationStatic.OrientazioneRotazione == SurfaceOrientation.Rotation270)
                 {
                     RequestedOrientation = ScreenOrientation.ReverseLandscape;
                 }
