@@ -86,10 +86,7 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         void CaricaDati(Bundle bundle)
@@ -616,7 +613,7 @@ namespace belvobex
 
                                 this.StartActivity(intent);
                             }
-                            catch (ActivityNotFoundException ex)
+                            catch (System.Exception ex)
                             {
                                 alert = new AlertDialog.Builder(this).Create();
                                 alert.SetTitle("INFO");
