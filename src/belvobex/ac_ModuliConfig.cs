@@ -81,6 +81,7 @@ namespace belvobex
 
 				// The form fragment exists only in the two-pane layout, which is how dual mode is
 				// detected.
+				mDualFragments = false;
 				if ((fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById (Resource.Id.formModuloConfig) != null) {
 					mDualFragments = true;
 				}
@@ -105,9 +106,7 @@ namespace belvobex
 
 		public override void OnConfigurationChanged (Android.Content.Res.Configuration newConfig)
 		{
-			if (newConfig.Orientation != ApplicationStatic.Orientazione) {
-				base.OnConfigurationChanged (newConfig);
-			}
+			base.OnConfigurationChanged (newConfig);
 		}
 
 		public override bool OnCreateOptionsMenu (IMenu menu)
@@ -235,6 +234,8 @@ namespace belvobex
 				// Fragment work must run on the UI thread.
 				RunOnUiThread(() =>
 					{
+						try
+						{
 						if ((fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig) != null)
 						{
 							mDualFragments = true;
@@ -248,6 +249,11 @@ namespace belvobex
 							{
 								lt.SelectPosition(0);
 							}
+						}
+						}
+						catch (Exception ex)
+						{
+							AlertMessage.ShowDialog("errore dopo caricamento dei dati:"+ex.Message, ftt, AlertMessage.TipoAlert.Errore);
 						}
 					});
 			
