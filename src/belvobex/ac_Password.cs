@@ -124,8 +124,7 @@ namespace belvobex
         //intercetta il cambiamento di orientamento per evitare che riparta l'activity
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            base.OnConfigurationChanged(newConfig);
         }
 
 
