@@ -76,14 +76,14 @@ namespace belvobex
             Android.App.ActionBar ab = this.ActionBar;
             ab.DisplayOptions = (Android.App.ActionBarDisplayOptions.UseLogo | Android.App.ActionBarDisplayOptions.ShowHome | Android.App.ActionBarDisplayOptions.HomeAsUp | Android.App.ActionBarDisplayOptions.ShowTitle | Android.App.ActionBarDisplayOptions.ShowCustom);
             ab.SetDisplayShowHomeEnabled(true);
+            Android.Widget.RadioButton rbXE = this.FindViewById<Android.Widget.RadioButton>(2131493716);
+            Android.Widget.RadioButton rbXF = this.FindViewById<Android.Widget.RadioButton>(2131493717);
+            rbXE.CheckedChange += new System.EventHandler<Android.Widget.CompoundButton.CheckedChangeEventArgs>(this.rb_tipo_stampa_CheckedChange);
+            rbXF.CheckedChange += new System.EventHandler<Android.Widget.CompoundButton.CheckedChangeEventArgs>(this.rb_tipo_stampa_CheckedChange);
             // The list is loaded here only when no saved memory was restored. Otherwise OnResume
             // loads it on a worker thread once the data has finished loading.
             if ((this.AppLoadMemory != true))
             {
-                Android.Widget.RadioButton rbXE = this.FindViewById<Android.Widget.RadioButton>(2131493716);
-                Android.Widget.RadioButton rbXF = this.FindViewById<Android.Widget.RadioButton>(2131493717);
-                rbXE.CheckedChange += new System.EventHandler<Android.Widget.CompoundButton.CheckedChangeEventArgs>(this.rb_tipo_stampa_CheckedChange);
-                rbXF.CheckedChange += new System.EventHandler<Android.Widget.CompoundButton.CheckedChangeEventArgs>(this.rb_tipo_stampa_CheckedChange);
                 this.CaricaDocumenti();
             }
             this.caricoIntegrativo = MeldaVia.UtentiFunzioniModuli.getFunzioneModuloStampa(belvobex.Core.PublicData.List_FunzioniModuliStampe, "CaricoFiscale");
@@ -112,12 +112,9 @@ namespace belvobex
         
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // Orientation is fixed in OnCreate. The base handler runs only for a change that
-            // differs from the stored app orientation.
-            if ((newConfig.Orientation != SOLLETIX.ApplicationStatic.Orientazione))
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            // Orientation is fixed in OnCreate. The base handler runs for every change, whether
+            // or not it differs from the stored app orientation.
+            base.OnConfigurationChanged(newConfig);
         }
         
         private void DisplayMessageStampaNonConfigurata()
