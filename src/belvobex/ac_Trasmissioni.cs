@@ -1023,11 +1023,15 @@ namespace belvobex
         {
             TextView tvTrasmissioni = FindViewById<TextView>(Resource.Id.txtLogTrasmissioni);
 
+            string tipoInvio = TipoInvioDati;
+            string tipoRicezione = TipoRicezioneDati;
             if (!SetDatiTrasmissioni())
             {
                 dialog.Dismiss();
                 return;
             }
+            TipoInvioDati = tipoInvio;
+            TipoRicezioneDati = tipoRicezione;
 
             if (!Connessione())
             {
@@ -2110,8 +2114,12 @@ namespace belvobex
                 // The single-file flag is reset, so the file of deleted documents is uploaded once
                 // as well.
                 boSoloSemaforoProcDoc = true;
+                boErroreUploadFileUnico = false;
                 foreach (STDO_ListaElencoTrasmissioni ListaDocumenti in listFilesExport.Where(wh => !wh.trasmesso && !wh.incasso && !wh.anagrafe && wh.documento_eliminato).ToList())
                 {
+                    if (boErroreUploadFileUnico)
+                        continue;
+
                     try
                     {
                         bool FlagFileTrasmessoCloud = false;
@@ -2147,7 +2155,11 @@ namespace belvobex
 
                                 reponseUploadFile = UploadFile(fileImport, fileName, ListaDocumenti, flagSemaforoIncassi);
                                 if (boExportDocumentiUnicoFile)
+                                {
+                                    if (!reponseUploadFile)
+                                        boErroreUploadFileUnico = true;
                                     boSoloSemaforoProcDoc = false;
+                                }
                             }
                         }
                         else
@@ -3346,7 +3358,7 @@ namespace belvobex
                                 {
                                     LogMessageTrasmissioni += WriteRowLog("Riprovo download del file");
 
-                                    if (errorfilerinominato.Trim().Length == 0 || errorfilerinominato.Trim() == listFilesImport[i].nomeTXT)
+                                    if (errorfilerinominato.Trim().Length == 0 || errorfilerinominato.Trim() != listFilesImport[i].nomeTXT)
                                     {
                                         NTentativiDownload = 1;
                                         errorfilerinominato = listFilesImport[i].nomeTXT;
