@@ -89,8 +89,7 @@ namespace belvobex
             {
 
                 //controlla se si ha il doppio frammento per caricare la form d'inserimento
-                if (FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null)
-                    mDualFragments = true;
+                mDualFragments = FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null;
 
                 //configura il frammento che gestisce la lista degli utenti
                 fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
@@ -123,8 +122,7 @@ namespace belvobex
         //intercetta il cambiamento di orientamento per evitare che riparta l'activity
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if(newConfig.Orientation != ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            base.OnConfigurationChanged(newConfig);
         }
 
 
@@ -323,10 +321,11 @@ namespace belvobex
 
                 RunOnUiThread(() =>
                 {
+                  try
+                  {
 
                     //controlla se si ha il doppio frammento per caricare la form d'inserimento
-                    if (FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null)
-                        mDualFragments = true;
+                    mDualFragments = FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null;
 
                     //configura il frammento che gestisce la lista degli utenti
                     fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
@@ -348,6 +347,11 @@ namespace belvobex
                     }
 
 
+                  }
+                  catch (Exception ex)
+                  {
+                    AlertMessage.ShowDialog("errore dopo caricamento dei dati:" + ex.Message, transaction, AlertMessage.TipoAlert.Errore);
+                  }
                 });
 
 
