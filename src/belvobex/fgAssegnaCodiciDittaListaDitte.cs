@@ -148,9 +148,9 @@ namespace belvobex
 		{
 			fgformAssegnaCodiciDitta fmDitta = (fgformAssegnaCodiciDitta)FragmentManager.FindFragmentById(Resource.Id.frag_form_assegnacodiciditta);
             // The form fragment must be present in frag_form_assegnacodiciditta whenever
-            // position is 0 or more. With -1 nothing is loaded and mCurPosition keeps its old
-            // value.
-            if (position >= 0)
+            // position is a row of the list. With -1, or a position past the end (an empty
+            // list), nothing is loaded and mCurPosition keeps its old value.
+            if (position >= 0 && position < items.Length)
             {
                 fmDitta.CaricaDitta(items[position],this._context);
                 mCurPosition = position;
