@@ -28,6 +28,7 @@ namespace belvobex {
         public bool mDualFragments;
         public ac_ClientiView.CHIAMANTE mChiamante;
         private Context _context;
+        private bool mMenuDaTocco;
 
         private string _searchText;
 
@@ -125,7 +126,7 @@ namespace belvobex {
             if (_context != null)
                 this._context = _context;
 
-            AdapterClienti = new ClientiListAdapter((Activity)_context, this);
+            AdapterClienti = new ClientiListAdapter((Activity)this._context, this);
             ListAdapter = AdapterClienti;  // lista in concatenamento dall'elenco dei clienti
             ListView.SetOnScrollListener(this);
         }
@@ -186,6 +187,7 @@ namespace belvobex {
                 if (position != -1)
                 {
                     mCurPosition = position;
+                    mMenuDaTocco = true;
                     // A pre-document caller always opens a pre-document on tap, whatever the
                     // configured tap action.
                     if (this.mChiamante == ac_ClientiView.CHIAMANTE.DOCUMENTO_PRE)
@@ -220,6 +222,7 @@ namespace belvobex {
                         }
 
                     }
+                    mMenuDaTocco = false;
                 }
             }
 
@@ -277,6 +280,8 @@ namespace belvobex {
         {
 
             AdapterView.AdapterContextMenuInfo info = (AdapterView.AdapterContextMenuInfo)menuInfo;
+            if (!mMenuDaTocco && info != null)
+                mCurPosition = info.Position;
               
             menu.SetHeaderTitle("Seleziona operazione su cliente");
 
@@ -444,6 +449,8 @@ namespace belvobex {
                          belvobex.Core.Stampe.GetNomeModulo(item_print.Modulo, out personalizzato, out strNomeModul);
 
                          belvobex.Core.Report.STDO_Report rpt = ListReports.FirstOrDefault(fi => fi.CODICE == strNomeModul && fi.personalizzato == personalizzato);
+                         if (rpt == null)
+                             return;
 
                          //imposta i parametri del modulo
                          if (item_print.TipoModulo == MeldaVia.TipoGenerazioneStampa.PDF)
@@ -478,9 +485,9 @@ namespace belvobex {
                          if (item_print.FlagMail)
                          {
                              rpt.FlagEmail = true;
-                             rpt.OggettoEmail = (item_print.oggetto_mail == null) ? item_print.oggetto_mail : item_print.oggetto_mail;
-                             rpt.CorpoEmail = (item_print.corpo_mail == null) ? item_print.corpo_mail : item_print.corpo_mail;
-                             rpt.Destinatari = (item_print.destinatari == null) ? item_print.destinatari : item_print.destinatari;
+                             rpt.OggettoEmail = (item_print.oggetto_mail == null) ? "" : item_print.oggetto_mail;
+                             rpt.CorpoEmail = (item_print.corpo_mail == null) ? "" : item_print.corpo_mail;
+                             rpt.Destinatari = (item_print.destinatari == null) ? "" : item_print.destinatari;
                              
                              // "@cliente" in the recipients is replaced with the customer's
                              // trimmed email. If the customer has none, the placeholder is simply
