@@ -67,6 +67,7 @@ namespace belvobex
             listAdapterConfigurazioniGruppi = new ConfigurazioniGruppiItemListAdapter(Activity);
 
             listView.Adapter = listAdapterConfigurazioniGruppi;
+            listView.ItemClick -= gruppo_ItemClick;
             listView.ItemClick += gruppo_ItemClick;
 
             LinearLayout linearLayoutBtn = mContentView.FindViewById<LinearLayout>(Resource.Id.linearLayoutBtnSalvaConfigurazioni);
@@ -103,6 +104,7 @@ namespace belvobex
 
             listAdapterConfigurazioniImpostazioni = new ConfigurazioniImpostazioniItemListAdapter(Activity, this.gruppo, this.ruolo);
             listView.Adapter = listAdapterConfigurazioniImpostazioni;
+            listView.ItemClick -= impostazioni_ItemClick;
             listView.ItemClick += impostazioni_ItemClick;
         }
 
