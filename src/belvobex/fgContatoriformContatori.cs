@@ -37,18 +37,17 @@ namespace belvobex
         {
             mContentView = inflater.Inflate(Resource.Layout.context_content_frame, container, false);
 
-            // The spinner lists and adapters are built only on a fresh creation. CaricaContatori
+            // The spinner lists and adapters are built every time the view is created. CaricaContatori
             // and the handlers look values up in TipoModulo and TipoVisualizzazioneLotto, so those
             // lists must have been filled here first.
-            if (savedInstanceState == null)
             {
                 Core.PublicData.CaricaModuliDocumenti();
                 System.Collections.Generic.List<string> lstModuli = new System.Collections.Generic.List<string>();
                 lstModuli.Add("-- SELEZIONA --");
                 // Position 0 is the placeholder, so module spinner position p maps to
-                // List_Moduli[p - 1]. Union also drops duplicate strings, so this mapping only
-                // holds while every Descrizione is distinct and differs from the placeholder text.
-                lstModuli = lstModuli.Select(item => item).Union(
+                // List_Moduli[p - 1]. Concat keeps every entry, so this mapping holds even when
+                // two modules share the same Descrizione.
+                lstModuli = lstModuli.Select(item => item).Concat(
                    Core.PublicData.List_Moduli.Select(item => item.Descrizione)
                 ).ToList();
                 ArrayAdapter adapterModuli = new ArrayAdapter(this.Activity, Resource.Layout.support_simple_spinner_dropdown_item, lstModuli);
@@ -327,7 +326,11 @@ namespace belvobex
                 Spinner ddTypeMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoMail);
                 // Parses the format spinner's text as a TipoGenerazioneStampa name, so the
                 // TipoModulo entries and the enum names must stay aligned.
-                TipoGenerazioneStampa TipoPerStampa = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddTypeMail.SelectedItem.ToString());
+                TipoGenerazioneStampa TipoPerStampa;
+                if (!Enum.TryParse(ddTypeMail.SelectedItem.ToString(), out TipoPerStampa))
+                {
+                    return;
+                }
 
                 if (TipoPerStampa == TipoGenerazioneStampa.PDF && documentoselect.PDF == false)
                 {
@@ -355,7 +358,11 @@ namespace belvobex
                 documentoselect = Core.PublicData.List_Moduli[e.Position - 1];
 
                 Spinner ddTypeStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoStampa);
-                TipoGenerazioneStampa TipoPerStampa = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddTypeStampa.SelectedItem.ToString());
+                TipoGenerazioneStampa TipoPerStampa;
+                if (!Enum.TryParse(ddTypeStampa.SelectedItem.ToString(), out TipoPerStampa))
+                {
+                    return;
+                }
 
                 if (TipoPerStampa == TipoGenerazioneStampa.PDF && documentoselect.PDF == false)
                 {
@@ -535,7 +542,11 @@ namespace belvobex
                 documentoselect = Core.PublicData.List_Moduli[ddModuloMail.SelectedItemPosition - 1];
 
                 Spinner ddTypeMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoMail);
-                TipoGenerazioneStampa TipoPerMail = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddTypeMail.SelectedItem.ToString());
+                TipoGenerazioneStampa TipoPerMail;
+                if (!Enum.TryParse(ddTypeMail.SelectedItem.ToString(), out TipoPerMail))
+                {
+                    return;
+                }
 
                 if (TipoPerMail == TipoGenerazioneStampa.PDF && documentoselect.PDF == false)
                 {
@@ -563,7 +574,11 @@ namespace belvobex
                 documentoselect = Core.PublicData.List_Moduli[ddModuloStampa.SelectedItemPosition - 1];
 
                 Spinner ddTypeStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoStampa);
-                TipoGenerazioneStampa TipoPerStampa = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddTypeStampa.SelectedItem.ToString());
+                TipoGenerazioneStampa TipoPerStampa;
+                if (!Enum.TryParse(ddTypeStampa.SelectedItem.ToString(), out TipoPerStampa))
+                {
+                    return;
+                }
 
                 if (TipoPerStampa == TipoGenerazioneStampa.PDF && documentoselect.PDF == false)
                 {
