@@ -150,9 +150,9 @@ namespace belvobex
 		void UpdateModuloConfig(int position)
 		{
 			fgModuliConfigformModuloConfig fmModulo = (fgModuliConfigformModuloConfig)FragmentManager.FindFragmentById(Resource.Id.formModuloConfig);
-            // With no editor fragment, or with -1, nothing is loaded, but mCurPosition still takes
-            // the position, -1 included.
-            if (fmModulo != null && position != -1)
+            // With no editor fragment, with -1, or with a position past the end (no document
+            // types), nothing is loaded, but mCurPosition still takes the position, -1 included.
+            if (fmModulo != null && position != -1 && position < PublicData.List_ModuliConfig.Count)
             {
                 fmModulo.CaricaModuloConfig(PublicData.List_ModuliConfig[position].TIPODOCUMENTO);
             }
