@@ -49,10 +49,9 @@ namespace belvobex
 
             List<string> TipiModuliPersonalizzati = new List<string>();
             TipiModuliPersonalizzati.Add("-- SELEZIONA --");
-            // Union keeps the placeholder first and the module descriptions after it in list
-            // order, which lets spinner position N map to List_Moduli[N - 1]; this holds only
-            // while descriptions are distinct, because Union drops repeats.
-            TipiModuliPersonalizzati = TipiModuliPersonalizzati.Select(item => item).Union
+            // Concat keeps the placeholder first and the module descriptions after it in list
+            // order, which lets spinner position N map to List_Moduli[N - 1], repeats included.
+            TipiModuliPersonalizzati = TipiModuliPersonalizzati.Select(item => item).Concat
                 (PublicData.List_Moduli.Select(item => item.Descrizione)).ToList();
 
             ArrayAdapter<string> TipoModuli = new ArrayAdapter<string>(base.Activity, Resource.Layout.DropDownItemTemplate, TipiModuliPersonalizzati);
@@ -341,6 +340,10 @@ namespace belvobex
                 selettore = PublicData.List_Moduli[e.Position - 1];
 
                 Spinner ddlTipoMail = mContentView.FindViewById<Spinner>(Resource.Id.ddlTipoMail);
+                if (ddlTipoMail.SelectedItemPosition <= 0)
+                {
+                    return;
+                }
                 // The selected text is parsed as a TipoGenerazioneStampa name. The placeholder "--
                 // Seleziona Formato --" is not one of those names.
                 TipoGenerazioneStampa tgm = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddlTipoMail.SelectedItem.ToString());
@@ -366,6 +369,10 @@ namespace belvobex
                 selettore = PublicData.List_Moduli[e.Position - 1];
 
                 Spinner ddlTipoStampa = mContentView.FindViewById<Spinner>(Resource.Id.ddlTipoStampa);
+                if (ddlTipoStampa.SelectedItemPosition <= 0)
+                {
+                    return;
+                }
                 TipoGenerazioneStampa tgm = (TipoGenerazioneStampa)Enum.Parse(typeof(TipoGenerazioneStampa), ddlTipoStampa.SelectedItem.ToString());
                 if ((tgm == TipoGenerazioneStampa.PDF) && selettore.PDF == false)
                 {
@@ -390,7 +397,7 @@ namespace belvobex
             STDO_Moduli selettore = new STDO_Moduli();
             Spinner ddlModuloMail = mContentView.FindViewById<Spinner>(Resource.Id.ddlModuloMail);
             // With no module chosen there is nothing to check the format against.
-            if (ddlModuloMail.SelectedItemPosition > 0)
+            if (ddlModuloMail.SelectedItemPosition > 0 && e.Position > 0)
             {
                 selettore = PublicData.List_Moduli[ddlModuloMail.SelectedItemPosition - 1];
 
@@ -420,7 +427,7 @@ namespace belvobex
         {
             STDO_Moduli selettore = new STDO_Moduli();
             Spinner ddlModuloStampa = mContentView.FindViewById<Spinner>(Resource.Id.ddlModuloStampa);
-            if (ddlModuloStampa.SelectedItemPosition > 0)
+            if (ddlModuloStampa.SelectedItemPosition > 0 && e.Position > 0)
             {
                 selettore = PublicData.List_Moduli[ddlModuloStampa.SelectedItemPosition - 1];
 
