@@ -266,6 +266,7 @@ namespace Android.Media
     {
         public ToneGenerator(Stream streamType, int volume) { }
         public bool StartTone(Tone toneType, int durationMs) { Console.Error.WriteLine("[tone " + toneType + "]"); return true; }
+        public void Release() { }
     }
 }
 

@@ -56,6 +56,7 @@ namespace Android.OS
 
     public class Looper : Java.Lang.Object
     {
+        public static Looper MainLooper { get; } = new Looper();
     }
 
     public class Message : Java.Lang.Object
@@ -76,5 +77,6 @@ namespace Android.OS
         public bool SendMessage(Message msg) { Device.Post(() => HandleMessage(msg)); return true; }
         public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
         public bool SendEmptyMessageDelayed(int what, long delayMillis) { var msg = new Message { What = what }; Device.PostDelayed(() => HandleMessage(msg), delayMillis); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
     }
 }

@@ -68,6 +68,10 @@ namespace belvobex.Core
             MONOSPACE
         }
 
+        public AlertMessage()
+        {
+        }
+
         public AlertMessage(TipoAlert tipoAlert, EventHandler<DialogClickEventArgs> eventPositive, EventHandler<DialogClickEventArgs> eventNegative,string anotherButton, EventHandler<DialogClickEventArgs> eventAnotherButton,string[] ValoriOption, string ValoreOption,bool[] CheckChecked, TextType text_type, FontType font_type)
         {
             _tipoAlert = tipoAlert;
@@ -77,7 +81,10 @@ namespace belvobex.Core
             _eventAnotherButton = eventAnotherButton;
             _valoriOption = ValoriOption;
             _valoreOption = ValoreOption;
-            _CheckCheched = CheckChecked;
+            if (tipoAlert == TipoAlert.CheckBox)
+            {
+                _CheckCheched = CheckChecked;
+            }
             _text_type = text_type;
             _font_type = font_type;
         }
@@ -373,6 +380,7 @@ namespace belvobex.Core
             // Plays the acknowledge tone for 5000 ms on the alarm stream at the generator's
             // maximum volume.
             toneG.StartTone(Tone.PropAck, 5000);
+            new Handler(Looper.MainLooper).PostDelayed(() => toneG.Release(), 5000);
         }
     }
 }
