@@ -78,7 +78,7 @@ namespace belvobex.Core
                             // Dots are changed to commas, so the text is read the way a culture
                             // with a decimal comma reads it. If parsing fails, Valore keeps its
                             // previous value and the dialog still closes.
-                            Valore = Convert.ToDecimal(EdValore.Text.Replace(".", ","));
+                            Valore = Convert.ToDecimal(EdValore.Text.Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
                         }
                         catch { }
                         //Questo evento su Desktop è azionato dalla view principale
