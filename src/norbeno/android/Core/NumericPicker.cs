@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -50,11 +51,11 @@ namespace belvobex.Core
 
         public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            // Builds one char per wheel: five fixed decimals, the comma removed, then padded to 15
-            // chars. For example, 12,5 gives "12,50000", then "1250000", then "000000001250000". A
-            // value with more than 10 integer digits, a minus sign, or a dot separator breaks the
-            // digit-per-wheel match or fails to convert.
-            string VForm = Valore.ToString("0.00000").Replace(",", "").PadLeft(15, '0');
+            // Builds one char per wheel: the absolute value with five fixed decimals, the decimal
+            // point removed, then padded to 15 chars. For example, 12,5 gives "12.50000", then
+            // "1250000", then "000000001250000". A value with more than 10 integer digits breaks the
+            // digit-per-wheel match.
+            string VForm = Math.Abs(Valore).ToString("0.00000", CultureInfo.InvariantCulture).Replace(".", "").PadLeft(15, '0');
             view_qtaPick = LayoutInflater.From(Activity).Inflate(Resource.Layout.dialogo_pick, null);
             view_qtaPick.SetBackgroundColor(Android.Graphics.Color.Azure);
             NumberPicker Val12 = (NumberPicker)view_qtaPick.FindViewById(Resource.Id.numVal12);
@@ -236,7 +237,8 @@ namespace belvobex.Core
         {
             // Weights run from 10^9 for the first wheel down to 1 for numVal3, then 1/10 to
             // 1/100000 for the five decimal wheels. For example, the wheels 000000001250000 give
-            // 12.5.
+            // 12.5. The wheels hold the digits only, so the sign of the value shown comes back.
+            bool negativo = this.Valore < 0;
             decimal dec = ((NumberPicker)(view_qtaPick.FindViewById(Resource.Id.numVal12))).Value * 1000000000m;
             this.Valore = dec;
             dec = ((NumberPicker)(view_qtaPick.FindViewById(Resource.Id.numVal11))).Value * 100000000;
@@ -267,6 +269,8 @@ namespace belvobex.Core
             this.Valore += dec;
             dec = ((NumberPicker)(view_qtaPick.FindViewById(Resource.Id.numValD3))).Value / 100000m;
             this.Valore += dec;
+            if (negativo)
+                this.Valore = -this.Valore;
 
             // RigaDocumento is cleared before the caller is notified.
             PublicData.RigaDocumento = null;
