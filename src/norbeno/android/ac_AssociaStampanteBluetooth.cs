@@ -116,9 +116,7 @@ namespace belvobex
             ActionBar actionB = this.ActionBar;
             actionB.DisplayOptions = ActionBarDisplayOptions.ShowCustom | ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.HomeAsUp | ActionBarDisplayOptions.ShowTitle | ActionBarDisplayOptions.UseLogo;
             actionB.SetDisplayShowHomeEnabled(true);
-            // The click handlers are attached only on a fresh start; after a restore, neither
-            // button nor list is wired here.
-            if (bundle == null)
+            // The click handlers are attached on every creation, including after a restore.
             {
                 Button btnCercaDispositivi = (Button)FindViewById(2131493009);
 
@@ -140,8 +138,14 @@ namespace belvobex
             if (bluetoothAdapter == null)
             {
                 // With no adapter there is nothing to enable, but the enable request is still
-                // sent; the list is loaded only if that request comes back Ok.
-                RequestEnableBt(REQUEST_ENABLE_BT_CARICA_DEVICE_ASS);
+                // attempted; the list is loaded only if that request comes back Ok.
+                try
+                {
+                    RequestEnableBt(REQUEST_ENABLE_BT_CARICA_DEVICE_ASS);
+                }
+                catch (Exception)
+                {
+                }
             }
             else
             {
@@ -166,15 +170,11 @@ namespace belvobex
         }
 
         /// <summary>
-        /// The base handler runs only when the orientation differs from the locked one; any other
-        /// change reported to the activity is absorbed here.
+        /// The base handler runs for every change reported to the activity.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
 
@@ -671,7 +671,7 @@ namespace belvobex
                 try
                 {
                     // If the socket cannot be created, mmSocket stays null; Run and Cancel then
-                    // act on a null socket.
+                    // skip the socket.
                     tmp = device.CreateRfcommSocketToServiceRecord(UUID);
                 }
                 catch (Java.IO.IOException)
@@ -690,7 +690,7 @@ namespace belvobex
                 try
                 {
                     // When the socket connects it should block until it succeeds (or time out) and also return an exception when it cannot connect.
-                    if (mmDevice.BondState != Bond.Bonded)
+                    if (mmSocket != null && mmDevice.BondState != Bond.Bonded)
                         mmSocket.Connect();
                 }
                 catch (Java.IO.IOException)
@@ -710,7 +710,7 @@ namespace belvobex
             {
                 try
                 {
-                    mmSocket.Close();
+                    mmSocket?.Close();
                 }
                 catch (Java.IO.IOException)
                 {
