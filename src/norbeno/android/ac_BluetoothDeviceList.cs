@@ -112,10 +112,7 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         // Search for new devices
@@ -126,6 +123,10 @@ namespace belvobex
             if (bluetoothAdapter != null)
             {
                 bluetoothAdapter.CancelDiscovery();
+            }
+            else
+            {
+                return;
             }
 
             // Se sta richiedendo non posso scoprire
