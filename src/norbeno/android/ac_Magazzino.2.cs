@@ -268,10 +268,15 @@ namespace belvobex
                             // rows for this article and variants, so rows with a negative sign
                             // reduce it.
                             holder.txt_carrello.Text = String.Format(Func_Generiche.GetFormatoDecimali(ac_Magazzino.NumeroDecimaliQta), PublicData.Documento.STDT_Docrig.FindAll(fa => fa.CodiceArticolo == item.CODICE && fa.Variante1 == item.Variante1 && fa.Variante2 == item.Variante2).Sum(sum => sum.Quantita * sum.SegnoRiga));
-                            // With extended variants the document quantity is always added to
-                            // stock, whatever the document type, unlike the branch without
-                            // variants.
-                            holder.txt_giacenzaattuale.Text = String.Format(Func_Generiche.GetFormatoDecimali(ac_Magazzino.NumeroDecimaliQta), PublicData.Documento.STDT_Docrig.FindAll(fa => fa.CodiceArticolo == item.CODICE && fa.Variante1 == item.Variante1 && fa.Variante2 == item.Variante2).Sum(sum => sum.Quantita * sum.SegnoRiga) + gg);
+                            // With extended variants the document quantity is added to stock for
+                            // document types C, I and X and subtracted otherwise, as in the branch
+                            // without variants.
+                            decimal qtaVar = PublicData.Documento.STDT_Docrig.FindAll(fa => fa.CodiceArticolo == item.CODICE && fa.Variante1 == item.Variante1 && fa.Variante2 == item.Variante2).Sum(sum => sum.Quantita * sum.SegnoRiga);
+                            if (!(PublicData.Documento.TipoDocumento == "C" || PublicData.Documento.TipoDocumento == "I" || PublicData.Documento.TipoDocumento == "X"))
+                            {
+                                qtaVar = qtaVar * -1;
+                            }
+                            holder.txt_giacenzaattuale.Text = String.Format(Func_Generiche.GetFormatoDecimali(ac_Magazzino.NumeroDecimaliQta), qtaVar + gg);
                         }
                         else
                         {
