@@ -99,10 +99,10 @@ namespace belvobex
                     case TipoArticoli.INGIACENZA:
                         if (ListaArticoliEstasaVarianti == true)
                         {
-                            // Groups by code and variants, but the join below matches on CODICE
-                            // only. An article row therefore matches once for each variant group
-                            // whose sum is non-zero, and it is skipped only when every group sums
-                            // to zero.
+                            // Groups by code and variants, and the join below matches on code and
+                            // both variants, so each variant row is kept only when its own group
+                            // sums to non-zero. An article without variants has null variants,
+                            // which the stock rows read as empty.
                             var endesc = (from x in List_Magazzino
                                           group x by new
                                           {
@@ -113,13 +113,15 @@ namespace belvobex
                                           select new
                                           {
                                               Codice = MagaGroup.First().CODICE_ARTICOLO,
+                                              Variante1 = MagaGroup.Key.VARIANTE1,
+                                              Variante2 = MagaGroup.Key.VARIANTE2,
                                               Giacenza = MagaGroup.Sum(s => s.Giacenza)
                                           }).ToList();
 
                             // Only articles whose summed stock is non-zero are kept; a negative
                             // total also passes.
                             returnList = (from a in tmpList
-                                          join b in endesc on a.CODICE equals b.Codice
+                                          join b in endesc on new { C = a.CODICE, V1 = a.Variante1 ?? "", V2 = a.Variante2 ?? "" } equals new { C = b.Codice, V1 = b.Variante1, V2 = b.Variante2 }
                                           where b.Giacenza != 0
                                           orderby a.Descrizione
                                           select a).ToList();
