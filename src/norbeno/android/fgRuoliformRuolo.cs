@@ -107,6 +107,11 @@ namespace belvobex
 
 				if (mMode == Mode.INSERT)
 				{
+					if (txt_codice.Text.Trim().Length == 0)
+					{
+						throw new Exception ("Codice ruolo obbligatorio.");
+					}
+
 					// Codes clash after trimming and ignoring case, e.g. "abc" against "ABC ". The
 					// stored code is trimmed but keeps its case.
 					int index = PublicData.List_Utenti_Ruoli.FindIndex(fi => fi.CODICE_RUOLO.Trim().ToUpper() == txt_codice.Text.Trim().ToUpper());
