@@ -41,6 +41,31 @@ namespace belvobex.Tests
             }
         }
 
+        [Fact]
+        public void ZippedFoldersComeBackWithTheirFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "core-zipdir-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string zip = Path.Combine(dir, "MODULI.ZIP");
+                using (var archivio = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+                {
+                    archivio.CreateEntry("LOGHI/");
+                    using (var w = new StreamWriter(archivio.CreateEntry("LOGHI/ORDMaster.TXT").Open()))
+                        w.Write("5");
+                }
+
+                string estratti = Path.Combine(dir, "estratti");
+                Compress.DecompressFile(zip, estratti);
+                Assert.Equal("5", File.ReadAllText(Path.Combine(estratti, "LOGHI", "ORDMaster.TXT")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Theory]
         [InlineData("p_FATT", true, "FATT")]
         [InlineData("FATT", false, "FATT")]
