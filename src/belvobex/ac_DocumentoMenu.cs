@@ -281,9 +281,8 @@ namespace belvobex
             Title = titolo_documento;
             var documento = Core.PublicData.Documento;
 
-            // The guard checks STDT_Intestazione but reads STDT_Destinazione, so a document that
-            // has a heading and no destination throws here.
-            if (Core.PublicData.Documento!=null && Core.PublicData.Documento.STDT_Intestazione != null)
+            // The subtitle reads the destination, so a document without one keeps no subtitle.
+            if (Core.PublicData.Documento!=null && Core.PublicData.Documento.STDT_Destinazione != null)
             {
                 bar.Subtitle = "Intestato a " + Core.PublicData.Documento.CodiceCliente + " - " + Core.PublicData.Documento.STDT_Destinazione.Descrizione;
             }
