@@ -54,6 +54,75 @@ namespace belvobex.Tests
         }
 
         /// <summary>
+        /// UpdateConfig over two settings files: the value of an obsolete key in the first file
+        /// moves onto its new key there, and the second file gets that new key with the default.
+        /// </summary>
+        [Fact]
+        public void RenamedKeyValueStaysInItsOwnFile()
+        {
+            string primo = Path.Combine(dir, "CONFIG.XML"), secondo = Path.Combine(dir, "CONFIG_AMM.XML");
+            foreach (string file in new[] { primo, secondo })
+            {
+                Configurazioni.InizializzaConfig(file);
+                var config = new List<STDT_Config>();
+                Func_Serializer.ListFromXML(ref config, file);
+                config.RemoveAll(c => c.CHIAVE == Configurazioni.kEtichettaRicaricoMargine);
+                if (file == primo)
+                    config.Add(new STDT_Config { GRUPPO = Configurazioni.grpGenerale, CHIAVE = "EtichettaMarginalita", Descrizione = "", Vincolo = "", Valore = "Margine", App = "ALL" });
+                Func_Serializer.ListToXML(ref config, file);
+            }
+
+            Configurazioni.UpdateConfig(primo, secondo, "", "", "");
+
+            string Etichetta(string file)
+            {
+                var letta = new List<STDT_Config>();
+                Func_Serializer.ListFromXML(ref letta, file);
+                return letta.Single(c => c.CHIAVE == Configurazioni.kEtichettaRicaricoMargine).Valore;
+            }
+            Assert.Equal("Margine", Etichetta(primo));
+            Assert.Equal("Ricarico", Etichetta(secondo));
+        }
+
+        /// <summary>
+        /// A fixed-price package: the rounding gap goes to the last sold line per unit of that
+        /// line, so the sold lines add up to the package price whatever the free line's quantity.
+        /// </summary>
+        [Fact]
+        public void PackagePriceIsSplitToTheCent()
+        {
+            var doc = new STDT_Doctes { STDT_Docrig = new List<STDT_Docrig> {
+                new STDT_Docrig { LegameCanvas = 1, CodiceCanvas = "KIT", Causale = "V", CodiceArticolo = "A1", Quantita = 3, PrezzoUnitario = 1 },
+                new STDT_Docrig { LegameCanvas = 1, CodiceCanvas = "KIT", Causale = "O", CodiceArticolo = "A2", Quantita = 1 } } };
+            var canvas = new List<STDT_Canvas> { new STDT_Canvas { CODICE = "KIT", Prezzo = 10 } };
+
+            Func_Generiche.RicalcoloPrezziElementiCanvas(1, "KIT", ref doc, canvas);
+
+            Assert.Equal(10m, Math.Round(doc.STDT_Docrig[0].PrezzoUnitario * doc.STDT_Docrig[0].Quantita, 2));
+        }
+
+        /// <summary>
+        /// Writing the text file of a document with rows taken from a pre-order leaves the
+        /// customer's pre-orders alone unless the setting to drop them is on.
+        /// </summary>
+        [Fact]
+        public void ExportKeepsPreOrdersUnlessAskedToDropThem()
+        {
+            var doc = new STDT_Doctes { CodiceDocumento = "OC", TipoDocumento = "O", NumeroDocumento = "1", CodiceCliente = "C001", ID = 1,
+                STDT_Docrig = new List<STDT_Docrig> { Riga(1, "A1", 2, 3m, "22", 22) } };
+            doc.STDT_Docrig[0].PREDOCUMENTO = true;
+            string file = Path.Combine(dir, "DOC.XML");
+            Func_Serializer.StructToXML(ref doc, file);
+            foreach (bool elimina in new[] { false, true })
+            {
+                var predocumenti = new List<STDT_Predocumento> { new STDT_Predocumento { CodiceCliente = "C001", CodiceArticolo = "A1", Quantita = 2, dispositivo = true } };
+                Func_XML_TO_TXT.CreaFileDocumentoTXT(file, dir + "/", "ggmmaaaa", 2, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false,
+                    false, false, false, false, "", "", false, false, elimina, predocumenti, "", false, "");
+                Assert.Equal(elimina ? 0 : 1, predocumenti.Count);
+            }
+        }
+
+        /// <summary>
         /// A document with rows saved by Func_Serializer and read back keeps its rows, accented
         /// text and totals.
         /// </summary>
