@@ -299,5 +299,30 @@ namespace belvobex.Tests
             Assert.False(new STDT_Docrig().InizializzaRiga(ref doc, null, null, null, null, null, null, config, null, null, null, null, null, null, null, null, null, null, null,
                 "NESSUNO", 2, 2, 2, "", "", Configurazioni.SommaScontiClientiArticoli.MAI, false, false, 0, Configurazioni.VERIFICA_VALIDITA_LISTINO_PERSONALIZZATO.MAI, false, false));
         }
+
+        /// <summary>
+        /// Cancelling the edit of an order whose type has no module settings puts the saved
+        /// document back in its folder.
+        /// </summary>
+        [Fact]
+        public void CancelledEditPutsTheDocumentBack()
+        {
+            Maganer.DB.context.Insert(new MAGART { CODICE = "ART1", Descrizione = "ACQUA", UnitaMisura = "PZ", CodiceIVA = "22" });
+            var doc = new STDT_Doctes { CodiceDocumento = "OC", TipoDocumento = "O", NumeroDocumento = "1", CodiceCliente = "C001",
+                STDT_Docrig = new List<STDT_Docrig> { new STDT_Docrig { NumeroRiga = 1, CodiceArticolo = "ART1", Quantita = 2, PrezzoUnitario = 1m, Causale = "V" } } };
+            string salvato = Path.Combine(cartella, "SALVATO.XML"), documento = Path.Combine(cartella, "DOCUMENTO.XML");
+            Func_Serializer.StructToXML(ref doc, salvato);
+            var config = new List<STDT_Config>();
+            var canvas = new List<STDT_Canvas>();
+            var scadenze = new List<STDT_Scadenze>();
+            bool genera = false;
+
+            Func_4List.RipristinaDaAnnullaModifica(salvato, documento, ref config, ref canvas, Path.Combine(cartella, "CONFIG.XML"), Path.Combine(cartella, "CANVAS.XML"),
+                ref scadenze, Path.Combine(cartella, "SCADENZE.XML"), new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "OC", TipoDocumento = "O" } },
+                new List<STDT_ModuliConfig>(), 0, ref genera, false, new List<STDT_TipiPagamento>());
+
+            Assert.True(File.Exists(documento));
+            Assert.False(File.Exists(salvato));
+        }
     }
 }
