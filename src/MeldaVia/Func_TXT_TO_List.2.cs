@@ -208,6 +208,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -327,6 +328,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -414,6 +416,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -500,6 +503,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -612,6 +616,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -704,6 +709,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -806,6 +812,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -902,6 +909,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                Col = "";
                             }
 
 
@@ -1005,6 +1013,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -1128,6 +1137,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 
@@ -1300,6 +1310,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ret += "[" + FileName + " |  Riga " + numReg + " | Campo " + numCol + " ] " + ex.Message + "\r\n";
+                                    Col = "";
                                 }
 
 

@@ -115,6 +115,7 @@ namespace MeldaVia
                                 // number, and reading goes on with the next piece. The rest of the
                                 // row is still read.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -491,6 +492,7 @@ namespace MeldaVia
                                 // Logs the row among non-blank rows and the logical column, then
                                 // goes on.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -616,6 +618,7 @@ namespace MeldaVia
                             {
                                 // The error names the logical column, not the raw piece position.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -744,6 +747,7 @@ namespace MeldaVia
                             {
                                 // Per-field errors are collected and reading goes on.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -875,6 +879,7 @@ namespace MeldaVia
                             {
                                 // Errors are per field. The row is still added.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 
@@ -1672,6 +1677,7 @@ namespace MeldaVia
                                 // The error carries the row among non-blank rows and the logical
                                 // column.
                                 Msg += "[" + NomeFile + " |  Riga " + Contatore.ToString() + " | Campo " + PKFil.ToString() + " ] " + ex.Message + "\r\n";
+                                DatiPartenza = "";
                                 continue;
                             }
 

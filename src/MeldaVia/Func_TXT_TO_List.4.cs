@@ -475,6 +475,7 @@ namespace MeldaVia {
                                     // A failed field is logged, and the record is still added
                                     // below.
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);
@@ -560,6 +561,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             // A line is added even when its quantities failed to convert.
@@ -626,6 +628,7 @@ namespace MeldaVia {
                                     // If the first field fails, RIGA is not set and the note is
                                     // still added.
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);
@@ -707,6 +710,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             // The record is kept even when its row number failed to convert,
@@ -790,6 +794,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             // The record is added even if some of its fields failed.
@@ -862,6 +867,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);
@@ -947,6 +953,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             // An offer is added even if its dates failed to convert.
@@ -1023,6 +1030,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);
@@ -1099,6 +1107,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);
@@ -1170,6 +1179,7 @@ namespace MeldaVia {
                                 }
                                 catch (Exception EX) {
                                     strRet += "[" + NomeFile + " |  Riga " + RigaF.ToString() + " | Campo " + Nc.ToString() + " ] " + EX.Message + "\r\n"; ;
+                                    Campo = "";
                                 }
                             }
                             L.Add(M);

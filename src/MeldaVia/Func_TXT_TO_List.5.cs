@@ -119,6 +119,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     // Example message: "[PAGSPESE.TXT |  Riga 3 | Campo 4 ]
                                     // <exception text>". Campo is the position already counted for
                                     // the field that failed.
@@ -422,6 +423,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -532,6 +534,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -640,6 +643,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -909,6 +913,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1013,6 +1018,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1126,6 +1132,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1255,6 +1262,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1362,6 +1370,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }
@@ -1470,6 +1479,7 @@ namespace MeldaVia
                                 }
                                 catch (Exception e)
                                 {
+                                    parziale = "";
                                     Errore = Errore + "[" + myFile + " |  Riga " + Riga.ToString() + " | Campo " + campo.ToString()
                                             + " ] " + e.Message + "\r\n";
                                 }

@@ -105,6 +105,7 @@ namespace MeldaVia
                                     // and parsing continues; the object keeps its default value
                                     // for that field and is still added.
                                     error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                    total = "";
                                 }
 
                             }
@@ -207,6 +208,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                    total = "";
                                 }
 
                             }
@@ -315,6 +317,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                    total = "";
                                 }
 
                             }
@@ -415,6 +418,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                    total = "";
                                 }
 
                             }
@@ -533,6 +537,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                total = "";
                             }
 
                         }
@@ -651,6 +656,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                total = "";
                             }
 
                         }
@@ -766,6 +772,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                total = "";
                             }
 
                         }
@@ -912,6 +919,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                total = "";
                             }
 
                         }
@@ -1260,6 +1268,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 error_string = error_string + "[" + error_file + " |  Riga " + Nr_Riga.ToString() + " | Campo " + Nr_Campo.ToString() + " ] " + ex.Message + "\r\n";
+                                total = "";
                             }
 
                         }

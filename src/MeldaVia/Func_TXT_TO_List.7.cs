@@ -387,6 +387,7 @@ namespace MeldaVia
                                 catch (Exception ex)
                                 {
                                     ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                    TempRowVal = "";
                                 }
                             }
 
@@ -514,6 +515,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
@@ -622,6 +624,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
@@ -741,6 +744,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
@@ -840,6 +844,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
                         // Aggiorno il gruppo cliente
@@ -944,6 +949,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
@@ -1068,6 +1074,7 @@ namespace MeldaVia
                             catch (Exception ex)
                             {
                                 ERRORI = ERRORI + "[" + NomeFile + " |  Riga " + RIGA.ToString() + " | Campo " + IndiceCampi.ToString() + " ] " + ex.Message + "\r\n";
+                                TempRowVal = "";
                             }
                         }
 
