@@ -171,6 +171,21 @@ namespace belvobex.Tests
         }
 
         /// <summary>
+        /// A price list line whose start date does not convert is reported, and the fields after
+        /// it are still read as they stand.
+        /// </summary>
+        [Fact]
+        public void FieldThatFailsConversionLeavesTheNextFieldsIntact()
+        {
+            string file = Path.Combine(dir, "LISTINI.TXT");
+            File.WriteAllText(file, "5,\"ART5\",\"C001\",\"\",\"\",7.5,\"\",00000000,20991231,1,\"OC\"\r\n");
+            var listini = new List<STDT_Listini>();
+            Assert.Contains("Campo 8 ]", Func_TXT_TO_List.Listini(ref listini, file, file + ".BAK"));
+
+            Assert.Equal((new DateTime(2099, 12, 31), 1, "OC"), (listini[0].DataFine, listini[0].Generato, listini[0].CodiceDocumento));
+        }
+
+        /// <summary>
         /// VAT summary: rows grouped by code and gift kind, tax rounded per group away from zero,
         /// rows with a negative number left out.
         /// </summary>
