@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using PELLEDEX;
 using RENRIRIA.BL.Managers;
@@ -105,6 +106,42 @@ namespace belvobex.Tests
 
             Assert.StartsWith("[SCRIPT_10_AlterIncassiAddImportoCommissione]", ex.Message);
             Assert.Equal(9, MigrationDataBase.GetVersioneDB());
+        }
+
+        /// <summary>
+        /// Gives the table, rows kept, the shape an older version made: without the columns named.
+        /// </summary>
+        static void TabellaVecchia(ZEDatabase db, string tabella, params string[] colonneNuove)
+        {
+            var colonne = db.context.GetTableInfo(tabella).Select(c => c.Name).Where(n => !colonneNuove.Contains(n));
+            db.context.Execute($"ALTER TABLE {tabella} RENAME TO {tabella}_NUOVA");
+            db.context.Execute($"CREATE TABLE {tabella} AS SELECT {string.Join(",", colonne)} FROM {tabella}_NUOVA");
+            db.context.Execute($"DROP TABLE {tabella}_NUOVA");
+        }
+
+        [Fact]
+        public void DittaVersione9_IncassiArticoliEClientiConservati()
+        {
+            // A database of version 9: its collections, articles and clients lack the columns
+            // that later versions added.
+            Inizialize.CreaDataBase();
+            var db = new ZEDatabase();
+            db.AddItem(new PELLEDEX.Models.INCASSI { ID = 1, RaggruppamentoIDIncasso = 1, CodiceCliente = "C0010100", ImportoIncasso = 120.50m });
+            db.AddItem(new PELLEDEX.Models.MAGART { CODICE = "ART001", Descrizione = "ACQUA NATURALE" });
+            db.AddItem(new PELLEDEX.Models.ANAGRAFE { CODICE = "C0010100", Descrizione = "BAR CENTRALE" });
+            TabellaVecchia(db, "INCASSI", "IDCount", "ImportoCommissione", "Versamento");
+            TabellaVecchia(db, "MAGART", "ID", "StampaNotePiede", "BLinkSchedaTecnica", "ShelfLife");
+            TabellaVecchia(db, "ANAGRAFE", "PercentualeCommissioniPOS", "ImportoFissoCommissioniPOS", "NumeroMassimoGSNonIncasso",
+                "DataUltimaVisita", "SplitPayment", "CodiceDestinatarioSDI", "PecSDI", "ModificaScontoImportoAbilitata");
+            db.context.Execute("UPDATE MigrationHistory SET MigrationId = 9");
+
+            MigrationDataBase.MigrationDB();
+
+            Assert.Equal(33, MigrationDataBase.GetVersioneDB());
+            db = new ZEDatabase();
+            Assert.Equal(120.50m, db.context.Table<PELLEDEX.Models.INCASSI>().Single().ImportoIncasso);
+            Assert.Equal("ACQUA NATURALE", db.context.Table<PELLEDEX.Models.MAGART>().Single().Descrizione);
+            Assert.Equal("BAR CENTRALE", db.context.Table<PELLEDEX.Models.ANAGRAFE>().Single().Descrizione);
         }
 
         [Fact]
