@@ -149,6 +149,17 @@ namespace belvobex.Tests
             Assert.Equal(3m, letto.TotaleOmaggioImponibile);
         }
 
+        [Fact]
+        public void MandatoryGroupsBlockOnlyTheDocumentTheyAreSetFor()
+        {
+            var gruppi = new List<STDT_GRUPPI_OBBLIGATORI> { new STDT_GRUPPI_OBBLIGATORI { GRUPPO = "BEV", CODICE_DOCUMENTO = "FT" } };
+            var fattura = new STDT_Doctes { CodiceDocumento = "FT", TipoDocumento = "F", STDT_Docrig = new List<STDT_Docrig>(), GruppiObbligatoriDocumento = gruppi };
+            var bolla = new STDT_Doctes { CodiceDocumento = "DDT", TipoDocumento = "B", STDT_Docrig = new List<STDT_Docrig>(), GruppiObbligatoriDocumento = gruppi };
+
+            Assert.True(fattura.BloccoGruppiObbligatori);
+            Assert.False(bolla.BloccoGruppiObbligatori);
+        }
+
         /// <summary>
         /// A price list data file is read into its list: quoted fields may hold commas, the
         /// discount steps become a cascade, blank lines are skipped and the file goes to backup.
