@@ -777,12 +777,12 @@ namespace belvobex.Core
         }
 
         /// <summary>
-        /// Compares against the exact type name, so a subclass of ImageView falls into the
-        /// ImageSwitcher cast and throws.
+        /// Treats any ImageView, subclasses included, as an ImageView and any other view as an
+        /// ImageSwitcher.
         /// </summary>
         private static void SetTagObject(object iMview, string nome_file_immagine)
         {
-            if (iMview.GetType().ToString() == "Android.Widget.ImageView")
+            if (iMview is ImageView)
                 ((ImageView)iMview).Tag = nome_file_immagine;
             else
                 ((ImageSwitcher)iMview).Tag = nome_file_immagine;
