@@ -85,9 +85,9 @@ namespace belvobex.Core
         {
             if (System.IO.File.Exists(imagePath))
             {
-                // The view type is matched by its exact name. Any other view type is cast to
-                // ImageSwitcher.
-                if (iMview.GetType().ToString() == "Android.Widget.ImageView")
+                // Any ImageView, subclasses included, is shown as an ImageView. Any other view
+                // type is cast to ImageSwitcher.
+                if (iMview is ImageView)
                 {
                     ((ImageView)iMview).Visibility = ViewStates.Visible;
                     Android.Net.Uri u = Android.Net.Uri.FromFile(new Java.IO.File(imagePath));
