@@ -255,12 +255,12 @@ namespace belvobex
                                                          join sub in PublicData.List_Referenze
                                                            on item.CODICE equals sub.CodiceArticolo
                                                          where sub.PtReferenze == PublicData.Documento.STDT_Destinazione.PtReferenze || sub.PtReferenze==PublicData.Documento.STDT_Intestazione.PtReferenze
-                                                         select item).GroupBy(a=>a.CODICE).Select(g => g.First()).ToList();
+                                                         select item).GroupBy(a => new { a.CODICE, a.Variante1, a.Variante2 }).Select(g => g.First()).ToList();
                                 filterArtPerGruppoMagz = (from item in FilteredList
                                                           join sub in PublicData.List_Referenze
                                                             on item.GruppoMagazzino equals sub.GruppoMagazzino
                                                           where sub.PtReferenze == PublicData.Documento.STDT_Destinazione.PtReferenze || sub.PtReferenze == PublicData.Documento.STDT_Intestazione.PtReferenze
-                                                          select item).GroupBy(a => a.CODICE).Select(g => g.First()).ToList();
+                                                          select item).GroupBy(a => new { a.CODICE, a.Variante1, a.Variante2 }).Select(g => g.First()).ToList();
                             }
                             // FilterList becomes the same list object as filterArtPerCodiceArt, so
                             // AddRange also adds to it. This is harmless here because that list is
@@ -289,12 +289,12 @@ namespace belvobex
                                                          join sub in PublicData.List_Referenze
                                                            on item.CODICE equals sub.CodiceArticolo
                                                          where sub.PtReferenze == PublicData.Documento.STDT_Destinazione.PtReferenze || sub.PtReferenze==PublicData.Documento.STDT_Intestazione.PtReferenze
-                                                         select item).GroupBy(a => a.CODICE).Select(g => g.First()).ToList();
+                                                         select item).GroupBy(a => new { a.CODICE, a.Variante1, a.Variante2 }).Select(g => g.First()).ToList();
                                 filterArtPerGruppoMagz = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
                                                           join sub in PublicData.List_Referenze
                                                             on item.GruppoMagazzino equals sub.GruppoMagazzino
                                                           where sub.PtReferenze == PublicData.Documento.STDT_Destinazione.PtReferenze || sub.PtReferenze == PublicData.Documento.STDT_Intestazione.PtReferenze
-                                                          select item).GroupBy(a => a.CODICE).Select(g => g.First()).ToList();
+                                                          select item).GroupBy(a => new { a.CODICE, a.Variante1, a.Variante2 }).Select(g => g.First()).ToList();
                             }
                             FilterList = filterArtPerCodiceArt;
                             FilterList.AddRange(filterArtPerGruppoMagz);
