@@ -99,6 +99,7 @@ namespace belvobex.Tests
         readonly PELLEDEX.ZEDatabase database = RENRIRIA.BL.Managers.Maganer.DB;
         readonly List<STDT_CONFIG_DISTINTA_VERSAMENTO> configDistinta = belvobex.Core.PublicData.List_ConfigDistintaVersamento;
         readonly List<STDT_DISTINTA_VERSAMENTO> distinta = belvobex.Core.PublicData.List_DistintaVersamentoTagli;
+        readonly List<STDT_Referenze> referenze = belvobex.Core.PublicData.List_Referenze;
 
         public void Dispose()
         {
@@ -113,6 +114,7 @@ namespace belvobex.Tests
             RENRIRIA.BL.Managers.Maganer.DB = database;
             belvobex.Core.PublicData.List_ConfigDistintaVersamento = configDistinta;
             belvobex.Core.PublicData.List_DistintaVersamentoTagli = distinta;
+            belvobex.Core.PublicData.List_Referenze = referenze;
             System.IO.Directory.Delete(cartella, true);
         }
 
@@ -224,6 +226,34 @@ namespace belvobex.Tests
             Assert.Equal(2m, riga.Quantita);
             Assert.Equal(5.5m, riga.PrezzoUnitario);
             Assert.Contains("A1 | VINO ROSSO 75CL | € 5,50 | 2,00", schermo);
+        }
+
+        // The fast document's REFERENZE list, with variants shown one a row, keeps each variant of
+        // a referenced article.
+        [Fact]
+        public void FastDocumentReferencesKeepEachVariantOfTheArticle()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Variante1 = "ROSSO", Variante2 = "S", Descrizione = "MAGLIA(ROSSO.S)", Listino1 = 9m });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Variante1 = "ROSSO", Variante2 = "M", Descrizione = "MAGLIA(ROSSO.M)", Listino1 = 9m });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A2", Descrizione = "CALZE", Listino1 = 2m });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            belvobex.Core.PublicData.List_Config = new List<STDT_Config>();
+            Configurazioni.getEspandiArticoliConVarianti(ref belvobex.Core.PublicData.List_Config, "");
+            belvobex.Core.PublicData.List_Config.First(c => c.CHIAVE == Configurazioni.kEspandiArticoliConVarianti).Valore = "1";
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            belvobex.Core.PublicData.List_Referenze = new List<STDT_Referenze> { new STDT_Referenze { PtReferenze = belvobex.Core.PublicData.Documento.STDT_Destinazione.PtReferenze, CodiceArticolo = "A1" } };
+            StandIn.Device.Launch(typeof(ac_EasyDocumento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            string schermo = StandIn.Device.Do("pick spSelezione 4");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("lv_Source (ListView): 2 rows", schermo);
+            Assert.Contains("MAGLIA(ROSSO.S)", schermo);
+            Assert.Contains("MAGLIA(ROSSO.M)", schermo);
         }
 
         // The line dialog (InputArticolo) checks each quantity typed: above 999999 it is refused
