@@ -384,6 +384,7 @@ namespace belvobex
                 ////NOTE
                 EditText edNote = FindViewById<EditText>(Resource.Id.edNote);
                 ImageButton btn_apri_notecon = (ImageButton)FindViewById(Resource.Id.btn_apri_notecon);
+                btn_apri_notecon.Click -= btn_apri_notecon_Click;
 
                 // The note picker is hidden when there are no configurable notes or in read-only
                 // mode.
