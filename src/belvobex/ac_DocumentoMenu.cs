@@ -851,10 +851,8 @@ namespace belvobex
 
             try
             {
-                // StartNew already schedules the task, so RunSynchronously throws, and that
-                // exception is swallowed. The wait loop therefore runs on a pool thread, not on
-                // the calling thread.
-                Task.Factory.StartNew(() => AttesaSalvaDocumento()).RunSynchronously();
+                // The wait loop runs on a pool thread, not on the calling thread.
+                Task.Factory.StartNew(() => AttesaSalvaDocumento());
             }
             catch (Exception)
             {
@@ -870,7 +868,7 @@ namespace belvobex
 
             try
             {
-                Task.Factory.StartNew(() => AttesaSalvaDocumento()).RunSynchronously();
+                Task.Factory.StartNew(() => AttesaSalvaDocumento());
             }
             catch (Exception)
             {
@@ -891,7 +889,7 @@ namespace belvobex
 
             if (errori.Trim().Length == 0)
             {
-                Finish();
+                RunOnUiThread(() => Finish());
             }
             else
             {
