@@ -100,6 +100,7 @@ namespace belvobex.Tests
         readonly List<STDT_CONFIG_DISTINTA_VERSAMENTO> configDistinta = belvobex.Core.PublicData.List_ConfigDistintaVersamento;
         readonly List<STDT_DISTINTA_VERSAMENTO> distinta = belvobex.Core.PublicData.List_DistintaVersamentoTagli;
         readonly List<STDT_Referenze> referenze = belvobex.Core.PublicData.List_Referenze;
+        readonly List<STDT_Frequenti> frequenti = belvobex.Core.PublicData.List_Frequenti;
 
         public void Dispose()
         {
@@ -115,6 +116,7 @@ namespace belvobex.Tests
             belvobex.Core.PublicData.List_ConfigDistintaVersamento = configDistinta;
             belvobex.Core.PublicData.List_DistintaVersamentoTagli = distinta;
             belvobex.Core.PublicData.List_Referenze = referenze;
+            belvobex.Core.PublicData.List_Frequenti = frequenti;
             System.IO.Directory.Delete(cartella, true);
         }
 
@@ -254,6 +256,36 @@ namespace belvobex.Tests
             Assert.Contains("lv_Source (ListView): 2 rows", schermo);
             Assert.Contains("MAGLIA(ROSSO.S)", schermo);
             Assert.Contains("MAGLIA(ROSSO.M)", schermo);
+        }
+
+        // The fast document's FREQUENTI list with the head client's frequent articles: a client
+        // code shorter than six characters among them is simply not the document's client.
+        [Fact]
+        public void FastDocumentFrequentArticlesOfTheHeadClientSkipAShortClientCode()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A2", Descrizione = "VINO BIANCO 75CL", Listino1 = 5m });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            belvobex.Core.PublicData.List_Config = new List<STDT_Config>();
+            Configurazioni.getVisualizzaFrequentiIntestperDestinazione(ref belvobex.Core.PublicData.List_Config, "");
+            belvobex.Core.PublicData.List_Config.First(c => c.CHIAVE == Configurazioni.kVisualizzaFrequentiIntestperDestinazione).Valore = "1";
+            belvobex.Core.PublicData.List_Frequenti = new List<STDT_Frequenti>
+            {
+                new STDT_Frequenti { CODICE_CLIENTE = "C0010201", CODICE_ARTICOLO = "A1" },
+                new STDT_Frequenti { CODICE_CLIENTE = "C01", CODICE_ARTICOLO = "A2" },
+            };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            StandIn.Device.Launch(typeof(ac_EasyDocumento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            string schermo = StandIn.Device.Do("pick spSelezione 2");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("lv_Source (ListView): 1 row", schermo);
+            Assert.Contains("A1 | VINO ROSSO 75CL", schermo);
         }
 
         // The line dialog (InputArticolo) checks each quantity typed: above 999999 it is refused
