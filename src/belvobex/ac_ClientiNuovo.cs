@@ -298,12 +298,11 @@ namespace belvobex
         }
 
         /// <summary>
-        /// The base handler runs only when the new orientation differs from the stored one.
+        /// The base handler runs for every change, as Android requires.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            base.OnConfigurationChanged(newConfig);
         }
 
         /// <summary>

@@ -120,14 +120,9 @@ public class ac_ConfermaStampeMails : Android.App.Activity
 
         // al cambiamento del dispositivo da verticale a orizzontale e viceversa
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) {
-            // se effettivo cambiamento di orientazione
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-                {
-                // The manifest declares Orientation changes as handled here, so the activity is
-                // not recreated. The base handler runs only when the new orientation differs from
-                // the recorded one.
-                base.OnConfigurationChanged(newConfig);
-                }
+            // The manifest declares Orientation changes as handled here, so the activity is
+            // not recreated. The base handler runs for every change, as Android requires.
+            base.OnConfigurationChanged(newConfig);
             }
         void RichiestaOperazione()
             {

@@ -90,12 +90,8 @@ namespace belvobex
 
       public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
       {
-         // The base handler runs only when the new orientation differs from the recorded one; a
-         // change back to the recorded orientation is swallowed.
-         if (newConfig.Orientation != ApplicationStatic.Orientazione)
-         {
-            base.OnConfigurationChanged(newConfig);
-         }
+         // The base handler runs for every change, as Android requires.
+         base.OnConfigurationChanged(newConfig);
       }
 
       public override bool OnCreateOptionsMenu(IMenu menu)

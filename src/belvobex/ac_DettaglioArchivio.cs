@@ -105,12 +105,8 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // Only an orientation different from the stored one is passed to the base class; a
-            // change that keeps the same orientation is dropped here.
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            // Every change is passed to the base class, as Android requires.
+            base.OnConfigurationChanged(newConfig);
             return;
         }
 

@@ -273,11 +273,8 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // The base handler runs only when the orientation is not the locked one.
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            // The base handler runs for every change, as Android requires.
+            base.OnConfigurationChanged(newConfig);
         }
 
         private void CreateLayout()

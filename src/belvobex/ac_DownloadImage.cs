@@ -157,16 +157,12 @@ namespace belvobex
         }
         /// <summary>
         /// The orientation is declared in ConfigurationChanges, so the activity is not recreated on
-        /// rotation. The base handler runs only when the new orientation differs from the one
-        /// stored in ApplicationStatic.
+        /// rotation. The base handler runs for every change, as Android requires.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
             //tolgo il ricaricamento con il cambio di orentamento
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
         private void DownloadImage_Click(object sender, EventArgs e)
         {

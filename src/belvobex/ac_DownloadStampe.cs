@@ -95,10 +95,8 @@ namespace belvobex
 
 		public override void OnConfigurationChanged(Configuration newConfig)
 		{
-			// The base handler runs only when the new orientation differs from the one stored in
-			// ApplicationStatic; otherwise the change is swallowed.
-			if (newConfig.Orientation != SOLLETIX.ApplicationStatic.Orientazione)
-			{ base.OnConfigurationChanged(newConfig); }
+			// The base handler runs for every change, as Android requires.
+			base.OnConfigurationChanged(newConfig);
 		}
 
 		/// <summary>

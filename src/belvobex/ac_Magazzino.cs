@@ -430,15 +430,12 @@ namespace belvobex
         }
 
         /// <summary>
-        /// Because the manifest handles orientation changes itself, the base handler is called only
-        /// when the orientation differs from the locked one.
+        /// The manifest handles orientation changes itself; the base handler is called for every
+        /// change, as Android requires.
         /// </summary>
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         /// <summary>

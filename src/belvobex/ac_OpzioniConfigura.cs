@@ -100,13 +100,10 @@ namespace belvobex{
 		}
 		/// <summary>
 		/// The activity handles orientation changes itself instead of being recreated. The base
-		/// handler runs only when the new orientation differs from the configured one.
+		/// handler runs for every change, as Android requires.
 		/// </summary>
 		public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig){
-			if (newConfig.Orientation != ApplicationStatic.Orientazione){
-				base.OnConfigurationChanged(newConfig);
-				return;
-			}
+			base.OnConfigurationChanged(newConfig);
 		}
 		OpzioniImpostazioniItemListAdapter listAdapterConfigurazioniImpostazioni;
 		bool itemClick;

@@ -177,10 +177,8 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // The base handler is called only when the new orientation differs from the stored
-            // one, so a change to the locked orientation is not passed on.
-            if (newConfig.Orientation != SOLLETIX.ApplicationStatic.Orientazione)
-                base.OnConfigurationChanged(newConfig);
+            // The base handler is called for every change, as Android requires.
+            base.OnConfigurationChanged(newConfig);
         }
 
         private void CaricaVociRipristini(Boolean inizializza)
