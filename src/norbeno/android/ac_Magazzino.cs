@@ -161,11 +161,13 @@ namespace belvobex
                                           select new
                                           {
                                               Codice = MagaGroup.First().CODICE_ARTICOLO,
+                                              Variante1 = MagaGroup.Key.VARIANTE1,
+                                              Variante2 = MagaGroup.Key.VARIANTE2,
                                               Giacenza = MagaGroup.Sum(s => s.GiacenzaBox)
                                           }).ToList();
 
                             returnList = (from a in tmpList
-                                          join b in endesc on a.CODICE equals b.Codice
+                                          join b in endesc on new { C = a.CODICE, V1 = a.Variante1 ?? "", V2 = a.Variante2 ?? "" } equals new { C = b.Codice, V1 = b.Variante1, V2 = b.Variante2 }
                                           where b.Giacenza != 0
                                           orderby a.Descrizione
                                           select a).ToList();
@@ -203,11 +205,13 @@ namespace belvobex
                                           select new
                                           {
                                               Codice = MagaGroup.First().CODICE_ARTICOLO,
+                                              Variante1 = MagaGroup.Key.VARIANTE1,
+                                              Variante2 = MagaGroup.Key.VARIANTE2,
                                               Giacenza = MagaGroup.Sum(s => s.Vendita)
                                           }).ToList();
 
                             returnList = (from a in tmpList
-                                          join b in endesc on a.CODICE equals b.Codice
+                                          join b in endesc on new { C = a.CODICE, V1 = a.Variante1 ?? "", V2 = a.Variante2 ?? "" } equals new { C = b.Codice, V1 = b.Variante1, V2 = b.Variante2 }
                                           where b.Giacenza != 0
                                           orderby a.Descrizione
                                           select a).ToList();
@@ -244,11 +248,13 @@ namespace belvobex
                                           select new
                                           {
                                               Codice = MagaGroup.First().CODICE_ARTICOLO,
+                                              Variante1 = MagaGroup.Key.VARIANTE1,
+                                              Variante2 = MagaGroup.Key.VARIANTE2,
                                               Giacenza = MagaGroup.Sum(s => s.Reso)
                                           });
 
                             returnList = (from a in tmpList
-                                          join b in endesc on a.CODICE equals b.Codice
+                                          join b in endesc on new { C = a.CODICE, V1 = a.Variante1 ?? "", V2 = a.Variante2 ?? "" } equals new { C = b.Codice, V1 = b.Variante1, V2 = b.Variante2 }
                                           where b.Giacenza != 0
                                           orderby a.Descrizione
                                           select a).ToList();
