@@ -539,14 +539,16 @@ namespace belvobex
         void btnAggiungiQtaU_Click(object sender, EventArgs e)
         {
             TextView tvQtaU = (TextView)holder.qtaU;
-            double value = Convert.ToDouble(tvQtaU.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQtaU.Text.Replace(".", ","), out value);
             value = value + 1;
             tvQtaU.Text = String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), value);
         }
         void btnTogliQtaU_Click(object sender, EventArgs e)
         {
             EditText tvQtaU = holder.qtaU;
-            double value = Convert.ToDouble(tvQtaU.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQtaU.Text.Replace(".", ","), out value);
             if (value > 1)
             {
                 value = value - 1;
@@ -557,14 +559,16 @@ namespace belvobex
         void btnAggiungiQta2_Click(object sender, EventArgs e)
         {
             TextView tvQta2 = (TextView)holder.qta2;
-            double value = Convert.ToDouble(tvQta2.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQta2.Text.Replace(".", ","), out value);
             value = value + 1;
             tvQta2.Text = String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), value);
         }
         void btnTogliQta2_Click(object sender, EventArgs e)
         {
             EditText tvQta2 = holder.qta2;
-            double value = Convert.ToDouble(tvQta2.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQta2.Text.Replace(".", ","), out value);
             if (value > 1)
             {
                 value = value - 1;
@@ -575,7 +579,8 @@ namespace belvobex
         void btnAggiungiQta3_Click(object sender, EventArgs e)
         {
             TextView tvQta3 = (TextView)holder.qta3;
-            double value = Convert.ToDouble(tvQta3.Text.Replace(".", ","));
+            double value;
+            double.TryParse(tvQta3.Text.Replace(".", ","), out value);
             value = value + 1;
             tvQta3.Text = String.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), value);
         }
