@@ -486,7 +486,8 @@ namespace belvobex
                 listAdapterArticoli.NotifyDataSetChanged();
 
                 InputMethodManager imm = (InputMethodManager)this.GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, 0);
+                if (this.CurrentFocus != null)
+                    imm.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, 0);
 
                 close_ricercaavanzata_Click(sender, e);
 
