@@ -313,6 +313,30 @@ namespace belvobex.Tests
             StandIn.Device.Do("tap victoriabutton_inserimento_articolo_annulla");
         }
 
+        // The line dialog (InputArticolo): with the quantity cleared, the plus button starts the
+        // quantity again from 1.
+        [Fact]
+        public void LineQuantityClearedTakesOneFromThePlusButton()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            RENRIRIA.BL.Managers.Maganer.DB.context.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F" } };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            var ricerca = new Android.Content.Intent();
+            ricerca.PutExtra("CHIAMANTE", "DOCUMENTO");
+            StandIn.Device.Launch(typeof(ac_ArticoliRicerca), ricerca);
+            StandIn.Device.RunUntilIdle();
+            StandIn.Device.Do("pick listviewarticoli 0");
+            StandIn.Device.Do("type inserimento_articolo_qta ");
+
+            string schermo = StandIn.Device.Do("tap inserimento_articolo_btn_piu_qta");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("inserimento_articolo_qta (EditText): \"1\"", schermo);
+            StandIn.Device.Do("tap victoriabutton_inserimento_articolo_annulla");
+        }
+
         // The users screen (ac_Utenti): a user tapped in the list shows in the form beside it.
         [Fact]
         public void UserTappedInTheListShowsInTheFormBeside()
@@ -384,6 +408,40 @@ namespace belvobex.Tests
             Assert.Equal(new[] { "A2", "A1" }, tutti.articoliFilter.Select(a => a.CODICE));
             tutti.FilterList("\"vino rosso\"");
             Assert.Equal(new[] { "A1" }, tutti.articoliFilter.Select(a => a.CODICE));
+        }
+
+        // The warehouse screen with the articles expanded by variant: the list of the articles in
+        // stock shows each variant in stock once, leaves out the variant with no stock left and
+        // keeps the article that has no variants.
+        [Fact]
+        public void WarehouseListByVariantShowsEachVariantInStockOnce()
+        {
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "M1", Variante1 = "ROSSO", Variante2 = "XL", Descrizione = "MAGLIA(ROSSO.XL)" });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "M1", Variante1 = "BLU", Variante2 = "XL", Descrizione = "MAGLIA(BLU.XL)" });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "M1", Variante1 = "VERDE", Variante2 = "XL", Descrizione = "MAGLIA(VERDE.XL)" });
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A3", Descrizione = "ACQUA FRIZZANTE" });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "M1", VARIANTE1 = "ROSSO", VARIANTE2 = "XL", Carico = 3 });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "M1", VARIANTE1 = "BLU", VARIANTE2 = "XL", Carico = 2 });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "M1", VARIANTE1 = "VERDE", VARIANTE2 = "XL", Carico = 1, Vendita = 1 });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A3", Carico = 2 });
+            belvobex.Core.PublicData.Documento = new STDT_Doctes { CodiceDocumento = "CM", TipoDocumento = "C", STDT_Docrig = new List<STDT_Docrig>() };
+            belvobex.Core.PublicData.List_Config = new List<STDT_Config>();
+            Configurazioni.getEspandiArticoliConVarianti(ref belvobex.Core.PublicData.List_Config, "");
+            belvobex.Core.PublicData.List_Config.Single(c => c.CHIAVE == Configurazioni.kEspandiArticoliConVarianti).Valore = "1";
+            var espandi = typeof(ac_Magazzino).GetField("ListaArticoliEstasaVarianti", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            try
+            {
+                StandIn.Device.Launch(typeof(ac_Magazzino), new Android.Content.Intent());
+                StandIn.Device.RunUntilIdle();
+
+                StandIn.Device.Do("pick spSelezione 1");
+
+                Assert.Null(StandIn.Device.CrashException);
+                var lista = (ac_Magazzino.ArticoliBaseItemListAdapter)StandIn.Device.Current.FindViewById<Android.Widget.ListView>(Resource.Id.myListArticoli).Adapter;
+                Assert.Equal(new[] { "A3 ", "M1 BLU", "M1 ROSSO" }, lista.articoliFilter.Select(a => a.CODICE + " " + a.Variante1));
+            }
+            finally { espandi.SetValue(null, false); }  // the screen keeps the setting in a static of its own
         }
     }
 }
