@@ -90,8 +90,7 @@ namespace belvobex
             {
 
                 //controlla se si ha il doppio frammento per caricare la form d'inserimento
-                if (FragmentManager.FindFragmentById<fgformPassword>(Resource.Id.fgformPassword) != null)
-                    mDualFragments = true;
+                mDualFragments = FragmentManager.FindFragmentById<fgformPassword>(Resource.Id.fgformPassword) != null;
 
                 //configura il frammento che gestisce la lista degli utenti
                 fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
@@ -270,10 +269,11 @@ namespace belvobex
 
                 RunOnUiThread(() =>
                 {
+                  try
+                  {
 
                     //controlla se si ha il doppio frammento per caricare la form d'inserimento
-                    if (FragmentManager.FindFragmentById<fgformPassword>(Resource.Id.fgformPassword) != null)
-                        mDualFragments = true;
+                    mDualFragments = FragmentManager.FindFragmentById<fgformPassword>(Resource.Id.fgformPassword) != null;
 
                     //configura il frammento che gestisce la lista degli utenti
                     fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
@@ -294,6 +294,11 @@ namespace belvobex
 
                     }
 
+                  }
+                  catch (Exception ex)
+                  {
+                    AlertMessage.ShowDialog("errore dopo caricamento dei dati:" + ex.Message, transaction, AlertMessage.TipoAlert.Errore);
+                  }
                 });
 
 
