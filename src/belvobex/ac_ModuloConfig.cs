@@ -210,11 +210,18 @@ namespace belvobex
 			{
 				RunOnUiThread(() =>
 					{
+						try
+						{
 						fgModuliConfigformModuloConfig modello = (fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig);
 						if ((modello != null)&&(tipodocselect.Trim().Length>0))
 						{
 							modello.CaricaModuloConfig(tipodocselect);
 					}
+						}
+						catch (Exception ex)
+						{
+							AlertMessage.ShowDialog("errore dopo caricamento dei dati:"+ex.Message, ftt, AlertMessage.TipoAlert.Errore);
+						}
 				});
 
 			}
