@@ -55,10 +55,7 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            base.OnConfigurationChanged(newConfig);
         }
 
         //***********************************************************************
