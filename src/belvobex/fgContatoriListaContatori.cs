@@ -150,9 +150,9 @@ namespace belvobex
 		void UpdateContatore(int position)
 		{
 			fgContatoriformContatori fmContatore = (fgContatoriformContatori)FragmentManager.FindFragmentById(Resource.Id.frag_contatori_form_contatori);
-            // With no form fragment, or with -1, nothing is loaded, but mCurPosition still takes
-            // the position, -1 included.
-            if (fmContatore != null && position != -1)
+            // With no form fragment, with -1, or with a position past the end (no document
+            // types), nothing is loaded, but mCurPosition still takes the position, -1 included.
+            if (fmContatore != null && position != -1 && position < items.Length)
             {
                 fmContatore.CaricaContatori(items[position]);
             }
