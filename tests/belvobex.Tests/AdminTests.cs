@@ -92,6 +92,26 @@ namespace belvobex.Tests
             finally { Telefono.Elimina(device); }
         }
 
+        // A new role with a description and no code is refused: no role with an empty code and no settings file
+        // without a code are written.
+        [Fact]
+        public void NewRoleWithoutCodeIsRefused()
+        {
+            string device = Telefono.NuovaDitta("ruolovuoto");
+            try
+            {
+                Telefono.Entra(device);
+                Device.Do("menu #20");
+                Device.Do("menu #0");
+                Device.Do("type txt_descrizione Venditori");
+                Assert.Contains("Codice ruolo obbligatorio", Device.Do("menu #1"));
+
+                Assert.DoesNotContain("<Descrizione>Venditori</Descrizione>", File.ReadAllText(Comuni(device, "UTENTI_RUOLI.XML")));
+                Assert.False(File.Exists(Ruolo(device, "")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
         // The admin sets the FTP server of role AGE (a typed user, a client type picked) and disables a function for
         // it; leaving, the admin's own settings are back, and the next login of an AGE user reads the role's.
         [Fact]
@@ -183,6 +203,32 @@ namespace belvobex.Tests
                 Device.Do("type txtFormatNomeFileStampa FATT_@numero");
                 Device.Do("menu SalvaFormModuloConfig");
                 Assert.Contains("<FormatNomeFileStampaEmail>FATT_@numero</FormatNomeFileStampaEmail>", File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "MODULI_CONFIG.XML")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        // Two print modules with the same description both show in the module list; the second one, picked while
+        // the format is on its placeholder, is the one saved.
+        [Fact]
+        public void SecondOfTwoModulesWithTheSameDescriptionIsSaved()
+        {
+            string device = Telefono.NuovaDitta("moduli");
+            try
+            {
+                File.WriteAllText(Comuni(device, "LIST_STAMPE.XML"), "<ArrayOfSTDT_Stampe>" +
+                    "<STDT_Stampe><CODICE>F1</CODICE><DESCRIZIONE>Fattura</DESCRIZIONE><TIPO>M</TIPO><EST>P</EST></STDT_Stampe>" +
+                    "<STDT_Stampe><CODICE>F2</CODICE><DESCRIZIONE>Fattura</DESCRIZIONE><TIPO>M</TIPO><EST>P</EST></STDT_Stampe></ArrayOfSTDT_Stampe>");
+                Telefono.Entra(device);
+                Device.Do("menu #16");
+                Device.Do("pick list 4");
+                Device.Do("tap chkFlagStampa");
+                Device.Do("pick ddlModuloStampa 1");
+                Device.Do("pick ddlTipoStampa 0");
+                Device.Do("pick ddlModuloStampa 2");
+                Device.Do("pick ddlTipoStampa 1");
+                Device.Do("menu SalvaFormModuloConfig");
+
+                Assert.Contains("<ModuloStampa>F2</ModuloStampa>", File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "MODULI_CONFIG.XML")));
             }
             finally { Telefono.Elimina(device); }
         }
