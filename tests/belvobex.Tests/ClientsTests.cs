@@ -57,6 +57,24 @@ namespace belvobex.Tests
         }
 
         [Fact]
+        public void LongPressOnAnotherRowActsOnThatCustomer()
+        {
+            string device = Entra("lungo");
+            try
+            {
+                Device.Do("menu #0");
+                var lista = (fgClientiLista)Device.Current.FragmentManager.FindFragmentById(Resource.Id.frag_clienti_lista);
+                string premuto = lista.AdapterClienti.GetItemAtPosition(1).CODICE;
+                Assert.NotEqual(premuto, lista.AdapterClienti.GetItemAtPosition(2).CODICE);
+                Device.Do("pick list 2");
+                Device.Do("back");
+                Device.Do("longtap list 1");
+                Assert.Contains("Estratto conto " + premuto, Device.Do("item 4"));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
         public void NewCustomerWithDestinationIsSavedAndExported_ADuplicateVatIsRefused()
         {
             string device = Entra("nuovo", "ClienteNuovoCheckPartitaIvaExist");
@@ -155,6 +173,30 @@ namespace belvobex.Tests
                 Assert.Contains("C0010100 | BAR CENTRALE ROSSI MARIO SAS", Device.Do("button positive"));
                 Assert.Equal("BAR CENTRALE ROSSI MARIO SAS", new RENRIRIA.BL.Managers.AnagrafeManager().GetAnagrafica("C0010100").Descrizione);
                 Assert.Contains("BAR CENTRALE ROSSI MARIO SAS", File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE", "C0010100.XML")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
+        [Fact]
+        public void AccentedNameChangedTwiceStaysWholeInTheExportFile()
+        {
+            string device = Entra("accenti");
+            try
+            {
+                foreach (string nome in new[] { "CAFFÈ CENTRALE", "CAFFÈ CENTRALE SAS" })
+                {
+                    Device.Do("menu #0");
+                    var lista = (fgClientiLista)Device.Current.FragmentManager.FindFragmentById(Resource.Id.frag_clienti_lista);
+                    Device.Do("pick list " + lista.AdapterClienti.anagrafeFilter.FindIndex(a => a.CODICE == "C0010100"));
+                    Device.Do("item 5");
+                    Device.Do("type txt_col_tipostringa " + nome);
+                    Assert.Contains("Salvataggio cliente avvenuto con successo", Device.Do("menu saveMenu"));
+                    Device.Do("button positive");
+                    Device.Do("back");
+                }
+                string export = File.ReadAllText(Path.Combine(Telefono.CartellaDitta(device), "EXPORT", "ANAGRAFE", "C0010100.XML"));
+                Assert.Contains(">CAFFÈ CENTRALE<", export);
+                Assert.Contains(">CAFFÈ CENTRALE SAS<", export);
             }
             finally { Telefono.Elimina(device); }
         }
