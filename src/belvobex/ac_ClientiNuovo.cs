@@ -1988,7 +1988,7 @@ namespace belvobex
                     Report.StampaAnnullata = false;
                     Report.EseguiStampa(this, rp, false, false, false);
                     uscitaDalleStampa = false;
-                    Task.Factory.StartNew(() => AttesaTermineStampa()).RunSynchronously();
+                    Task.Factory.StartNew(() => AttesaTermineStampa());
                 }
                 if (uscitaDalleStampa)
                 {
@@ -2009,6 +2009,7 @@ namespace belvobex
             do
             {
             } while (!Report.StampaFinish);
+            RunOnUiThread(() => {
             if (Report.StampaAnnullata)
             {
                 // The cancel flag is reset so the next print does not look cancelled.
@@ -2046,6 +2047,7 @@ namespace belvobex
                     return;
                 }
             }
+            });
         }
     }
 }
