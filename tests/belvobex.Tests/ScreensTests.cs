@@ -206,6 +206,23 @@ namespace belvobex.Tests
             Assert.Contains("txt_differenza (EditText): \"0,00\"", schermo);
         }
 
+        // The denominations of the deposit slip (ac_ConfigDistintaVersamento) on a phone whose
+        // locale writes decimals with a dot: a coin of 0.50 is stored as typed.
+        [Fact]
+        public void DenominationTypedWithADecimalPartIsStoredAsTyped()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            belvobex.Core.PublicData.List_ConfigDistintaVersamento = new List<STDT_CONFIG_DISTINTA_VERSAMENTO>();
+            StandIn.Device.Launch(typeof(ac_ConfigDistintaVersamento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+
+            StandIn.Device.Do("type btn_importo_taglio 0.50");
+            StandIn.Device.Do("tap btn_add_taglio");
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Equal(0.50m, Assert.Single(belvobex.Core.PublicData.List_ConfigDistintaVersamento).TAGLIO);
+        }
+
         // The fast document (ac_EasyDocumento): a tap on an article and a quantity add the line,
         // priced from the list, and the article's row shows the quantity in the document.
         [Fact]
