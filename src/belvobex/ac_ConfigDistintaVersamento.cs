@@ -358,6 +358,7 @@ namespace belvobex
             {
                 this.RunOnUiThread(() =>
                 {
+                    CaricaDati(listAdapterConfigDistintaVersamento == null);
                 });
                 // Clearing the flag stops later resumes from queuing the refresh again.
                 AppLoadMemory = false;
