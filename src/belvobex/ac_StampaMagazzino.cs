@@ -353,9 +353,8 @@ namespace belvobex
                     rpt.Destinatari = ((this.caricoIntegrativo.destinatari != null) ? this.caricoIntegrativo.destinatari : this.caricoIntegrativo.destinatari);
                 }
                 belvobex.Core.Report.EseguiStampa(this, rpt, false, false, false);
-                // StartNew already schedules the task, so RunSynchronously on the same task throws
-                // InvalidOperationException. The empty catch below swallows that exception.
-                System.Threading.Tasks.Task.Factory.StartNew(() => AttesaTermineStampa()).RunSynchronously();
+                // The wait runs on a worker thread; what follows it runs on the UI thread.
+                System.Threading.Tasks.Task.Factory.StartNew(() => AttesaTermineStampa());
             }
             catch (System.Exception)
             {
@@ -364,9 +363,9 @@ namespace belvobex
         }
         
         /// <summary>
-        /// Runs on the same thread that called StampaMagazzino, because the task is run
-        /// synchronously, and it spins until Report.StampaFinish turns true. The counter update
-        /// below therefore happens only after the print step reports it has finished.
+        /// Runs on a worker thread and spins until Report.StampaFinish turns true. The counter
+        /// update below therefore happens, on the UI thread, only after the print step reports
+        /// it has finished.
         /// </summary>
         private void AttesaTermineStampa()
         {
@@ -375,28 +374,31 @@ namespace belvobex
             while ((belvobex.Core.Report.StampaFinish == false))
             {
             }
-            // A cancelled print leaves the counter untouched. The flag is reset here so that the
-            // next print starts out as not cancelled.
-            if ((belvobex.Core.Report.StampaAnnullata == true))
+            RunOnUiThread(() =>
             {
-                belvobex.Core.Report.StampaAnnullata = false;
-                return;
-            }
-            // The counter is advanced only when the print ended without error and numbering is
-            // automatic. With a manual counter the typed number is used as-is and nothing is
-            // saved.
-            if ((belvobex.Core.Report.ErroreStampaReport == false))
-            {
-                if ((this.ContatoreManuale != true))
+                // A cancelled print leaves the counter untouched. The flag is reset here so that the
+                // next print starts out as not cancelled.
+                if ((belvobex.Core.Report.StampaAnnullata == true))
                 {
-                    this.AggiornaContatore();
+                    belvobex.Core.Report.StampaAnnullata = false;
+                    return;
                 }
-            }
-            else
-            {
-                Android.App.FragmentTransaction ft = this.FragmentManager.BeginTransaction();
-                belvobex.Core.AlertMessage.ShowDialog("Errore durante la stampa.", ft, belvobex.Core.AlertMessage.TipoAlert.Errore);
-            }
+                // The counter is advanced only when the print ended without error and numbering is
+                // automatic. With a manual counter the typed number is used as-is and nothing is
+                // saved.
+                if ((belvobex.Core.Report.ErroreStampaReport == false))
+                {
+                    if ((this.ContatoreManuale != true))
+                    {
+                        this.AggiornaContatore();
+                    }
+                }
+                else
+                {
+                    Android.App.FragmentTransaction ft = this.FragmentManager.BeginTransaction();
+                    belvobex.Core.AlertMessage.ShowDialog("Errore durante la stampa.", ft, belvobex.Core.AlertMessage.TipoAlert.Errore);
+                }
+            });
         }
         
         /// <summary>
