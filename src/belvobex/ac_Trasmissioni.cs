@@ -255,12 +255,9 @@ namespace belvobex
 
         public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
-            // The screen orientation is locked above. Only a change to a different orientation
-            // reaches the base class.
-            if (newConfig.Orientation != ApplicationStatic.Orientazione)
-            {
-                base.OnConfigurationChanged(newConfig);
-            }
+            // The screen orientation is locked above. Every handled change reaches the base
+            // class, as Android requires.
+            base.OnConfigurationChanged(newConfig);
         }
 
         protected override void OnResume()
