@@ -62,7 +62,7 @@ namespace belvobex
             }
             else
             {
-                if (ApplicationStatic.OrientazioneRotazione == SurfaceOrientation.Rotation90)
+                if (ApplicationStatic.OrientazioneRotazione == SurfaceOrientation.Rotation270)
                 {
                     RequestedOrientation = ScreenOrientation.ReverseLandscape;
                 }
