@@ -39,10 +39,10 @@ namespace belvobex
                 // share NumeroDecimali and the thousands separator. The row and reference counts
                 // below use their own whole-number format.
                 string GetFormatoDecimaliSeparatoreMigliaia = Func_Generiche.GetFormatoDecimaliSeparatoreMigliaia(NumeroDecimali);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaEsposizione)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.Esposizione);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtTotDocumento)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleDocumento);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaAccontoNetto)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.Acconto);
-                EditText txtCalcolaAffidoDisponibile = ((EditText)FindViewById<EditText>(Resource.Id.txtCalcolaAffidoDisponibile));
+                FindViewById<EditText>(Resource.Id.txtCalcolaEsposizione).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.Esposizione);
+                FindViewById<EditText>(Resource.Id.txtTotDocumento).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleDocumento);
+                FindViewById<EditText>(Resource.Id.txtCalcolaAccontoNetto).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.Acconto);
+                EditText txtCalcolaAffidoDisponibile = FindViewById<EditText>(Resource.Id.txtCalcolaAffidoDisponibile);
                 txtCalcolaAffidoDisponibile.Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.Disponibile);
                 // A negative available credit means the document goes past the customer's credit
                 // limit, so the field turns red. Zero or more shows in white.
@@ -54,7 +54,7 @@ namespace belvobex
                 {
                     txtCalcolaAffidoDisponibile.SetTextColor(Color.White);
                 }
-                EditText txtCalcolaAffido = ((EditText)FindViewById<EditText>(Resource.Id.txtCalcolaAffido));
+                EditText txtCalcolaAffido = FindViewById<EditText>(Resource.Id.txtCalcolaAffido);
                 Decimal FidoMassimo = PublicData.Documento.STDT_Intestazione.ImportoFidoMassimo;
                 // When the account statement is kept per destination, the limit shown comes from
                 // the destination and not from the header. This matches the way the exposure was
@@ -65,7 +65,7 @@ namespace belvobex
                 }
                 txtCalcolaAffido.Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, FidoMassimo);
 
-                EditText txtCalcolaMarginalita = (EditText)FindViewById<EditText>(Resource.Id.txtCalcolaMarginalita);
+                EditText txtCalcolaMarginalita = FindViewById<EditText>(Resource.Id.txtCalcolaMarginalita);
 
                 // The setting chooses between the margin amount, the margin percentage, or both.
                 // Any other value falls to default, which leaves the field's current text
@@ -87,19 +87,19 @@ namespace belvobex
                     default:
                         break;
                 }
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaTotaleOmaggi)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleOmaggioImponibile + PublicData.Documento.TotaleOmaggioImposta);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaImponibileNetto)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.NettoAPagare);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaImponibile)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImponibile);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaImponibileOmaggioEsculo)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImponibileEclusoOmaggi);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaImposta)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImposta);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcoladocumentoQuantita)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantita);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtTotScaricoQuantita)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantitaScaricate);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtTotCaricoQuantita)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantitaCaricate);
+                FindViewById<EditText>(Resource.Id.txtCalcolaTotaleOmaggi).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleOmaggioImponibile + PublicData.Documento.TotaleOmaggioImposta);
+                FindViewById<EditText>(Resource.Id.txtCalcolaImponibileNetto).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.NettoAPagare);
+                FindViewById<EditText>(Resource.Id.txtCalcolaImponibile).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImponibile);
+                FindViewById<EditText>(Resource.Id.txtCalcolaImponibileOmaggioEsculo).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImponibileEclusoOmaggi);
+                FindViewById<EditText>(Resource.Id.txtCalcolaImposta).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleImposta);
+                FindViewById<EditText>(Resource.Id.txtCalcoladocumentoQuantita).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantita);
+                FindViewById<EditText>(Resource.Id.txtTotScaricoQuantita).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantitaScaricate);
+                FindViewById<EditText>(Resource.Id.txtTotCaricoQuantita).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleQuantitaCaricate);
 
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaNumeroRighe)).Text = String.Format("{0:0,0}", PublicData.Documento.NumeroRigheDocumento);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtPesoValore)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleValorePeso);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtPesoVolume)).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleVolumePeso);
-                ((TextView)FindViewById<EditText>(Resource.Id.txtCalcolaNumeroReferenze)).Text = String.Format("{0:0,0}", PublicData.Documento.NumeroReferenzeDocumento);
+                FindViewById<EditText>(Resource.Id.txtCalcolaNumeroRighe).Text = String.Format("{0:0,0}", PublicData.Documento.NumeroRigheDocumento);
+                FindViewById<EditText>(Resource.Id.txtPesoValore).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleValorePeso);
+                FindViewById<EditText>(Resource.Id.txtPesoVolume).Text = String.Format(GetFormatoDecimaliSeparatoreMigliaia, PublicData.Documento.TotaleVolumePeso);
+                FindViewById<EditText>(Resource.Id.txtCalcolaNumeroReferenze).Text = String.Format("{0:0,0}", PublicData.Documento.NumeroReferenzeDocumento);
             }
             catch (Exception ex)
             {

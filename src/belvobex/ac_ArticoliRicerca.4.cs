@@ -621,8 +621,8 @@ namespace belvobex
             MeldaVia.Configurazioni.setRicercaAvanzataVisibile(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this), RicercaAvanzataVisibile);
             if (PublicData.tipoDispositivo == PublicData.TipoDispositivo.TABLET10)
             {
-                Android.Widget.LinearLayout ll_layout_manuale = (Android.Widget.LinearLayout)this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_manuale_filtri);
-                Android.Widget.LinearLayout ll_layout_imposta = (Android.Widget.LinearLayout)this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_imposta_filtri);
+                Android.Widget.LinearLayout ll_layout_manuale = this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_manuale_filtri);
+                Android.Widget.LinearLayout ll_layout_imposta = this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_imposta_filtri);
                 ll_layout_manuale.Visibility = ViewStates.Visible;
                 ll_layout_imposta.Visibility = ViewStates.Gone;
             }
@@ -641,8 +641,8 @@ namespace belvobex
             MeldaVia.Configurazioni.setRicercaAvanzataImpostaVisibile(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this), RicercaAvanzataImpostaVisibile);
             if (PublicData.tipoDispositivo == PublicData.TipoDispositivo.TABLET10)
             {
-                Android.Widget.LinearLayout ll_layout_manuale = (Android.Widget.LinearLayout)this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_manuale_filtri);
-                Android.Widget.LinearLayout ll_layout_imposta = (Android.Widget.LinearLayout)this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_imposta_filtri);
+                Android.Widget.LinearLayout ll_layout_manuale = this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_manuale_filtri);
+                Android.Widget.LinearLayout ll_layout_imposta = this.FindViewById<Android.Widget.LinearLayout>(Resource.Id.layout_imposta_filtri);
                 ll_layout_manuale.Visibility = ViewStates.Gone;
                 ll_layout_imposta.Visibility = ViewStates.Visible;
             }

@@ -324,9 +324,9 @@ namespace belvobex
             // The spinner sits two levels below the add row, so Parent.Parent is the row that
             // holds the description field. A change to the layout nesting breaks this lookup.
             View row_column = view.Parent.Parent as View;
-            if (((Spinner)view).SelectedItemPosition > 0)
+            if (view.SelectedItemPosition > 0)
             {
-                string selectVal = ((Spinner)view).GetItemAtPosition(((Spinner)view).SelectedItemPosition).ToString();
+                string selectVal = view.GetItemAtPosition(view.SelectedItemPosition).ToString();
                 EditText editTxt_column_as_add = row_column.FindViewById<EditText>(Resource.Id.editTxt_column_as);
                 editTxt_column_as_add.Text = selectVal;
             }
@@ -483,7 +483,7 @@ namespace belvobex
                 int gruppo_index = Convert.ToInt32(row_column.Tag.ToString().Replace("id_group_", ""));
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_STRUCT gruppo = this.struct_gruppi[gruppo_index];
                 MeldaVia.ZE_View.COLUMNS_AS colonna_new = new MeldaVia.ZE_View.COLUMNS_AS();
-                colonna_new.column = ((Spinner)sp_column_as_add).GetItemAtPosition(sp_column_as_add.SelectedItemPosition).ToString();
+                colonna_new.column = sp_column_as_add.GetItemAtPosition(sp_column_as_add.SelectedItemPosition).ToString();
                 colonna_new.description = editTxt_column_as_add.Text;
                 // The format spinner's position maps one to one onto FormatColumn, because its
                 // adapter was built from FormatColumn descriptions.
@@ -550,7 +550,7 @@ namespace belvobex
                 int gruppo_index = Convert.ToInt32(row_column.Tag.ToString().Replace("id_group_", ""));
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_STRUCT gruppo = this.struct_gruppi[gruppo_index];
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO colonna_feltro = new MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO();
-                colonna_feltro.colonna = ((Spinner)sp_filtro_add_colonna).GetItemAtPosition(sp_filtro_add_colonna.SelectedItemPosition).ToString();
+                colonna_feltro.colonna = sp_filtro_add_colonna.GetItemAtPosition(sp_filtro_add_colonna.SelectedItemPosition).ToString();
                 colonna_feltro.valore = editTxt_filtro_add_valore.Text;
                 gruppo.filtri.filtro.Add(colonna_feltro);
                 // The column is removed from the filterable list, so it cannot receive a second
@@ -608,7 +608,7 @@ namespace belvobex
                 int gruppo_index = Convert.ToInt32(row_ordinamento.Tag.ToString().Replace("id_group_", ""));
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_STRUCT gruppo = this.struct_gruppi[gruppo_index];
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_ORDINAMENTO colonna_ordinamento = new MeldaVia.ZE_View.STDT_VIEWGRUPPO_ORDINAMENTO();
-                colonna_ordinamento.colonna = ((Spinner)sp_ordine_add_colonna).GetItemAtPosition(sp_ordine_add_colonna.SelectedItemPosition).ToString();
+                colonna_ordinamento.colonna = sp_ordine_add_colonna.GetItemAtPosition(sp_ordine_add_colonna.SelectedItemPosition).ToString();
                 // The type spinner was filled from TipiOrdinamento, so its position is an index
                 // into that list.
                 colonna_ordinamento.tipo = this.TipiOrdinamento[sp_ordine_add_tipo.SelectedItemPosition];
@@ -857,7 +857,7 @@ namespace belvobex
             {
                 // The name is written into the model as it is typed, so it survives the rebuilds
                 // that follow other edits.
-                gruppo.view_gruppo.descrizione = ((EditText)view).Text;
+                gruppo.view_gruppo.descrizione = view.Text;
                 this.struct_gruppi[gruppo_index] = gruppo;
             }
         }

@@ -158,55 +158,55 @@ namespace belvobex
                     // Lists "1" to "9" are read one by one for the date alone. Only entries with a
                     // price above zero are added, so a zero or missing price leaves no row.
                     LISTINI_BASE_A_VALIDITA binAVal = manager_binAVal.GetListinoBaseAValidita("1", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 1 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("2", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 2 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("3", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 3 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("4", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 4 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("5", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 5 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("6", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 6 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("7", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 7 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("8", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 8 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
 
                     binAVal = manager_binAVal.GetListinoBaseAValidita("9", codiceArticolo, dataUsata.Date, dataInserita);
-                    if (binAVal != null && binAVal.Prezzo > (decimal)0)
+                    if (binAVal != null && binAVal.Prezzo > 0)
                     {
                         this.listDettaglio.Add(new STDO_Lista4Struttura() { Descrizione = "Listino 9 validità", Valore = String.Format(sep_mig, binAVal.Prezzo) + "(Sc: " + binAVal.Sconto + ")" }); ;
                     }
@@ -289,7 +289,7 @@ namespace belvobex
                 LinearLayout.LayoutParams.MatchParent,
                 1
                 );
-                ((LinearLayout.LayoutParams)viewParams).SetMargins(0, 0, 0, 5);
+                viewParams.SetMargins(0, 0, 0, 5);
 
                 for (int i = 0; i < listDettaglio.Count; i++)
                 {

@@ -1010,7 +1010,7 @@ namespace belvobex
                 : base(context, txtViewResourceId, items)
             {
                 inflater = context.LayoutInflater;
-                filter = new SuggestionsFilter(this) as Filter;
+                filter = new SuggestionsFilter(this);
                 AllItems = items;
                 MatchItems = items;
             }

@@ -109,7 +109,7 @@ namespace belvobex
             // CONSULTA is a numeric string: "0" gives false and any other integer gives true, for
             // example "1" or "2". Text that is not a number makes Convert.ToInt32 throw.
             if (Intent.GetStringExtra("CONSULTA") != null)
-                Consulta = System.Convert.ToBoolean(System.Convert.ToInt32(((string)Intent.GetStringExtra("CONSULTA")).ToString()));
+                Consulta = System.Convert.ToBoolean(System.Convert.ToInt32(Intent.GetStringExtra("CONSULTA").ToString()));
 
             // Lists and values are built only on a fresh start. After a restore they are rebuilt
             // only by RefreshList from OnResume, and only when AppLoadMemory is true.

@@ -81,7 +81,7 @@ namespace belvobex
                             // kept.
                             var SumGiacenzaPerArt = from RigheMag in ListMagazzino
                                                     group RigheMag by RigheMag.CODICE_ARTICOLO into MagaGroup
-                                                    select new { Codice = MagaGroup.Key as string, Giacenza = MagaGroup.Sum(s => s.Giacenza) };
+                                                    select new { Codice = MagaGroup.Key, Giacenza = MagaGroup.Sum(s => s.Giacenza) };
 
                             FilterList = (from item in FilteredList
                                           join sub in SumGiacenzaPerArt
@@ -94,7 +94,7 @@ namespace belvobex
                         {
                             var SumGiacenzaPerArt = from RigheMag in ListMagazzino
                                                     group RigheMag by RigheMag.CODICE_ARTICOLO into MagaGroup
-                                                    select new { Codice = MagaGroup.Key as string, Giacenza = MagaGroup.Sum(s => s.Giacenza) };
+                                                    select new { Codice = MagaGroup.Key, Giacenza = MagaGroup.Sum(s => s.Giacenza) };
 
                             FilterList = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
                                           join sub in SumGiacenzaPerArt

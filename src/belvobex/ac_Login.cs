@@ -703,7 +703,7 @@ namespace belvobex
 
         private void RecuperaUtentiTelefono(object s, DialogClickEventArgs e)
         {
-            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
+            EditText txt_entrty = AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
             if (txt_entrty != null)
             {
                 numero_telefono = txt_entrty.Text;
@@ -733,7 +733,7 @@ namespace belvobex
 
         private void RecuperaUtentiDitta(object s, DialogClickEventArgs e)
         {
-            EditText txt_entrty = (EditText)AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
+            EditText txt_entrty = AlertMessage.text_entry_view.FindViewById<EditText>(Resource.Id.edt); ;
             if (txt_entrty != null)
             {
                 nome_ditta = txt_entrty.Text;

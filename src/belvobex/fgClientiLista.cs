@@ -74,7 +74,7 @@ namespace belvobex {
             base.OnActivityCreated(savedInstanceState);
             getConfigurazioni();
 
-            ListView lv = (ListView)ListView;
+            ListView lv = ListView;
             lv.ChoiceMode = ChoiceMode.Single;
             lv.CacheColorHint = Color.Transparent;
 
@@ -165,7 +165,7 @@ namespace belvobex {
         public void SelectPosition(int position)
         {
 
-            ListView lv = (ListView)ListView;
+            ListView lv = ListView;
 
             // -1 clears the check on the first row.
             if (position != -1)

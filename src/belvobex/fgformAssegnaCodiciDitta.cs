@@ -74,7 +74,7 @@ namespace belvobex
 
 			try
 			{
-				string codDitta = ((TextView)mContentView.FindViewById<EditText> (Resource.Id.txtAssegCodDitta_CodiceDitta)).Text.Trim ();
+				string codDitta = mContentView.FindViewById<EditText> (Resource.Id.txtAssegCodDitta_CodiceDitta).Text.Trim ();
 								
 				// The text is trimmed first, so a code of only spaces counts as empty.
 				if(codDitta.Length == 0)

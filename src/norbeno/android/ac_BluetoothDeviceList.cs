@@ -257,7 +257,7 @@ namespace belvobex
                     // the position check in the click handler ignores it.
                     if (newDevicesArrayAdapter.Count == 0)
                     {
-                        string noDevices = ((Context)_activity).Resources.GetText(2131165521).ToString();
+                        string noDevices = _activity.Resources.GetText(2131165521).ToString();
                         newDevicesArrayAdapter.Add(noDevices);
 
                     }
