@@ -241,7 +241,7 @@ namespace belvobex {
         {
             try
             {
-                fgClientiForm details = (fgClientiForm)FragmentManager.FindFragmentById(0x7f0c0111);
+                fgClientiForm details = (fgClientiForm)FragmentManager.FindFragmentById(Resource.Id.frag_clienti_form);
 
                 if (details != null)
                 {

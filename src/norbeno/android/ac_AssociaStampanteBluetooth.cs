@@ -84,7 +84,7 @@ namespace belvobex
             }
             this.SetTheme(PublicData.mThemeId);
 
-            SetContentView(2130903056);
+            SetContentView(Resource.Layout.AssociaStampanteBluetooth);
 
 
             // The orientation is fixed from the application-wide setting, so this screen matches
@@ -118,11 +118,11 @@ namespace belvobex
             actionB.SetDisplayShowHomeEnabled(true);
             // The click handlers are attached on every creation, including after a restore.
             {
-                Button btnCercaDispositivi = (Button)FindViewById(2131493009);
+                Button btnCercaDispositivi = (Button)FindViewById(Resource.Id.btnCercaDispositivi);
 
                 btnCercaDispositivi.Click += new System.EventHandler(btnCercaDispositivi_Click);
 
-                ListView laLista = (ListView)FindViewById(2131493008);
+                ListView laLista = (ListView)FindViewById(Resource.Id.devices_associati);
                 laLista.ItemClick += new System.EventHandler<AdapterView.ItemClickEventArgs>(DevicesAssociatiListView_ItemClick);
 
                 CaricaStampanteDefault();
@@ -184,7 +184,7 @@ namespace belvobex
         /// </summary>
         private void CaricaStampanteDefault()
         {
-            TextView txtStampanteDefault = (TextView)FindViewById(2131493007);// R.id.txtStampanteDefault);
+            TextView txtStampanteDefault = (TextView)FindViewById(Resource.Id.NomeDispositivo);// R.id.txtStampanteDefault);
 
             if (txtStampanteDefault != null)
             {
@@ -208,7 +208,7 @@ namespace belvobex
 
             // The list holds one placeholder row when no device matched, and tapping that row must
             // not open the settings screen.
-            bool Annulla = ((TextView)e.View).Text.ToString().Contains(this.Resources.GetText(2131165521).ToString());// R.string.none_devices).ToString());
+            bool Annulla = ((TextView)e.View).Text.ToString().Contains(this.Resources.GetText(Resource.String.none_found).ToString());// R.string.none_devices).ToString());
             if (!Annulla)
             {
                 // DevicesAddress is filled in the same order as the adapter rows, so the row
@@ -380,9 +380,9 @@ namespace belvobex
         public void CaricaListaDevicesAssociati()
         {
             DevicesAddress = new List<string>();
-            DevicesAssociatiArrayAdapter = new Android.Widget.ArrayAdapter<string>(this, 2130903096);// Resource.Layout.listview_singola_riga);
+            DevicesAssociatiArrayAdapter = new Android.Widget.ArrayAdapter<string>(this, Resource.Layout.device_name);// Resource.Layout.listview_singola_riga);
 
-            Android.Widget.ListView lv = (ListView)FindViewById(2131493008);//R.id.DevicesAssociatiListView);
+            Android.Widget.ListView lv = (ListView)FindViewById(Resource.Id.devices_associati);//R.id.DevicesAssociatiListView);
 
             lv.Adapter = DevicesAssociatiArrayAdapter;
 
@@ -419,7 +419,7 @@ namespace belvobex
             // is why the click handler checks for its text.
             if (DevicesAssociatiArrayAdapter.Count == 0)
             {
-                string none = this.Resources.GetText(2131165521).ToString();// R.string.none_devices).ToString();
+                string none = this.Resources.GetText(Resource.String.none_found).ToString();// R.string.none_devices).ToString();
                 DevicesAssociatiArrayAdapter.Add(none);
             }
         }
@@ -442,7 +442,7 @@ namespace belvobex
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             // Create the menu from XML
-            MenuInflater.Inflate(2131427362, menu);
+            MenuInflater.Inflate(Resource.Menu.menu_vuoto, menu);
 
             return true;
         }

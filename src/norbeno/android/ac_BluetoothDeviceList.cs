@@ -47,7 +47,7 @@ namespace belvobex
             // spinner cannot be shown.
             base.RequestWindowFeature(WindowFeatures.IndeterminateProgress);
 
-            SetContentView(2130903059);
+            SetContentView(Resource.Layout.BluetoothDeviceList);
 
             if (ApplicationStatic.Orientazione == Android.Content.Res.Orientation.Portrait)
             {
@@ -80,11 +80,11 @@ namespace belvobex
 
 
             // Initialize array adapter for newly discovered devices
-            newDevicesArrayAdapter = new Android.Widget.ArrayAdapter<string>(this,2130903096);// Resource.Layout.listview_singola_riga);
+            newDevicesArrayAdapter = new Android.Widget.ArrayAdapter<string>(this,Resource.Layout.device_name);// Resource.Layout.listview_singola_riga);
 		
 		    // Find and set up the ListView for newly discovered devices
 
-			ListView listProduct = (ListView)FindViewById(2131493016);
+			ListView listProduct = (ListView)FindViewById(Resource.Id.new_devices);
 			listProduct.Adapter = newDevicesArrayAdapter;
 			listProduct.ItemClick += new System.EventHandler<AdapterView.ItemClickEventArgs>(NewDevicesListView_ItemClick);
 
@@ -140,7 +140,7 @@ namespace belvobex
 
             // Indicate scanning in the title	
 		    SetProgressBarIndeterminateVisibility(true);	
-		    SetTitle(2131165522); 
+		    SetTitle(Resource.String.scanning); 
 		    
         }
 
@@ -184,7 +184,7 @@ namespace belvobex
         public override bool OnCreateOptionsMenu(IMenu menu)
         {           
             // Create the menu from XML
-            MenuInflater.Inflate(2131427362, menu);// Resource.Menu.ScansionaDispositiviMenu, menu);
+            MenuInflater.Inflate(Resource.Menu.menu_vuoto, menu);// Resource.Menu.ScansionaDispositiviMenu, menu);
 
             return true;
         }
@@ -251,13 +251,13 @@ namespace belvobex
                 else if (actionFound == BluetoothAdapter.ActionDiscoveryFinished)
                 {
                     _activity.SetProgressBarIndeterminateVisibility(false);
-                    _activity.SetTitle(2131165520);
+                    _activity.SetTitle(Resource.String.select_device);
 
                     // The placeholder row is added only to the adapter, so it has no address and
                     // the position check in the click handler ignores it.
                     if (newDevicesArrayAdapter.Count == 0)
                     {
-                        string noDevices = _activity.Resources.GetText(2131165521).ToString();
+                        string noDevices = _activity.Resources.GetText(Resource.String.none_found).ToString();
                         newDevicesArrayAdapter.Add(noDevices);
 
                     }

@@ -175,7 +175,7 @@ namespace belvobex
 			{
 				Funzioni f = new Funzioni ();
 
-				var vw_funzioni = context.FindViewById (2130903124);
+				var vw_funzioni = context.FindViewById (Resource.Layout.FunzioniDisabilitate);
 
 				return f;
 			}
