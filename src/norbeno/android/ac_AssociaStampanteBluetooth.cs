@@ -184,7 +184,7 @@ namespace belvobex
         /// </summary>
         private void CaricaStampanteDefault()
         {
-            TextView txtStampanteDefault = (TextView)FindViewById(Resource.Id.NomeDispositivo);// R.id.txtStampanteDefault);
+            TextView txtStampanteDefault = (TextView)FindViewById(Resource.Id.NomeDispositivo);
 
             if (txtStampanteDefault != null)
             {
@@ -208,7 +208,7 @@ namespace belvobex
 
             // The list holds one placeholder row when no device matched, and tapping that row must
             // not open the settings screen.
-            bool Annulla = ((TextView)e.View).Text.ToString().Contains(this.Resources.GetText(Resource.String.none_found).ToString());// R.string.none_devices).ToString());
+            bool Annulla = ((TextView)e.View).Text.ToString().Contains(this.Resources.GetText(Resource.String.none_found).ToString());
             if (!Annulla)
             {
                 // DevicesAddress is filled in the same order as the adapter rows, so the row
@@ -380,9 +380,9 @@ namespace belvobex
         public void CaricaListaDevicesAssociati()
         {
             DevicesAddress = new List<string>();
-            DevicesAssociatiArrayAdapter = new Android.Widget.ArrayAdapter<string>(this, Resource.Layout.device_name);// Resource.Layout.listview_singola_riga);
+            DevicesAssociatiArrayAdapter = new Android.Widget.ArrayAdapter<string>(this, Resource.Layout.device_name);
 
-            Android.Widget.ListView lv = (ListView)FindViewById(Resource.Id.devices_associati);//R.id.DevicesAssociatiListView);
+            Android.Widget.ListView lv = (ListView)FindViewById(Resource.Id.devices_associati);
 
             lv.Adapter = DevicesAssociatiArrayAdapter;
 
@@ -419,7 +419,7 @@ namespace belvobex
             // is why the click handler checks for its text.
             if (DevicesAssociatiArrayAdapter.Count == 0)
             {
-                string none = this.Resources.GetText(Resource.String.none_found).ToString();// R.string.none_devices).ToString();
+                string none = this.Resources.GetText(Resource.String.none_found).ToString();
                 DevicesAssociatiArrayAdapter.Add(none);
             }
         }

@@ -80,7 +80,7 @@ namespace belvobex
 
 
             // Initialize array adapter for newly discovered devices
-            newDevicesArrayAdapter = new Android.Widget.ArrayAdapter<string>(this,Resource.Layout.device_name);// Resource.Layout.listview_singola_riga);
+            newDevicesArrayAdapter = new Android.Widget.ArrayAdapter<string>(this,Resource.Layout.device_name);
 		
 		    // Find and set up the ListView for newly discovered devices
 
@@ -184,7 +184,7 @@ namespace belvobex
         public override bool OnCreateOptionsMenu(IMenu menu)
         {           
             // Create the menu from XML
-            MenuInflater.Inflate(Resource.Menu.menu_vuoto, menu);// Resource.Menu.ScansionaDispositiviMenu, menu);
+            MenuInflater.Inflate(Resource.Menu.menu_vuoto, menu);
 
             return true;
         }
