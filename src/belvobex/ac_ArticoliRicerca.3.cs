@@ -297,7 +297,7 @@ namespace belvobex
             SchedaArticoloIntent.PutExtra("DESCRIZIONE_ARTICOLO", descrizione);
             // Request code 1 is handled in OnActivityResult, where it refreshes the view as if an
             // input dialog had closed.
-            this.StartActivityForResult(SchedaArticoloIntent, 1);
+            this.StartActivityForResult(SchedaArticoloIntent, GRIGLIA);
         }
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
@@ -306,13 +306,13 @@ namespace belvobex
             // details screen, do nothing here. The result code is not checked.
             switch (requestCode)
             {
-                case 1:
+                case GRIGLIA:
                     CloseDialog(null, null);
                     break;
-                case 2:
+                case SELEZIONA_CANVAS:
                     this.listAdapterArticoli.InCanvasRicerca = false;
                     break;
-                case 3:
+                case OPZIONI_CONFIGURA:
                     // Settings may have changed on the returning screen, so they are read again
                     // from the user config. The adapter and the checkbox are then synced, and the
                     // list is redrawn.
@@ -327,7 +327,7 @@ namespace belvobex
                     FindViewById<CheckBox>(Resource.Id.ChkRicercaAvanzataColoraRigheDiverse).Checked = RicercaAvanzataColoraRigheDiverse;
                     this.listAdapterArticoli.NotifyDataSetChanged();
                     break;
-                case 4:
+                case ESTRATTO_CONTO:
                     Boolean EstrattoContoConDestinazione = getEstrattoContoDestinazione(ref PublicData.List_Config, "");
                     // The exposure must be recomputed from the due dates before the totals are
                     // reloaded, or the credit fields would show stale values.
@@ -404,14 +404,14 @@ namespace belvobex
             MAGART articolo = listAdapterArticoli.GetItemAtPosition(mCurPosition);
             menu.SetHeaderTitle(articolo.Descrizione);
             // The ids 1 to 5 must match the switch in ContextItemSelectedForGenerico.
-            menu.Add(0, 1, 0, "IMMAGINE");
-            menu.Add(0, 2, 0, "SCHEDA ARTICOLO");
-            menu.Add(0, 3, 0, "SCHEDA TECNICA");
-            menu.Add(0, 4, 0, "INFORMAZIONI COMPLETE");
+            menu.Add(0, INFO_IMMAGINE, 0, "IMMAGINE");
+            menu.Add(0, INFO_SCHEDA_ARTICOLO, 0, "SCHEDA ARTICOLO");
+            menu.Add(0, INFO_SCHEDA_TECNICA, 0, "SCHEDA TECNICA");
+            menu.Add(0, INFO_INFORMAZIONI_COMPLETE, 0, "INFORMAZIONI COMPLETE");
             // The features entry is added only when there are features to show.
             if (ListCaratteristiche.Count > 0)
             {
-                menu.Add(0, 5, 0, "CARATTERISTICHE ARTICOLO");
+                menu.Add(0, INFO_CARATTERISTICHE, 0, "CARATTERISTICHE ARTICOLO");
             }
         }
         public override Boolean OnContextItemSelected(IMenuItem menuItem)
@@ -452,19 +452,19 @@ namespace belvobex
             {
                 switch (menuItem.ItemId)
                 {
-                    case 1:
+                    case INFO_IMMAGINE:
                         ShowImmagineArticolo(articolo);
                         break;
-                    case 2:
+                    case INFO_SCHEDA_ARTICOLO:
                         ShowSchedaArticolo(articolo);
                         break;
-                    case 3:
+                    case INFO_SCHEDA_TECNICA:
                         ShowSchedaTecnica(articolo);
                         break;
-                    case 4:
+                    case INFO_INFORMAZIONI_COMPLETE:
                         ShowInfoComplete(articolo);
                         break;
-                    case 5:
+                    case INFO_CARATTERISTICHE:
                         ShowInfoCaratteristiche(articolo);
                         break;
                     default:
@@ -555,7 +555,7 @@ namespace belvobex
                     data = DateTime.Now.ToString("yyyy-MM-dd");
                 }
                 SchedaArticoloIntent.PutExtra("data_comparazione_listini", data);
-                this.StartActivityForResult(SchedaArticoloIntent, 0);
+                this.StartActivityForResult(SchedaArticoloIntent, DETTAGLIO_ARTICOLI);
             }
         }
     }

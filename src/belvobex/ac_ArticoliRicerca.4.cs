@@ -468,7 +468,7 @@ namespace belvobex
                             }
                             intent_dettaglio.PutExtra("data_comparazione_listini", dt_comp_listini);
 
-                            StartActivityForResult(intent_dettaglio, 0);
+                            StartActivityForResult(intent_dettaglio, DETTAGLIO_ARTICOLI);
                         }
                     }
                     return true;
@@ -522,7 +522,7 @@ namespace belvobex
 
                         i_ricerca.PutStringArrayListExtra("LISTA_CONFIGURAZIONI", LCONF.ToArray());
 
-                        StartActivityForResult(i_ricerca, 3);
+                        StartActivityForResult(i_ricerca, OPZIONI_CONFIGURA);
                     }
                     return true;
                 case Resource.Id.menu_extoconto:
@@ -532,7 +532,7 @@ namespace belvobex
                         // opening the statement throws.
                         i_ecnew.PutExtra("codice_cliente", PublicData.Documento.STDT_Destinazione.CODICE);
 
-                        StartActivityForResult(i_ecnew, 4);
+                        StartActivityForResult(i_ecnew, ESTRATTO_CONTO);
                     }
                     return true;
                 case Resource.Id.menu_filtra_caratteristiche:
