@@ -203,7 +203,7 @@ namespace belvobex
             int itemid = item.ItemId;
 
             //Gestisce il torna indietro della actionbar
-            if (itemid == 16908332)
+            if (itemid == Android.Resource.Id.Home)
             {
                 this.Finish();
                 return true;

@@ -545,13 +545,13 @@ namespace belvobex
 		}
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			// 16908332 is the platform id of the action bar home button shown via HomeAsUp; it
-			// closes the screen only when no download is running.
+			// The action bar home button, shown via HomeAsUp, closes the screen only when no
+			// download is running.
 			Android.App.AlertDialog.Builder alert = new Android.App.AlertDialog.Builder(this);
 
 			switch (item.ItemId)
 			{
-				case 16908332:
+				case Android.Resource.Id.Home:
 					if (InElaborazione==false) {
 						Finish();
 					}

@@ -592,7 +592,7 @@ namespace belvobex
                                 var file = new Java.IO.File(FileApkLocal);
 
                                 Intent intent;
-                                if ((int)Build.VERSION.SdkInt >= 24)
+                                if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                                 {
                                     var apkUri = Android.Support.V4.Content.FileProvider.GetUriForFile(context_save,
                                                                         "belvobex.fileprovider", file);
