@@ -549,13 +549,13 @@ namespace belvobex
 
                 int gruppo_index = Convert.ToInt32(row_column.Tag.ToString().Replace("id_group_", ""));
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_STRUCT gruppo = this.struct_gruppi[gruppo_index];
-                MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO colonna_feltro = new MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO();
-                colonna_feltro.colonna = sp_filtro_add_colonna.GetItemAtPosition(sp_filtro_add_colonna.SelectedItemPosition).ToString();
-                colonna_feltro.valore = editTxt_filtro_add_valore.Text;
-                gruppo.filtri.filtro.Add(colonna_feltro);
+                MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO colonna_filtro = new MeldaVia.ZE_View.STDT_VIEWGRUPPO_FILTRO();
+                colonna_filtro.colonna = sp_filtro_add_colonna.GetItemAtPosition(sp_filtro_add_colonna.SelectedItemPosition).ToString();
+                colonna_filtro.valore = editTxt_filtro_add_valore.Text;
+                gruppo.filtri.filtro.Add(colonna_filtro);
                 // The column is removed from the filterable list, so it cannot receive a second
                 // filter.
-                gruppo.colonne_query_base_filtri.Remove(colonna_feltro.colonna);
+                gruppo.colonne_query_base_filtri.Remove(colonna_filtro.colonna);
                 this.struct_gruppi[gruppo_index] = gruppo;
                 CaricaConfigurazione(gruppo_index, TypeExpand.FILTRI);
             }
@@ -793,10 +793,10 @@ namespace belvobex
                 MeldaVia.ZE_View.STDT_VIEWGRUPPO_STRUCT gruppo = this.struct_gruppi[gruppo_index];
                 if (gruppo != null)
                 {
-                    int feltro_index = gruppo.filtri.filtro.FindIndex(fi => fi.colonna == nome_colonna);
-                    if (feltro_index >= 0)
+                    int filtro_index = gruppo.filtri.filtro.FindIndex(fi => fi.colonna == nome_colonna);
+                    if (filtro_index >= 0)
                     {
-                        gruppo.filtri.filtro.RemoveAt(feltro_index);
+                        gruppo.filtri.filtro.RemoveAt(filtro_index);
                         // The column goes back into the filterable list, so it can be filtered on
                         // again.
                         gruppo.colonne_query_base_filtri.Add(nome_colonna);
