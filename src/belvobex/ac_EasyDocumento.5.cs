@@ -292,9 +292,9 @@ namespace belvobex {
                 if (!mBusy) {
                     String strScontoEstesoPromo = "";
                     if (CaratteristicheVisible){
-                        List<PELLEDEX.Models.CARATTERISTICHE> ListCarar = manager_caratteristiche.GetCaratteristicheArticoliByArticolo(item.CODICE);
-                        if (ListCarar.Count > 0){
-                            foreach (PELLEDEX.Models.CARATTERISTICHE ca in ListCarar)
+                        List<PELLEDEX.Models.CARATTERISTICHE> ListCaratteristicheArticolo = manager_caratteristiche.GetCaratteristicheArticoliByArticolo(item.CODICE);
+                        if (ListCaratteristicheArticolo.Count > 0){
+                            foreach (PELLEDEX.Models.CARATTERISTICHE ca in ListCaratteristicheArticolo)
                             {
                                 if (holder.txt_caratteristiche.Text.Trim().Length > 0){
                                     holder.txt_caratteristiche.Text += " | ";
