@@ -432,18 +432,8 @@ namespace MeldaVia
                     strSconti = "0+0+0";
                 if (Func_Generiche.DeNullStr(strSconti, "") != "")
                 {
-                    // Both branches do exactly the same thing, so the IsDecimal test has no effect
-                    // on the output.
-                    if (!Func_Generiche.IsDecimal(strSconti))
-                    {
-                        Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
-                        strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
-                    }
-                    else
-                    {
-                        Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
-                        strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
-                    }
+                    Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
+                    strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + ";" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
                 }
             }
             else if (boAS400 == false)
@@ -466,24 +456,13 @@ namespace MeldaVia
                     strSconti = "  0,00+  0,00+  0,00";
                 if (Func_Generiche.DeNullStr(strSconti, "") != "")
                 {
-                    if (!Func_Generiche.IsDecimal(strSconti))
-                    {
-                        Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
-                        // Convert.ToDecimal uses the current culture and throws when a split part
-                        // is not a number.
-                        sconto1 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto1));
-                        sconto2 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto2));
-                        sconto3 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto3));
-                        strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
-                    }
-                    else
-                    {
-                        Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
-                        sconto1 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto1));
-                        sconto2 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto2));
-                        sconto3 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto3));
-                        strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
-                    }
+                    Func_Generiche.SplitSconti(strSconti, ref sconto1, ref sconto2, ref sconto3, ref tipo1, ref tipo2);
+                    // Convert.ToDecimal uses the current culture and throws when a split part
+                    // is not a number.
+                    sconto1 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto1));
+                    sconto2 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto2));
+                    sconto3 = string.Format(Func_Generiche.GetFormatoDecimali(2), Convert.ToDecimal(sconto3));
+                    strSconti = FormattaCampo(sconto1, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto2, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata) + "+" + FormattaCampo(sconto3, boExpLungFis, CampiExportLunghezzaFissa.NcharTestaDocumentoScontiTestata);
                 }
             }
             return strSconti;
