@@ -4,7 +4,6 @@ using SQLite;
 using PELLEDEX;
 using PELLEDEX.Models;
 using System.Xml.Serialization;
-using STring = System.String;
 
 namespace RENRIRIA.Migration
 {
