@@ -629,7 +629,7 @@ namespace MeldaVia
                             DateTime Scadenza = new DateTime(Convert.ToInt32(year), Convert.ToInt32(month), Convert.ToInt32(day));
                             // For example, lot "150324" with a ShelfLife of 30 gives 15/03/2024 +
                             // 30 days = 14/04/2024.
-                            Scadenza = Scadenza.AddDays((double)RigaDoc.ShelfLife);
+                            Scadenza = Scadenza.AddDays(RigaDoc.ShelfLife);
                             // The row's Lotto is replaced by its first four characters plus the
                             // expiry as ddMM, so "150324" becomes "1503 SC: 1404". The rest of the
                             // lot and the year are dropped. On a second pass the altered lot fails

@@ -405,8 +405,8 @@ namespace RENRIRIA.BL.Managers
                                 // Every amount is quantity * row sign * InsElim. For example, a
                                 // load line of 5 with sign 1 adds 5 on save; deleting the same
                                 // document gives 5 * 1 * -1 = -5 and restores the previous Carico.
-                                magRecord.Carico += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
-                                magRecord.ScaricoBox += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.Carico += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
+                                magRecord.ScaricoBox += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "I":
                                 // For supplementary loads the configured column decides where the
@@ -414,27 +414,27 @@ namespace RENRIRIA.BL.Managers
                                 // only ScaricoBox changes.
                                 if (ColonnaCaricoIntegrativo == MeldaVia.Configurazioni.CaricoIntegrativoColonna.CARICO)
                                 {
-                                    magRecord.Carico += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                    magRecord.Carico += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 }
                                 else if (ColonnaCaricoIntegrativo == MeldaVia.Configurazioni.CaricoIntegrativoColonna.RETTIFICA_POSITIVA)
                                 {
-                                    magRecord.RettificaPositiva += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                    magRecord.RettificaPositiva += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 }
-                                magRecord.ScaricoBox += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.ScaricoBox += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "X":
-                                magRecord.RettificaPositiva += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
-                                magRecord.ScaricoBox += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.RettificaPositiva += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
+                                magRecord.ScaricoBox += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "Y":
-                                magRecord.RettificaNegativa += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
-                                magRecord.CaricoBox += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.RettificaNegativa += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
+                                magRecord.CaricoBox += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "S":
-                                magRecord.RettificaNegativa += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.RettificaNegativa += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "O":
-                                magRecord.Ordinato += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.Ordinato += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "R":
                                 // On deletion (-1) the quantity is added back to Carico without
@@ -443,7 +443,7 @@ namespace RENRIRIA.BL.Managers
                                 // is not added to Carico.
                                 if (InsElim == -1)
                                 {
-                                    magRecord.Carico += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga;
+                                    magRecord.Carico += riga_documento.Quantita * riga_documento.SegnoRiga;
                                 }
                                 else
                                 {
@@ -454,7 +454,7 @@ namespace RENRIRIA.BL.Managers
                                     magRecord.RettificaPositiva = 0;
                                     magRecord.RettificaNegativa = 0;
                                 }
-                                magRecord.CaricoBox += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                magRecord.CaricoBox += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 break;
                             case "P":
                                 // Documents of type P leave the quantities unchanged, but the row
@@ -463,7 +463,7 @@ namespace RENRIRIA.BL.Managers
                             default:
                                 if (riga_documento.OmaggioMerce == 1)
                                 {
-                                    magRecord.Omaggio += riga_documento.Quantita * (decimal)riga_documento.SegnoRiga * InsElim;
+                                    magRecord.Omaggio += riga_documento.Quantita * riga_documento.SegnoRiga * InsElim;
                                 }
                                 else
                                 {
