@@ -814,7 +814,7 @@ namespace MeldaVia
         public static List<String> getCodiciDocumentoImportoMaxDoc(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
             List<String> Valore = new List<String>();
-            String vvv = "";
+            String strCodici = "";
             Int32 indice = List_Config.FindIndex(fa => fa.GRUPPO == grpControlli && fa.CHIAVE == kCodiciDocumentoImportoMaxDoc);
             if (indice == -1)
             {
@@ -834,14 +834,14 @@ namespace MeldaVia
             else
             {
                 STDT_Config fa = List_Config[indice];
-                vvv = fa.Valore.Trim();
+                strCodici = fa.Valore.Trim();
             }
-            // A new entry leaves vvv empty, so the first call always returns an empty list.
-            if (vvv.Trim().Length>0)
+            // A new entry leaves strCodici empty, so the first call always returns an empty list.
+            if (strCodici.Trim().Length>0)
             {
                 // The codes are split on ";" only and the pieces are not trimmed. For example,
                 // "OC; DDT" yields "OC" and " DDT", and "OC;;DDT" yields an empty middle entry.
-                Valore = vvv.Split(';').ToList();
+                Valore = strCodici.Split(';').ToList();
             }
             return Valore;
         }
