@@ -89,8 +89,7 @@ namespace MeldaVia
 
         public static string getAvvisoDownloadAggiornamentoApp(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kAvvisoDownloadAggiornamentoApp);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kAvvisoDownloadAggiornamentoApp);
         }
 
         public static bool getAzzeramentoAutomaticoContatori(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -188,8 +187,7 @@ namespace MeldaVia
 
         public static string getClienteNuovoCodicePagamento(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kClienteNuovoCodicePagamento);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kClienteNuovoCodicePagamento);
         }
 
         public static bool getClienteNuovoDestinazioneBloccato(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -200,8 +198,7 @@ namespace MeldaVia
 
         public static string getClienteNuovoDocumentoAbituale(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kClienteNuovoDocumentoAbituale);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kClienteNuovoDocumentoAbituale);
         }
 
         public static decimal getClienteNuovoImportoFido(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -236,8 +233,7 @@ namespace MeldaVia
 
         public static string getCodIvaOo(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kCodIvaOo);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kCodIvaOo);
         }
 
         public static bool getControllaReferenzeIntestazione(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -415,14 +411,12 @@ namespace MeldaVia
 
         public static string getEtichettaRicaricoMargine(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kEtichettaRicaricoMargine);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kEtichettaRicaricoMargine);
         }
 
         public static string getExportFormatoData(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kFormatoDataExport);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kFormatoDataExport);
         }
 
         public static bool getFILETXTACCODABARCODELOTTO(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -736,14 +730,12 @@ namespace MeldaVia
 
         public static string getPrefissoStampa(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kPrefissoStampa);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kPrefissoStampa);
         }
 
         public static string getProviderGeolocalizzazione(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kProviderGeolocalizzazione);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kProviderGeolocalizzazione);
         }
 
         public static bool getRecuperoNumeroDocumentoDocana(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -801,8 +793,7 @@ namespace MeldaVia
 
         public static string getSuffissoStampa(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kSuffissoStampa);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kSuffissoStampa);
         }
 
         public static TIPO_RICARICO_MARGINE getTipoRicaricoMargine(ref List<STDT_Config> List_Config, string FileXmlConfig)
@@ -837,8 +828,7 @@ namespace MeldaVia
 
         public static string getUrlImmaggini(ref List<STDT_Config> List_Config, string FileXmlConfig)
         {
-            string valore = ValoreConfig(ref List_Config, FileXmlConfig, kUrlImmaggini);
-            return valore;
+            return ValoreConfig(ref List_Config, FileXmlConfig, kUrlImmaggini);
         }
 
         public static bool getVisualizzaFrequentiIntestperDestinazione(ref List<STDT_Config> List_Config, string FileXmlConfig)

@@ -219,8 +219,7 @@ namespace ElnoVio.Net
         public SocketEx Accept()
         {
 
-            var s = new SocketEx(timeout) { sock = sock.Accept() };
-            return s;
+            return new SocketEx(timeout) { sock = sock.Accept() };
         }
 
         public SocketEx AcceptSecure(X509Certificate serverCertificate)
