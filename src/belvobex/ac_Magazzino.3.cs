@@ -491,8 +491,8 @@ namespace belvobex
                             edit.Text = string.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), PublicData.RigaDocumento.Quantita);
                             edit.SetSelection(0, edit.Text.Length);
                             string chtesto = "Attenzione!Non è possibile imputare questo valore!";
-                            var dialogoProva3 = this.FragmentManager.BeginTransaction();
-                            AlertMessage.ShowDialog(chtesto, dialogoProva3, AlertMessage.TipoAlert.Errore);
+                            var transaction = this.FragmentManager.BeginTransaction();
+                            AlertMessage.ShowDialog(chtesto, transaction, AlertMessage.TipoAlert.Errore);
                         }
                         inTextChange = false;
                     }
@@ -505,8 +505,8 @@ namespace belvobex
                     edit.Text = string.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), PublicData.RigaDocumento.Quantita);
                     edit.SetSelection(0, edit.Text.Length);
                     string chtesto = "Attenzione!Non è possibile imputare questo valore!";
-                    var dialogoProva3 = this.FragmentManager.BeginTransaction();
-                    AlertMessage.ShowDialog(chtesto, dialogoProva3, AlertMessage.TipoAlert.Errore);
+                    var transaction = this.FragmentManager.BeginTransaction();
+                    AlertMessage.ShowDialog(chtesto, transaction, AlertMessage.TipoAlert.Errore);
                     inTextChange = false;
 
                 }
@@ -529,8 +529,8 @@ namespace belvobex
                             edit.Text = string.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), PublicData.RigaDocumento.QuantitaUlteriore);
                             edit.SetSelection(0, edit.Text.Length);
                             string chtesto = "Attenzione!Non è possibile imputare questo valore!";
-                            var dialogoProva3 = this.FragmentManager.BeginTransaction();
-                            AlertMessage.ShowDialog(chtesto, dialogoProva3, AlertMessage.TipoAlert.Errore);
+                            var transaction = this.FragmentManager.BeginTransaction();
+                            AlertMessage.ShowDialog(chtesto, transaction, AlertMessage.TipoAlert.Errore);
                         }
                         inTextChange = false;
                     }
@@ -543,8 +543,8 @@ namespace belvobex
                     edit.Text = string.Format(Func_Generiche.GetFormatoDecimaliZero(NumeroDecimaliQta), PublicData.RigaDocumento.QuantitaUlteriore);
                     edit.SetSelection(0, edit.Text.Length);
                     string chtesto = "Attenzione!Non è possibile imputare questo valore!";
-                    var dialogoProva3 = this.FragmentManager.BeginTransaction();
-                    AlertMessage.ShowDialog(chtesto, dialogoProva3, AlertMessage.TipoAlert.Errore);
+                    var transaction = this.FragmentManager.BeginTransaction();
+                    AlertMessage.ShowDialog(chtesto, transaction, AlertMessage.TipoAlert.Errore);
                     inTextChange = false;
 
                 }

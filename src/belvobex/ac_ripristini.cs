@@ -162,10 +162,10 @@ namespace belvobex
             #endregion
 
             #region imposto ActionBar
-            //abilito Afare nella action bar
-            ActionBar Afare = this.ActionBar;
-            Afare.DisplayOptions = ActionBarDisplayOptions.UseLogo | ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.HomeAsUp | ActionBarDisplayOptions.ShowTitle | ActionBarDisplayOptions.ShowCustom;
-            Afare.SetDisplayShowHomeEnabled(true);
+            //imposto la action bar
+            ActionBar actionBar = this.ActionBar;
+            actionBar.DisplayOptions = ActionBarDisplayOptions.UseLogo | ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.HomeAsUp | ActionBarDisplayOptions.ShowTitle | ActionBarDisplayOptions.ShowCustom;
+            actionBar.SetDisplayShowHomeEnabled(true);
             #endregion
 
 

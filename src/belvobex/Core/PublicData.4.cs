@@ -483,8 +483,8 @@ namespace belvobex.Core
                                 if (!CaricamentoArchiviXML)
                                 {
                                     string filebk3 = pImportBackup + nomeFile.Substring(nomeFile.LastIndexOf("/") + 1);
-                                    List<ANAGRAFE_ARCHIVIO> _agchi = new List<ANAGRAFE_ARCHIVIO>();
-                                    pStato = Func_TXT_TO_List.AnagrafeArchivio(ref _agchi, nomeFile, filebk3);
+                                    List<ANAGRAFE_ARCHIVIO> _archivi = new List<ANAGRAFE_ARCHIVIO>();
+                                    pStato = Func_TXT_TO_List.AnagrafeArchivio(ref _archivi, nomeFile, filebk3);
                                     if (pStato.Trim().Length > 0)
                                     {
                                         resTot += res + pStato + System.Environment.NewLine;
@@ -493,7 +493,7 @@ namespace belvobex.Core
                                     // This AddItems overload takes an extra true flag, used the
                                     // same way for ANAGRAFE_ARCHIVIO, MAGAZZINO, MAGART and the
                                     // other bulk tables.
-                                    string stato = RENRIRIA.BL.Managers.Maganer.DB.AddItems(_agchi, true, false, true, InsertMassivo);
+                                    string stato = RENRIRIA.BL.Managers.Maganer.DB.AddItems(_archivi, true, false, true, InsertMassivo);
                                     if (stato.Trim().Length > 0)
                                     {
                                         resTot += res + stato + System.Environment.NewLine;

@@ -128,12 +128,12 @@ namespace belvobex.Core
         public static List<STDO_Lista4Struttura> getDati2Livello(STDL_StructArchivio archivioSelect, int position)
         {
 
-            List<STDO_Lista4Struttura> lsPosizioniSannitiche = new List<STDO_Lista4Struttura>();
+            List<STDO_Lista4Struttura> lsDati2Livello = new List<STDO_Lista4Struttura>();
             try
             {
                 MeldaVia.ConsultaArchivi cnsArchivi = new MeldaVia.ConsultaArchivi();
 
-                lsPosizioniSannitiche = cnsArchivi.getDati2Livello(archivioSelect, position);
+                lsDati2Livello = cnsArchivi.getDati2Livello(archivioSelect, position);
 
             }
             catch (Exception ex)
@@ -141,7 +141,7 @@ namespace belvobex.Core
                 throw new Exception("Errore in getDati2Livello:\r\n" + ex.Message);
             }
 
-            return lsPosizioniSannitiche;
+            return lsDati2Livello;
 
         }
 

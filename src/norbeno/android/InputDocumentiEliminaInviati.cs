@@ -126,14 +126,14 @@ namespace belvobex
 				EditText dataA = (EditText)InputDocumentiEliminaInviati.view_elimina_documenti_inviati.FindViewById (Resource.Id.dataAEliminaInviati);
 
 				//
-				DateTime parseDivaDa = DateTime.MinValue;
+				DateTime parseDataDa = DateTime.MinValue;
 				DateTime parseDataA = DateTime.MinValue;
 
 				//
 				if (dataDa.Text.Trim ().Length == 0)
 					throw new Exception ("Inserire la data da");
 				//
-				if (!DateTime.TryParse (dataDa.Text, out parseDivaDa))
+				if (!DateTime.TryParse (dataDa.Text, out parseDataDa))
 					throw new Exception ("Data da non valida");
 				//
 				if (dataA.Text.Trim ().Length == 0)
@@ -142,7 +142,7 @@ namespace belvobex
 				if (!DateTime.TryParse (dataA.Text, out parseDataA))
 					throw new Exception ("Data a non valida");
 				//
-				InputDocumentiEliminaInviati.DataDa = parseDivaDa;
+				InputDocumentiEliminaInviati.DataDa = parseDataDa;
 				// Both dates are written before InCloseDialog is set and before closeDialog runs,
 				// so the callback can read a complete pair.
 				InputDocumentiEliminaInviati.DataA = parseDataA;

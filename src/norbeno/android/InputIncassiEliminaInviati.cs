@@ -125,14 +125,14 @@ namespace belvobex
 				EditText dataA = (EditText)InputIncassiEliminaInviati.view_elimina_incassi_inviati.FindViewById (Resource.Id.dataAEliminaInviati);
 
 				//
-				DateTime parseDivaDa = DateTime.MinValue;
+				DateTime parseDataDa = DateTime.MinValue;
 				DateTime parseDataA = DateTime.MinValue;
 
 				//
 				if (dataDa.Text.Trim ().Length == 0)
 					throw new Exception ("Inserire la data da");
 				//
-				if (!DateTime.TryParse (dataDa.Text, out parseDivaDa))
+				if (!DateTime.TryParse (dataDa.Text, out parseDataDa))
 					throw new Exception ("Data da non valida");
 				//
 				if (dataA.Text.Trim ().Length == 0)
@@ -141,7 +141,7 @@ namespace belvobex
 				if (!DateTime.TryParse (dataA.Text, out parseDataA))
 					throw new Exception ("Data a non valida");
 				//
-				InputIncassiEliminaInviati.DataDa = parseDivaDa;
+				InputIncassiEliminaInviati.DataDa = parseDataDa;
 				// The dates are set before InCloseDialog and the callback, so a callback reading
 				// them sees both values.
 				InputIncassiEliminaInviati.DataA = parseDataA;
