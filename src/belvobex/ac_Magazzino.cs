@@ -238,17 +238,17 @@ namespace belvobex
             Spinner spinner = FindViewById<Spinner>(Resource.Id.spSelezione);
             spinner.ItemSelected += spSelezione_ItemSelected;
 
-            List<TipoArticoli> SizeList = new List<TipoArticoli>();
-            SizeList.Add(TipoArticoli.TUTTI);
-            SizeList.Add(TipoArticoli.INGIACENZA);
-            SizeList.Add(TipoArticoli.INGIACENZABOX);
-            SizeList.Add(TipoArticoli.VENDUTI);
-            SizeList.Add(TipoArticoli.RESI);
-            SizeList.Add(TipoArticoli.INDOCUMENTO);
+            List<TipoArticoli> ListaTipiArticoli = new List<TipoArticoli>();
+            ListaTipiArticoli.Add(TipoArticoli.TUTTI);
+            ListaTipiArticoli.Add(TipoArticoli.INGIACENZA);
+            ListaTipiArticoli.Add(TipoArticoli.INGIACENZABOX);
+            ListaTipiArticoli.Add(TipoArticoli.VENDUTI);
+            ListaTipiArticoli.Add(TipoArticoli.RESI);
+            ListaTipiArticoli.Add(TipoArticoli.INDOCUMENTO);
 
 
 
-            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, SizeList);
+            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, ListaTipiArticoli);
             dataAdapter.SetDropDownViewResource(Resource.Layout.CellSpinnerDropdownItem);
             spinner.Adapter = dataAdapter;
 
@@ -349,10 +349,10 @@ namespace belvobex
             }
 
             // popolo lo spinner
-            System.Collections.Generic.List<string> SizeList = new List<string>();
-            SizeList.Add("-- SELEZIONA TIPO BARCODE --");
-            SizeList.AddRange(ListBarcodeMaskDescription);
-            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, SizeList);
+            System.Collections.Generic.List<string> ListaTipiBarcode = new List<string>();
+            ListaTipiBarcode.Add("-- SELEZIONA TIPO BARCODE --");
+            ListaTipiBarcode.AddRange(ListBarcodeMaskDescription);
+            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, ListaTipiBarcode);
             dataAdapter.SetDropDownViewResource(Resource.Layout.CellSpinnerDropdownItem);
             spBarcodeMaskDescription.Adapter = dataAdapter;
 
@@ -376,10 +376,10 @@ namespace belvobex
                 spBarcodeSostituzionePerClasse.Visibility = ViewStates.Visible;
             }
 
-            List<string> SizeList = new List<string>();
-            SizeList.Add("-- SELEZIONA CLASSE --");
-            SizeList.AddRange(ClassiSostituzioneBarcode);
-            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, SizeList);
+            List<string> ListaClassi = new List<string>();
+            ListaClassi.Add("-- SELEZIONA CLASSE --");
+            ListaClassi.AddRange(ClassiSostituzioneBarcode);
+            ArrayAdapter dataAdapter = new ArrayAdapter(this, global::Android.Resource.Layout.SimpleSpinnerItem, ListaClassi);
             dataAdapter.SetDropDownViewResource(Resource.Layout.CellSpinnerDropdownItem);
             spBarcodeSostituzionePerClasse.Adapter = dataAdapter;
         }
@@ -388,7 +388,7 @@ namespace belvobex
 
         /// <summary>
         /// The spinner positions here must match the order in which OnCreate adds the items to
-        /// SizeList.
+        /// ListaTipiArticoli.
         /// </summary>
         private void FiltroDefaultArticoli()
         {

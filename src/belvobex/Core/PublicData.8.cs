@@ -258,7 +258,7 @@ namespace belvobex.Core
 
         static void _InvioAutomaticoVersoSede()
         {
-            string massage = "";
+            string logTrasmissione = "";
             List<STDO_ListaElencoTrasmissioni> listaFileSenderTrasmissioni = new List<STDO_ListaElencoTrasmissioni>();
             try
             {
@@ -281,12 +281,12 @@ namespace belvobex.Core
                         trasmesso = false
                     });
                 }
-                massage = "";
-                string err = massage;
+                logTrasmissione = "";
+                string err = logTrasmissione;
                 string exi = "-- I N I Z I O   T R A S M I S S I O N E   D O C U M E N T O   I N   A U T O M A T I C O - ";
                 DateTime now = DateTime.Now;
-                massage = err + exi + now.ToString("dd/MM/yyyy HH:mm:ss:ff") + " --\r\n";
-                massage += "\r\n";
+                logTrasmissione = err + exi + now.ToString("dd/MM/yyyy HH:mm:ss:ff") + " --\r\n";
+                logTrasmissione += "\r\n";
                 bool inviasemaforo = MeldaVia.Configurazioni.getInviaSemaforo(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
                 string username = MeldaVia.Configurazioni.getFTPUserName(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
                 string password = MeldaVia.Configurazioni.getFTPPassword(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
@@ -330,9 +330,9 @@ namespace belvobex.Core
                 {
                     throw new Exception("Impossibile inizializzare FTP");
                 }
-                massage += "TIPOLOGIA CONNESSIONE FTP IMPOSTATA " + ftpClient.tipoFTP;
-                massage += "\r\n";
-                massage += "Connessione in corso...\r\n";
+                logTrasmissione += "TIPOLOGIA CONNESSIONE FTP IMPOSTATA " + ftpClient.tipoFTP;
+                logTrasmissione += "\r\n";
+                logTrasmissione += "Connessione in corso...\r\n";
                 try
                 {
                     ftpClient.Connect();
@@ -341,7 +341,7 @@ namespace belvobex.Core
                 {
                     throw new Exception("Errore durante la connessione al server FTP: " + e.Message);
                 }
-                massage += "Connessione stabilita!\r\n";
+                logTrasmissione += "Connessione stabilita!\r\n";
 
                 // The export folder is emptied first so that only the TXT files generated now are
                 // present. Files that cannot be deleted are ignored.
@@ -401,28 +401,28 @@ namespace belvobex.Core
 
                 foreach (STDO_ListaElencoTrasmissioni fileSender in listaFileSenderTrasmissioni)
                 {
-                    massage += "conversione file " + fileSender.nomeXML + "\r\n";
+                    logTrasmissione += "conversione file " + fileSender.nomeXML + "\r\n";
                     fileSender.nomeTXT = MeldaVia.Func_XML_TO_TXT.CreaFileDocumentoTXT(fileSender.nomeXML, documenti_path, format, numeroDecimaliQta, msg_generaTXTvariante, msg_generaTXTquadratura, msg_generaTXTTipomonteomaggio, msg_generaTXTquadratura_netto, msg_generaTXTsc3ca, msg_generaTXTlungfis, msg_generaTXTcanvas, msg_generaTXTAS400, msg_generaTXToffree,
                         msg_generaTXTListino, msg_generaTXTCanvasOmaggio, msg_generaTXTCanvasRiga, msg_gestioneScontoImporto, msg_documentoConsegnaPomeridiana, msg_generaTXTDataDocumentoConOra, msg_generaTXTlocation, msg_generaTXTPrezzoRichiesto, msg_generaTXTClienteNuovo, msg_generaTXTCodeBarCodeLotto, msg_generaTXTAccodaPrelevaDaPredocumento, msg_generaTXTAccodaKmIniziaFinaliTarga, msg_kmIniziali, msg_kmFinali, msg_generaTXTAccodaMacchinario, msg_generaTXTFuoriFido, msg_documentoEvasoEliminaPredocumento, List_Predocumento, msg_kmTarga,
                         false, "");
-                    massage += "conversione file " + fileSender.nomeXML + " avvenuta con successo\r\n";
+                    logTrasmissione += "conversione file " + fileSender.nomeXML + " avvenuta con successo\r\n";
                 }
-                massage += "--INIZIO INVIO DATI--\r\n";
+                logTrasmissione += "--INIZIO INVIO DATI--\r\n";
                 string rem_path = MeldaVia.Configurazioni.getFTPDirExport(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
                 try
                 {
-                    massage += "Cambio directory in " + rem_path + "\r\n";
+                    logTrasmissione += "Cambio directory in " + rem_path + "\r\n";
                     ftpClient.ChangeDirectory(rem_path);
-                    massage += "Cambio directory in " + rem_path + " avvenuta con successo.\r\n";
+                    logTrasmissione += "Cambio directory in " + rem_path + " avvenuta con successo.\r\n";
                 }
                 catch (Exception)
                 {
                     try
                     {
-                        massage += "Ritento collegamento a directory in " + rem_path + "\r\n";
+                        logTrasmissione += "Ritento collegamento a directory in " + rem_path + "\r\n";
                         ftpClient.Connect();
                         ftpClient.ChangeDirectory(rem_path);
-                        massage += "Ritento collegamento a directory in " + rem_path + " avvenuta con successo.\r\n";
+                        logTrasmissione += "Ritento collegamento a directory in " + rem_path + " avvenuta con successo.\r\n";
                     }
                     catch (Exception exp)
                     {
@@ -439,25 +439,25 @@ namespace belvobex.Core
                         throw new Exception("Il file " + localpath + " non è più presente sul dispositivo");
                     }
 
-                    massage += "->INVIO FILE " + localpath + "\r\n";
+                    logTrasmissione += "->INVIO FILE " + localpath + "\r\n";
                     try
                     {
                         ftpClient.Upload(localpath, nametosend);
                     }
                     catch (Exception exp)
                     {
-                        massage += "errore in invio ftp: " + exp.Message + "\r\n";
+                        logTrasmissione += "errore in invio ftp: " + exp.Message + "\r\n";
                         continue;
                     }
 
-                    massage += "Invio file " + localpath + " avvenuto con successo.";
+                    logTrasmissione += "Invio file " + localpath + " avvenuto con successo.";
                     // The semaphore file is a one-byte file named "S" plus the data file name,
                     // uploaded after the data file. For example, DOC1.TXT is followed by
                     // SDOC1.TXT. If the semaphore upload fails, the document counts as not
                     // transmitted.
                     if (inviasemaforo)
                     {
-                        massage += "Invio file semaforo.\r\n";
+                        logTrasmissione += "Invio file semaforo.\r\n";
                         Byte[] b_ = System.Text.Encoding.ASCII.GetBytes(" ");
                         MemoryStream s_ = new MemoryStream(b_, 0, b_.Length);
                         string remotePath_ = "S" + nametosend;
@@ -467,16 +467,16 @@ namespace belvobex.Core
                         }
                         catch (Exception exp)
                         {
-                            massage += "errore in invio file: " + exp.Message + "\r\n";
+                            logTrasmissione += "errore in invio file: " + exp.Message + "\r\n";
                             continue;
                         }
-                        massage += "Invio file semaforo avvenuto con successo.\r\n";
+                        logTrasmissione += "Invio file semaforo avvenuto con successo.\r\n";
                     }
                     // The file is marked transmitted before it is moved, so a failed move still
                     // counts as sent and does not trigger the manual-send warning.
                     file.trasmesso = true;
 
-                    massage += "Spostamento file documento " + file.nomeXML + ".\r\n";
+                    logTrasmissione += "Spostamento file documento " + file.nomeXML + ".\r\n";
                     try
                     {
                         FileInfo fileInfo = new FileInfo(file.nomeXML);
@@ -491,10 +491,10 @@ namespace belvobex.Core
                     }
                     catch (Exception e)
                     {
-                        massage += "Spostamento file documento " + file.nomeXML + " non possibile: " + e.Message + "\r\n";
+                        logTrasmissione += "Spostamento file documento " + file.nomeXML + " non possibile: " + e.Message + "\r\n";
                         continue;
                     }
-                    massage += "Spostamento file documento " + file.nomeXML + " avvenuto con successo.\r\n";
+                    logTrasmissione += "Spostamento file documento " + file.nomeXML + " avvenuto con successo.\r\n";
                 }
                 try
                 {
@@ -516,7 +516,7 @@ namespace belvobex.Core
                     {
                         throw new Exception("Errore durante la connessione al server FTP per l'invio del file TrasmissioneOK.txt: " + e.Message);
                     }
-                    massage += "Invio file TrasmissioneOK.txt.\r\n";
+                    logTrasmissione += "Invio file TrasmissioneOK.txt.\r\n";
                     Byte[] b = System.Text.Encoding.ASCII.GetBytes(".");
                     MemoryStream s = new MemoryStream(b, 0, b.Length);
                     string remoteFileName = Path.GetFileName("TrasmissioneOK.txt");
@@ -526,14 +526,14 @@ namespace belvobex.Core
                     }
                     catch (Exception exp)
                     {
-                        massage += "errore in invio ftp: " + exp.Message + "\r\n";
+                        logTrasmissione += "errore in invio ftp: " + exp.Message + "\r\n";
                     }
-                    massage += "Invio file TrasmissioneOK.txt avvenuto con successo.";
+                    logTrasmissione += "Invio file TrasmissioneOK.txt avvenuto con successo.";
                 }
             }
             catch (Exception e)
             {
-                massage += "Errore durante l'invio del documento: " + e.Message + "\r\n";
+                logTrasmissione += "Errore durante l'invio del documento: " + e.Message + "\r\n";
             }
 
 
@@ -548,7 +548,7 @@ namespace belvobex.Core
             if (listaFileSenderTrasmissioni.Exists(e => !e.trasmesso))
             {
                 FragmentTransaction fragmentTransaction = _salva_documento_activity.FragmentManager.BeginTransaction();
-                AlertMessage.ShowDialog("La trasmissione del documento è avvenuta con errori pertanto sarà necessario l'invio manuale con le trasmissioni:\r\n" + massage, fragmentTransaction, AlertMessage.TipoAlert.Errore, ConfermaInvioAutomaticoConErrori, ConfermaInvioAutomaticoConErrori);
+                AlertMessage.ShowDialog("La trasmissione del documento è avvenuta con errori pertanto sarà necessario l'invio manuale con le trasmissioni:\r\n" + logTrasmissione, fragmentTransaction, AlertMessage.TipoAlert.Errore, ConfermaInvioAutomaticoConErrori, ConfermaInvioAutomaticoConErrori);
                 return;
             }
 

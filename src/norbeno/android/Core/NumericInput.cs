@@ -40,11 +40,11 @@ namespace belvobex.Core
 
         public static void ShowDialogInput(Context context, FragmentTransaction ft, EventHandler closeDialog, EventHandler cancelDialog, int NumeroInteri, int NumeroDecimali, decimal Valore, object Sender)
         {
-            NumericInput videoPlayerFrag = NewInstance(context, closeDialog, cancelDialog, NumeroInteri, NumeroDecimali, Valore, Sender);
+            NumericInput dialogFrag = NewInstance(context, closeDialog, cancelDialog, NumeroInteri, NumeroDecimali, Valore, Sender);
             // RetainInstance keeps the fragment and its constructor fields across configuration
             // changes, since none of them go into the Bundle.
-            videoPlayerFrag.RetainInstance = true;
-            videoPlayerFrag.Show(ft, "");
+            dialogFrag.RetainInstance = true;
+            dialogFrag.Show(ft, "");
         }
 
         public static NumericInput NewInstance(Context context, EventHandler _closeDialog, EventHandler _cancelDialog, int NumeroInteri, int NumeroDecimali, decimal Valore, object Sender)

@@ -35,9 +35,9 @@ namespace belvobex.Core
 
         public static void ShowDialogInput(Context context, FragmentTransaction ft, EventHandler closeDialog, int NumeroInteri, int NumeroDecimali, decimal Valore)
         {
-            NumericPicker videoPlayerFrag = NewInstance(context, closeDialog, NumeroInteri, NumeroDecimali, Valore);
-            videoPlayerFrag.RetainInstance = true;
-            videoPlayerFrag.Show(ft, "");
+            NumericPicker dialogFrag = NewInstance(context, closeDialog, NumeroInteri, NumeroDecimali, Valore);
+            dialogFrag.RetainInstance = true;
+            dialogFrag.Show(ft, "");
         }
 
         public static NumericPicker NewInstance(Context context, EventHandler _closeDialog, int NumeroInteri, int NumeroDecimali, decimal Valore)
