@@ -140,7 +140,7 @@ namespace belvobex
                 check_lotto_nonvendibile.Checked = Convert.ToBoolean(PublicData.RigaDocumento.Lotto_non_vendibile);
                 check_lotto_nonvendibile.CheckedChange += lotto_non_vendibile_CheckedChange;
 
-                TextView txt_informazioni = (TextView)view_articolo.FindViewById<TextView>(Resource.Id.txt_info);
+                TextView txt_informazioni = view_articolo.FindViewById<TextView>(Resource.Id.txt_info);
 
                 txt_informazioni.Text = ValoriInformazioni;
 

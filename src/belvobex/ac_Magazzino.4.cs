@@ -412,7 +412,7 @@ namespace belvobex
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            Calendario.view_calendar = LayoutInflater.From((Context)this.Activity).Inflate(Resource.Layout.calendar, null);
+            Calendario.view_calendar = LayoutInflater.From(this.Activity).Inflate(Resource.Layout.calendar, null);
 
 
             DatePicker datepicker = Calendario.view_calendar.FindViewById<DatePicker>(Resource.Id.calView);
@@ -429,7 +429,7 @@ namespace belvobex
             Calendario.view_calendar.FindViewById<Button>(Resource.Id.btnCalenOk).Click += button_ok_Click;
             Calendario.view_calendar.FindViewById<Button>(Resource.Id.btnCalenAnnulla).Click += button_annulla_Click;
     
-            Calendario.Dialog = new AlertDialog.Builder((Context)this.Activity);
+            Calendario.Dialog = new AlertDialog.Builder(this.Activity);
             Calendario.Dialog.SetTitle("Seleziona Data");
             Calendario.Dialog.SetView(Calendario.view_calendar);
             Calendario.Dialog.SetCancelable(false);

@@ -499,14 +499,14 @@ namespace belvobex
 
             // Scanners can append CR, LF or Tab. These are stripped so the lookup sees only the
             // code, for example "8012345678901\r\n" becomes "8012345678901".
-            string strNewLine = ((TextView)barcode).Text.Replace("\r\n", "").Replace("\n", "").Replace("\r", "").Replace("\t", "");
+            string strNewLine = barcode.Text.Replace("\r\n", "").Replace("\n", "").Replace("\r", "").Replace("\t", "");
 
             // Blank or whitespace-only input just clears the field and returns. No dialog is
             // shown, no sound plays, and InBarCode stays set until the next scan that reaches the
             // end.
             if (strNewLine.Trim().Length == 0)
             {
-                ((TextView)barcode).Text = "";
+                barcode.Text = "";
                 return;
             }
 
@@ -714,7 +714,7 @@ namespace belvobex
                 // 17.02.2014 spostato prima di indebolimento per pulizia del campo
                 InBarCode = false;
                 EditText barcode2 = FindViewById<EditText>(Resource.Id.barcode);
-                ((TextView)barcode2).Text = "";
+                barcode2.Text = "";
                 // Arms the guard in DispatchKeyEvent. The next key event is swallowed once, so the
                 // Enter that is still being dispatched cannot add the line again.
                 InInserisciRigaBarcode = true;
@@ -736,7 +736,7 @@ namespace belvobex
         private void ConfermaBarcodeNonTrovato(object s, DialogClickEventArgs e)
         {
             EditText barcodeBuf = FindViewById<EditText>(Resource.Id.barcode);
-            ((TextView)barcodeBuf).Text = "";
+            barcodeBuf.Text = "";
 
             //27.09.2020
             barcodeBuf.RequestFocus();

@@ -418,7 +418,7 @@ namespace belvobex.Core
                 DateTime DataCorrente = DateTime.Now;
                 // campo3 must hold a date string that Convert.ToDateTime can parse; a value it
                 // cannot parse throws here instead of being skipped.
-                List<STDO_Lista4Elenco> numDocInviarePrec = lsdocumenti.FindAll(fa => ((DateTime)Convert.ToDateTime(fa.campo3)).Date < DataCorrente.Date);
+                List<STDO_Lista4Elenco> numDocInviarePrec = lsdocumenti.FindAll(fa => Convert.ToDateTime(fa.campo3).Date < DataCorrente.Date);
                 if (numDocInviarePrec.Count > 0)
                 {
                     messaggioErrore = "Ci sono documenti non inviati emessi nei giorni precedenti rispetto alla data corrente.\r\nInviare i documenti al gestionale per poter emettere un nuovo documento.";
@@ -443,7 +443,7 @@ namespace belvobex.Core
                 List<STDO_Lista4Elenco> lsdocumenti = getDocumentiAttivi();
                 // Any active document dated strictly before the last send day blocks a new one;
                 // documents dated on or after it are allowed.
-                List<STDO_Lista4Elenco> numDocInviarePrec = lsdocumenti.FindAll(fa => ((DateTime)Convert.ToDateTime(fa.campo3)).Date < data_controllo.Date);
+                List<STDO_Lista4Elenco> numDocInviarePrec = lsdocumenti.FindAll(fa => Convert.ToDateTime(fa.campo3).Date < data_controllo.Date);
                 if (numDocInviarePrec.Count > 0)
                 {
                     messaggioErrore = "Ci sono documenti non inviati emessi nei giorni precedenti rispetto alla data di invio settimanale.\r\nInviare i documenti al gestionale per poter emettere un nuovo documento.";
