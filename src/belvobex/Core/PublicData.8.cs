@@ -281,11 +281,7 @@ namespace belvobex.Core
                         trasmesso = false
                     });
                 }
-                logTrasmissione = "";
-                string err = logTrasmissione;
-                string exi = "-- I N I Z I O   T R A S M I S S I O N E   D O C U M E N T O   I N   A U T O M A T I C O - ";
-                DateTime now = DateTime.Now;
-                logTrasmissione = err + exi + now.ToString("dd/MM/yyyy HH:mm:ss:ff") + " --\r\n";
+                logTrasmissione = "-- I N I Z I O   T R A S M I S S I O N E   D O C U M E N T O   I N   A U T O M A T I C O - " + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss:ff") + " --\r\n";
                 logTrasmissione += "\r\n";
                 bool inviasemaforo = MeldaVia.Configurazioni.getInviaSemaforo(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
                 string username = MeldaVia.Configurazioni.getFTPUserName(ref List_Config, getFileXmlConfigUtente(_salva_documento_activity));
