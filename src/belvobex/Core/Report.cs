@@ -551,12 +551,12 @@ namespace belvobex.Core
 					Piva = PARAMETRI[0];
 				switch(Piva)
 				{
-					// Request codes 1 and 2 must match the cases in SetParametriResult, which
+					// Request codes PARAMETRO_CLIENTE and PARAMETRO_ARTICOLO must match the cases in SetParametriResult, which
 					// reads the picked code back and starts the print.
 					case "@codice_cliente":
 					Intent clientiView = new Intent(_activity, typeof(ac_ClientiView));
 					clientiView.PutExtra("CHIAMANTE","STAMPE");
-					_activity.StartActivityForResult(clientiView, 1);
+					_activity.StartActivityForResult(clientiView, PARAMETRO_CLIENTE);
 					break;
 					// Reports over all customers need no selection, so generation starts at once.
 					case "@codice_cliente_all":
@@ -565,7 +565,7 @@ namespace belvobex.Core
 					case "@codice_articolo":
 					Intent articoliView = new Intent(_activity, typeof(ac_ArticoliRicerca));
 					articoliView.PutExtra("CHIAMANTE","STAMPE");
-					_activity.StartActivityForResult(articoliView, 2);
+					_activity.StartActivityForResult(articoliView, PARAMETRO_ARTICOLO);
 					break;
 					case "@range_date":
 					ParametriRequestRangeDate();
@@ -740,22 +740,22 @@ namespace belvobex.Core
 		}
 
 		/// <summary>
-		/// Called by the hosting activity from its activity result. requestCode 1 is the customer
-		/// picker, 2 the item picker, and FIRMA_PDF the signature screen. A cancelled picker, or
+		/// Called by the hosting activity from its activity result. requestCode PARAMETRO_CLIENTE is the customer
+		/// picker, PARAMETRO_ARTICOLO the item picker, and FIRMA_PDF the signature screen. A cancelled picker, or
 		/// one that returns no code, leaves the print unstarted and StampaFinish unchanged.
 		/// </summary>
 		public static void SetParametriResult(int requestCode, Result resultCode, Intent data)
 		{
 			switch(requestCode)
 			{
-				case 1:
+				case PARAMETRO_CLIENTE:
 				if(resultCode == Result.Ok && data.GetStringExtra("CodiceCliente")!=null)
 				{
 					CodiceCliente = data.GetStringExtra("CodiceCliente").ToString();
 					Stampa();
 				}
 				break;
-				case 2:
+				case PARAMETRO_ARTICOLO:
 				if(resultCode == Result.Ok && data.GetStringExtra("CodiceArticolo")!=null)
 				{
 					CodiceArticolo = data.GetStringExtra("CodiceArticolo").ToString();
