@@ -258,7 +258,7 @@ namespace belvobex.Core
             ConnectWiFi = false;
             ConnectMobile = false;
             WiFiName = "";
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M)
             {
                 IsConnectTypeAfterApiLever22(out ConnectWiFi, out ConnectMobile, out WiFiName);
             }
