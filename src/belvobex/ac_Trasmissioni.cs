@@ -422,9 +422,9 @@ namespace belvobex
 
                 // Ok tells the caller that data was received and its archives may need reloading.
                 if (RicezioneOK)
-                    SetResult((Android.App.Result)Result.Ok);
+                    SetResult(Result.Ok);
                 else
-                    SetResult((Android.App.Result)Result.Canceled);
+                    SetResult(Result.Canceled);
 
             }
 
@@ -779,9 +779,9 @@ namespace belvobex
                         return true;
 
                     if (RicezioneOK)
-                        SetResult((Android.App.Result)Result.Ok);
+                        SetResult(Result.Ok);
                     else
-                        SetResult((Android.App.Result)Result.Canceled);
+                        SetResult(Result.Canceled);
                     Finish();
 
 					return true;
