@@ -1958,7 +1958,7 @@ namespace belvobex.Core
                                         docInviati = docInviati.FindAll(fa => fa.ID < 0);
                                         if (docInviati.Count > 0)
                                         {
-                                            List<STDO_Lista4Elenco> lstDocInviati = getDocumentiAttivi();
+                                            List<STDO_Lista4Elenco> lstDocAttivi = getDocumentiAttivi();
                                             List<STDT_Scadenze> newScadenze = new List<STDT_Scadenze>();
                                             foreach (STDT_Scadenze elem in docInviati)
                                             {
@@ -1967,7 +1967,7 @@ namespace belvobex.Core
                                                 // matched against campo4 of the active documents.
                                                 string numeroDocumento = (elem.ID * -1).ToString();
                                                 //se all'interno dei documenti lo trova allora riattiva la scadenza corrispondene
-                                                if (lstDocInviati.Exists(exi => exi.campo4.Trim() == numeroDocumento.Trim()))
+                                                if (lstDocAttivi.Exists(exi => exi.campo4.Trim() == numeroDocumento.Trim()))
                                                 {
                                                     newScadenze.Add(elem);
                                                 }
