@@ -42,7 +42,7 @@ namespace belvobex
 
             foreach (MAGART articolo in new RENRIRIA.BL.Managers.MagartManager().GetMagartDeferredColumns("CODICE,Variante1,Variante2", "", "CODICE"))
             {
-                string nome = BitmapUtilsProdotti.SetNomeFile(formato, articolo.CODICE, articolo.Variante1, articolo.Variante2) + "." + estensione;
+                string nome = BitmapUtilsProdotti.GetNomeFile(formato, articolo.CODICE, articolo.Variante1, articolo.Variante2) + "." + estensione;
                 if (ac_DownloadImage.DownloadImageAll || !File.Exists(PathImmagini + nome))
                     BitmapUtilsProdotti.DownloadImage(UrlImmagini + nome, PathImmagini + nome);
             }

@@ -216,7 +216,7 @@ namespace belvobex.Core
 
 
         /// <summary>
-        /// Looks for one file name, built by SetNomeFile from the configured format. A local hit is
+        /// Looks for one file name, built by GetNomeFile from the configured format. A local hit is
         /// shown at once. Otherwise it either downloads and blocks the caller until the download
         /// ends, or falls back to the plain article code on disk, without downloading it.
         /// </summary>
@@ -226,7 +226,7 @@ namespace belvobex.Core
             string pathImmagineLocale = "";
             string uriImmagineRemoto = "";
 
-            nome_file_immagine = SetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
+            nome_file_immagine = GetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
             pathImmagineLocale = PathImmagini + nome_file_immagine + "." + estensioneImage;
             uriImmagineRemoto = PathURI + nome_file_immagine + "." + estensioneImage;
             // A local copy always wins over the server, so an image that was changed on the server
@@ -289,7 +289,7 @@ namespace belvobex.Core
             string pathImmagineLocale = "";
             string uriImmagineRemoto = "";
 
-            nome_file_immagine = SetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
+            nome_file_immagine = GetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
             pathImmagineLocale = PathImmagini + nome_file_immagine + "." + estensioneImage;
             uriImmagineRemoto = PathURI + nome_file_immagine + "." + estensioneImage;
             if (File.Exists(pathImmagineLocale))
@@ -333,7 +333,7 @@ namespace belvobex.Core
             string pathImmagineLocale = "";
             string uriImmagineRemoto = "";
 
-            nome_file_immagine = SetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
+            nome_file_immagine = GetNomeFile(formatoImmagineArticolo, codicearticolo, variante1, variante2);
             pathImmagineLocale = PathImmagini + nome_file_immagine + "." + estensioneImage;
             uriImmagineRemoto = PathURI + nome_file_immagine + "." + estensioneImage;
 
@@ -386,7 +386,7 @@ namespace belvobex.Core
         /// CODICE_VARIANTE1_VARIANTE2 with only variant2 gives "code.v2". Null variants throw
         /// NullReferenceException on Trim().
         /// </summary>
-        public static string SetNomeFile(MeldaVia.Configurazioni.FormatoImmagineArticolo formatoImmagineArticolo, string codicearticolo, string variante1, string variante2)
+        public static string GetNomeFile(MeldaVia.Configurazioni.FormatoImmagineArticolo formatoImmagineArticolo, string codicearticolo, string variante1, string variante2)
         {
             string nome_file_immagine = "";
 
