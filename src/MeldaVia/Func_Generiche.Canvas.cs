@@ -137,11 +137,12 @@ namespace MeldaVia
 					// The gap is divided by the quantity of the last sold line with this link,
 					// and the result is added to that same line.
 					decimal differenza = canvas.Prezzo - totaleRighe;
-					if (DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").Count > 0)
+					STDT_Docrig ultimaVenduta = DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>();
+					if (ultimaVenduta != null)
 					{
 						// Only the last sold line absorbs the rounding gap, so its unit price can
 						// differ slightly from its proportional share.
-						DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>().PrezzoUnitario += differenza / DocTes.STDT_Docrig.FindAll((STDT_Docrig fa) => fa.LegameCanvas == LegameCanvas && fa.Causale == "V").LastOrDefault<STDT_Docrig>().Quantita;
+						ultimaVenduta.PrezzoUnitario += differenza / ultimaVenduta.Quantita;
 					}
 				}
 			}
