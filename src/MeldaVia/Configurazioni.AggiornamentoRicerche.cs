@@ -195,15 +195,7 @@ namespace MeldaVia
                         // The default entry is added with its default Valore, and it is appended
                         // at the end, so the file order follows the order in which keys first
                         // appeared.
-                        STDT_Config nuovo = new STDT_Config();
-                        nuovo.GRUPPO = configSys.GRUPPO;
-                        nuovo.CHIAVE = configSys.CHIAVE;
-                        nuovo.Vincolo = configSys.Vincolo;
-                        nuovo.Descrizione = configSys.Descrizione;
-                        nuovo.Valore = configSys.Valore;
-                        nuovo.App = configSys.App;
-                        nuovo.Ordine = configSys.Ordine;
-                        List_Config.Add(nuovo);
+                        List_Config.Add((STDT_Config)configSys.Clone());
                         ret = true;
                     }
                     else
