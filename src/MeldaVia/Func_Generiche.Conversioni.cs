@@ -71,6 +71,15 @@ namespace MeldaVia
             return decimal.Parse(s, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// A number typed on the device, with a comma or a dot as its decimal separator, whatever
+        /// the device culture: "12,5" and "12.5" both give 12.5. Text that is not a number throws.
+        /// </summary>
+        public static decimal ConvertiADecimalDigitato(string Valore)
+        {
+            return Convert.ToDecimal(Valore.Replace(",", "."), CultureInfo.InvariantCulture);
+        }
+
         public static int ConvertiAIntegr(string Campo)
         {
             string s = TogliVirgolette(Campo).Trim();

@@ -194,10 +194,9 @@ namespace belvobex
                     throw new Exception("Inserire l'importo del taglio");
                 }
 
-                // Dots are turned into commas before conversion, and the parse uses a format
-                // that has the comma as the decimal separator. For example, "12.50" becomes
-                // "12,50", which parses to 12.50.
-                decimal TAGLIO = Convert.ToDecimal(Core.PublicData.ValidateDecimalNumber(taglio.Text).Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
+                // The comma or the dot is the decimal separator, whatever the device culture.
+                // For example, "12.50" and "12,50" both give 12.50.
+                decimal TAGLIO = Func_Generiche.ConvertiADecimalDigitato(Core.PublicData.ValidateDecimalNumber(taglio.Text));
                 // Zero passes this check; only negative amounts are rejected.
                 if (TAGLIO < 0)
                 {

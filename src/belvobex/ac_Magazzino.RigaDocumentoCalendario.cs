@@ -283,13 +283,13 @@ namespace belvobex
                 EditText TXT_Qta = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um);
                 if (MeldaVia.Func_Generiche.IsDecimal(TXT_Qta.Text))
                 {
-                    PublicData.RigaDocumento.Quantita = Convert.ToDecimal(TXT_Qta.Text.Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
+                    PublicData.RigaDocumento.Quantita = MeldaVia.Func_Generiche.ConvertiADecimalDigitato(TXT_Qta.Text);
                 }
 
                 EditText TXT_QtaU = InputArticoloMaga.view_articolo.FindViewById<EditText>(Resource.Id.edit_qta_um_prim);
                 if (MeldaVia.Func_Generiche.IsDecimal(TXT_QtaU.Text))
                 {
-                    PublicData.RigaDocumento.QuantitaUlteriore = Convert.ToDecimal(TXT_QtaU.Text.Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
+                    PublicData.RigaDocumento.QuantitaUlteriore = MeldaVia.Func_Generiche.ConvertiADecimalDigitato(TXT_QtaU.Text);
                 }
                 PublicData.RigaDocumento.AggiornaSegnalazioneLottoNonVendibileMagazzino(PublicData.Documento);
                 PublicData.RigaDocumento.AssegnaGiacenza(ref PublicData.Documento, ref PublicData.RigaDocumento);

@@ -579,7 +579,7 @@ namespace belvobex.Core
                             // Booleans arrive as "0" or "1" (see GetValueCampo for checkboxes), so
                             // they are converted through Int32.
                             case "Boolean": prop.SetValue(record, Convert.ToBoolean(Convert.ToInt32(valore_campo))); break;
-                            case "Decimal": prop.SetValue(record, Convert.ToDecimal(valore_campo.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)); break;
+                            case "Decimal": prop.SetValue(record, Func_Generiche.ConvertiADecimalDigitato(valore_campo)); break;
                             case "Double": prop.SetValue(record, Convert.ToDouble(valore_campo.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)); break;
                             default: prop.SetValue(record, valore_campo); break;
                         }

@@ -211,11 +211,10 @@ namespace belvobex.Core
                     {
                         try
                         {
-                            // Converts with the invariant culture after turning commas into dots,
-                            // so both separators are read as decimal separators.
+                            // Both the comma and the dot are read as decimal separators.
                             // On a parse failure Valore keeps its previous value, and the dialog
                             // still closes and reports it.
-                            Valore = Convert.ToDecimal(EdValore.Text.Replace(",", "."), CultureInfo.InvariantCulture);
+                            Valore = Func_Generiche.ConvertiADecimalDigitato(EdValore.Text);
                         }
                         catch 
                         {

@@ -75,10 +75,10 @@ namespace belvobex.Core
                         //Registro il valore
                         try
                         {
-                            // Dots are changed to commas, so the text is read the way a culture
-                            // with a decimal comma reads it. If parsing fails, Valore keeps its
-                            // previous value and the dialog still closes.
-                            Valore = Convert.ToDecimal(EdValore.Text.Replace(".", ","), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
+                            // The comma or the dot is the decimal separator, whatever the
+                            // device culture. If parsing fails, Valore keeps its previous value
+                            // and the dialog still closes.
+                            Valore = Func_Generiche.ConvertiADecimalDigitato(EdValore.Text);
                         }
                         catch { }
                         //Questo evento su Desktop è azionato dalla view principale
