@@ -80,6 +80,15 @@ namespace MeldaVia
             return Convert.ToDecimal(Valore.Replace(",", "."), CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// True when two customer codes belong to the same head customer: both have at least six
+        /// characters and their first six agree (the last two tell its destinations apart).
+        /// </summary>
+        public static bool StessaIntestazione(string CodiceCliente1, string CodiceCliente2)
+        {
+            return CodiceCliente1.Length >= 6 && CodiceCliente2.Length >= 6 && CodiceCliente1.Substring(0, 6) == CodiceCliente2.Substring(0, 6);
+        }
+
         public static int ConvertiAIntegr(string Campo)
         {
             string s = TogliVirgolette(Campo).Trim();

@@ -319,7 +319,7 @@ namespace belvobex
                 // are the same, when both codes have at least six characters.
                 if (VisualizzaFrequentiIntestazione == true)
                 {
-                    STDT_Frequenti frequente = PublicData.List_Frequenti.FirstOrDefault(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || (exi.CODICE_CLIENTE.Length >= 6 && PublicData.Documento.CodiceCliente.Length >= 6 && exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6))));
+                    STDT_Frequenti frequente = PublicData.List_Frequenti.FirstOrDefault(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(exi.CODICE_CLIENTE, PublicData.Documento.CodiceCliente)));
                     if (frequente != null && frequente.CODICE_ARTICOLO != null)
                     {
                         prezzo_listino = frequente.Prezzo;

@@ -60,7 +60,7 @@ namespace belvobex
                         {
                             string cliente = documento.CodiceCliente ?? "";
                             codici = PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == cliente ||
-                                (VisualizzaFrequentiIntestazione && cliente.Length >= 6 && fa.CODICE_CLIENTE.Length >= 6 && fa.CODICE_CLIENTE.Substring(0, 6) == cliente.Substring(0, 6)))
+                                (VisualizzaFrequentiIntestazione && Func_Generiche.StessaIntestazione(fa.CODICE_CLIENTE, cliente)))
                                 .Select(se => se.CODICE_ARTICOLO).ToList();
                         }
                         break;

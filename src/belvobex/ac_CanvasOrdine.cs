@@ -325,7 +325,7 @@ namespace belvobex
                     // Each frequent-item record matches on the article and on either the full
                     // customer code or the first six characters of both customer codes. The first
                     // match wins and its price replaces the list price shown in brackets.
-                    STDT_Frequenti item_frequente = PublicData.List_Frequenti.Where(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || (exi.CODICE_CLIENTE.Length >= 6 && PublicData.Documento.CodiceCliente.Length >= 6 && exi.CODICE_CLIENTE.Substring(0, 6) == PublicData.Documento.CodiceCliente.Substring(0, 6)))).FirstOrDefault();
+                    STDT_Frequenti item_frequente = PublicData.List_Frequenti.Where(exi => exi.CODICE_ARTICOLO == item.CodiceArticolo && (exi.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(exi.CODICE_CLIENTE, PublicData.Documento.CodiceCliente))).FirstOrDefault();
                     if (item_frequente != null && item_frequente.CODICE_ARTICOLO != null)
                         PrezzoU = item_frequente.Prezzo;
                 }

@@ -118,7 +118,7 @@ namespace belvobex
                                     // article bought by two matching customers gives two join rows
                                     // and appears twice in the result.
                                     FilterList = (from item in FilteredList
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(fa.CODICE_CLIENTE, PublicData.Documento.CodiceCliente)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
                                                     on item.CODICE equals sub.CODICE_ARTICOLO
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -129,7 +129,7 @@ namespace belvobex
                                     // names and types agree on both sides, which is why each side
                                     // renames its fields to Codice, Variante1 and Variante2.
                                     FilterList = (from item in FilteredList
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1=se.VARIANTE1,VARIANTE2=se.VARIANTE2 }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(fa.CODICE_CLIENTE, PublicData.Documento.CodiceCliente)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1=se.VARIANTE1,VARIANTE2=se.VARIANTE2 }).Distinct()
                                                     on new { Codice = item.CODICE,Variante1=item.Variante1,Variante2=item.Variante2 } equals new { Codice = sub.CODICE_ARTICOLO, Variante1 = sub.VARIANTE1, Variante2 = sub.VARIANTE2 }
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -168,7 +168,7 @@ namespace belvobex
                                 if(!ListaArticoliEstasaVarianti)
                                 {
                                     FilterList = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(fa.CODICE_CLIENTE, PublicData.Documento.CodiceCliente)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE }).Distinct()
                                                     on item.CODICE equals sub.CODICE_ARTICOLO
                                                   orderby item.Descrizione
                                                   select item).ToList();
@@ -177,7 +177,7 @@ namespace belvobex
 
                                 {
                                     FilterList = (from item in FilteredList.FindAll(a => a.GruppoMagazzino.StartsWith(mGruppo))
-                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || string.Compare(fa.CODICE_CLIENTE, 0, PublicData.Documento.CodiceCliente, 0, 6, StringComparison.Ordinal) == 0).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1 = se.VARIANTE1, VARIANTE2 = se.VARIANTE2 }).Distinct()
+                                                  join sub in PublicData.List_Frequenti.FindAll(fa => fa.CODICE_CLIENTE == PublicData.Documento.CodiceCliente || Func_Generiche.StessaIntestazione(fa.CODICE_CLIENTE, PublicData.Documento.CodiceCliente)).Select(se => new { CODICE_ARTICOLO = se.CODICE_ARTICOLO, CODICE_CLIENTE = se.CODICE_CLIENTE, VARIANTE1 = se.VARIANTE1, VARIANTE2 = se.VARIANTE2 }).Distinct()
                                                     on new { Codice = item.CODICE, Variante1 = item.Variante1, Variante2 = item.Variante2 } equals new { Codice = sub.CODICE_ARTICOLO, Variante1 = sub.VARIANTE1, Variante2 = sub.VARIANTE2 }
                                                   orderby item.Descrizione
                                                   select item).ToList();
