@@ -46,6 +46,8 @@ namespace belvobex
             private ac_CanvasRicerca activity;
             private Activity context;
             public List<STDT_Canvas> canvasFilter;
+            // The bundles the constructor keeps, which every search starts from.
+            private List<STDT_Canvas> canvasIniziali;
 
             private CHIAMANTE mChiamante;
 
@@ -130,6 +132,7 @@ namespace belvobex
                 // Captured once, at construction, as the unfiltered count shown as "TOT" in the
                 // subtitle. Later searches change Count but not this value.
                 this.mTotalCountInit = canvasFilter.Count;
+                this.canvasIniziali = canvasFilter;
             }
             #endregion
 
@@ -317,24 +320,15 @@ namespace belvobex
                 // empty word matches every item through Contains, so it filters nothing.
                 string[] filterArray = filter.Split(' ');
 
-                // The search starts again from the full bundle list rather than the current
-                // filtered list, and applies again the order-date validity and the article-code
-                // filter used in the constructor. The first word must match code or description,
-                // case-insensitively.
-                canvasFilter = PublicData.List_Canvas
+                // The search starts again from the bundles the constructor kept (customer group,
+                // order-date validity and article code) rather than the current filtered list.
+                // The first word must match code or description, case-insensitively.
+                canvasFilter = canvasIniziali
                                 .Where(item =>
-                                    (
-                                       (item.GruppoClienteCanvas.Trim().Length == 0
-                                        || (item.GruppoClienteCanvas.Trim().Length > 0 && item.GruppoClienteCanvas == PublicData.Documento.STDT_Intestazione.GruppoClienteCanvas)
-                                       ) &&
-                                       (item.DataInizio.Date <= PublicData.Documento.DataDocumento.Date && item.DataFine.Date >= PublicData.Documento.DataDocumento.Date) &&
-                                       (activity.FiltroPerCodiceArticolo.Trim().Length == 0
-                                        || PublicData.List_CanvasElemento.Any(elemento => elemento.CodiceCanvas == item.CODICE && elemento.CodiceArticolo == activity.FiltroPerCodiceArticolo)) &&
-                                       (
+                                     (
                                        item.CODICE.ToUpper().Contains(filterArray[0].ToUpper())
-                                        || item.Descrizione.ToUpper().Contains(filterArray[0].ToUpper())
-                                       )
-                                    )
+                                       || item.Descrizione.ToUpper().Contains(filterArray[0].ToUpper())
+                                     )
                                 )
                                .OrderBy(item => item.Descrizione)
                                .ToList();
