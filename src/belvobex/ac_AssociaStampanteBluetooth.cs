@@ -117,16 +117,14 @@ namespace belvobex
             actionB.DisplayOptions = ActionBarDisplayOptions.ShowCustom | ActionBarDisplayOptions.ShowHome | ActionBarDisplayOptions.HomeAsUp | ActionBarDisplayOptions.ShowTitle | ActionBarDisplayOptions.UseLogo;
             actionB.SetDisplayShowHomeEnabled(true);
             // The click handlers are attached on every creation, including after a restore.
-            {
-                Button btnCercaDispositivi = (Button)FindViewById(Resource.Id.btnCercaDispositivi);
+            Button btnCercaDispositivi = (Button)FindViewById(Resource.Id.btnCercaDispositivi);
 
-                btnCercaDispositivi.Click += new System.EventHandler(btnCercaDispositivi_Click);
+            btnCercaDispositivi.Click += new System.EventHandler(btnCercaDispositivi_Click);
 
-                ListView laLista = (ListView)FindViewById(Resource.Id.devices_associati);
-                laLista.ItemClick += new System.EventHandler<AdapterView.ItemClickEventArgs>(DevicesAssociatiListView_ItemClick);
+            ListView laLista = (ListView)FindViewById(Resource.Id.devices_associati);
+            laLista.ItemClick += new System.EventHandler<AdapterView.ItemClickEventArgs>(DevicesAssociatiListView_ItemClick);
 
-                CaricaStampanteDefault();
-            }
+            CaricaStampanteDefault();
 
             // Read before the paired list is built, because CaricaListaDevicesAssociati filters on
             // it.

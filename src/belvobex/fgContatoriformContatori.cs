@@ -40,60 +40,58 @@ namespace belvobex
             // The spinner lists and adapters are built every time the view is created. CaricaContatori
             // and the handlers look values up in TipoModulo and TipoVisualizzazioneLotto, so those
             // lists must have been filled here first.
-            {
-                Core.PublicData.CaricaModuliDocumenti();
-                System.Collections.Generic.List<string> lstModuli = new System.Collections.Generic.List<string>();
-                lstModuli.Add("-- SELEZIONA --");
-                // Position 0 is the placeholder, so module spinner position p maps to
-                // List_Moduli[p - 1]. Concat keeps every entry, so this mapping holds even when
-                // two modules share the same Descrizione.
-                lstModuli = lstModuli.Select(item => item).Concat(
-                   Core.PublicData.List_Moduli.Select(item => item.Descrizione)
-                ).ToList();
-                ArrayAdapter adapterModuli = new ArrayAdapter(this.Activity, Resource.Layout.support_simple_spinner_dropdown_item, lstModuli);
-                adapterModuli.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
+            Core.PublicData.CaricaModuliDocumenti();
+            System.Collections.Generic.List<string> lstModuli = new System.Collections.Generic.List<string>();
+            lstModuli.Add("-- SELEZIONA --");
+            // Position 0 is the placeholder, so module spinner position p maps to
+            // List_Moduli[p - 1]. Concat keeps every entry, so this mapping holds even when
+            // two modules share the same Descrizione.
+            lstModuli = lstModuli.Select(item => item).Concat(
+               Core.PublicData.List_Moduli.Select(item => item.Descrizione)
+            ).ToList();
+            ArrayAdapter adapterModuli = new ArrayAdapter(this.Activity, Resource.Layout.support_simple_spinner_dropdown_item, lstModuli);
+            adapterModuli.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
 
 
-                // These strings must equal TipoLotto member names. CaricaContatori matches them
-                // against the enum's ToString and SalvaContatore parses them back with Enum.Parse.
-                TipoVisualizzazioneLotto.Add("NON_CONFIGURATO");
-                TipoVisualizzazioneLotto.Add("VENDIBILE");
-                TipoVisualizzazioneLotto.Add("NON_VENDIBILE");
-                TipoVisualizzazioneLotto.Add("TUTTI");
-                Spinner ddlTipoVisualizzazioneLotto = mContentView.FindViewById<Spinner>(Resource.Id.docanaTipologiaVisualizzazioneLotti);
-                ArrayAdapter adapterVisualizzazioneLotto = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoVisualizzazioneLotto);
-                adapterVisualizzazioneLotto.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
-                ddlTipoVisualizzazioneLotto.Adapter = adapterVisualizzazioneLotto;
+            // These strings must equal TipoLotto member names. CaricaContatori matches them
+            // against the enum's ToString and SalvaContatore parses them back with Enum.Parse.
+            TipoVisualizzazioneLotto.Add("NON_CONFIGURATO");
+            TipoVisualizzazioneLotto.Add("VENDIBILE");
+            TipoVisualizzazioneLotto.Add("NON_VENDIBILE");
+            TipoVisualizzazioneLotto.Add("TUTTI");
+            Spinner ddlTipoVisualizzazioneLotto = mContentView.FindViewById<Spinner>(Resource.Id.docanaTipologiaVisualizzazioneLotti);
+            ArrayAdapter adapterVisualizzazioneLotto = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoVisualizzazioneLotto);
+            adapterVisualizzazioneLotto.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
+            ddlTipoVisualizzazioneLotto.Adapter = adapterVisualizzazioneLotto;
 
-                Spinner ddModuloMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_ModuloMail);
-                // Both module spinners share this one adapter, so they always list the same
-                // entries in the same order.
-                ddModuloMail.Adapter = adapterModuli;
-                ddModuloMail.ItemSelected += ddlModuloMail_ItemSelected;
+            Spinner ddModuloMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_ModuloMail);
+            // Both module spinners share this one adapter, so they always list the same
+            // entries in the same order.
+            ddModuloMail.Adapter = adapterModuli;
+            ddModuloMail.ItemSelected += ddlModuloMail_ItemSelected;
 
-                Spinner ddModuloStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_ModuloStampa);
-                ddModuloStampa.Adapter = adapterModuli;
-                ddModuloStampa.ItemSelected += ddlModuloStampa_ItemSelected;
+            Spinner ddModuloStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_ModuloStampa);
+            ddModuloStampa.Adapter = adapterModuli;
+            ddModuloStampa.ItemSelected += ddlModuloStampa_ItemSelected;
 
-                // Order matters: position 1 is PDF and position 2 is TXT. The module handlers
-                // switch format with SetSelection(1) and SetSelection(2). The PDF and TXT texts
-                // are also parsed as TipoGenerazioneStampa names.
-                TipoModulo.Add("-- Seleziona Formato --");
-                TipoModulo.Add("PDF");
-                TipoModulo.Add("TXT");
+            // Order matters: position 1 is PDF and position 2 is TXT. The module handlers
+            // switch format with SetSelection(1) and SetSelection(2). The PDF and TXT texts
+            // are also parsed as TipoGenerazioneStampa names.
+            TipoModulo.Add("-- Seleziona Formato --");
+            TipoModulo.Add("PDF");
+            TipoModulo.Add("TXT");
 
-                Spinner ddTypeMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoMail);
-                ArrayAdapter adaptetTypeMail = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoModulo);
-                adaptetTypeMail.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
-                ddTypeMail.Adapter = adaptetTypeMail;
-                ddTypeMail.ItemSelected += tipomail_ItemSelected;
+            Spinner ddTypeMail = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoMail);
+            ArrayAdapter adaptetTypeMail = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoModulo);
+            adaptetTypeMail.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
+            ddTypeMail.Adapter = adaptetTypeMail;
+            ddTypeMail.ItemSelected += tipomail_ItemSelected;
 
-                Spinner ddTypeStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoStampa);
-                ArrayAdapter adaptetTypeStampa = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoModulo);
-                adaptetTypeStampa.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
-                ddTypeStampa.Adapter = adaptetTypeStampa;
-                ddTypeStampa.ItemSelected += tipostampa_ItemSelected;
-            }
+            Spinner ddTypeStampa = mContentView.FindViewById<Spinner>(Resource.Id.docana_TipoStampa);
+            ArrayAdapter adaptetTypeStampa = new ArrayAdapter<string>(this.Activity, Android.Resource.Layout.SimpleSpinnerItem, TipoModulo);
+            adaptetTypeStampa.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
+            ddTypeStampa.Adapter = adaptetTypeStampa;
+            ddTypeStampa.ItemSelected += tipostampa_ItemSelected;
             return mContentView;
         }
         /// <summary>
