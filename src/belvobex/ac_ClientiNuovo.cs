@@ -2010,43 +2010,43 @@ namespace belvobex
             {
             } while (!Report.StampaFinish);
             RunOnUiThread(() => {
-            if (Report.StampaAnnullata)
-            {
-                // The cancel flag is reset so the next print does not look cancelled.
-                Report.StampaAnnullata = false;
-                Finish();
-            }
-            else
-            {
-                if (!Report.ErroreStampaReport)
+                if (Report.StampaAnnullata)
                 {
-                    var fileStampa = Report.FileStampaResult;
-                    // With an empty or missing result file nothing is sent and the screen stays
-                    // open.
-                    if (fileStampa.Trim().Length > 0 && File.Exists(fileStampa))
-                    {
-                        List<string> filelista = new List<string>();
-                        filelista.Add(fileStampa);
-                        string emaildestinatario = Configurazioni.getEMailDitta(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
-                        bool settaggioDefaultGMail = Configurazioni.getSetGmailAppDefault(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
-                        // The subject and body name the agent's login so the company can tell who
-                        // sent the record.
-                        PublicData.SendMail(this, emaildestinatario, filelista, "anagrafiche", "Invio da ZippyEvolution anagrafiche clienti da agente " + PublicData.utente.LOGIN,
-                            "Invio da ZippyEvolution anagrafiche clienti da agente " + PublicData.utente.LOGIN, settaggioDefaultGMail);
-                        Report.CodiceCliente = "";
-                        Report.AnagraficaCliente = null;
-                        Report.AnagraficaClienteVariata = null;
-                        Finish();
-                    }
+                    // The cancel flag is reset so the next print does not look cancelled.
+                    Report.StampaAnnullata = false;
+                    Finish();
                 }
                 else
                 {
-                    var trans = FragmentManager.BeginTransaction();
-                    AlertMessage.ShowDialog("Errore durante la stampa (attesa termine stampa else):" + Report.MessaggioErroreStampaReport, trans,
-                        AlertMessage.TipoAlert.Errore);
-                    return;
+                    if (!Report.ErroreStampaReport)
+                    {
+                        var fileStampa = Report.FileStampaResult;
+                        // With an empty or missing result file nothing is sent and the screen stays
+                        // open.
+                        if (fileStampa.Trim().Length > 0 && File.Exists(fileStampa))
+                        {
+                            List<string> filelista = new List<string>();
+                            filelista.Add(fileStampa);
+                            string emaildestinatario = Configurazioni.getEMailDitta(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
+                            bool settaggioDefaultGMail = Configurazioni.getSetGmailAppDefault(ref PublicData.List_Config, PublicData.getFileXmlConfigUtente(this));
+                            // The subject and body name the agent's login so the company can tell who
+                            // sent the record.
+                            PublicData.SendMail(this, emaildestinatario, filelista, "anagrafiche", "Invio da ZippyEvolution anagrafiche clienti da agente " + PublicData.utente.LOGIN,
+                                "Invio da ZippyEvolution anagrafiche clienti da agente " + PublicData.utente.LOGIN, settaggioDefaultGMail);
+                            Report.CodiceCliente = "";
+                            Report.AnagraficaCliente = null;
+                            Report.AnagraficaClienteVariata = null;
+                            Finish();
+                        }
+                    }
+                    else
+                    {
+                        var trans = FragmentManager.BeginTransaction();
+                        AlertMessage.ShowDialog("Errore durante la stampa (attesa termine stampa else):" + Report.MessaggioErroreStampaReport, trans,
+                            AlertMessage.TipoAlert.Errore);
+                        return;
+                    }
                 }
-            }
             });
         }
     }

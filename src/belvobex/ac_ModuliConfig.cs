@@ -236,20 +236,20 @@ namespace belvobex
 					{
 						try
 						{
-						if ((fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig) != null)
-						{
-							mDualFragments = true;
-						}
-						fgModuliConfigListaTipiDoc lt = (fgModuliConfigListaTipiDoc)this.FragmentManager.FindFragmentById(Resource.Id.ListaTipiDoc);
-						if (lt != null)
-						{
-							lt.mDualFragments = mDualFragments;
-							lt.CaricaListaTipiDoc(this);
-							if (mDualFragments)
+							if ((fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig) != null)
 							{
-								lt.SelectPosition(0);
+								mDualFragments = true;
 							}
-						}
+							fgModuliConfigListaTipiDoc lt = (fgModuliConfigListaTipiDoc)this.FragmentManager.FindFragmentById(Resource.Id.ListaTipiDoc);
+							if (lt != null)
+							{
+								lt.mDualFragments = mDualFragments;
+								lt.CaricaListaTipiDoc(this);
+								if (mDualFragments)
+								{
+									lt.SelectPosition(0);
+								}
+							}
 						}
 						catch (Exception ex)
 						{

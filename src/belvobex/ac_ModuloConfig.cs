@@ -212,11 +212,11 @@ namespace belvobex
 					{
 						try
 						{
-						fgModuliConfigformModuloConfig modello = (fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig);
-						if ((modello != null)&&(tipodocselect.Trim().Length>0))
-						{
-							modello.CaricaModuloConfig(tipodocselect);
-					}
+							fgModuliConfigformModuloConfig modello = (fgModuliConfigformModuloConfig)this.FragmentManager.FindFragmentById(Resource.Id.formModuloConfig);
+							if ((modello != null)&&(tipodocselect.Trim().Length>0))
+							{
+								modello.CaricaModuloConfig(tipodocselect);
+							}
 						}
 						catch (Exception ex)
 						{

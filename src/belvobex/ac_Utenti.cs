@@ -321,37 +321,37 @@ namespace belvobex
 
                 RunOnUiThread(() =>
                 {
-                  try
-                  {
-
-                    //controlla se si ha il doppio frammento per caricare la form d'inserimento
-                    mDualFragments = FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null;
-
-                    //configura il frammento che gestisce la lista degli utenti
-                    fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
-                    .FindFragmentById(Resource.Id.fgUtentiListaUtenti);
-
-                    if (fragment != null)
+                    try
                     {
 
-                        fragment.formGestione = fgUtentiListaUtenti.FormGestione.UTENTI;
-                        fragment.mDualFragments = mDualFragments;
-                        fragment.CaricaListaUtenti(this);
+                        //controlla se si ha il doppio frammento per caricare la form d'inserimento
+                        mDualFragments = FragmentManager.FindFragmentById<fgUtentiformUtente>(Resource.Id.fgUtentiformUtente) != null;
 
-                        if (mDualFragments )
+                        //configura il frammento che gestisce la lista degli utenti
+                        fgUtentiListaUtenti fragment = (fgUtentiListaUtenti)FragmentManager
+                        .FindFragmentById(Resource.Id.fgUtentiListaUtenti);
+
+                        if (fragment != null)
                         {
-                            fragment.SelectPosition(0);
+
+                            fragment.formGestione = fgUtentiListaUtenti.FormGestione.UTENTI;
+                            fragment.mDualFragments = mDualFragments;
+                            fragment.CaricaListaUtenti(this);
+
+                            if (mDualFragments )
+                            {
+                                fragment.SelectPosition(0);
+                            }
+
+
                         }
 
 
                     }
-
-
-                  }
-                  catch (Exception ex)
-                  {
-                    AlertMessage.ShowDialog("errore dopo caricamento dei dati:" + ex.Message, transaction, AlertMessage.TipoAlert.Errore);
-                  }
+                    catch (Exception ex)
+                    {
+                        AlertMessage.ShowDialog("errore dopo caricamento dei dati:" + ex.Message, transaction, AlertMessage.TipoAlert.Errore);
+                    }
                 });
 
 
