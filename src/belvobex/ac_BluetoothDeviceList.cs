@@ -118,16 +118,13 @@ namespace belvobex
         // Search for new devices
         void DoDiscovery()
         {
-            // Any scan already running, for example the one started by the paired-list screen, is
-            // stopped so that a fresh scan starts.
-            if (bluetoothAdapter != null)
-            {
-                bluetoothAdapter.CancelDiscovery();
-            }
-            else
+            // With no adapter there is nothing to scan. Any scan already running, for example the
+            // one started by the paired-list screen, is stopped so that a fresh scan starts.
+            if (bluetoothAdapter == null)
             {
                 return;
             }
+            bluetoothAdapter.CancelDiscovery();
 
             // Se sta richiedendo non posso scoprire
             if (bluetoothAdapter.IsDiscovering)
