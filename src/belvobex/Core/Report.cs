@@ -551,8 +551,8 @@ namespace belvobex.Core
 					Piva = PARAMETRI[0];
 				switch(Piva)
 				{
-					// Request codes PARAMETRO_CLIENTE and PARAMETRO_ARTICOLO must match the cases in SetParametriResult, which
-					// reads the picked code back and starts the print.
+					// Request codes PARAMETRO_CLIENTE and PARAMETRO_ARTICOLO must match the cases in
+					// SetParametriResult, which reads the picked code back and starts the print.
 					case "@codice_cliente":
 					Intent clientiView = new Intent(_activity, typeof(ac_ClientiView));
 					clientiView.PutExtra("CHIAMANTE","STAMPE");
@@ -740,9 +740,10 @@ namespace belvobex.Core
 		}
 
 		/// <summary>
-		/// Called by the hosting activity from its activity result. requestCode PARAMETRO_CLIENTE is the customer
-		/// picker, PARAMETRO_ARTICOLO the item picker, and FIRMA_PDF the signature screen. A cancelled picker, or
-		/// one that returns no code, leaves the print unstarted and StampaFinish unchanged.
+		/// Called by the hosting activity from its activity result. requestCode PARAMETRO_CLIENTE is
+		/// the customer picker, PARAMETRO_ARTICOLO the item picker, and FIRMA_PDF the signature screen.
+		/// A cancelled picker, or one that returns no code, leaves the print unstarted and
+		/// StampaFinish unchanged.
 		/// </summary>
 		public static void SetParametriResult(int requestCode, Result resultCode, Intent data)
 		{
