@@ -2665,14 +2665,16 @@ namespace ZE_Pdf
                             }
 
                             ConcatPdfFile(pdfs, FilePdf);
-                            foreach (string file in pdfs)
-                            {
-                                if (File.Exists(file))
-                                    File.Delete(file);
-                            }
                         }
                     }
                 }
+            }
+            // The temporary pages are deleted only after the last list, since each list's merge
+            // also reads the pages of the lists before it.
+            foreach (string file in pdfs)
+            {
+                if (File.Exists(file))
+                    File.Delete(file);
             }
             NumeroPagineTotali = Convert.ToInt32(NumeroPagine);
 

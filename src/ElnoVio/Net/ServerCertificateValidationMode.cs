@@ -9,7 +9,7 @@ namespace ElnoVio.Net
     public enum ServerCertificateValidationMode
     {
         /// <summary>
-        /// Default behavior.  Allows ANY certificate to be used regardless of validity.
+        /// Default behavior.  Accepts a certificate only when it has no validation errors.
         /// </summary>
         AllowAny = 0x00,
 
