@@ -169,11 +169,11 @@ namespace belvobex.Core
                         pPathGridDocumenti = PublicData.FilePathXML + _context.GetString(Resource.String.FileXMLGridEC);
                         if (File.Exists(pPathGridDocumenti))
                         {
-                            pStato = Func_Serializer.ListFromXML<STDT_Grid>(ref List_GridDocumenti, pPathGridDocumenti);
+                            pStato = Func_Serializer.ListFromXML<STDT_Grid>(ref List_GridEC, pPathGridDocumenti);
                         }
                         else
                         {
-                            pStato = Func_Serializer.ListToXML<STDT_Grid>(ref List_GridDocumenti, pPathGridDocumenti);
+                            pStato = Func_Serializer.ListToXML<STDT_Grid>(ref List_GridEC, pPathGridDocumenti);
                         }
                         if (pStato.Trim().Length > 0)
                         {
