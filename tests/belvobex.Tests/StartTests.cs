@@ -65,6 +65,27 @@ namespace belvobex.Tests
                 try { Directory.Delete(device, true); } catch (IOException) { }
             }
         }
+        // At the start the users load reads the documents grid and, GRIDEC.XML missing, writes the account-statement
+        // grid there, not the documents grid.
+        [Fact]
+        public void StartKeepsTheDocumentsGridOutOfTheAccountStatementGrid()
+        {
+            string device = Telefono.NuovaDitta("core-grid");
+            try
+            {
+                string comuni = Path.Combine(device, "sdcard", "ZippyEvo", "DATI", "COMUNI");
+                var griglia = new System.Collections.Generic.List<MeldaVia.STDT_Grid> { new MeldaVia.STDT_Grid(), new MeldaVia.STDT_Grid() };
+                MeldaVia.Func_Serializer.ListToXML(ref griglia, Path.Combine(comuni, "GRIDDOCUMENTI.XML"));
+                File.Delete(Path.Combine(comuni, "GRIDEC.XML"));
+
+                Avvia(device);
+                Assert.True(Device.WaitFor(() => Device.Current is ac_Login), Device.Screen());
+                Assert.Equal(2, PublicData.List_GridDocumenti.Count);
+                Assert.DoesNotContain("<STDT_Grid", File.ReadAllText(Path.Combine(comuni, "GRIDEC.XML")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
         [Fact]
         public void TextPrintGoesToTheDefaultBluetoothPrinterOnceACopy()
         {
