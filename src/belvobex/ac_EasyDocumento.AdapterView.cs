@@ -410,13 +410,13 @@ namespace belvobex {
                     if (ListaArticoliEstasaVarianti) {
                         // In CODICE or TUTTI mode, stock is summed over all lots. Otherwise it is
                         // summed only for the lot of the first document row for this product that
-                        // has a non-empty lot.
+                        // has a non-empty lot, or is 0 when there is no such row.
                         if (tipoLotto == MeldaVia.TipoLotto.NON_CONFIGURATO || tipoLotto == MeldaVia.TipoLotto.TUTTI) {
                             //CODICE ARTICOLO
                             QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2).Sum(sum => sum.Giacenza);
                         }else{
                             //LOTTO
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2 && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Variante1 == item.Variante1 && doc.Variante2 == item.Variante2 && doc.Lotto != "").Lotto).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.VARIANTE1 == item.Variante1 && sup.VARIANTE2 == item.Variante2 && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Variante1 == item.Variante1 && doc.Variante2 == item.Variante2 && doc.Lotto != "")?.Lotto).Sum(sum => sum.Giacenza);
                         }
                         // Head-office stock is always summed over all lots.
                         QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE_ARTICOLO == item.CODICE && sede.VARIANTE1 == item.Variante1 && sede.VARIANTE2 == item.Variante2).Sum(sum => sum.GiacenzaSede);
@@ -425,7 +425,7 @@ namespace belvobex {
                             QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE ).Sum(sum => sum.Giacenza);
                         }else{
                             //CODICE LOTTO
-                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Lotto !="").Lotto).Sum(sum => sum.Giacenza);
+                            QtaGiac = ListMagazzino.FindAll(sup => sup.CODICE_ARTICOLO == item.CODICE && sup.LOTTO == PublicData.Documento.STDT_Docrig.FirstOrDefault(doc => doc.CodiceArticolo == item.CODICE && doc.Lotto !="")?.Lotto).Sum(sum => sum.Giacenza);
                         }
                         QtaGiacSede = ListMagazzino.FindAll(sede => sede.CODICE_ARTICOLO == item.CODICE).Sum(sum => sum.GiacenzaSede);
                     }
