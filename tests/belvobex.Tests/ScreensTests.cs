@@ -247,6 +247,27 @@ namespace belvobex.Tests
             Assert.Contains("A1 | VINO ROSSO 75CL | € 5,50 | 2,00", schermo);
         }
 
+        // The fast document with lots shown by the sellable lot: an article in stock with no line
+        // in the document yet has no lot chosen, so its row is drawn with no stock of a lot.
+        [Fact]
+        public void FastDocumentByLotDrawsAnArticleInStockWithNoLineYet()
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            ImportaClienti();
+            var db = RENRIRIA.BL.Managers.Maganer.DB.context;
+            db.Insert(new PELLEDEX.Models.MAGART { CODICE = "A1", Descrizione = "VINO ROSSO 75CL", Listino1 = 5.5m });
+            db.Insert(new PELLEDEX.Models.MAGAZZINO { CODICE_ARTICOLO = "A1", LOTTO = "L1", Carico = 10 });
+            belvobex.Core.PublicData.List_Docana = new List<STDT_Docana> { new STDT_Docana { CODICE_DOCUMENTO = "FA", TipoDocumento = "F", TipologiaVisualizzazioneLotti = TipoLotto.VENDIBILE } };
+            new ac_ClientiView.OpenActivity(new Android.App.Activity(), ac_ClientiView.OpenActivity.ACTIVITY_LINK.SELEZIONA, "C0010200", ac_ClientiView.CHIAMANTE.DOCUMENTO_FAST).Show();
+            StandIn.Device.Launch(typeof(ac_EasyDocumento), new Android.Content.Intent());
+            StandIn.Device.RunUntilIdle();
+            string schermo = StandIn.Device.Screen();
+
+            Assert.Null(StandIn.Device.CrashException);
+            Assert.Contains("A1 | VINO ROSSO 75CL | € 5,50", schermo);
+            Assert.DoesNotContain("Giacenza", schermo);
+        }
+
         // The fast document's REFERENZE list, with variants shown one a row, keeps each variant of
         // a referenced article.
         [Fact]
