@@ -278,7 +278,7 @@ namespace belvobex.Core
 
                     List<MeldaVia.STDT_Config> configFileRuolo = new List<MeldaVia.STDT_Config>();
                     // The switch runs only when the string returned by ListFromXML trims to empty.
-                    // Otherwise no key is changed, and the list is still written back below.
+                    // Otherwise no key is changed and the role's config file is left as it is.
                     if (MeldaVia.Func_Serializer.ListFromXML(ref configFileRuolo, PathFileConfigRuolo).Trim().Length == 0)
                     {
                         //legge ogni riga del file delle funzioni disabilitate per Ruolo
@@ -338,11 +338,11 @@ namespace belvobex.Core
                             }
                            
                         }
-                    }
 
-                    // This runs for every role with at least one disabled function, whether or not
-                    // the switch ran, and overwrites that role's config file.
-                    MeldaVia.Func_Serializer.ListToXML<MeldaVia.STDT_Config>(ref configFileRuolo, PathFileConfigRuolo);
+                        // Written back only after a good read, so an unreadable file is not
+                        // overwritten by the empty list.
+                        MeldaVia.Func_Serializer.ListToXML<MeldaVia.STDT_Config>(ref configFileRuolo, PathFileConfigRuolo);
+                    }
                 }
 
 
