@@ -150,6 +150,27 @@ namespace belvobex.Tests
             finally { Telefono.Elimina(device); }
         }
 
+        // A function disabled for role AGE, whose settings file is cut short, is moved at the app's start without
+        // writing over that file.
+        [Fact]
+        public void UnreadableRoleSettingsFileIsKeptWhenItsDisabledFunctionsAreMoved()
+        {
+            string device = Telefono.NuovaDitta("ruolorotto");
+            try
+            {
+                var disabilitate = new List<STDT_Utenti_FunzioniDisabilitate> { new STDT_Utenti_FunzioniDisabilitate { CODICE_RUOLO = "AGE", CODICE_FUNZIONE = "MODIFICA_CONTATORI" } };
+                Func_Serializer.ListToXML(ref disabilitate, Comuni(device, "UTENTI_FUNZIONI_DISABILITATE.XML"));
+                byte[] tronco = File.ReadAllBytes(Ruolo(device, "AGE"))[..200];
+                File.WriteAllBytes(Ruolo(device, "AGE"), tronco);
+
+                Telefono.Entra(device);
+
+                Assert.False(File.Exists(Comuni(device, "UTENTI_FUNZIONI_DISABILITATE.XML")));
+                Assert.Equal(tronco, File.ReadAllBytes(Ruolo(device, "AGE")));
+            }
+            finally { Telefono.Elimina(device); }
+        }
+
         // The options of the main menu: a tick and a value picked are saved for the role and read at the next login.
         [Fact]
         public void OptionsTickedAndPickedAreReadAtTheNextLogin()
