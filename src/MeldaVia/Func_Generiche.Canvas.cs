@@ -167,13 +167,15 @@ namespace MeldaVia
 			string codiceCanvas = righeCanvas.FirstOrDefault<STDT_Docrig>().CodiceCanvas;
 			DateTime dataDocumento = DocTes.DataDocumento;
 			string gruppoClienteCanvas = DocTes.STDT_Intestazione.GruppoClienteCanvas;
+			// As in PrezzoUnitarioCanvas, a package for the customer's group comes first, then one
+			// whose customer group is empty.
 			canvas = List_Canvas.FirstOrDefault<STDT_Canvas>((STDT_Canvas fc) => {
 				if (fc.CODICE != codiceCanvas || fc.GruppoClienteCanvas != gruppoClienteCanvas || !(fc.DataInizio.Date <= dataDocumento.Date))
 				{
 					return false;
 				}
 				return fc.DataFine.Date >= dataDocumento.Date;
-			});
+			}) ?? List_Canvas.FirstOrDefault<STDT_Canvas>((STDT_Canvas fc) => fc.CODICE == codiceCanvas && fc.GruppoClienteCanvas == "" && fc.DataInizio.Date <= dataDocumento.Date && fc.DataFine.Date >= dataDocumento.Date);
 			if (canvas == null)
 			{
 				esito = false;

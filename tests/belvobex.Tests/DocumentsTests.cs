@@ -244,7 +244,8 @@ namespace belvobex.Tests
         }
 
         // The catalogue: a canvas of two copies goes into the order with its variant element
-        // changed, and MODIFICA makes them three; a zero number of copies is refused.
+        // changed, and MODIFICA makes them three; a zero number of copies is refused. The client's
+        // canvas group (G1) takes the canvas that has no group, as the catalogue and its price do.
         [Fact]
         public void CanvasCopiesGoIntoTheOrder()
         {
