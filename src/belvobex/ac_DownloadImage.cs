@@ -321,12 +321,15 @@ namespace belvobex
         {
             base.OnStart();
 
-            Intent downloadImageServiceToStart = new Intent(this, typeof(DownloadImageProdottiService));
-            downloadImageServiceConnection = new DownloadImageProdottiConnection(this);
             // Binds through the application context with AutoCreate, so the service is created if
-            // it is not running. OnDestroy unbinds only when isBound was set by
-            // OnServiceConnected.
-            ApplicationContext.BindService(downloadImageServiceToStart, downloadImageServiceConnection, Bind.AutoCreate);
+            // it is not running. A return to the screen keeps the connection already bound.
+            // OnDestroy unbinds only when isBound was set by OnServiceConnected.
+            if (!isBound)
+            {
+                Intent downloadImageServiceToStart = new Intent(this, typeof(DownloadImageProdottiService));
+                downloadImageServiceConnection = new DownloadImageProdottiConnection(this);
+                ApplicationContext.BindService(downloadImageServiceToStart, downloadImageServiceConnection, Bind.AutoCreate);
+            }
 
         }
         protected override void OnDestroy()
@@ -342,7 +345,7 @@ namespace belvobex
                 {
                     if (isBound)
                     {
-                        this.UnbindService(downloadImageServiceConnection);
+                        ApplicationContext.UnbindService(downloadImageServiceConnection);
                         isBound = false;
                     }
                 }
