@@ -38,7 +38,8 @@ namespace belvobex.Core
         public static View text_entry_view;
         /// <summary>
         /// Shared by every instance. It is -1 when nothing is chosen, 0 or more for the chosen
-        /// index, and each new dialog resets it in OnCreateDialog.
+        /// index. Each new Option dialog sets it in OnCreateDialog; other dialogs, and an Option
+        /// dialog recreated from its saved state, leave it as it is.
         /// </summary>
         public static int OptionSelect;
 
@@ -153,8 +154,6 @@ namespace belvobex.Core
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            OptionSelect = -1;
-
             string messaggio = Arguments.GetString("message");
             string title = Arguments.GetString("title");
 
@@ -186,7 +185,8 @@ namespace belvobex.Core
                     id_icon = 2130772004;
                     break;
                 case TipoAlert.Option:
-                    OptionSelect = 0;
+                    if (savedInstanceState == null)
+                        OptionSelect = 0;
                     break;
             }
 
@@ -305,7 +305,8 @@ namespace belvobex.Core
                 if(_valoreOption!=null)
                 {
                      Selezionato = _valoriOption.ToList().IndexOf(_valoreOption);
-                    OptionSelect = Selezionato;
+                    if (savedInstanceState == null)
+                        OptionSelect = Selezionato;
                 }
 
                 return new AlertDialog.Builder(Activity).SetTitle(messaggio).SetSingleChoiceItems(_valoriOption, Selezionato, ListClicked).SetPositiveButton(Android.Resource.String.Ok, _eventPositive).SetNegativeButton(Android.Resource.String.Cancel, _eventNegative).Create();
